@@ -1,0 +1,198 @@
+using System;
+using System.Data;
+using System.Collections;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using BrineRio.Data;
+using BrineRio.Common;
+
+namespace BrineRio.NewMember
+{
+    public class User_Coupon_Manage : BrineRio.Web.UI.MemberPage
+    {
+        protected Label Label1;
+        protected Label Label2;
+        protected Label Label3;
+        protected TextBox txtNumber;
+        protected Button btnBind;
+        protected Button BtnDelete2;
+        protected Repeater rpShopCardList;
+        protected Button BtnDelete;
+        protected PageList PageList1;
+        protected Label lblSuccess;
+        protected Label lblParam;
+        protected Label lblDelete;
+        protected Label lblYouhuiHao;
+        protected Label lblBind;
+
+        protected System.Web.Profile.DefaultProfile Profile
+        {
+            get { return (System.Web.Profile.DefaultProfile)this.Context.Profile; }
+        }
+
+        protected HttpApplication ApplicationInstance
+        {
+            get { return this.Context.ApplicationInstance; }
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            BtnDelete.Attributes.Add("onclick", "return confirm('" + this.lblDelete.Text + "')");
+            BtnDelete2.Attributes.Add("onclick", "return confirm('" + this.lblDelete.Text + "')");
+
+            bool blHaveParam = true;
+            if (!string.IsNullOrEmpty(Request.QueryString["pageIndex"]))
+            {
+                if (!utils.IsInt32(Request.QueryString["pageIndex"]))
+                {
+                    blHaveParam = false;
+                }
+            }
+
+            if (!blHaveParam)
+            {
+                utils.JsAlert(transJsContent(this.lblParam.Text));
+            }
+            else
+            {
+                if (!IsPostBack)
+                {
+                    InitPage();
+                }
+            }
+        }
+
+        private void InitPage()
+        {
+            try
+            {
+                int pageSize = 10;
+                int recordCount = DatabaseProvider.GetInstance().GetUserCouponCountByUserName(this.LoginID);
+                int pageCount = 1;
+                if (recordCount > pageSize)
+                {
+                    if (recordCount % pageSize == 0)
+                    {
+                        pageCount = recordCount / pageSize;
+                    }
+                    else
+                    {
+                        pageCount = recordCount / pageSize + 1;
+                    }
+                }
+                List<string> pageLinkList = new List<string>();
+                for (int i = 0; i < pageCount; i++)
+                {
+                    pageLinkList.Add("User_Coupon_Manage.aspx?pageIndex=" + Convert.ToString(i + 1));
+                }
+                PageList1.PageLinkList = pageLinkList;
+                PageList1.RecordCount = recordCount;
+
+                int pageIndex = 1;
+                if (!string.IsNullOrEmpty(Request.QueryString["pageIndex"]))
+                {
+                    pageIndex = Convert.ToInt32(Request.QueryString["pageIndex"]);
+                    if (pageIndex > pageCount)
+                    {
+                        pageIndex = pageCount;
+                    }
+                }
+                PageList1.PageIndex = pageIndex;
+
+                BindRepeat(this.LoginID, pageIndex, pageSize);
+            }
+            catch
+            {
+            }
+        }
+
+        private void BindRepeat(string userName, int pageIndex, int pageSize)
+        {
+            DataTable dt = DatabaseProvider.GetInstance().GetUserCouponPageByUserName(userName, pageIndex, pageSize);
+            if (dt != null)
+            {
+                rpShopCardList.DataSource = dt.DefaultView;
+                rpShopCardList.DataBind();
+            }
+        }
+
+        protected void BtnDelete_Click(object sender, EventArgs e)
+        {
+            string ids = string.Empty;
+            foreach (string str in Selected)
+            {
+                ids += str + ",";
+            }
+            ids = ids.TrimEnd(',');
+
+            if (!string.IsNullOrEmpty(ids))
+            {
+                DatabaseProvider.GetInstance().DelForID("Web_UserCoupon", ids);
+                Response.Redirect(Request.Url.AbsoluteUri);
+            }
+        }
+
+        /// <summary>
+        /// 返回选中的ID集合
+        /// </summary>
+        public List<string> Selected
+        {
+            get
+            {
+                List<string> ArrayList = new List<string>();
+
+                foreach (RepeaterItem ri in rpShopCardList.Items)
+                {
+                    CheckBox c = ri.FindControl("chkChoose") as CheckBox;
+                    if (c != null && c.Checked)
+                    {
+                        HiddenField hf = ri.FindControl("CheckBoxID") as HiddenField;
+                        if (hf != null)
+                        {
+                            string id = Convert.ToString(hf.Value);
+                            ArrayList.Add(id);
+                        }
+                    }
+                }
+                return ArrayList;
+            }
+        }
+
+        public string FormatIsUsedState(string strFlag)
+        {
+            if (strFlag == "1")
+                return Resources.Resource.IsUsed_1;
+            else if (strFlag == "0")
+                return Resources.Resource.IsUsed_0;
+            else
+                return "";
+        }
+
+        protected void btnBind_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                string strNumber = this.txtNumber.Text.Trim();
+                if (strNumber.Length <= 0)
+                {
+                    utils.JsAlert(transJsContent(this.lblYouhuiHao.Text));
+                    return;
+                }
+
+                int cnt = DatabaseProvider.GetInstance().BindCouponUser(strNumber, this.LoginID);
+                if (cnt <= 0)
+                    utils.JsAlert(transJsContent(this.lblBind.Text), Request.Url.AbsoluteUri);
+
+                utils.JsAlert(transJsContent(this.lblSuccess.Text), Request.Url.AbsoluteUri);
+            }
+            catch
+            {
+            }
+        }
+    }
+}

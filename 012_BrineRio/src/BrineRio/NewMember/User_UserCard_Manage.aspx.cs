@@ -1,0 +1,229 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Data.Sql;
+using System.Data.SqlClient;
+using BrineRio.Entity;
+using BrineRio.Data;
+using BrineRio.Common;
+using System.Collections.Generic;
+namespace BrineRio.NewMember
+{
+    public partial class User_UserCard_Manage : BrineRio.Web.UI.MemberPage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            BtnDelete2.Attributes.Add("onclick", "return confirm('" + this.lblDelete.Text + "')");
+            bool isInt = true;
+            if (!string.IsNullOrEmpty(Request.QueryString["pageIndex"]))
+            {
+                if (!utils.IsInt32(Request.QueryString["pageIndex"]))
+                {
+                    isInt = false;
+                }
+            }
+            if (!isInt)
+            {
+                utils.JsAlert(transJsContent(lblParam.Text));
+                return;
+            }
+            else
+            {
+                if (!IsPostBack)
+                {
+                    InitPage();
+                }
+            }
+        }
+
+        private void InitPage()
+        {
+            try
+            {
+                DataTable dt1 = DatabaseProvider.GetInstance().GetUserByName(this.LoginID);
+                DataTable dt = DatabaseProvider.GetInstance().GetUserCardSearch(-1, "", this.LoginID);
+                if (dt1 != null && dt1.Rows.Count > 0)
+                {
+                    DataRow dr = dt1.Rows[0];
+                    lblCredit.Text = dr["Credit"].ToString();
+                }
+                if (dt != null && dt.Rows.Count > 0)
+                {
+                    DataRow dr = dt.Rows[0];
+                    lblNumber.Text = dr["Number"].ToString();
+                    lblCardPrise.Text = dr["CardPrise"].ToString();
+                    lblEndDate.Text = dr["EndDate"].ToString();
+                    this.btnChangePassword.Visible = true;
+                    this.btnChangeUserCard.Visible = false;
+                }
+                else
+                {
+                    this.btnChangePassword.Visible = false;
+                    this.btnChangeUserCard.Visible = true;
+                }
+            }
+            catch
+            {
+            }
+            /* 积分卡列表 */
+            try
+            {
+                //每页显示记录数
+                int pageSize = 10;
+                //总记录数
+                int recordCount = DatabaseProvider.GetInstance().GetWebCardCountByUserName(this.LoginID, "");
+                //总页数
+                int totalPage = 1;
+                if (recordCount > pageSize)
+                {
+                    if (recordCount % pageSize == 0)
+                    {
+                        totalPage = recordCount / pageSize;
+                    }
+                    else
+                    {
+                        totalPage = recordCount / pageSize + 1;
+                    }
+                }
+
+                List<string> linkList = new List<string>();
+                for (int i = 0; i < totalPage; i++)
+                {
+                    linkList.Add("User_PriceCard_Manage.aspx?pageIndex=" + Convert.ToString(i + 1));
+                }
+
+                int pageIndex = 1;
+                if (!string.IsNullOrEmpty(Request.QueryString["pageIndex"]))
+                {
+                    pageIndex = Convert.ToInt32(Request.QueryString["pageIndex"]);
+                    if (pageIndex > totalPage)
+                    {
+                        pageIndex = totalPage;
+                    }
+                }
+
+                BindRepeat(this.LoginID, pageIndex, pageSize);
+   
+            }
+            catch
+            {
+            }
+            
+        }
+
+        protected void btnChangePassword_Click(object sender, EventArgs e)// 修改会员卡密码页面跳转
+        {
+            string id = this.lblNumber.Text.Trim();
+            //利用卡号判断用户卡是否被冻结
+            if (DatabaseProvider.GetInstance().CheckUserCardIsLock("", id, ""))
+            {
+                utils.JsAlert(transJsContent("会员卡已被锁定，无法进行操作！"));
+                return;
+            }
+            else
+                Response.Redirect("User_UserCardPassword.aspx?id=" + id);
+        }
+
+        protected void btnChangeUserCard_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("User_ChangeUserCard_Mange.aspx");
+        }
+        private void BindRepeat(string userName, int pageIndex, int pageSize)
+        {
+
+            DataTable dt = DatabaseProvider.GetInstance().GetWebCardPageByUserName(userName, "", pageIndex, pageSize, string.Empty);
+            if (dt != null)
+            {
+                dt = utils.DeCodeCardPassword(dt);
+                rpShopCardList.DataSource = dt.DefaultView;
+                rpShopCardList.DataBind();
+            }
+
+        }
+        protected void BtnDelete_Click(object sender, EventArgs e)
+        {
+            string sqlWhere = string.Empty;
+
+            foreach (string itemID in Selected)
+            {
+                sqlWhere = sqlWhere + itemID + ",";
+            }
+
+            sqlWhere = sqlWhere.TrimEnd(',');
+
+            if (!string.IsNullOrEmpty(sqlWhere))
+            {
+                DatabaseProvider.GetInstance().DelForID("Web_Card", sqlWhere);
+                Response.Redirect(Request.Url.AbsoluteUri);
+            }
+        }
+        public List<string> Selected
+        {
+            get
+            {
+                List<string> selected = new List<string>();
+                foreach (RepeaterItem item in rpShopCardList.Items)
+                {
+                    CheckBox chk = item.FindControl("chkChoose") as CheckBox;
+                    if (chk != null && chk.Checked)
+                    {
+                        HiddenField hidden = item.FindControl("CheckBoxID") as HiddenField;
+                        if (hidden != null)
+                        {
+                            string itemID = Convert.ToString(hidden.Value).Trim();
+                            if (utils.IsInt32(itemID))
+                            {
+                                selected.Add(itemID);
+                            }
+                        }
+                    }
+                }
+                return selected;
+            }
+        }
+        protected void btnChangePrice_Click(object sender, EventArgs e)
+        {
+            if (Selected.Count == 1)
+            {
+                string id = Selected[0];
+                DataTable dt = DatabaseProvider.GetInstance().GetUserCardByUser(LoginID);
+                if (dt == null || dt.Rows.Count == 0)
+                {
+                    utils.JsAlert(transJsContent(lblUserNoWork.Text));
+                    return;
+                }
+                //判断用户卡是否被冻结
+                if (DatabaseProvider.GetInstance().CheckUserCardIsLock("", "", LoginID))
+                {
+                    utils.JsAlert(transJsContent(lblCardLock.Text));
+                    return;
+                }
+                if (DatabaseProvider.GetInstance().CheckPriceCard(id)!=0)//价格卡已充值过时
+                {
+                    utils.JsAlert(transJsContent(lblCartHave.Text));
+                    return;
+                }
+                Response.Redirect("User_ChangeCard_Operate.aspx?id=" + id);
+            }
+            else
+            {
+                utils.JsAlert(transJsContent(lblChoice.Text));
+                return;
+            }
+
+        }
+        public string FormatState(object strFlag)
+        {
+            if (strFlag.ToString() == "1")
+                return Resources.Resource.IsRechargeStatus_1;
+            else if (strFlag.ToString() == "0")
+                return Resources.Resource.IsRechargeStatus_0;
+            else
+                return "";
+        }
+    }
+}

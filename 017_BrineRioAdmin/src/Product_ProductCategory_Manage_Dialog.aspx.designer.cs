@@ -1,0 +1,13 @@
+namespace BrineRio.Admin
+{
+    public partial class Product_ProductCategory_Manage_Dialog
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::BrineRio.Control.BrineRioGridView GridViewShow;
+        protected global::System.Web.UI.WebControls.HiddenField CheckedIDS;
+        protected global::System.Web.UI.WebControls.HiddenField PageIndex;
+        protected global::System.Web.UI.WebControls.HiddenField MaxPageIndex;
+        protected global::System.Web.UI.UserControl Alert;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

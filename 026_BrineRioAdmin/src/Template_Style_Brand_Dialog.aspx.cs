@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+namespace BrineRio.Admin
+{
+    public partial class Template_Style_Brand_Dialog : BrineRio.Web.UI.AdminPage
+    {
+        /// <summary>
+        /// No server-side work; everything is in the page markup.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

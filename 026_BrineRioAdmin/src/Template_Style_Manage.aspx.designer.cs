@@ -1,0 +1,25 @@
+namespace BrineRio.Admin
+{
+    public partial class Template_Style_Manage
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::BrineRio.Admin.ManageHeader ManageHeader1;
+        protected global::System.Web.UI.WebControls.Label lblName;
+        protected global::System.Web.UI.WebControls.TextBox txtName;
+        protected global::System.Web.UI.WebControls.Label lblCategory;
+        protected global::System.Web.UI.WebControls.DropDownList ddlCategory;
+        protected global::System.Web.UI.WebControls.Label Label1;
+        protected global::System.Web.UI.WebControls.DropDownList ddlStyleCategory;
+        protected global::System.Web.UI.WebControls.Button btnSearch;
+        protected global::System.Web.UI.WebControls.LinkButton btnAdd;
+        protected global::System.Web.UI.WebControls.LinkButton btnEdit;
+        protected global::System.Web.UI.WebControls.LinkButton btnDel;
+        protected global::BrineRio.Control.BrineRioGridView GridViewShow;
+        protected global::System.Web.UI.WebControls.HiddenField CheckedIDS;
+        protected global::System.Web.UI.WebControls.HiddenField PageIndex;
+        protected global::System.Web.UI.WebControls.HiddenField MaxPageIndex;
+        protected global::System.Web.UI.UserControl Alert;
+        protected global::System.Web.UI.UserControl PageBottom1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

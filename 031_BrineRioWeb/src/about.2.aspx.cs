@@ -1,0 +1,16 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using BrineRio.Data;
+using BrineRio.Web.UI;
+
+namespace BrineRio.Web
+{
+	public class about : TplPage
+	{
+
+	}
+}

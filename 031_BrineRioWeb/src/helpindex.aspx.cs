@@ -1,0 +1,25 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using BrineRio.Data;
+using BrineRio.Entity;
+using BrineRio.Web.UI;
+using BrineRio.Common;
+using Microsoft.Practices.EnterpriseLibrary.Caching;
+
+namespace BrineRio.Web
+{
+    public class helpindex : TplPage
+    {
+        public helpindex()
+        {
+
+                this.InitPathStr("0", "", "helpindex.aspx");
+           
+
+        }
+    }
+}

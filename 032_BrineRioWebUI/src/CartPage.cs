@@ -1,0 +1,36 @@
+using BrineRio.Config;
+using BrineRio.Common;
+using BrineRio.Data;
+using BrineRio.Entity;
+
+namespace BrineRio.Web.UI
+{
+    /// <summary>
+    /// Base for cart pages; sign-in is enforced in the constructor, so it runs before any page
+    /// event.
+    /// </summary>
+    public class CartPage : TplPage
+    {
+        public BaseConfig config;
+        public CartPage()
+        {
+            config = DatabaseProvider.GetInstance().ReadBaseConfig();
+            OrderLoginCheck();
+        }
+
+        private void OrderLoginCheck()//判断是否需要登录后才能下单
+        {
+            // Only the exact value "0" skips the sign-in check; any other value, including empty,
+            // requires it.
+            if (config.IsOrderLogin.Value=="0")
+            {
+                return;//无需登录判断
+            }
+            else
+            {
+                CheckLogin();
+
+            }
+        }
+    }
+}
