@@ -1,8 +1,5 @@
 using System;
 using System.Web;
-using Hi.Common;
-using Hi.Model;
-using Hi.BLL.User;
 
 namespace BrineRio.Delivery.Self
 {

@@ -63,13 +63,13 @@ namespace BrineRio.Data.MsSql
         {
             string strSql = "select * from web_productvalue Pd INNER JOIN web_propertyvalue Pp ON Pd.ValueID=Pp.ID INNER JOIN Web_Product P ON P.ID = ProductID Where Pp.[Value]='" + (PropertyName ?? string.Empty).Replace("'", "''") + "'";
             if (sprice != "")
-                strSql += " AND MemberPrice >= " + ToSqlNumber(sprice);
+                strSql += " AND MemberPrice >= " + SqlNumber(sprice);
             if (eprice != "")
-                strSql += " AND MemberPrice <= " + ToSqlNumber(eprice);
+                strSql += " AND MemberPrice <= " + SqlNumber(eprice);
             if (skl != "")
-                strSql += " AND Weight >= " + ToSqlNumber(skl);
+                strSql += " AND Weight >= " + SqlNumber(skl);
             if (ekl != "")
-                strSql += " AND Weight <= " + ToSqlNumber(ekl);
+                strSql += " AND Weight <= " + SqlNumber(ekl);
             if (order == "asc")
             {
                 strSql += " ORDER BY MemberPrice ASC";
@@ -82,10 +82,6 @@ namespace BrineRio.Data.MsSql
             return DbHelper.ExecuteDataTable(strSql);
         }
 
-        private static string ToSqlNumber(string value)
-        {
-            return decimal.Parse(value, NumberStyles.Number, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
-        }
         #endregion
 
         #region 产品ID搜索

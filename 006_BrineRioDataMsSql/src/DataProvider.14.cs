@@ -908,14 +908,6 @@ namespace BrineRio.Data.MsSql
             return long.Parse(id.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
         }
 
-        private static string ToIdList(string ids)
-        {
-            string[] parts = ids.Split(',');
-            for (int i = 0; i < parts.Length; i++)
-                parts[i] = ToId(parts[i]);
-            return string.Join(",", parts);
-        }
-
         private static string ToNumber(string value)
         {
             return decimal.Parse(value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);

@@ -1043,23 +1043,6 @@ namespace BrineRio.Data.MsSql
             return DbHelper.ExecuteNonQuery(sql);
         }
 
-        private static string SqlText(object value)
-        {
-            // Doubles every single quote so the value can sit inside a '...' SQL literal without
-            // closing it. A null input becomes an empty string through Convert.ToString, so
-            // "O'Neil" yields O''Neil and null yields nothing between the quotes.
-            return Convert.ToString(value).Replace("'", "''");
-        }
-
-        private static string SqlNumber(string value)
-        {
-            // Parses the value as a whole number and writes it back in invariant form, so only
-            // digits with an optional sign and surrounding whitespace reach the SQL text. Anything
-            // else, including an empty string, throws FormatException, and values outside the long
-            // range throw OverflowException; callers that do not catch these let them propagate.
-            return long.Parse(value, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
-        }
-
         private static string SqlIdList(string ids)
         {
             // Splits on commas and runs every piece through SqlNumber, so "3, 7,12" becomes

@@ -12,7 +12,7 @@ namespace BrineRio.Data.MsSql
     /// <summary>
     ///Module：MSSQL 数据
     /// </summary>
-    public class DataProvider : IDataProvider
+    public partial class DataProvider : IDataProvider
     {
         #region DataServices 组件 - 基础框架 - 网站的配置管理
 

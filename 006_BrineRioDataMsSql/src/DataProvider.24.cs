@@ -10,11 +10,6 @@ namespace BrineRio.Data.MsSql
 
     public partial class DataProvider : IDataProvider
     {
-        private static string SqlText(object value)
-        {
-            return value == null ? null : value.ToString().Replace("'", "''");
-        }
-
         public virtual string GetReviewCount(string id)
         {
             string exp = "SELECT COUNT(*) FROM Web_ProductReview WHERE ReviewTo = " + id + " AND IsPass = 1 AND IsDel = 0";

@@ -6,16 +6,8 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
 namespace BrineRio.Data.MsSql
 {
-    public class DataProvider : IDataProvider
+    public partial class DataProvider : IDataProvider
     {
-        string strFilePath = "";
-        /// <summary>
-        /// 转义SQL字符串中的单引号
-        /// </summary>
-        private static string SqlText(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
         /// <summary>
         /// 只保留数字、逗号和小数点，首位可为负号
         /// </summary>

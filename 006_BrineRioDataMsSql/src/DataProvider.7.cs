@@ -525,11 +525,6 @@ namespace BrineRio.Data.MsSql
             return DbHelper.ExecuteNonQuery(strSql);
         }
 
-        private static string SqlText(object value)
-        {
-            return value == null ? string.Empty : value.ToString().Replace("'", "''");
-        }
-
         private static string IdList(string ids)
         {
             string[] parts = ids.Split(',');

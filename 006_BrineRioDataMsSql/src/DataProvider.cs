@@ -11,8 +11,6 @@ namespace BrineRio.Data.MsSql
 {
     public partial class DataProvider : IDataProvider
     {
-        private const string strRoot = "/BaseConfig/";
-
         /// <summary>
         /// Doubles every single quote so the value stays inside a quoted SQL literal: O'Neil
         /// becomes O''Neil. A null becomes an empty string, so the query matches or stores ''
@@ -21,34 +19,6 @@ namespace BrineRio.Data.MsSql
         private static string SqlText(object value)
         {
             return value == null ? string.Empty : value.ToString().Replace("'", "''");
-        }
-
-        /// <summary>
-        /// Round-trips the text through long so only a plain integer reaches the SQL. Whitespace
-        /// and a sign are accepted: " -7 " becomes "-7". Empty or non-numeric text throws
-        /// FormatException, null throws ArgumentNullException, and values beyond the long range
-        /// throw OverflowException, all before any query runs.
-        /// </summary>
-        private static string SqlNumber(string value)
-        {
-            // Invariant culture keeps the output free of group separators or culture-specific
-            // signs, so it can be pasted into SQL unquoted.
-            return long.Parse(value, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>
-        /// Normalises a comma-separated id list for use inside IN (...): "3, 5,8" becomes "3,5,8".
-        /// Every element must parse, so an empty input, a trailing comma ("3,") or a doubled comma
-        /// throws instead of producing an empty IN list.
-        /// </summary>
-        private static string SqlNumberList(string values)
-        {
-            // No element is trimmed or skipped before parsing; SqlNumber itself tolerates
-            // surrounding spaces.
-            string[] parts = values.Split(',');
-            for (int i = 0; i < parts.Length; i++)
-                parts[i] = SqlNumber(parts[i]);
-            return string.Join(",", parts);
         }
 
                 #region Web_LanguageType Table

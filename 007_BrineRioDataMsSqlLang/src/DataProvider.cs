@@ -425,7 +425,7 @@ select c.id, c.[Name], c.[Level] from Web_Category c inner join Web_Product p on
             return base.GetIndexselfpropertysearch(id);
         }
 
-        public virtual DataTable GetIndexpropertysearch(string id)
+        public override DataTable GetIndexpropertysearch(string id)
         {
             return base.GetIndexpropertysearch(id);
         }
@@ -994,7 +994,7 @@ select c.id, c.[Name], c.[Level] from Web_Category c inner join Web_Product p on
             return result;
         }
 
-        public virtual int EditHelpCategory(Entity.HelpCategory info, string id)
+        public override int EditHelpCategory(Entity.HelpCategory info, string id)
         {
             HelpCategory help = (HelpCategory)convertEntity(info.Clone());
 

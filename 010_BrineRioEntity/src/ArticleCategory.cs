@@ -73,6 +73,15 @@ namespace BrineRio.Entity
 			}
 		}
 
+		/// <summary>
+		/// 同 Description（Access 数据层用此拼写）
+		/// </summary>
+		public string Descripion
+		{
+			get { return this.Description; }
+			set { this.Description = value; }
+		}
+
 		public string Family
 		{
 			get

@@ -114,5 +114,17 @@ namespace BrineRio.Entity
             set { _areaName = value; }
             get { return _areaName; }
 		}
+		/// <summary>
+		/// 地址标志
+		/// </summary>
+		public string Flag { get; set; }
+		/// <summary>
+		/// 最佳送货时间
+		/// </summary>
+		public string BestTime { get; set; }
+		/// <summary>
+		/// 是否默认地址（1 为默认）
+		/// </summary>
+		public int IsDefault { get; set; }
 	}
 }

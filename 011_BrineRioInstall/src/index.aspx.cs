@@ -17,7 +17,6 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Data.OleDb;
 using BrineRio.Common;
-using BrineRio.Validator;
 using BrineRio.Config;
 using BrineRio.Config.Provider;
 using BrineRio.Install;

@@ -283,7 +283,7 @@ namespace BrineRio.Web.UI
                                                                         orderBy,
                                                                         fieldList,
                                                                         tableName,
-                                                                        out PageCount);
+                                                                        ref PageCount);
 
             System.Data.DataView myDataView = dt.DefaultView;
             if (SortCol != "") GridViewShow.NewSortExpression = SortCol;

@@ -1,0 +1,21 @@
+using System;
+using System.Reflection;
+
+namespace BrineRio.Delivery
+{
+	/// <summary>
+	/// 按插件名（Web_Delivery.DllName，如 Self、Custom）从网站 bin 目录载入 BrineRio.Delivery.{名}.dll，
+	/// 创建其中的 BrineRio.Delivery.{名}.Delivery
+	/// </summary>
+	public static class DeliveryFactory
+	{
+		public static IDelivery GetInstance(string name)
+		{
+			string assemblyName = "BrineRio.Delivery." + (name ?? "").Trim();
+			IDelivery delivery = Assembly.Load(assemblyName).CreateInstance(assemblyName + ".Delivery", false) as IDelivery;
+			if (delivery == null)
+				throw new TypeLoadException(assemblyName + ".Delivery");
+			return delivery;
+		}
+	}
+}

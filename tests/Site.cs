@@ -1,0 +1,133 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace BrineRio.Tests;
+
+/// <summary>The shop as the start command runs it, on a fresh copy of web/ and free ports.</summary>
+public sealed class Site : IDisposable
+{
+	public static readonly string Top = FindTop();
+	public readonly string Web, Run, Url;
+	public readonly int SqlPort;
+	readonly Process proc;
+
+	public Site()
+	{
+		// lower case: the template engine lower-cases the paths it maps
+		var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "brinerio-" + Guid.NewGuid().ToString("n")[..12])).FullName;
+		Web = Path.Combine(dir, "web");
+		Run = Path.Combine(dir, "run");
+		Sh($"cp -a '{Top}/web' '{Web}'");
+		SqlPort = FreePort();
+		var psi = new ProcessStartInfo("setsid", new[] { "bash", Path.Combine(Top, "start.sh") }) { RedirectStandardOutput = true };
+		psi.Environment["BRINERIO_WEB"] = Web;
+		psi.Environment["BRINERIO_RUN"] = Run;
+		psi.Environment["BRINERIO_HTTP_PORT"] = FreePort().ToString();
+		psi.Environment["BRINERIO_FCGI_PORT"] = FreePort().ToString();
+		psi.Environment["BRINERIO_SQL_PORT"] = SqlPort.ToString();
+		proc = Process.Start(psi);
+		string line;
+		while ((line = proc.StandardOutput.ReadLine()) != null && !line.StartsWith("shop: ")) { }
+		Assert.NotNull(line);
+		Url = line.Substring(6);
+	}
+
+	public Browser NewBrowser() => new Browser(Url);
+
+	public void Dispose()
+	{
+		try { Sh($"kill -TERM -- -{proc.Id}"); proc.WaitForExit(10000); } catch { }
+	}
+
+	static int FreePort()
+	{
+		var l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
+	}
+
+	public static string Sh(string cmd)
+	{
+		var p = Process.Start(new ProcessStartInfo("bash", new[] { "-c", cmd }) { RedirectStandardOutput = true });
+		string o = p.StandardOutput.ReadToEnd();
+		p.WaitForExit();
+		return o;
+	}
+
+	static string FindTop()
+	{
+		var d = new DirectoryInfo(AppContext.BaseDirectory);
+		while (!File.Exists(Path.Combine(d.FullName, "start.sh"))) d = d.Parent;
+		return d.FullName;
+	}
+}
+
+/// <summary>A visitor with cookies: GET a page, then post its form back the way a browser does.</summary>
+public sealed class Browser
+{
+	readonly HttpClient http;
+	public string Html { get; private set; }
+	public Uri Address { get; private set; }
+
+	public Browser(string url)
+	{
+		http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true }) { BaseAddress = new Uri(url), Timeout = TimeSpan.FromMinutes(3) };
+	}
+
+	public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
+
+	/// <summary>Posts the page's form: its hidden and filled fields, the given values, and the button pressed.</summary>
+	public string Post(string button, params (string name, string value)[] values)
+	{
+		var form = new Dictionary<string, string>();
+		foreach (Match m in Regex.Matches(Html, "<input[^>]*>", RegexOptions.IgnoreCase))
+		{
+			string name = Attr(m.Value, "name"), type = Attr(m.Value, "type")?.ToLower() ?? "text";
+			if (name == null || type is "submit" or "button" or "image" or "file") continue;
+			if (type is "checkbox" or "radio" && !Regex.IsMatch(m.Value, "checked", RegexOptions.IgnoreCase)) continue;
+			form[name] = WebUtility.HtmlDecode(Attr(m.Value, "value") ?? (type is "checkbox" or "radio" ? "on" : ""));
+		}
+		foreach (Match m in Regex.Matches(Html, "<select[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+		{
+			var opt = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"|<option[^>]*value=\"([^\"]*)\"[^>]*selected", RegexOptions.IgnoreCase);
+			if (!opt.Success) opt = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"()", RegexOptions.IgnoreCase);
+			if (opt.Success) form[m.Groups[1].Value] = WebUtility.HtmlDecode(opt.Groups[1].Value + opt.Groups[2].Value);
+		}
+		foreach (Match m in Regex.Matches(Html, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+			form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+		foreach (var (name, value) in values) form[Field(name)] = value;
+		if (button != null) form[Field(button)] = Regex.Match(Html, $"name=\"{Regex.Escape(Field(button))}\"[^>]*value=\"([^\"]*)\"").Groups[1].Value;
+		var action = WebUtility.HtmlDecode(Attr(Regex.Match(Html, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action") ?? "");
+		return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Address, action)) { Content = new FormUrlEncodedContent(form) });
+	}
+
+	/// <summary>The posted name of a control given by its ID (ctl00$X$Name for IDs inside containers).</summary>
+	string Field(string id)
+	{
+		if (id.Contains('$')) return id;
+		var m = Regex.Match(Html, $"name=\"([^\"]*\\$)?{Regex.Escape(id)}\"");
+		return m.Success ? m.Groups[1].Value + id : id;
+	}
+
+	string Send(HttpRequestMessage req)
+	{
+		var res = http.Send(req);
+		Address = res.RequestMessage.RequestUri;
+		Html = res.Content.ReadAsStringAsync().Result;
+		return Html;
+	}
+
+	static string Attr(string tag, string name)
+	{
+		var m = Regex.Match(tag, $"\\s{name}\\s*=\\s*(\"([^\"]*)\"|'([^']*)')", RegexOptions.IgnoreCase);
+		return m.Success ? m.Groups[2].Success && m.Groups[2].Length > 0 || m.Groups[1].Value.StartsWith("\"") ? m.Groups[2].Value : m.Groups[3].Value : null;
+	}
+}
+
+[CollectionDefinition("site")]
+public class SiteCollection : ICollectionFixture<Site> { }
