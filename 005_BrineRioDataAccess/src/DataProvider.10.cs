@@ -10,7 +10,7 @@ using BrineRio.Entity;
 
 namespace BrineRio.Data.Access
 {
-    public class DataProvider : IDataProvider
+    public partial class DataProvider : IDataProvider
     {
         private string strFilePath;
 

@@ -2,7 +2,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System;
-using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using BrineRio.Entity;
 using BrineRio.Common;

@@ -13,7 +13,7 @@ namespace BrineRio.Data.Access
 	/// <summary>
 	/// 数据提供接口：常用数据类型
 	/// </summary>
-	public class DataProvider : IDataProvider
+	public partial class DataProvider : IDataProvider
 	{
 
 		#region 网站配置

@@ -10,9 +10,7 @@ using BrineRio.Common;
 using BrineRio.Data;
 using BrineRio.Entity;
 using BrineRio.Payment;
-using com.yeepay;
 using BrineRio.Control;
-using BrineRio.Control.NewMember;
 
 using System.Text;
 

@@ -10,7 +10,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using BrineRio.Entity;
 using BrineRio.Data;
-using BrineRio.Data.SQLServerDAL;
 
 public partial class member_CallBack_ReturnPage_AsiaPay : System.Web.UI.Page
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web.Security;
 using BrineRio.Data;
-using BrineRio.Data.SQLServerDAL;
 using BrineRio.Entity;
 using BrineRio.EmailSend;
 using Microsoft.Practices.EnterpriseLibrary.Caching;

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using BrineRio.Data;
-using BrineRio.Data.SQLServerDAL;
 using BrineRio.EmailSend;
 
 public partial class member_CallBack_ReturnPage_Ips : System.Web.UI.Page

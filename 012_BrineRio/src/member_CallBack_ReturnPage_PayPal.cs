@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using BrineRio.Common;
 using BrineRio.Data;
-using BrineRio.Data.SQLServerDAL;
 using BrineRio.EmailSend;
 using Random = System.Random;
 

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 
 using Resources;
 using BrineRio.Common;
-using Validators;
 
 using BrineRio.Data;
 using BrineRio.Entity;

@@ -11,7 +11,6 @@ using BrineRio.Data;
 using BrineRio.Entity;
 using System.Web.SessionState;
 using BrineRio.Common;
-using BrineRio.Shop;
 using BrineRio.Web.UI;
 
 namespace BrineRio.Admin

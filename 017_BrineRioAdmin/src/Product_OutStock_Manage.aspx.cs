@@ -11,7 +11,6 @@ using BrineRio.Data;
 using BrineRio.Common;
 using BrineRio.Entity;
 using BrineRio.Web.UI;
-using BrineRio.Shop;
 using Resources;
 
 

@@ -7,7 +7,6 @@ using Resources;
 using BrineRio.Admin;
 using BrineRio.Common;
 using BrineRio.Data;
-using BrineRio.Shop;
 using BrineRio.Entity;
 using BrineRio.Config;
 using BrineRio.Email;

@@ -14,7 +14,6 @@ using BrineRio.Control;
 using BrineRio.Entity;
 using System.Collections.Generic;
 using BrineRio.Web.UI;
-using Sample.Web.UI;
 //
 namespace BrineRio.Admin
 {

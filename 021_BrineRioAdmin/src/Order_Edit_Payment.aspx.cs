@@ -7,7 +7,6 @@ using System.Web;
 using BrineRio.Web.UI;
 using System.Web.UI.WebControls;
 using Resources;
-using Sample.Web.UI;
 using System.Data;
 //
 namespace BrineRio.Admin

@@ -11,7 +11,6 @@ using BrineRio.Data;
 using Resources;
 using BrineRio.Control;
 using BrineRio.Web.UI;
-using Sample.Web.UI;
 using BrineRio.Entity;
 //
 namespace BrineRio.Admin

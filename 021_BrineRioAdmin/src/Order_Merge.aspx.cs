@@ -9,7 +9,6 @@ using System.Data;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Resources;
-using Sample.Web.UI;
 //
 namespace BrineRio.Admin
 {

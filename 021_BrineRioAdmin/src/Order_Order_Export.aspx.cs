@@ -5,7 +5,6 @@ using System.Text;
 using BrineRio.Common;
 using BrineRio.Data;
 using BrineRio.Entity;
-using BrineRio.Shop;
 using BrineRio.Config;
 using BrineRio.Control;
 using BrineRio.EmailSend;

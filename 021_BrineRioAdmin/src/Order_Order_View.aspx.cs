@@ -16,7 +16,6 @@ using BrineRio.Data;
 using BrineRio.Common;
 using Resources;
 using BrineRio.EmailSend;
-using BrineRio.Shop;
 using BrineRio.Web.UI;
 
 

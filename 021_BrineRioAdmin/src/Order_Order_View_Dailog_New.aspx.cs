@@ -5,7 +5,6 @@ using BrineRio.Web.UI;
 using BrineRio.Data;
 using BrineRio.Common;
 using BrineRio.Config;
-using Validators;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 

@@ -10,9 +10,6 @@ using BrineRio.Web.UI;
 using ContainMode=System.Web.UI.HtmlControls.VtlContainMode;
 
 using Resources;
-using BrineRio.JavaScript;
-using BrineRio.Common.Pagination;
-using BrineRio.Shop.Others;
 
 namespace BrineRio.Admin
 {

@@ -1,12 +1,9 @@
 using System;
 using System.Data;
 using BrineRio.Common;
-using BrineRio.Common.Pagination;
 using BrineRio.Control;
 using BrineRio.Data;
 using BrineRio.Entity;
-using BrineRio.JavaScript;
-using BrineRio.Shop.Others;
 using BrineRio.Web.UI;
 using ContainMode=System.Web.UI.HtmlControls.VtlContainMode;
 

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Data;
 using BrineRio.Data;
 using BrineRio.Entity;
-using BrineRio.Shop;
 using BrineRio.Common;
 using System.Web.UI.WebControls;
 using Resources;

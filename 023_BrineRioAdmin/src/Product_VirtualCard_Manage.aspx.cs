@@ -11,7 +11,6 @@ using BrineRio.Control;
 using BrineRio.Common;
 using BrineRio.Entity;
 using BrineRio.Data;
-using BrineRio.Delivery.Base;
 using Resources;
 
 namespace BrineRio.Admin

@@ -13,7 +13,6 @@ namespace BrineRio.Admin
     using BrineRio.Entity;
     using BrineRio.Config;
     using BrineRio.Config.Provider;
-    using Validators;
     using Resources;
     using BrineRio.Data;
 

@@ -14,7 +14,6 @@ using System.Text.RegularExpressions;
 using BrineRio.Common;
 using BrineRio.Template;
 using BrineRio.Data;
-using BrineRio.Shop;
 
 namespace BrineRio.Admin
 {

@@ -9,12 +9,10 @@ using BrineRio.Data;
 using BrineRio.Config;
 using BrineRio.Control;
 using System.IO;
-using Validators;
 using BrineRio.Common;
 using System.Data.Common;
 using System.Data;
 using BrineRio.Entity;
-using BrineRio.Shop;
 using BrineRio.Template;
 using BrineRio.Web.UI;
 

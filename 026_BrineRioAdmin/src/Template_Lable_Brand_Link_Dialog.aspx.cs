@@ -17,8 +17,6 @@ using BrineRio.Data;
 using BrineRio.Entity;
 using BrineRio.Web.UI;
 using BrineRio.Template;
-using BrineRio.Template.UI;
-using BrineRio.Shop;
 
 namespace BrineRio.Admin
 {

@@ -2,7 +2,6 @@ using System;
 using System.Net.Mail;
 using System.Data;
 using BrineRio.Common;
-using BrineRio.Data.SqlClient;
 using BrineRio.Data;
 using BrineRio.Entity;
 using System.Text.RegularExpressions;

@@ -2,7 +2,6 @@ using BrineRio.Common;
 using BrineRio.Config;
 using BrineRio.Data;
 using BrineRio.Entity;
-using BrineRio.Shop;
 using System;
 using System.Data;
 using System.IO;

@@ -11,7 +11,6 @@ namespace BrineRio.Admin
     using BrineRio.Entity;
     using BrineRio.Config;
     using BrineRio.Config.Provider;
-    using Validators;
     using Resources;
     using BrineRio.Data;
     using BrineRio.Control;

@@ -14,7 +14,6 @@ using BrineRio.Data;
 using BrineRio.Entity;
 using BrineRio.Web.UI;
 using BrineRio.Template;
-using BrineRio.Shop;
 
 namespace BrineRio.Admin
 {

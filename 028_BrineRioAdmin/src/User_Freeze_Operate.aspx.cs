@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using BrineRio.Common;
 using BrineRio.Entity;
 using BrineRio.Data;
-using BrineRio.Shop;
 
 namespace BrineRio.Admin
 {

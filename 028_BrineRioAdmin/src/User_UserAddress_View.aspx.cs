@@ -12,7 +12,6 @@ namespace BrineRio.Admin
     using BrineRio.Control;
     using BrineRio.Data;
     using BrineRio.Entity;
-    using BrineRio.Shop;
     using BrineRio.Web.UI;
 
     public partial class User_UserAddress_List : AdminPage

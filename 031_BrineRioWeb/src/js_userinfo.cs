@@ -10,7 +10,6 @@ using BrineRio.Common;
 using BrineRio.Config;
 using BrineRio.Config.Provider;
 using BrineRio.Data;
-using BrineRio.Data.SqlServerDAL;
 using BrineRio.Entity;
 namespace BrineRio.Web
 {

@@ -8,7 +8,6 @@ using System.Web;
 using System.Web.Security;
 using BrineRio.Common;
 using BrineRio.Data;
-using BrineRio.Data.SqlServerDAL;
 using BrineRio.Entity;
 namespace BrineRio.Web
 {

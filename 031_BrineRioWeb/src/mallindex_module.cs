@@ -7,7 +7,6 @@ using System.Net.Mail;
 using BrineRio.Common;
 using BrineRio.Entity;
 using BrineRio.Data;
-using BrineRio.Data.SqlServerDAL;
 namespace BrineRio.Web
 {
     public class mallindex_module : mallindex

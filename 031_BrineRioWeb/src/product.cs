@@ -9,7 +9,6 @@ using BrineRio.Common;
 using BrineRio.Config;
 using BrineRio.Config.Provider;
 using BrineRio.Data;
-using BrineRio.Data.SqlServerDAL;
 using BrineRio.Entity;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 using BrineRio.EmailSend;

@@ -5,7 +5,6 @@ using BrineRio.Common;
 using BrineRio.Config;
 using BrineRio.Config.Provider;
 using BrineRio.Data;
-using BrineRio.Data.SqlServerDAL;
 namespace BrineRio.Web
 {
     public class staticpage : BrineRio.Web.UI.TplPage

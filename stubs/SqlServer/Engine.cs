@@ -51,6 +51,7 @@ namespace SqlServerStandIn
 			var c = new SqliteConnection("Data Source=" + Path.Combine(dir, file + ".db") + ";Pooling=False");
 			c.Open();
 			Fn.Register(c, () => Version);
+			c.CreateFunction("db_name", () => Db);
 			if (conn != null) conn.Dispose();
 			conn = c; Db = db;
 			Sql("PRAGMA journal_mode=WAL; PRAGMA busy_timeout=15000; CREATE TABLE IF NOT EXISTS __objects (name TEXT PRIMARY KEY COLLATE NOCASE, type TEXT, crdate TEXT, body TEXT);" + Catalog, null);
@@ -166,7 +167,7 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			if ((x = Regex.Match(m, "^(?:table|view|index) \\[?(.*?)\\]? already exists$")).Success) return new TsqlError("There is already an object named '" + x.Groups[1].Value + "' in the database.", 2714);
 			if ((x = Regex.Match(m, "^UNIQUE constraint failed: (\\w+)\\.")).Success) return new TsqlError("Violation of PRIMARY KEY or UNIQUE KEY constraint. Cannot insert duplicate key in object 'dbo." + x.Groups[1].Value + "'.", 2627);
 			if ((x = Regex.Match(m, "^NOT NULL constraint failed: (\\w+)\\.(\\w+)")).Success) return new TsqlError("Cannot insert the value NULL into column '" + x.Groups[2].Value + "', table '" + x.Groups[1].Value + "'; column does not allow nulls.", 515);
-			return new TsqlError(m, 50000);
+			return new TsqlError(m, m.StartsWith("Conversion failed when converting date") ? 241 : m.StartsWith("Conversion failed") ? 245 : 50000);
 		}
 
 		object Scalar(string sqliteExpr, Ctx ctx)
@@ -513,7 +514,8 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 				SetVar(c, name, v is DBNull ? null : v);
 			}
 			int asAt = t.FindIndex(end, x => x.W("AS"));
-			Run(Tsql.Statements(t.Skip(asAt + 1).ToList()), c);
+			bool nocount = NoCount;
+			try { Run(Tsql.Statements(t.Skip(asAt + 1).ToList()), c); } finally { NoCount = nocount; }
 			return c.Ret;
 		}
 

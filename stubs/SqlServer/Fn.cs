@@ -15,6 +15,9 @@ namespace SqlServerStandIn
 		static readonly string[] Formats = { "yyyy-M-d H:m:s.FFFFFFF", "yyyy-M-d H:m:s", "yyyy-M-d H:m", "yyyy-M-d", "yyyy/M/d H:m:s.FFFFFFF", "yyyy/M/d H:m:s", "yyyy/M/d H:m", "yyyy/M/d",
 			"yyyyMMdd", "yyyyMMdd H:m:s", "yyyy-M-dTH:m:s.FFFFFFF", "yyyy-M-dTH:m:s", "yyyy.M.d", "yyyy年M月d日", "yyyy年M月d日 H:m:s", "M/d/yyyy h:m:s tt", "M/d/yyyy H:m:s", "M/d/yyyy" };
 
+		/// <summary>A declared type: name, (length or precision, scale); " REAL" after money/decimal only sets SQLite's affinity.</summary>
+		public static readonly Regex TypeRx = new Regex(@"^\s*\[?(\w+)\]?(?:\s+real)?\s*(\(\s*(\w+)\s*(,\s*(\d+))?\s*\))?");
+
 		public static string Iso(DateTime d) { return d.ToString("yyyy-MM-dd HH:mm:ss.fff", Inv); }
 
 		public static bool TryDate(object v, out DateTime d)
@@ -229,7 +232,7 @@ namespace SqlServerStandIn
 		/// <summary>Parts of a declared column type for the catalog views: name, id, len, prec, scale.</summary>
 		public static object ColType(string decl, string what)
 		{
-			var m = Regex.Match((decl ?? "").ToLowerInvariant(), @"^\s*\[?(\w+)\]?\s*(\(\s*(\w+)\s*(,\s*(\d+))?\s*\))?");
+			var m = TypeRx.Match((decl ?? "").ToLowerInvariant());
 			string t = m.Groups[1].Value, a = m.Groups[3].Value;
 			if (t == "integer" || t == "") t = "int";
 			int n; bool max = a == "max"; int.TryParse(a, out n);
@@ -308,9 +311,9 @@ namespace SqlServerStandIn
 			c.CreateFunction<object>("dateadd", a => DateAdd(a[0], a[1], a[2]), true);
 			c.CreateFunction<object>("datepart", a => DatePart(a[0], a[1]), true);
 			c.CreateFunction<object>("datename", a => Null(a[1]) ? null : Part(a[0]) == "m" ? Date(a[1]).ToString("MMMM", Inv) : Txt(DatePart(a[0], a[1])), true);
-			c.CreateFunction<object>("year", a => DatePart("y", a[0]), true);
-			c.CreateFunction<object>("month", a => DatePart("m", a[0]), true);
-			c.CreateFunction<object>("day", a => DatePart("d", a[0]), true);
+			c.CreateFunction<object>("year", a => DatePart("year", a[0]), true);
+			c.CreateFunction<object>("month", a => DatePart("month", a[0]), true);
+			c.CreateFunction<object>("day", a => DatePart("day", a[0]), true);
 			c.CreateFunction<object>("tsql_convert", ConvertTo, true);
 			c.CreateFunction<object>("tsql_add", a => Add(a[0], a[1]), true);
 			c.CreateFunction<object>("tsql_fix", a => Fix(Txt(a[0]), a[1]), true);

@@ -276,7 +276,7 @@ namespace SqlServerStandIn
 		{
 			var vals = rows.Select(r => r[i]).Where(v => v != null).ToList();
 			string d = (decl ?? "").ToLowerInvariant().Replace("[", "").Replace("]", "");
-			var m = Regex.Match(d, @"^\s*(\w+)\s*(\(\s*(\w+)\s*(,\s*(\d+))?\s*\))?");
+			var m = Fn.TypeRx.Match(d);
 			string t = m.Groups[1].Value, a = m.Groups[3].Value;
 			bool num = vals.All(v => v is long || v is double || v is string && (((string)v).Trim().Length == 0 || Fn.Num(v) != null));
 			bool ints = num && vals.All(v => !(v is double) && !(v is string && Fn.Num(v) is double));
@@ -300,7 +300,7 @@ namespace SqlServerStandIn
 			// no declared type (an expression) or values that do not fit it: the values decide
 			if (vals.Count == 0) return "nv";
 			if (vals.All(v => v is long)) return big > int.MaxValue ? "i8" : "i4";
-			if (vals.All(v => v is long || v is double)) return "f8";
+			if (vals.All(v => v is long || v is double)) return vals.Any(v => Math.Abs(Convert.ToDouble(v)) > 1e20) ? "f8" : "dec38,4"; // money/decimal arithmetic in SQL Server
 			if (vals.All(v => v is string && Regex.IsMatch((string)v, @"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}$"))) return "dt";
 			if (vals.All(v => v is byte[])) return "bin";
 			return Long(vals) ? "nvmax" : "nv";

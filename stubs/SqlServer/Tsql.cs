@@ -210,7 +210,7 @@ namespace SqlServerStandIn
 		{
 			string w = xs[p].U, first = xs[start].U, prev = xs[p - 1].U;
 			if (!Starters.Contains(w) || first == "BEGIN" && (w == "TRAN" || w == "TRANSACTION")) return false;
-			if (prev == "ON" || prev == "FOR" || prev == "INSTEAD") return false;
+			if ((prev == "ON" || prev == "FOR" || prev == "INSTEAD" || prev == "OF") && (w == "DELETE" || w == "UPDATE" || w == "INSERT")) return false;
 			bool seen(string k) { for (int i = start + 1; i < p; i++) if (xs[i].W(k)) return true; return false; }
 			switch (w)
 			{
@@ -316,7 +316,10 @@ namespace SqlServerStandIn
 				if (pct) continue;
 				int e = j;
 				while (e < o.Count && !(o[e].W("UNION") || o[e].W("EXCEPT") || o[e].W("INTERSECT"))) e++;
-				o.InsertRange(e, new[] { Word("LIMIT"), lim });
+				bool part = e < o.Count || i > 0 && (o[i - 1].W("UNION") || o[i - 1].W("ALL") || o[i - 1].W("EXCEPT") || o[i - 1].W("INTERSECT"));
+				if (!part) { o.InsertRange(e, new[] { Word("LIMIT"), lim }); continue; }
+				var r = Raw("SELECT * FROM (" + S(o.GetRange(i, e - i)) + " LIMIT " + S(lim) + ")"); // TOP of one part of a UNION
+				o.RemoveRange(i, e - i); o.Insert(i, r);
 			}
 		}
 
@@ -502,9 +505,10 @@ namespace SqlServerStandIn
 					continue;
 				}
 				string col = d[0].T;
-				if (Eq(col, ident)) { outDefs.Add(Q(col) + " INTEGER PRIMARY KEY AUTOINCREMENT"); continue; }
+				if (Eq(col, ident)) { outDefs.Add(Q(col) + " INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL"); continue; }
 				int p = 1;
 				string type = d.Count > 1 && d[1].Name && !IsColWord(d[1]) ? d[p++].T.ToLowerInvariant() : "nvarchar";
+				if (Regex.IsMatch(type, "^(money|smallmoney|decimal|numeric)$")) type += " REAL"; // money arithmetic stays non-integer, as in SQL Server
 				if (p < d.Count && d[p].K == 'g') type += S(d[p++]);
 				var sb = new StringBuilder(Q(col) + " " + type);
 				if (Fn.IsText(type)) sb.Append(" COLLATE NOCASE");

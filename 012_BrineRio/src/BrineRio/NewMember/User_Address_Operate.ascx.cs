@@ -13,10 +13,7 @@ using System.Xml;
 using System.Text.RegularExpressions;
 using BrineRio.Entity;
 using BrineRio.Data;
-using BrineRio.Control.NewMember;
-using BrineRio.Control.Member.Umbraco;
 using System.Web.Security;
-using BrineRio.Control.Member;
 using BrineRio.Payment;
 
 namespace BrineRio.NewMember

@@ -5,7 +5,7 @@ namespace BrineRio.NewMember
         protected global::System.Web.UI.WebControls.Button BtnDelete2;
         protected global::System.Web.UI.WebControls.Repeater rpShopCardList;
         protected global::System.Web.UI.WebControls.Button BtnDelete;
-        protected global::PageList PageList1;
+        protected global::BrineRio.NewMember.PageList PageList1;
         protected global::System.Web.UI.WebControls.Label lblParam;
         protected global::System.Web.UI.WebControls.Label lblDelete;
         protected global::System.Web.UI.WebControls.Label lblUserNoWork;

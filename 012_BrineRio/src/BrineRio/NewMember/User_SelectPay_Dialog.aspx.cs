@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using BrineRio.Control;
 using BrineRio.Data;
 using BrineRio.Entity;
-using BrineRio.Control.NewMember;
 
 namespace BrineRio.NewMember
 {

@@ -12,8 +12,6 @@ using System.Web.UI.WebControls.WebParts;
 using BrineRio.Common;
 using BrineRio.Data;
 using BrineRio.Entity;
-using BrineRio.Payment.Base;
-using BrineRio.Payment.Provider;
 using BrineRio.Web.UI;
 
 namespace BrineRio.NewMember
