@@ -33,9 +33,45 @@ public sealed class Site : IDisposable
 		while ((line = proc.StandardOutput.ReadLine()) != null && !line.StartsWith("shop: ")) { }
 		Assert.NotNull(line);
 		Url = line.Substring(6);
+		installed = new Lazy<List<string>>(RunInstaller);
 	}
 
 	public Browser NewBrowser() => new Browser(Url);
+
+	public const string AdminName = "admin", AdminPass = "admin888";
+	public string Database => $"127.0.0.1,{SqlPort}";
+
+	/// <summary>The pages the installer showed, step by step; the site is installed (with example data) once.</summary>
+	public IReadOnlyList<string> Installed => installed.Value;
+	readonly Lazy<List<string>> installed;
+
+	List<string> RunInstaller()
+	{
+		var b = NewBrowser();
+		var pages = new List<string> { b.Get("install/index.aspx") };
+		pages.Add(b.Post("NextStep"));
+		pages.Add(b.Post("NextStep_6"));
+		pages.Add(b.Post("NextStep_2"));
+		pages.Add(b.Post("TestConnect", ("TextBox1", $"127.0.0.1,{FreePort()}")));
+		pages.Add(b.Post("TestConnect", ("TextBox1", Database)));
+		pages.Add(b.Post("NextStep_3", ("rblInstallData", "2")));
+		pages.Add(b.Post("NextStep_4", ("txtAdminName", AdminName), ("txtAdminPass", AdminPass), ("txtAdminEmail", "admin@example.com")));
+		pages.Add(b.Post("NextStep_7", ("tbPhone", "13800000000"), ("tbQQ", "10000")));
+		return pages;
+	}
+
+	/// <summary>Reads the shop's database straight from the stand-in's SQLite file: the first column of each row.</summary>
+	public List<string> Sql(string sql)
+	{
+		using var c = new Microsoft.Data.Sqlite.SqliteConnection($"Data Source={Run}/data/brinerio.db;Mode=ReadOnly;Pooling=False");
+		c.Open();
+		using var cmd = c.CreateCommand();
+		cmd.CommandText = sql;
+		using var r = cmd.ExecuteReader();
+		var rows = new List<string>();
+		while (r.Read()) rows.Add(r.IsDBNull(0) ? null : Convert.ToString(r.GetValue(0)));
+		return rows;
+	}
 
 	public void Dispose()
 	{
@@ -77,6 +113,8 @@ public sealed class Browser
 	public Browser(string url)
 	{
 		http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true }) { BaseAddress = new Uri(url), Timeout = TimeSpan.FromMinutes(3) };
+		// a browser's name: ASP.NET then renders the validators' client script, as a visitor sees them
+		http.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36");
 	}
 
 	public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));

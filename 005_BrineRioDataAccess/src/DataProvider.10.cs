@@ -12,7 +12,6 @@ namespace BrineRio.Data.Access
 {
     public partial class DataProvider : IDataProvider
     {
-        private string strFilePath;
 
         /// <summary>
         /// 只允许数字列表进入SQL

@@ -827,18 +827,6 @@ namespace BrineRio.Data.Access
            return rdt;
         }
 
-        /// <summary>
-        /// 确保拼入Sql的值为数字,否则返回0
-        /// </summary>
-        /// <param name="value">值</param>
-        /// <returns></returns>
-        private static string SqlNumber(string value)
-        {
-            long number;
-            if (value != null && long.TryParse(value, out number))
-                return value;
-            return "0";
-        }
 
         /// <summary>
         /// 确保拼入Sql的值为以","隔开的数字串,否则返回0

@@ -964,16 +964,6 @@ namespace BrineRio.Data.Access
             return DbHelper.ExecuteNonQuery(sql);
         }
 
-        /// <summary>
-        /// 转义 SQL 字符串常量中的单引号
-        /// </summary>
-        /// <param name="value"></param>
-        /// <returns></returns>
-        private static string EscapeSqlText(object value)
-        {
-            return Convert.ToString(value).Replace("'", "''");
-        }
-
         #endregion
     }
 }

@@ -320,14 +320,6 @@ namespace BrineRio.Data.Access {
             return DbHelper.ExecuteNonQuery(SQLString);
         }
 
-        private static string ToIdList(string ids) {
-            string[] parts = ids.Split(',');
-            for (int i = 0; i < parts.Length; i++) {
-                parts[i] = long.Parse(parts[i].Trim()).ToString();
-            }
-            return string.Join(",", parts);
-        }
-
         private string CheckFieldList(string FieldList, string Table) {
             DataTable schema = DbHelper.ExecuteDataTable("SELECT * FROM " + Table + " WHERE 1=0");
             foreach (string field in FieldList.Split(',')) {
@@ -557,7 +549,7 @@ namespace BrineRio.Data.Access {
             }
         }
 
-        private void WriteSingleNode(XmlDocument xmlDoc, string Key, string Value) {
+        public void WriteSingleNode(XmlDocument xmlDoc, string Key, string Value) {
             try {
                 xmlDoc.DocumentElement.SelectSingleNode(strRoot + Key).InnerText = utils.EncodeBase64(Value);
             }

@@ -19,10 +19,6 @@ namespace BrineRio.Data.Access
 		#region 网站配置
 
         private string strFilePath = "";///获取文件路径
-        ///<summary>
-		///Xml文件根结点,如: &quot(Root/&quot
-		/// </summary>
-		const string strRoot="/BaseConfig/";
 
 		/// <summary>
 		/// 转义SQL字符串中的单引号
@@ -32,22 +28,6 @@ namespace BrineRio.Data.Access
 		private static string SafeSql(string value)
 		{
 			return value == null ? null : value.Replace("'", "''");
-		}
-
-		/// <summary>
-		/// 校验以逗号分隔的数字编号组
-		/// </summary>
-		/// <param name="ids">编号组</param>
-		/// <returns>规范后的编号组</returns>
-		private static string ToIdList(string ids)
-		{
-			string[] parts = (ids ?? "").Split(',');
-			for (int i = 0; i < parts.Length; i++)
-			{
-				parts[i] = parts[i].Trim();
-				long.Parse(parts[i], NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
-			}
-			return string.Join(",", parts);
 		}
 
 		/// <summary>

@@ -15,7 +15,6 @@ using System.Web.Security;
 using BrineRio.Common;
 using BrineRio.Config;
 using BrineRio.Entity;
-using BrineRio.Data.Database;
 
 namespace BrineRio.Data.Access
 {

@@ -553,16 +553,6 @@ namespace BrineRio.Data.Access
 
         }
 
-        private static string ToSqlIdList(string ids)
-        {
-            List<string> list = new List<string>();
-            foreach (string item in ids.Split(','))
-            {
-                list.Add(long.Parse(item.Trim()).ToString());
-            }
-            return string.Join(",", list.ToArray());
-        }
-
         private static string ToSqlQuotedList(string values)
         {
             List<string> list = new List<string>();

@@ -767,11 +767,6 @@ namespace BrineRio.Data.Access
         }
         #endregion
 
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         private static string SqlNumber(string value)
         {
             decimal number;

@@ -426,7 +426,7 @@ namespace BrineRio.Data.Access
         #endregion
 
         #region 插入相应的规则
-        public int InsertRule(Rule info)
+        public int InsertRule(BrineRio.Entity.Rule info)
         {
             string strSql = "INSERT INTO Web_Rule([Name], Categoryid, [Value]) VALUES ('"
                             + info.Name + "','"
@@ -437,7 +437,7 @@ namespace BrineRio.Data.Access
         #endregion
 
         #region 根据 id 编辑规则
-        public int EditRule(Rule info, string id)
+        public int EditRule(BrineRio.Entity.Rule info, string id)
         {
             string strSql = "UPDATE Web_Rule SET [Name] = '"
                             + info.Name + "', [Value] = '"

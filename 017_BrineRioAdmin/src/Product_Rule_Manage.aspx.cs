@@ -122,9 +122,9 @@ namespace BrineRio.Admin
         /// 通用性检测
         /// </summary>
         /// <returns></returns>
-        private Rule Getinfo()
+        private BrineRio.Entity.Rule Getinfo()
         {
-            Rule info = new Rule();
+            BrineRio.Entity.Rule info = new BrineRio.Entity.Rule();
             info.Name = utils.CheckStr(this.txtName.Text);
             info.Categoryid = int.Parse(this.categoryid);
             info.Value = utils.CheckStr(this.txtCode.Text);

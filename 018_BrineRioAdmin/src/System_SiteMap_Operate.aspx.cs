@@ -129,7 +129,7 @@ namespace BrineRio.Admin
                     { //需要处理的类型
                         try
                         {
-                            DatabaseProvider dp = DatabaseProvider.GetInstance();
+                            IDataProvider dp = DatabaseProvider.GetInstance();
                             Type tp = dp.GetType();
                             System.Reflection.MethodInfo mi = tp.GetMethod("GetRecordByTabName");
                             string[] result = xmlnode.ChildNodes[i].ChildNodes[0].InnerText.Split(',');//输入参数

@@ -510,7 +510,7 @@ namespace BrineRio.Admin
             string virPath = string.Empty;
             string viewmode = string.Empty;
 
-            BaseConfigInfo configinfo = Provider.BaseConfigInfoProvider.GetRealBaseConfig();
+            BaseConfigInfo configinfo = BrineRio.Config.Provider.BaseConfigInfoProvider.GetRealBaseConfig();
 
             XTemplate xtemplate = new XTemplate();
             tplName = configinfo.TemplatePath;

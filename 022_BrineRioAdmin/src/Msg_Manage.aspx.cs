@@ -7,7 +7,6 @@ using BrineRio.Control;
 using BrineRio.Data;
 using BrineRio.Entity;
 using BrineRio.Web.UI;
-using ContainMode=System.Web.UI.HtmlControls.VtlContainMode;
 
 using Resources;
 

@@ -7,7 +7,6 @@ using BrineRio.Control;
 using BrineRio.Data;
 using BrineRio.Entity;
 using BrineRio.Web.UI;
-using ContainMode=System.Web.UI.HtmlControls.VtlContainMode;
 
 using Resources;
 
@@ -104,7 +103,7 @@ namespace BrineRio.Admin
 				// The hidden page index must be set before moving rows, because the move works
 				// within the current page. A bad page index drops into the empty catch.
 				GridViewShow.SetViewStatePageIndex(int.Parse(PageIndex.Value));
-				GridViewShow.MoveDate(CheckedIDS.Value,direct,out lstID);
+				GridViewShow.MoveDate(CheckedIDS.Value,direct,ref lstID);
 				GridViewShow.ReBind();
 			}
 			catch {}

@@ -3,7 +3,7 @@ namespace BrineRio.Admin
     public partial class Other_BlackIP_Manage
     {
         protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
-        protected global::ManageHeader ManageHeader1;
+        protected global::BrineRio.Admin.ManageHeader ManageHeader1;
         protected global::System.Web.UI.WebControls.Label lblTitle;
         protected global::System.Web.UI.WebControls.TextBox txtUserName;
         protected global::System.Web.UI.WebControls.Label lblDate;

@@ -3,7 +3,7 @@ namespace BrineRio.Admin
     public partial class Report_Member_Manage
     {
         protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
-        protected global::ManageHeader PageHead;
+        protected global::BrineRio.Admin.ManageHeader PageHead;
         protected global::System.Web.UI.WebControls.Button btnOutput;
         protected global::BrineRio.Control.BrineRioGridView GridViewShow;
         protected global::System.Web.UI.WebControls.HiddenField CheckedIDS;

@@ -5,7 +5,6 @@ using BrineRio.Control;
 using BrineRio.Data;
 using BrineRio.Entity;
 using BrineRio.Web.UI;
-using ContainMode=System.Web.UI.HtmlControls.VtlContainMode;
 
 namespace BrineRio.Admin
 {

@@ -792,7 +792,7 @@ namespace BrineRio.Admin
                 Midified = true;
                 // In edit mode each product is stored immediately, before btnEdit_Click is
                 // pressed.
-                bool resultProduct = DatabaseProvider.GetInstance().InsertBindingProduct(BindingID, int.Parse(ProductArry[0]), int.Parse(this.txtCount.Text), int.Parse(ProductArry[1]));
+                int resultProduct = DatabaseProvider.GetInstance().InsertBindingProduct(BindingID, int.Parse(ProductArry[0]), int.Parse(this.txtCount.Text), int.Parse(ProductArry[1]));
                 this.GridViewShow.DataSource = DatabaseProvider.GetInstance().GetAllBindingProductByBindingID(BindingID).DefaultView;
                 this.GridViewShow.DataBind();
             }
@@ -822,7 +822,7 @@ namespace BrineRio.Admin
                 Midified = true;
 
                 // The grid's first data key for the clicked row is passed as the product id.
-                bool result = DatabaseProvider.GetInstance().DeleteBindingProductByBindingIDAndProductID(BindingID, int.Parse(this.GridViewShow.DataKeys[e.RowIndex][0].ToString()));
+                int result = DatabaseProvider.GetInstance().DeleteBindingProductByBindingIDAndProductID(BindingID, int.Parse(this.GridViewShow.DataKeys[e.RowIndex][0].ToString()));
                 this.GridViewShow.DataSource = DatabaseProvider.GetInstance().GetAllBindingProductByBindingID(BindingID).DefaultView;
                 this.GridViewShow.DataBind();
             }

@@ -13,6 +13,7 @@ namespace BrineRio.Admin
     using Resources;
     using BrineRio.Common;
     using BrineRio.Data;
+    using BrineRio.Web.UI;
     using BrineRio.Entity;
 
     #region Promotions_Coupon_Operate

@@ -12,6 +12,7 @@ namespace BrineRio.Admin
     using Resources;
     using BrineRio.Common;
     using BrineRio.Data;
+    using BrineRio.Web.UI;
     using BrineRio.Entity;
 
     #region Promotions_GroupBuy_Manage

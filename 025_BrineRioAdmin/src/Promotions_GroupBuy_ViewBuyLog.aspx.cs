@@ -13,6 +13,7 @@ namespace BrineRio.Admin
     using Resources;
     using BrineRio.Common;
     using BrineRio.Data;
+    using BrineRio.Web.UI;
 
     #region Promotions_GroupBuy_ViewBuyLog
     public partial class Promotions_GroupBuy_ViewBuyLog : AdminPage

@@ -52,7 +52,7 @@ namespace BrineRio.Admin
         {
             bool ret = true;
             System.Web.UI.WebControls.CustomValidator cv = null;
-            foreach (Control c in PanelShow.Controls)
+            foreach (System.Web.UI.Control c in PanelShow.Controls)
             {
                 if (c is System.Web.UI.WebControls.CustomValidator)
                 {

@@ -158,7 +158,7 @@ namespace BrineRio.Admin
         {
             bool IsPageValid = true;
             CustomValidator vd = null;
-            foreach (Control ct in PanelShow.Controls)
+            foreach (System.Web.UI.Control ct in PanelShow.Controls)
             {
                 if (ct.GetType().FullName == "System.Web.UI.WebControls.CustomValidator")
                 {

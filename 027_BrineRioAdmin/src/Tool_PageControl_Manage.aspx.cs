@@ -283,7 +283,7 @@ namespace BrineRio.Admin
             // so that every validator shows its own state.
             bool IsPageValid = true;
             CustomValidator vd = null;
-            foreach (Control ct in PanelShow.Controls)
+            foreach (System.Web.UI.Control ct in PanelShow.Controls)
             {
                 if (ct.GetType().FullName == "System.Web.UI.WebControls.CustomValidator")
                 {

@@ -218,7 +218,7 @@ namespace BrineRio.Admin
         {
             bool ret = true;
             System.Web.UI.WebControls.CustomValidator cv = null;
-            foreach (Control c in PanelShow.Controls)
+            foreach (System.Web.UI.Control c in PanelShow.Controls)
             {
                 if (c.GetType().FullName == "System.Web.UI.WebControls.CustomValidator")
                 {

@@ -10,6 +10,7 @@ using BrineRio.Entity;
 using BrineRio.Common;
 using Resources;
 using BrineRio.Data;
+using BrineRio.Web.UI;
 
 namespace BrineRio.Admin
 {

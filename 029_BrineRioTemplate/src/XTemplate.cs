@@ -87,7 +87,7 @@ namespace BrineRio.Template
 				+ "}\r\n</script>\r\n";
 		}
 
-		//引擎标记
+		//引擎标记；<#loop 数组 条数#> 不带参数时用 getTable(数组)（购物车 usercart 就这样取）
 		private string Tag(string tag, string source)
 		{
 			Match m = Regex.Match(tag, @"^loop\s+(\w+)(?:,(.*?))?\s+(\S+)$", RegexOptions.Singleline);
@@ -96,7 +96,7 @@ namespace BrineRio.Template
 				string array = m.Groups[1].Value;
 				string count = Regex.Replace(m.Groups[3].Value, @"^\[""\+(.*)\+""\]$", "$1");
 				return "{int " + array + "__loop__id = 0;\r\n"
-					+ "foreach (DataRow " + array + "_member in (getTable(\"" + array + "\", \"" + m.Groups[2].Value + "\") ?? new DataTable()).Rows)\r\n{\r\n"
+					+ "foreach (DataRow " + array + "_member in (" + (m.Groups[2].Success ? "getTable(\"" + array + "\", \"" + m.Groups[2].Value + "\")" : "getTable(\"" + array + "\")") + " ?? new DataTable()).Rows)\r\n{\r\n"
 					+ array + "__loop__id++;\r\n"
 					+ "if ((" + count + ") > 0 && " + array + "__loop__id > (" + count + ")) break;\r\n";
 			}

@@ -390,7 +390,7 @@ namespace BrineRio.Web.UI
         public void Login(string LoginID, string ID)
         {
             string RootUrl = string.Empty;
-            string pattern = "http://(?<domain>[^\\/]*)";
+            string pattern = "http://(?<domain>[^\\/:]*)";
             RootUrl = System.Web.HttpContext.Current.Request.Url.ToString();
             Regex reg = new Regex(pattern, RegexOptions.IgnoreCase);
             Match m = reg.Match(RootUrl);

@@ -163,6 +163,7 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			if ((x = Regex.Match(m, "^no such table: (?:main\\.)?(.*)$")).Success) return new TsqlError("Invalid object name '" + x.Groups[1].Value + "'.", 208);
 			if ((x = Regex.Match(m, "^no such column: (.*)$")).Success) return new TsqlError("Invalid column name '" + x.Groups[1].Value + "'.", 207);
 			if ((x = Regex.Match(m, "^no such function: (.*)$")).Success) return new TsqlError("'" + x.Groups[1].Value + "' is not a recognized built-in function name.", 195);
+			if (m == "incomplete input") return new TsqlError("Incorrect syntax near the end of the statement.", 102);
 			if ((x = Regex.Match(m, "^near \"(.*)\": syntax error$")).Success) return new TsqlError("Incorrect syntax near '" + x.Groups[1].Value + "'.", 102);
 			if ((x = Regex.Match(m, "^(?:table|view|index) \\[?(.*?)\\]? already exists$")).Success) return new TsqlError("There is already an object named '" + x.Groups[1].Value + "' in the database.", 2714);
 			if ((x = Regex.Match(m, "^UNIQUE constraint failed: (\\w+)\\.")).Success) return new TsqlError("Violation of PRIMARY KEY or UNIQUE KEY constraint. Cannot insert duplicate key in object 'dbo." + x.Groups[1].Value + "'.", 2627);
@@ -343,7 +344,7 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 				foreach (var def in Tsql.Split(rest.Skip(rest[1].W("COLUMN") ? 2 : 1).ToList()))
 				{
 					string tmp, sql = Tsql.CreateTable(new List<N> { Tsql.Word("CREATE"), Tsql.Word("TABLE"), Tsql.Word("x"), new N('g', null, def) }, out tmp);
-					Sql("ALTER TABLE " + Tsql.Q(table) + " ADD COLUMN " + sql.Substring(sql.IndexOf('(') + 1).TrimEnd(')'), ctx);
+					Sql("ALTER TABLE " + Tsql.Q(table) + " ADD COLUMN " + sql.Substring(sql.IndexOf('(') + 1, sql.Length - sql.IndexOf('(') - 2), ctx);
 				}
 				Triggers(table);
 			}
@@ -398,7 +399,8 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 				.Select(x => new { n = Tsql.Q((string)x[0]), k = Kind((string)x[1]) }).Where(x => x.k != null).ToList();
 			if (cols.Count == 0) return;
 			string set = string.Join(", ", cols.Select(c => c.n + " = tsql_fix('" + c.k + "', NEW." + c.n + ")"));
-			string when = string.Join(" OR ", cols.Select(c => "typeof(NEW." + c.n + ") = 'text'"));
+			string when = string.Join(" OR ", cols.Select(c => c.k != "d" ? "typeof(NEW." + c.n + ") = 'text'" :
+				"typeof(NEW." + c.n + ") IN ('integer', 'real') OR typeof(NEW." + c.n + ") = 'text' AND NEW." + c.n + " NOT GLOB '[0-9][0-9][0-9][0-9]-[0-1][0-9]-[0-3][0-9] [0-2][0-9]:[0-5][0-9]:[0-5][0-9].[0-9][0-9][0-9]'"));
 			string body = " WHEN " + when + " BEGIN UPDATE " + Tsql.Q(table) + " SET " + set + " WHERE rowid = NEW.rowid; END;";
 			Sql("CREATE TRIGGER " + Tsql.Q("__fix_i_" + table) + " AFTER INSERT ON " + Tsql.Q(table) + body +
 				"CREATE TRIGGER " + Tsql.Q("__fix_u_" + table) + " AFTER UPDATE OF " + string.Join(", ", cols.Select(c => c.n)) + " ON " + Tsql.Q(table) + body, null);
@@ -440,7 +442,7 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 		{
 			if (trancount > 0) { trancount = 0; if (raw.sqlite3_get_autocommit(conn.Handle) == 0) Sql("ROLLBACK", null); }
 			NoCount = false;
-			if (!Tsql.Eq(Db, loginDb)) Use(loginDb);
+			if (!Tsql.Eq(Db, loginDb)) { string old = Db; Use(loginDb); Out.Add(new Env { Type = 1, NewDb = Db, OldDb = old }); }
 		}
 
 		// ---------- procedures and functions ----------

@@ -217,9 +217,9 @@ namespace SqlServerStandIn
 		/// <summary>What the column triggers store: datetimes as ISO text, '' as 0 in number columns; bad values fail as in SQL Server.</summary>
 		public static object Fix(string kind, object v)
 		{
+			if (kind == "d" && !Null(v)) return Iso(Date(v is string ? ((string)v).Trim() : v));
 			if (Null(v) || !(v is string)) return v;
 			string s = ((string)v).Trim();
-			if (kind == "d") return Iso(Date(s));
 			if (s.Length == 0) return 0L;
 			if (kind == "b" && (Tsql.Eq(s, "true") || Tsql.Eq(s, "false"))) return Tsql.Eq(s, "true") ? 1L : 0L;
 			object x = Num(s);

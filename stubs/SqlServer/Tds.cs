@@ -122,7 +122,8 @@ namespace SqlServerStandIn
 		void Batch(byte[] m)
 		{
 			int p = SkipHeaders(m);
-			Execute(() => eng.Batch(Encoding.Unicode.GetString(m, p, m.Length - p), new Ctx()), false);
+			string sql = Encoding.Unicode.GetString(m, p, m.Length - p);
+			Execute(() => eng.Batch(sql, new Ctx()), false, sql);
 		}
 
 		void Rpc(byte[] m)
@@ -144,7 +145,7 @@ namespace SqlServerStandIn
 				}
 				args.Add(new KeyValuePair<string, object>(pn.Length > 0 ? pn : null, v));
 			}
-			Execute(() => eng.Invoke(name, args, new Ctx()), true);
+			Execute(() => eng.Invoke(name, args, new Ctx()), true, name + " " + string.Join(", ", args.Select(a => a.Key + "=" + a.Value)));
 		}
 
 		void Tm(byte[] m)
@@ -155,16 +156,16 @@ namespace SqlServerStandIn
 				if (req == 5) eng.Begin();
 				else if (req == 7 && eng.TranId != 0) eng.Commit();
 				else if (req == 8 && eng.TranId != 0) eng.Rollback();
-			}, false);
+			}, false, "transaction request " + req);
 		}
 
-		void Execute(Action a, bool rpc)
+		void Execute(Action a, bool rpc, string what)
 		{
-			eng.Out.Clear();
 			TsqlError err = null;
 			try { a(); }
 			catch (TsqlError e) { err = e; }
 			catch (Exception e) { err = new TsqlError(e.Message, 50000); }
+			if (err != null) Console.Error.WriteLine("error " + err.Number + ": " + err.Message + "\n  in: " + what.Trim());
 			foreach (var ev in eng.Out)
 			{
 				var rs = ev as Rowset; var d = ev as Done; var env = ev as Env;

@@ -259,8 +259,29 @@ namespace SqlServerStandIn
 				if (x.W("COLLATE") && nx != null) { o.Add(x); o.Add(Word("NOCASE")); i++; continue; }
 				o.Add(x);
 			}
-			Top(o); Plus(o); Dates(o);
+			Top(o); Alias(o); Plus(o); Dates(o);
 			return o;
+		}
+
+		/// <summary>SELECT a.[Id] -> SELECT a.[Id] AS [Id]: result columns are named as the query writes them, as in SQL Server.</summary>
+		static void Alias(List<N> o)
+		{
+			for (int i = o.Count - 1; i >= 0; i--)
+			{
+				if (!o[i].W("SELECT")) continue;
+				int j = i + 1;
+				if (j < o.Count && (o[j].W("DISTINCT") || o[j].W("ALL"))) j++;
+				int e = j;
+				while (e < o.Count && !Regex.IsMatch(o[e].U, "^(FROM|INTO|WHERE|UNION|EXCEPT|INTERSECT|ORDER|GROUP|HAVING)$")) e++;
+				for (int b = e - 1, a = e - 1; a >= j - 1; a--)
+				{
+					if (a >= j && !o[a].Is(",")) continue;
+					int n = b - a;
+					if (n == 1 && o[b].Name && !o[b].W("NULL") || n == 3 && o[a + 1].Name && o[a + 2].Is(".") && o[b].Name)
+						o.InsertRange(b + 1, new[] { Word("AS"), new N('q', o[b].T) });
+					b = a - 1;
+				}
+			}
 		}
 
 		static N Func(N f, N g)
@@ -380,6 +401,7 @@ namespace SqlServerStandIn
 				if (!o[i].Is("+") || !OperandEnd(o[i - 1]) || i + 1 >= o.Count) continue;
 				int s = TermStart(o, i - 1);
 				while (s >= 2 && o[s - 1].Is("-") && OperandEnd(o[s - 2])) s = TermStart(o, s - 2);
+				if (s >= 1 && o[s - 1].Is("-") && (s == 1 || !OperandEnd(o[s - 2]))) s--; // unary minus of the first term
 				int e = TermEnd(o, s);
 				string acc = S(o.GetRange(s, e - s + 1));
 				int p = e + 1;

@@ -12,7 +12,7 @@ namespace Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    public class PageFlow {
+    internal class PageFlow {
         
         /// <summary>
         /// Built on first use by ResourceManager, not at type load, so a wrong base name only shows

@@ -5,7 +5,7 @@ namespace Resources
     /// </summary>
     [System.Diagnostics.DebuggerNonUserCode]
     [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
-    public class Resource
+    internal class Resource
     {
         private static System.Resources.ResourceManager resourceMan;
 

@@ -180,13 +180,13 @@ namespace BrineRio.NewMember
             }
 
             //最新公告
-            DataView dv = DatabaseProvider.GetInstance().GetIndexnoticesearch("5","","Date","DESC","0"," ID,Title");            
+            DataView dv = DatabaseProvider.GetInstance().GetIndexnoticesearch("5","","Date","DESC","0"," ID,Title").DefaultView;            
             this.rpNotice.DataSource =dv;
             this.rpNotice.DataBind();
 
 
             //资讯活动
-            dv = DatabaseProvider.GetInstance().GetIndexactivitysearch("5", "Date", "DESC", "0", " ID,Name");
+            dv = DatabaseProvider.GetInstance().GetIndexactivitysearch("5", "Date", "DESC", "0", " ID,Name").DefaultView;
             this.rpActivity.DataSource = dv;
             this.rpActivity.DataBind();
 

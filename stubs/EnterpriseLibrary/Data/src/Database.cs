@@ -12,30 +12,31 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 {
 	public static class DatabaseFactory
 	{
-		static string defaultName;
+		static DateTime readAt;
+		static string connectionString, providerName;
 
 		/// <summary>按默认连接创建数据库对象</summary>
 		public static Database CreateDatabase()
 		{
-			if (defaultName == null) defaultName = ReadDefaultName();
-			ConnectionStringSettings cs = ConfigurationManager.ConnectionStrings[defaultName];
-			if (cs == null) throw new ConfigurationErrorsException("缺少连接字符串 " + defaultName);
-			string provider = string.IsNullOrEmpty(cs.ProviderName) ? "System.Data.SqlClient" : cs.ProviderName;
-			return new Database(cs.ConnectionString, DbProviderFactories.GetFactory(provider));
+			Read();
+			return new Database(connectionString, DbProviderFactories.GetFactory(providerName));
 		}
 
-		// dataConfiguration 节在配置里是 IgnoreSection，所以直接读配置文件本身
-		static string ReadDefaultName()
+		// 直接读配置文件本身（dataConfiguration 节是 IgnoreSection），文件改动后重读：安装程序和数据库还原会改写连接字符串
+		static void Read()
 		{
-			try
-			{
-				XmlDocument doc = new XmlDocument();
-				doc.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
-				XmlNode n = doc.SelectSingleNode("/configuration/dataConfiguration/@defaultDatabase");
-				if (n != null && n.Value.Length > 0) return n.Value;
-			}
-			catch (Exception) { }
-			return "DefaultString";
+			string file = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+			DateTime at = System.IO.File.GetLastWriteTimeUtc(file);
+			if (connectionString != null && at == readAt) return;
+			XmlDocument doc = new XmlDocument();
+			doc.Load(file);
+			XmlNode n = doc.SelectSingleNode("/configuration/dataConfiguration/@defaultDatabase");
+			string name = n != null && n.Value.Length > 0 ? n.Value : "DefaultString";
+			XmlElement cs = doc.SelectSingleNode("/configuration/connectionStrings/add[@name='" + name + "']") as XmlElement;
+			if (cs == null) throw new ConfigurationErrorsException("缺少连接字符串 " + name);
+			providerName = cs.GetAttribute("providerName").Length > 0 ? cs.GetAttribute("providerName") : "System.Data.SqlClient";
+			connectionString = cs.GetAttribute("connectionString");
+			readAt = at;
 		}
 	}
 

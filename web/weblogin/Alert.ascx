@@ -1,0 +1,2 @@
+<%@ Control Language="C#" %>
+<script type="text/javascript" src="js/admin.js"></script>
