@@ -60,6 +60,16 @@ public sealed class Site : IDisposable
 		return pages;
 	}
 
+	/// <summary>A browser signed in to the back office (the login page's debug captcha is 0000).</summary>
+	public Browser Admin(string name = AdminName, string pass = AdminPass)
+	{
+		_ = Installed;
+		var b = NewBrowser();
+		b.Get("weblogin/Login.aspx?isdebug=1");
+		b.Post(null, ("username", name), ("password", pass), ("verifycode", "0000"), ("ImgButton.x", "5"), ("ImgButton.y", "5"));
+		return b;
+	}
+
 	/// <summary>Reads the shop's database straight from the stand-in's SQLite file: the first column of each row.</summary>
 	public List<string> Sql(string sql)
 	{
@@ -157,6 +167,11 @@ public sealed class Browser
 		var res = http.Send(req);
 		Address = res.RequestMessage.RequestUri;
 		Html = res.Content.ReadAsStringAsync().Result;
+		if ((int)res.StatusCode >= 500)
+		{
+			var text = Regex.Replace(Regex.Replace(Html, "<style.*?</style>|<script.*?</script>|<[^>]+>", " ", RegexOptions.Singleline), "\\s+", " ");
+			throw new HttpRequestException($"{(int)res.StatusCode} {req.RequestUri}: {text[..Math.Min(1500, text.Length)]}");
+		}
 		return Html;
 	}
 
