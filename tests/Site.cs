@@ -32,7 +32,8 @@ public sealed class Site : IDisposable
 		string line;
 		while ((line = proc.StandardOutput.ReadLine()) != null && !line.StartsWith("shop: ")) { }
 		Assert.NotNull(line);
-		Url = line.Substring(6);
+		// by name: for 127.0.0.1 the shop gives its login cookies a Domain, which .NET's cookie container refuses for an address
+		Url = line.Substring(6).Replace("127.0.0.1", "localhost");
 		installed = new Lazy<List<string>>(RunInstaller);
 	}
 
@@ -70,13 +71,12 @@ public sealed class Site : IDisposable
 		return b;
 	}
 
-	/// <summary>Reads the shop's database straight from the stand-in's SQLite file: the first column of each row.</summary>
+	/// <summary>Runs SQL through the SQL Server stand-in, as the shop does: the first column of each row.</summary>
 	public List<string> Sql(string sql)
 	{
-		using var c = new Microsoft.Data.Sqlite.SqliteConnection($"Data Source={Run}/data/brinerio.db;Mode=ReadOnly;Pooling=False");
+		using var c = new System.Data.SqlClient.SqlConnection($"Data Source={Database};Initial Catalog=BrineRio;User ID=sa;Password=sa;Encrypt=false;Pooling=false");
 		c.Open();
-		using var cmd = c.CreateCommand();
-		cmd.CommandText = sql;
+		using var cmd = new System.Data.SqlClient.SqlCommand(sql, c);
 		using var r = cmd.ExecuteReader();
 		var rows = new List<string>();
 		while (r.Read()) rows.Add(r.IsDBNull(0) ? null : Convert.ToString(r.GetValue(0)));
@@ -122,36 +122,59 @@ public sealed class Browser
 
 	public Browser(string url)
 	{
-		http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true }) { BaseAddress = new Uri(url), Timeout = TimeSpan.FromMinutes(3) };
+		http = new HttpClient(new HttpClientHandler { UseCookies = false, AllowAutoRedirect = false }) { BaseAddress = new Uri(url), Timeout = TimeSpan.FromMinutes(3) };
 		// a browser's name: ASP.NET then renders the validators' client script, as a visitor sees them
 		http.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36");
 	}
 
 	public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
 
-	/// <summary>Posts the page's form: its hidden and filled fields, the given values, and the button pressed.</summary>
+	(string name, string fileName, byte[] data)[] files = [];
+
+	/// <summary>Files for the next Post, as a browser's file inputs send them.</summary>
+	public Browser Attach(params (string fileInputId, string fileName, byte[] data)[] files) { this.files = files; return this; }
+
+	/// <summary>Posts the page's form in document order: its hidden and filled fields, then the given values (a name given
+	/// more than once posts each, as a multiple select does), and the button pressed.</summary>
 	public string Post(string button, params (string name, string value)[] values)
 	{
-		var form = new Dictionary<string, string>();
-		foreach (Match m in Regex.Matches(Html, "<input[^>]*>", RegexOptions.IgnoreCase))
+		var form = new List<KeyValuePair<string, string>>();
+		const RegexOptions o = RegexOptions.IgnoreCase | RegexOptions.Singleline;
+		foreach (Match m in Regex.Matches(Html, "<input[^>]*>|<select(.*?)</select>|<textarea([^>]*)>(.*?)</textarea>", o))
 		{
 			string name = Attr(m.Value, "name"), type = Attr(m.Value, "type")?.ToLower() ?? "text";
-			if (name == null || type is "submit" or "button" or "image" or "file") continue;
-			if (type is "checkbox" or "radio" && !Regex.IsMatch(m.Value, "checked", RegexOptions.IgnoreCase)) continue;
-			form[name] = WebUtility.HtmlDecode(Attr(m.Value, "value") ?? (type is "checkbox" or "radio" ? "on" : ""));
+			if (name == null) continue;
+			if (m.Value.StartsWith("<select", StringComparison.OrdinalIgnoreCase))
+			{
+				var opts = Regex.Matches(m.Value, "<option[^>]*>", o).Select(x => x.Value).ToList();
+				var chosen = opts.Where(x => Regex.IsMatch(x, "\\sselected", o)).ToList();
+				foreach (var opt in chosen.Count > 0 ? chosen : opts.Take(Regex.IsMatch(m.Value, "<select[^>]*multiple", o) ? 0 : 1))
+					form.Add(new(name, WebUtility.HtmlDecode(Attr(opt, "value") ?? "")));
+			}
+			else if (m.Value.StartsWith("<textarea", StringComparison.OrdinalIgnoreCase))
+				form.Add(new(name, WebUtility.HtmlDecode(Regex.Replace(m.Groups[3].Value, "^\r?\n", ""))));
+			else if (type is not ("submit" or "button" or "image" or "file" or "reset")
+				&& (type is not ("checkbox" or "radio") || Regex.IsMatch(m.Value, "\\schecked(\\s|=|/|>)", o)))
+				form.Add(new(name, WebUtility.HtmlDecode(Attr(m.Value, "value") ?? (type is "checkbox" or "radio" ? "on" : ""))));
 		}
-		foreach (Match m in Regex.Matches(Html, "<select[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+		foreach (var group in values.GroupBy(v => Field(v.name)))
 		{
-			var opt = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"|<option[^>]*value=\"([^\"]*)\"[^>]*selected", RegexOptions.IgnoreCase);
-			if (!opt.Success) opt = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"()", RegexOptions.IgnoreCase);
-			if (opt.Success) form[m.Groups[1].Value] = WebUtility.HtmlDecode(opt.Groups[1].Value + opt.Groups[2].Value);
+			int at = form.FindIndex(f => f.Key == group.Key);
+			form.RemoveAll(f => f.Key == group.Key);
+			form.InsertRange(at < 0 ? form.Count : at, group.Select(v => new KeyValuePair<string, string>(group.Key, v.value)));
 		}
-		foreach (Match m in Regex.Matches(Html, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
-			form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
-		foreach (var (name, value) in values) form[Field(name)] = value;
-		if (button != null) form[Field(button)] = Regex.Match(Html, $"name=\"{Regex.Escape(Field(button))}\"[^>]*value=\"([^\"]*)\"").Groups[1].Value;
+		if (button != null) form.Add(new(Field(button), Regex.Match(Html, $"name=\"{Regex.Escape(Field(button))}\"[^>]*value=\"([^\"]*)\"").Groups[1].Value));
 		var action = WebUtility.HtmlDecode(Attr(Regex.Match(Html, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action") ?? "");
-		return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Address, action)) { Content = new FormUrlEncodedContent(form) });
+		HttpContent content = new FormUrlEncodedContent(form);
+		if (files.Length > 0)
+		{
+			var multi = new MultipartFormDataContent();
+			foreach (var f in form) multi.Add(new StringContent(f.Value), f.Key);
+			foreach (var (name, fileName, data) in files) multi.Add(new ByteArrayContent(data), Field(name), fileName);
+			content = multi;
+		}
+		files = [];
+		return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Address, action)) { Content = content });
 	}
 
 	/// <summary>The posted name of a control given by its ID (ctl00$X$Name for IDs inside containers).</summary>
@@ -162,10 +185,26 @@ public sealed class Browser
 		return m.Success ? m.Groups[1].Value + id : id;
 	}
 
+	// cookies by name, as one site's browser keeps them (the shop sets Domain and far-off expiry dates)
+	readonly Dictionary<string, string> cookies = new();
+
 	string Send(HttpRequestMessage req)
 	{
-		var res = http.Send(req);
-		Address = res.RequestMessage.RequestUri;
+		HttpResponseMessage res;
+		while (true)
+		{
+			if (cookies.Count > 0) req.Headers.Add("Cookie", string.Join("; ", cookies.Select(c => c.Key + "=" + c.Value)));
+			if (Address != null) req.Headers.Referrer = Address;	// as a browser following the site's links (admin pages want one)
+			res = http.Send(req);
+			foreach (var c in res.Headers.TryGetValues("Set-Cookie", out var set) ? set : [])
+			{
+				var pair = c.Split(';')[0].Split('=', 2);
+				if (Regex.IsMatch(c, @"expires=[^;]*19\d\d", RegexOptions.IgnoreCase)) cookies.Remove(pair[0]); else cookies[pair[0]] = pair[1];
+			}
+			if ((int)res.StatusCode is < 300 or > 399 || res.Headers.Location == null) break;
+			req = new HttpRequestMessage(HttpMethod.Get, new Uri(req.RequestUri.IsAbsoluteUri ? req.RequestUri : new Uri(http.BaseAddress, req.RequestUri), res.Headers.Location));
+		}
+		Address = req.RequestUri.IsAbsoluteUri ? req.RequestUri : new Uri(http.BaseAddress, req.RequestUri);
 		Html = res.Content.ReadAsStringAsync().Result;
 		if ((int)res.StatusCode >= 500)
 		{

@@ -661,7 +661,7 @@ namespace BrineRio.Data.MsSql
             string sql = "UPDATE Web_Attachment SET Name = '"
                                 + SqlText(info.Name) + "',"
                                 + "Description = '" + SqlText(info.Description) + "',"
-                                + "Src = '" + SqlText(info.Src) + "',"
+                                + (info.Src == "" ? "" : "Src = '" + SqlText(info.Src) + "',")
                                 + "CategoryID = '" + SqlText(info.CategoryID) + "'"
                                 + " WHERE id = " + SqlNumber(id);
             return DbHelper.ExecuteNonQuery(sql);

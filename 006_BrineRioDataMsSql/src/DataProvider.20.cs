@@ -66,12 +66,12 @@ namespace BrineRio.Data.MsSql
             else
                 if (src.SecondID == 0)
                 {
-                    src.SecondID = DbHelper.GetMaxID("FirstID", "Web_Page", " WHERE FirstID = " + src.FirstID) + 1;
+                    src.SecondID = DbHelper.GetMaxID("SecondID", "Web_Page", " WHERE FirstID = " + src.FirstID) + 1;
                     src.ThirdID = 0;
                 }
                 else
                     if (src.ThirdID == 0)
-                        src.ThirdID = DbHelper.GetMaxID("FirstID", "Web_Page", " WHERE FirstID = " + src.FirstID + " AND SecondID = " + src.SecondID) + 1;
+                        src.ThirdID = DbHelper.GetMaxID("ThirdID", "Web_Page", " WHERE FirstID = " + src.FirstID + " AND SecondID = " + src.SecondID) + 1;
             strSql = "INSERT INTO Web_Page( " +
                            "Name ," +
                            "Ico ," +
@@ -463,7 +463,7 @@ namespace BrineRio.Data.MsSql
                 strSql = "DELETE FROM Web_AdminRole WHERE AdminId IN (" + AdminId + ")";
                 lstSql.Add(strSql);
 
-                strSql = "INSERT INTO Web_AdminRole " +
+                strSql = "INSERT INTO Web_AdminRole (RoleID, AdminID) " +
                          "SELECT ID              AS RoleID," +
                          "       " + AdminId + " AS AdminID " +
                          "  FROM Web_Role " +

@@ -105,7 +105,7 @@ namespace BrineRio.Data.MsSql
             if (!dt.Columns.Contains("articleattachmenturl"))
                 dt.Columns.Add("articleattachmenturl", typeof(string));
             for (int i = 0; i < dtAttachment.Rows.Count && dt.Rows.Count > 0; i++)
-                dt.Rows[0]["articleattachmenturl"] = dt.Rows[0]["articleattachmenturl"] + "<a href='../../" + dtAttachment.Rows[i][3].ToString() + "'>下载</a><br>";
+                dt.Rows[0]["articleattachmenturl"] = dt.Rows[0]["articleattachmenturl"] + "<a href='../../" + dtAttachment.Rows[i]["Src"].ToString() + "'>下载</a><br>";
             return dt;
         }
 

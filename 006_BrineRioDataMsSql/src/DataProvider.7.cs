@@ -162,6 +162,7 @@ namespace BrineRio.Data.MsSql
             {
                 strSql += "UPDATE Web_TrueProduct SET Store=Store+" + info.Count + " WHERE ID=" + info.TrueProductId + ";";
             }
+            strSql += "UPDATE Web_Product SET Storage=(SELECT ISNULL(SUM(Store),0) FROM Web_TrueProduct WHERE ProductID=" + info.ProductID + ") WHERE id=" + info.ProductID + ";";
             strSql = strSql + "SELECT Storage FROM Web_Product WHERE id=" + info.ProductID;
             return int.Parse(DbHelper.ExecuteString(strSql));
         }

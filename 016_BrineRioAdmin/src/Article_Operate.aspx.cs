@@ -402,7 +402,7 @@ namespace BrineRio.Admin
                         {
                             foreach (GridViewRow gvr in gvsAttachment.Rows)
                             {
-                                HtmlInputCheckBox chk = gvr.Cells[0].FindControl("chkID") as HtmlInputCheckBox;
+                                HtmlInputCheckBox chk = gvr.Cells[0].FindControl("CheckBoxID") as HtmlInputCheckBox;
                                 if (dr["ID"].ToString() == chk.Value)
                                 {
                                     chk.Checked = true; //是否选中。

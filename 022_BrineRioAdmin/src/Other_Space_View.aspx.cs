@@ -38,7 +38,7 @@ namespace BrineRio.Admin
             {
                 DirectoryInfo di = one[i];
 
-                long dirSize = utils.FolderSize(Server.MapPath("../" + di.ToString()));
+                long dirSize = utils.FolderSize(Server.MapPath("../" + di.Name));
                 long width = dirSize * 500 / 1024 / allSize;
 
                 string Width = width.ToString();
@@ -53,7 +53,7 @@ namespace BrineRio.Admin
                     Size = width.ToString() + "MB"; ;
                 }
                 DataRow dr = dt.NewRow();
-                dr["Name"] = di.ToString();
+                dr["Name"] = di.Name;
                 dr["Width"] = Width;
                 dr["Size"] = Size;
                 dt.Rows.Add(dr);

@@ -390,7 +390,7 @@ namespace BrineRio.Admin
         {
             // Writes a form that submits itself and then ends the response, so none of the page
             // markup follows. Names and values are attribute-encoded.
-            Response.Write("<form id='submitform' action=" + url + " method=post>");
+            Response.Write("<form id='submitform' action='" + url + "' method=post>");
             for (int i = 0; i < nameArray.Length; i++)
             {
                 Response.Write("<input type=hidden name=\"" + HttpUtility.HtmlAttributeEncode(nameArray[i]) + "\" value=\"" + HttpUtility.HtmlAttributeEncode(valueArray[i]) + "\">");

@@ -187,6 +187,7 @@ namespace BrineRio.Admin
 
                 BindUserField(txtName.Text);
             }
+            else setUsualUser();
 
             isAdd = (IsEdit.Value.Length == 0);
             txtName.Enabled = isAdd;

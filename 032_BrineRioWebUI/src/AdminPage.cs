@@ -441,7 +441,7 @@ namespace BrineRio.Web.UI
 
                 string AdminName = DecodeCookie(CookieLoginID);
                 string[] AdminLogin = AdminName.Split('|');
-                return AdminLogin[2];
+                return AdminLogin.Length > 2 ? AdminLogin[2] : base.ID;
 
 
             }

@@ -399,8 +399,9 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 				.Select(x => new { n = Tsql.Q((string)x[0]), k = Kind((string)x[1]) }).Where(x => x.k != null).ToList();
 			if (cols.Count == 0) return;
 			string set = string.Join(", ", cols.Select(c => c.n + " = tsql_fix('" + c.k + "', NEW." + c.n + ")"));
-			string when = string.Join(" OR ", cols.Select(c => c.k != "d" ? "typeof(NEW." + c.n + ") = 'text'" :
-				"typeof(NEW." + c.n + ") IN ('integer', 'real') OR typeof(NEW." + c.n + ") = 'text' AND NEW." + c.n + " NOT GLOB '[0-9][0-9][0-9][0-9]-[0-1][0-9]-[0-3][0-9] [0-2][0-9]:[0-5][0-9]:[0-5][0-9].[0-9][0-9][0-9]'"));
+			string when = string.Join(" OR ", cols.Select(c => "typeof(NEW." + c.n + ") = 'text'" + (c.k == "d" ?
+				" AND NEW." + c.n + " NOT GLOB '[0-9][0-9][0-9][0-9]-[0-1][0-9]-[0-3][0-9] [0-2][0-9]:[0-5][0-9]:[0-5][0-9].[0-9][0-9][0-9]' OR typeof(NEW." + c.n + ") IN ('integer', 'real')" :
+				c.k[0] == 'n' ? " OR typeof(NEW." + c.n + ") = 'real' AND NEW." + c.n + " <> round(NEW." + c.n + ", " + c.k.Substring(1) + ")" : "")));
 			string body = " WHEN " + when + " BEGIN UPDATE " + Tsql.Q(table) + " SET " + set + " WHERE rowid = NEW.rowid; END;";
 			Sql("CREATE TRIGGER " + Tsql.Q("__fix_i_" + table) + " AFTER INSERT ON " + Tsql.Q(table) + body +
 				"CREATE TRIGGER " + Tsql.Q("__fix_u_" + table) + " AFTER UPDATE OF " + string.Join(", ", cols.Select(c => c.n)) + " ON " + Tsql.Q(table) + body, null);
@@ -413,7 +414,8 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			if (t.Contains("date")) return "d";
 			if (t.EndsWith("int")) return Regex.IsMatch(decl ?? "", "int", RegexOptions.IgnoreCase) ? "i" : null;
 			if (t == "bit") return "b";
-			if (t.Contains("money") || t == "decimal" || t == "numeric" || t == "float" || t == "real") return "n";
+			if (t.Contains("money") || t == "decimal" || t == "numeric") return "n" + Fn.ColType(decl, "scale"); // rounded to the scale
+			if (t == "float" || t == "real") return "f";
 			return null;
 		}
 

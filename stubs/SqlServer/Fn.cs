@@ -218,6 +218,7 @@ namespace SqlServerStandIn
 		public static object Fix(string kind, object v)
 		{
 			if (kind == "d" && !Null(v)) return Iso(Date(v is string ? ((string)v).Trim() : v));
+			if (kind[0] == 'n' && v is double) return Math.Round((double)v, int.Parse(kind.Substring(1)), MidpointRounding.AwayFromZero);
 			if (Null(v) || !(v is string)) return v;
 			string s = ((string)v).Trim();
 			if (s.Length == 0) return 0L;
@@ -226,7 +227,7 @@ namespace SqlServerStandIn
 			if (x == null) throw new TsqlError("Conversion failed when converting the varchar value '" + s + "' to data type " + (kind == "i" ? "int" : "numeric") + ".", 245);
 			if (kind == "i") return x is long ? x : (long)Math.Truncate((double)x);
 			if (kind == "b") return Convert.ToDouble(x) != 0 ? 1L : 0L;
-			return x;
+			return kind[0] == 'n' && x is double ? Fix(kind, x) : x;
 		}
 
 		/// <summary>Parts of a declared column type for the catalog views: name, id, len, prec, scale.</summary>

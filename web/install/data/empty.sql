@@ -174,7 +174,6 @@ CREATE TABLE [dbo].[Web_ArticleAttachment] (
 ) 
 CREATE TABLE [dbo].[Web_ArticleCategory] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[CategoryID] int NULL DEFAULT (0),
 	[Description] nvarchar(1000) NULL,
 	[EnglishName] nvarchar(200) NULL,
 	[Family] nvarchar(1000) NULL,
@@ -2208,19 +2207,19 @@ INSERT INTO [dbo].[Web_EmailCategory] ([name], [Description]) VALUES (N'会员�
 INSERT INTO [dbo].[Web_EmailCategory] ([name], [Description]) VALUES (N'订单邮件', N'订单相关的邮件') 
 INSERT INTO [dbo].[Web_EmailCategory] ([name], [Description]) VALUES (N'系统邮件', N'其他系统邮件') 
 INSERT INTO [dbo].[Web_EmailConfig] ([Smtp], [SendType], [Port], [Name], [LoginID], [LoginPass], [RevertEmail], [Code], [IsDel], [IsUsed], [Serer]) VALUES (N'127.0.0.1', N'NetMail', 25, N'shop@example.com', N'shop@example.com', N'', N'shop@example.com', N'utf-8', 0, 1, N'') 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'注册成功通知', N'{$UserName}，您好！欢迎您注册成为本店会员。', N'注册成功通知', 1, 1) 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'邮箱修改通知', N'{$UserName}，您好！您的邮箱已修改。', N'邮箱修改通知', 1, 1) 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'好友推荐商品', N'您的好友向您推荐了一件商品：{$ProductName}。', N'好友推荐商品', 3, 1) 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'找回密码', N'{$UserName}，您好！您的新密码是：{$Password}。', N'找回密码', 1, 1) 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'订单提交成功', N'您的订单 {$OrderNumber} 已提交，我们会尽快处理。', N'订单提交成功', 2, 1) 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'订单已付款', N'您的订单 {$OrderNumber} 已付款。', N'订单已付款', 2, 1) 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'订单已发货', N'您的订单 {$OrderNumber} 已发货，请注意查收。', N'订单已发货', 2, 1) 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'订单已完成', N'您的订单 {$OrderNumber} 已完成，感谢您的惠顾。', N'订单已完成', 2, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'注册成功通知', N'{Web_User.Name}，您好！欢迎您注册成为本店会员。', N'注册成功通知', 1, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'邮箱修改通知', N'{Web_User.Name}，您好！您的邮箱已修改为 {Web_User.Email}。', N'邮箱修改通知', 1, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'好友推荐商品', N'您的好友 {Mail.FromName} 向您推荐了一件商品：{Web_Product.Name}。留言：{Mail.Message}', N'好友推荐商品', 3, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'找回密码', N'{Web_User.Name}，您好！您的新密码是：{Mail.Password}。', N'找回密码', 1, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'订单提交成功', N'您的订单 {Web_Order.Number} 已提交，我们会尽快处理。', N'订单提交成功', 2, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'订单已付款', N'您的订单 {Web_Order.Number} 已付款。', N'订单已付款', 2, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'订单已发货', N'您的订单 {Web_Order.Number} 已发货，请注意查收。', N'订单已发货', 2, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'订单已完成', N'您的订单 {Web_Order.Number} 已完成，感谢您的惠顾。', N'订单已完成', 2, 1) 
 INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'订阅确认', N'感谢您订阅本店资讯。', N'订阅确认', 3, 1) 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'虚拟卡发货', N'您购买的虚拟卡：卡号 {$Number}，密码 {$Password}。', N'虚拟卡发货', 2, 1) 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'订单已取消', N'您的订单 {$OrderNumber} 已取消。', N'订单已取消', 2, 1) 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'会员卡支付通知', N'您的订单 {$OrderNumber} 已用会员卡支付。', N'会员卡支付通知', 2, 1) 
-INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'到货通知', N'您登记的商品 {$ProductName} 已到货。', N'到货通知', 3, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'虚拟卡发货', N'您购买的虚拟卡：卡号 {Mail.CardNumber}，密码 {Mail.CardPassword}。', N'虚拟卡发货', 2, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'订单已取消', N'您的订单 {Web_Order.Number} 已取消。', N'订单已取消', 2, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'会员卡支付通知', N'您的订单 {Web_Order.Number} 已用会员卡支付。', N'会员卡支付通知', 2, 1) 
+INSERT INTO [dbo].[Web_EmailContent] ([Title], [Content], [Description], [EmailCategoryID], [IsAct]) VALUES (N'到货通知', N'您登记的商品 {Web_Product.Name} 已到货。', N'到货通知', 3, 1) 
 INSERT INTO [dbo].[Web_EmailVariableTable] ([Name], [Description], [CanDel], [OrderID]) VALUES (N'Web_User', N'会员信息', 0, 1) 
 INSERT INTO [dbo].[Web_EmailVariableTable] ([Name], [Description], [CanDel], [OrderID]) VALUES (N'Web_Order', N'订单信息', 0, 2) 
 INSERT INTO [dbo].[Web_EmailVariableField] ([Name], [Descripation], [EmailVariableTableID], [OrderID], [CanDel]) VALUES (N'Name', N'会员名', 1, 1, 0) 
@@ -2332,4 +2331,6 @@ INSERT INTO [dbo].[Web_SubscriptionCategory] ([name], [Description]) VALUES (N'�
 INSERT INTO [dbo].[Web_Unit] ([Code], [Name]) VALUES (N'jian', N'件') 
 INSERT INTO [dbo].[Web_Unit] ([Code], [Name]) VALUES (N'ge', N'个') 
 INSERT INTO [dbo].[Web_Unit] ([Code], [Name]) VALUES (N'tai', N'台') 
+INSERT INTO [dbo].[Web_RuleCategory] ([Level], [Name]) VALUES (1, N'前缀') 
+INSERT INTO [dbo].[Web_RuleCategory] ([Level], [Name]) VALUES (2, N'类别') 
 INSERT INTO [dbo].[Web_BaseConfig] ([logo], [seotitle], [seokeywords], [seodescription]) VALUES (N'images/logo.gif', N'网上商城', N'网上商城', N'网上商城') 

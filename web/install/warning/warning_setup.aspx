@@ -9,7 +9,7 @@
 <div style="margin: 80px auto; width: 480px; padding: 20px; border: 1px solid #ddd; text-align: center; font-size: 14px;">
 <h2>商城尚未安装</h2>
 <p>没有找到安装完成的标记（install/install.lock），请先运行安装向导。</p>
-<p><a href="../index.aspx">开始安装</a></p>
+<p><a href="<%= ResolveUrl("~/install/index.aspx") %>">开始安装</a></p>
 </div>
 </body>
 </html>

@@ -1,0 +1,41 @@
+using System;
+using System.Threading;
+using System.Web;
+using System.Web.UI;
+
+namespace BrineRio.Web.UI
+{
+    /// <summary>
+    /// 页面工厂：店面页在构造函数里工作，并在那里调用 Response.End。IIS 上这会中止线程、结束请求；
+    /// Mono 上中止发生在创建页面的反射调用里，被包装后成了错误页。这里接住这次中止，请求照常结束。
+    /// </summary>
+    public class PageFactory : IHttpHandlerFactory
+    {
+        readonly IHttpHandlerFactory pages = (IHttpHandlerFactory)Activator.CreateInstance(typeof(PageHandlerFactory), true);
+
+        public IHttpHandler GetHandler(HttpContext context, string requestType, string url, string pathTranslated)
+        {
+            try
+            {
+                return pages.GetHandler(context, requestType, url, pathTranslated);
+            }
+            catch (Exception e) when (e is ThreadAbortException || e.InnerException is ThreadAbortException)
+            {
+                if ((Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0) Thread.ResetAbort();
+                return new Ended();
+            }
+        }
+
+        public void ReleaseHandler(IHttpHandler handler)
+        {
+            pages.ReleaseHandler(handler);
+        }
+
+        /// <summary>已由 Response.End 结束的请求：不再输出</summary>
+        class Ended : IHttpHandler
+        {
+            public bool IsReusable { get { return true; } }
+            public void ProcessRequest(HttpContext context) { }
+        }
+    }
+}

@@ -1,0 +1,156 @@
+using Xunit;
+
+namespace BrineRio.Tests;
+
+/// <summary>Back office: advertisements, articles, reviews, documents, picture library (J5-J9, J55).</summary>
+[Collection("site")]
+public class AdminContentTests(Site site)
+{
+	Browser Page(string page) { var b = site.Admin(); b.Get("weblogin/" + page); return b; }
+	string Q(string sql) => site.Sql(sql).FirstOrDefault();
+	static string Click(Browser b, string linkButton, string ids = "") => b.Post(null, ("__EVENTTARGET", linkButton), ("CheckedIDS", ids));
+
+	/// <summary>J5: ad categories and text ads; the ad plug-in writes template/default/Show/mark.js, which the shop serves.</summary>
+	[Fact]
+	public void Advertisements()
+	{
+		var b = Page("Advertisement_AdsCategory_Operate.aspx");
+		Assert.Contains("上级类别ID：99 不存在", b.Post("btnAdd", ("txtName", "测试广告位"), ("txtHeadID", "99")));
+		b.Post("btnAdd", ("txtName", "测试广告位"), ("txtHeadID", "0"));
+		var cate = Q("SELECT ID FROM Web_AdsCategory WHERE Name = '测试广告位'");
+		b.Get("weblogin/Advertisement_Ads_Operate.aspx");
+		Assert.Contains("请输入广告名称", b.Html);
+		Assert.Contains("开始时间不能大于结束时间", b.Post("btnAdd", ("txtName", "x"), ("txtWidth", "1"), ("txtHeight", "1"), ("txtStartDate", "2031-01-01"), ("txtEndDate", "2030-01-01")));
+		foreach (var n in new[] { "广告甲", "广告乙" })
+		{
+			b.Get("weblogin/Advertisement_Ads_Operate.aspx");
+			b.Post(null, ("__EVENTTARGET", "ddlAdsType"), ("ddlAdsType", "0|文字,链接"));
+			b.Post("btnAdd", ("txtCategoryID", cate), ("txtName", n), ("txtWidth", "200"), ("txtHeight", "20"), ("txtStartDate", "2024-01-01"), ("txtEndDate", "2030-01-01"), ("query", n + "文字,http://example.com/"));
+		}
+		string a = Q("SELECT Mark FROM Web_Ads WHERE Name = '广告甲'"), c = Q("SELECT Mark FROM Web_Ads WHERE Name = '广告乙'");
+		b.Get("weblogin/Advertisement_Ads_Operate.aspx?id=" + a);
+		b.Post("btnEdit", ("txtName", "广告甲改"), ("query", "新的广告词,http://example.com/x"));
+		Assert.Equal("新的广告词,http://example.com/x", Q("SELECT QueryArray FROM Web_Ads WHERE Name = '广告甲改'"));
+		Assert.Contains("新的广告词", site.NewBrowser().Get("template/default/Show/" + a + ".js"));
+		b.Get("weblogin/Advertisement_Ads_Manage.aspx");
+		Click(b, "btnDel", c);
+		Assert.Empty(site.Sql($"SELECT ID FROM Web_Ads WHERE Mark = '{c}'"));
+		Assert.Contains("广告甲改", b.Html);
+	}
+
+	/// <summary>J6: article categories in a tree; a taken sort number is refused; the shop lists the category.</summary>
+	[Fact]
+	public void ArticleCategories()
+	{
+		var b = Page("Article_ArticleCategory_Operate.aspx");
+		b.Post("btnAdd", ("txtName", "测试文章类甲"), ("txtDescription", "甲"), ("txtOrderID", "901"), ("hftxtHeadID", "0"));
+		var p = Q("SELECT ID FROM Web_ArticleCategory WHERE Name = '测试文章类甲'");
+		b.Get("weblogin/Article_ArticleCategory_Operate.aspx");
+		b.Post("btnAdd", ("txtName", "测试文章类乙"), ("txtDescription", "乙"), ("txtOrderID", "902"), ("hftxtHeadID", p));
+		var c = Q("SELECT ID FROM Web_ArticleCategory WHERE Name = '测试文章类乙'");
+		Assert.Equal($",{p},", Q($"SELECT Family FROM Web_ArticleCategory WHERE ID = {c}"));
+		b.Get("weblogin/Article_ArticleCategory_Operate.aspx");
+		Assert.Contains("文章分类排序:902 已存在", b.Post("btnAdd", ("txtName", "重复"), ("txtDescription", "x"), ("txtOrderID", "902")));
+		Assert.Contains("请输入分类名称", b.Html);
+		b.Get("weblogin/Article_ArticleCategory_Operate.aspx?id=" + p);
+		b.Post("btnEdit", ("txtName", "测试文章类甲改"));
+		Assert.Contains("测试文章类甲改", site.NewBrowser().Get("articlelist.aspx?id=" + p));
+		b.Get("weblogin/Article_ArticleCategory_Manage.aspx");
+		Click(b, "btnDel", c);
+		Assert.Empty(site.Sql("SELECT ID FROM Web_ArticleCategory WHERE Name = '测试文章类乙'"));
+	}
+
+	/// <summary>J7: an article with content and an attachment, a link article, an edit and a delete; the shop shows the article.</summary>
+	[Fact]
+	public void Articles()
+	{
+		var b = Page("Document_Document_Manage.aspx");
+		Click(b, "btnAdd");
+		b.Post("btnAddSubmit", ("listDocumentCategory", "13"), ("txtNameAdd", "文章用附件"));
+		var doc = Q("SELECT ID FROM Web_Attachment WHERE Name = '文章用附件'");
+		b.Get("weblogin/Article_Article_Operate.aspx");
+		Assert.Contains("请输入标题", b.Html);
+		var box = System.Text.RegularExpressions.Regex.Match(b.Html, $"name=\"([^\"]+CheckBoxID)\"[^>]*value=\"{doc}\"").Groups[1].Value;
+		b.Post("btnAdd", ("txtTitle", "测试文章甲"), ("ddlCategory", "1"), ("txtKeywords", "k"), ("txtDescription", "d"), ("txtArticleReview", "r"), ("fckContent", "<p>甲的内容</p>"), (box, "on"));
+		var id = Q("SELECT ID FROM Web_Article WHERE Title = '测试文章甲'");
+		Assert.Equal(doc, Q($"SELECT AttachmentID FROM Web_ArticleAttachment WHERE ArticleID = {id}"));
+		b.Get("weblogin/Article_Article_OperateLink.aspx");
+		b.Post("btnAddSubmit", ("txtTitle", "测试链接文章"), ("txtUrl", "http://example.com/news"), ("ddlCategory", "1"), ("txtArticleReview", "r"), ("txtOrderID", "0"));
+		var link = Q("SELECT ID FROM Web_Article WHERE Title = '测试链接文章' AND Type = 1");
+		b.Get("weblogin/Article_Article_Operate.aspx?id=" + id);
+		b.Post("btnAdd", ("txtTitle", "测试文章甲改"), ("fckContent", "<p>改过的内容</p>"));
+		Assert.Contains("改过的内容", site.NewBrowser().Get("article.aspx?id=" + id));
+		b.Get("weblogin/Article_Article_Manage.aspx");
+		Click(b, "btnDel", link);
+		Assert.Empty(site.Sql($"SELECT ID FROM Web_Article WHERE ID = {link}"));
+	}
+
+	/// <summary>J8: two reviews left on the shop's article page; one is answered, one refused and deleted.</summary>
+	[Fact]
+	public void ArticleReviews()
+	{
+		var aid = Q("SELECT MIN(ID) FROM Web_Article");
+		using var shop = new HttpClient();
+		foreach (var t in new[] { "测试评论甲", "测试评论乙" })
+			shop.Send(new HttpRequestMessage(HttpMethod.Post, site.Url + "article.aspx?id=" + aid) { Content = new FormUrlEncodedContent(new Dictionary<string, string> { ["act"] = "review", ["title"] = t, ["content"] = t + "内容", ["star"] = "5" }) }).EnsureSuccessStatusCode();
+		string r1 = Q("SELECT ID FROM Web_ArticleReview WHERE Title = '测试评论甲'"), r2 = Q("SELECT ID FROM Web_ArticleReview WHERE Title = '测试评论乙'");
+		var b = Page("Article_ArticleReview_Manage.aspx");
+		Assert.Contains("测试评论乙", b.Html);
+		Click(b, "btnEdit", r1);
+		Assert.Contains("测试评论甲内容", b.Html);
+		b.Post("btnAddSubmit", ("txtRemark", "谢谢"));
+		Assert.Equal("1", Q($"SELECT IsRemark FROM Web_ArticleReview WHERE ID = {r1}"));
+		Click(b, "btnUnPass", r2);
+		Assert.Equal("0", Q($"SELECT IsPass FROM Web_ArticleReview WHERE ID = {r2}"));
+		Click(b, "btnDel", r2);
+		Assert.Empty(site.Sql($"SELECT ID FROM Web_ArticleReview WHERE ID = {r2}"));
+	}
+
+	/// <summary>J9: document categories and documents (a small file uploaded into UploadFile/Attachment).</summary>
+	[Fact]
+	public void Documents()
+	{
+		var b = Page("Document_Category_Manage.aspx");
+		foreach (var n in new[] { "测试附件类甲", "测试附件类乙" })
+		{
+			Click(b, "btnAdd");
+			b.Post("btnAddSubmit", ("txtName", n), ("txtDescription", n));
+		}
+		Assert.Contains("请输入分类名称", Click(b, "btnAdd"));
+		string a = Q("SELECT ID FROM Web_AttachmentCategory WHERE Name = '测试附件类甲'"), c = Q("SELECT ID FROM Web_AttachmentCategory WHERE Name = '测试附件类乙'");
+		Click(b, "btnEdit", a);
+		b.Post("btnEditSubmit", ("txtName", "测试附件类甲改"));
+		Click(b, "btnDel", c);
+		Assert.Equal(new[] { "测试附件类甲改" }, site.Sql("SELECT Name FROM Web_AttachmentCategory WHERE Name LIKE '测试附件类%'"));
+		b.Get("weblogin/Document_Document_Manage.aspx");
+		Click(b, "btnAdd");
+		b.Post("btnAddSubmit", ("listDocumentCategory", a), ("txtNameAdd", "测试说明书"), ("txtDescription", "说明"));
+		var d = Q("SELECT ID FROM Web_Attachment WHERE Name = '测试说明书'");
+		Click(b, "btnEdit", d);
+		b.Post("btnEditSubmit", ("txtNameAdd", "测试说明书改"));
+		Assert.Equal(a, Q($"SELECT CategoryID FROM Web_Attachment WHERE Name = '测试说明书改'"));
+	}
+
+	/// <summary>J55: picture library categories; the picture dialog lists a library picture and hands the chosen one back.</summary>
+	[Fact]
+	public void PictureLibrary()
+	{
+		var b = Page("Picture_Category_Manage.aspx");
+		foreach (var n in new[] { "测试图片类甲", "测试图片类乙" })
+		{
+			Click(b, "btnAdd");
+			b.Post("btnAddSubmit", ("txtName", n), ("txtDescription", n));
+		}
+		string a = Q("SELECT ID FROM Web_PictureCategory WHERE Name = '测试图片类甲'"), c = Q("SELECT ID FROM Web_PictureCategory WHERE Name = '测试图片类乙'");
+		Assert.Contains("请输入分类名称", Click(b, "btnEdit", a));
+		b.Post("btnEditSubmit", ("txtName", "测试图片类甲改"));
+		Click(b, "btnDel", c);
+		Assert.Equal(new[] { "测试图片类甲改" }, site.Sql("SELECT Name FROM Web_PictureCategory WHERE Name LIKE '测试图片类%'"));
+		site.Sql($"INSERT INTO Web_Picture (Name, Description, Src, CategoryID) VALUES ('测试图片', '', 'UploadFile/test_pic.gif', {a})");
+		var d = Page("Picture_Select_Dialog.aspx");
+		Assert.Contains("测试图片类甲改", d.Html);
+		var box = System.Text.RegularExpressions.Regex.Match(d.Html, "name=\"([^\"]+cbxImg)\"[^>]*value=\"UploadFile/test_pic.gif\"").Groups[1].Value;
+		Assert.Contains("||UploadFile/test_pic.gif$$", d.Post("Button1", (box, "on")));
+		Assert.NotEmpty(site.Sql("SELECT ID FROM Web_ProductImg WHERE Src = 'UploadFile/test_pic.gif'"));
+	}
+}

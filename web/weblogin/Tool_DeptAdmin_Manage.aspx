@@ -1,0 +1,49 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="BrineRio.Admin.Tool_DeptAdmin_Manage" %>
+<%@ Register Src="ManageHeader.ascx" TagName="ManageHeader" TagPrefix="uc1" %>
+<%@ Register Src="PageBottom.ascx" TagName="PageBottom" TagPrefix="uc1" %>
+<%@ Register Src="Alert.ascx" TagName="Alert" TagPrefix="uc1" %>
+<%@ Register Assembly="BrineRio.Control" Namespace="BrineRio.Control" TagPrefix="cc1" %>
+<%@ Register Assembly="Sample.Web.UI.Compatibility" Namespace="Sample.Web.UI.Compatibility" TagPrefix="cc2" %>
+<!DOCTYPE html>
+<html>
+<head>
+	<meta charset="utf-8" />
+	<title>部门管理员管理</title>
+</head>
+<body style="font-size:12px">
+	<form id="form1" runat="server">
+		<uc1:ManageHeader ID="PageHead" runat="server" />
+		<div style="padding:6px">
+			<asp:Label ID="lblAdminName" runat="server" Text="登录名" /> <asp:TextBox ID="txtTrueName" runat="server" Width="100" />
+			<asp:Label ID="lblDept" runat="server" Text="部门" /> <asp:DropDownList ID="ddlDept" runat="server"><asp:ListItem Value="-1">全部</asp:ListItem></asp:DropDownList>
+			<asp:Button ID="btnSearch" runat="server" Text="搜索" OnClick="btnSearch_Click" CausesValidation="false" />
+		</div>
+		<cc1:BrineRioGridView ID="GridViewShow" runat="server" EmptyDataText="没有管理员">
+			<Columns>
+				<asp:BoundField DataField="ID" HeaderText="编号" />
+				<asp:BoundField DataField="Name" HeaderText="登录名" />
+				<asp:BoundField DataField="TrueName" HeaderText="姓名" />
+				<asp:BoundField DataField="DeptName" HeaderText="部门" />
+			</Columns>
+		</cc1:BrineRioGridView>
+		<asp:Panel ID="PanelShow" runat="server">
+			<table cellpadding="4">
+				<tr><td><asp:Label ID="lblOldDept" runat="server" Text="原部门" /></td>
+					<td><asp:DropDownList ID="ddlOldDept" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlOldDept_SelectedIndexChanged"><asp:ListItem Value="-1">请选择</asp:ListItem></asp:DropDownList>
+						<cc2:CustomValidator ID="cvOldDept" runat="server" ControlToValidate="ddlOldDept" OnServerValidate="ValidateDropDownList" Text="请选择原部门" Display="Dynamic" ForeColor="Red" /></td></tr>
+				<tr><td><asp:Label ID="Label1" runat="server" Text="人员" /></td>
+					<td><asp:CheckBoxList ID="chkUserList" runat="server" RepeatColumns="5" /></td></tr>
+				<tr><td><asp:Label ID="Label3" runat="server" Text="新部门" /></td>
+					<td><asp:DropDownList ID="ddlNewDept" runat="server"><asp:ListItem Value="-1">请选择</asp:ListItem></asp:DropDownList>
+						<cc2:CustomValidator ID="cvNewDept" runat="server" ControlToValidate="ddlNewDept" OnServerValidate="ValidateDropDownList" Text="请选择新部门" Display="Dynamic" ForeColor="Red" /></td></tr>
+				<tr><td></td><td><asp:Button ID="btnAddSubmit" runat="server" Text="保存" OnClick="btnAddSubmit_Click" />
+					<asp:Button ID="btnReset" runat="server" Text="重置" OnClick="btnReset_Click" CausesValidation="false" /></td></tr>
+			</table>
+		</asp:Panel>
+		<asp:HiddenField ID="PageIndex" runat="server" />
+		<asp:HiddenField ID="MaxPageIndex" runat="server" />
+		<uc1:Alert ID="Alert" runat="server" />
+		<uc1:PageBottom ID="PageBottom" runat="server" />
+	</form>
+</body>
+</html>
