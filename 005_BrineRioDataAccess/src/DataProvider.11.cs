@@ -34,17 +34,12 @@ namespace BrineRio.Data.Access
             }
             else if (src.SecondID == 0)
             {
-                // The maximum is read from the FirstID column, but only rows with this FirstID are
-                // counted. So whenever any row matches, the new SecondID equals FirstID + 1 (for
-                // example, FirstID 3 gives SecondID 4), not the next child number.
-                src.SecondID  = DbHelper.GetMaxID("FirstID", "Web_Page",  " WHERE FirstID = " + src.FirstID ) + 1;
+                src.SecondID  = DbHelper.GetMaxID("SecondID", "Web_Page",  " WHERE FirstID = " + src.FirstID ) + 1;
                 src.ThirdID = 0;
             }
             else if (src.ThirdID == 0)
             {
-                // This also reads FirstID rather than ThirdID, so a matching parent gives ThirdID
-                // = FirstID + 1.
-                src.ThirdID = DbHelper.GetMaxID("FirstID", "Web_Page", " WHERE FirstID = " + src.FirstID + " AND SecondID = " + src.SecondID) + 1;
+                src.ThirdID = DbHelper.GetMaxID("ThirdID", "Web_Page", " WHERE FirstID = " + src.FirstID + " AND SecondID = " + src.SecondID) + 1;
             }
                  
             // Text fields go through utils.CheckStr before being placed between single quotes. The
@@ -535,7 +530,7 @@ namespace BrineRio.Data.Access
                 sqlList.Add(strSql);
 
                 // 重新分配新的角色
-                strSql = "INSERT INTO Web_AdminRole " +
+                strSql = "INSERT INTO Web_AdminRole (RoleID, AdminID) " +
                          "SELECT [ID]              AS RoleID,        " +
                          AdminId + " AS AdminID   FROM Web_Role " +
                          " WHERE [ID] IN (" + IdList(ids) + ") ";

@@ -246,8 +246,11 @@ namespace BrineRio.Admin
             // With no flush at all, the whole script goes into the single file _0.
             if (iCount == 0)
             {
-                tmpnextfilename = strtmpname.Replace("{i}", "0");
-                strfilenamearr = tmpnextfilename;
+                // 只有一卷时也写成卷头 _0 加卷尾 _1，恢复页只接受卷头
+                tmpnextfilename = strtmpname.Replace("{i}", "1");
+                strfilenamearr = strtmpname.Replace("{i}", "0") + "," + tmpnextfilename;
+                System.IO.File.WriteAllText(System.Web.HttpContext.Current.Server.MapPath("../databak_fa1fb2/" + strtmpname.Replace("{i}", "0")), "--@Begin BackUp Data\n--@" + tmpnextfilename + "\n" + createTable.ToString());
+                createTable = new StringBuilder();
             }
             // The last file carries the End marker instead of a successor name and is written
             // under the name the previous chunk announced.
@@ -399,6 +402,7 @@ namespace BrineRio.Admin
                 lblResult.Text = "";
                 // strtmpname is shared by backup() for chunk names and by the zip name below.
                 strtmpname = filename.Replace("{RoundNum}", GetRandNum(DateTime.Now.Second).ToString());
+                System.IO.Directory.CreateDirectory(Server.MapPath("../databak_fa1fb2/"));
                 backup();
                 lblResult.Visible = true;
                 lblResult.Text = lblBakText2.Text;

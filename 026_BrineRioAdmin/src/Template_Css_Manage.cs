@@ -208,7 +208,6 @@ namespace BrineRio.Admin
                 }
             }
 
-            BrineRio.Data.DatabaseProvider.GetInstance().DeleteTemplate(ids);
             BindData();
         }
         #endregion

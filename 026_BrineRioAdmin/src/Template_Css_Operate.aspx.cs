@@ -76,7 +76,7 @@ namespace BrineRio.Admin
         {
             string savePath = GetCssFile(txtTitle.Text);
             if (File.Exists(savePath))
-                utils.JsAlert("该页面已经存在");
+                { utils.JsAlert("该页面已经存在"); return; }
             else
                 File.WriteAllText(savePath, fckcontent.Text);
 

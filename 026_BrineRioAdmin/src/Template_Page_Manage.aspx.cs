@@ -177,7 +177,6 @@ namespace BrineRio.Admin
                     BrineRio.Common.utils.JsAlert(delError);
                 }
             }
-            BrineRio.Data.DatabaseProvider.GetInstance().DeleteTemplate(checkIDS);
             BindData();
         }
 

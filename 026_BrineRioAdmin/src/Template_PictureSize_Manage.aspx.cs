@@ -52,7 +52,7 @@ namespace BrineRio.Admin
 
                             if (dris.Length != 1)
                             {
-                                Response.Write("<div style='padding-top:160px;' align='center'> <b>" + dris[i].Name + " 文件夹下的图片缩略图生成成功！</b><br> <a href='Template_PictureSize_Manage.aspx?act=CreatePicture&path=" + dris[i + 1] + "&size=" + System.Web.HttpUtility.UrlEncode(size) + "'>点击此处继续发布</a> 或者等待2秒自动继续发布</div> <script>folderName = '" + dris[i + 1] + "'; size='" + System.Web.HttpUtility.JavaScriptStringEncode(size) + "'; goOnAct();</script>");
+                                Response.Write("<div style='padding-top:160px;' align='center'> <b>" + dris[i].Name + " 文件夹下的图片缩略图生成成功！</b><br> <a href='Template_PictureSize_Manage.aspx?act=CreatePicture&path=" + dris[i + 1].Name + "&size=" + System.Web.HttpUtility.UrlEncode(size) + "'>点击此处继续发布</a> 或者等待2秒自动继续发布</div> <script>folderName = '" + dris[i + 1].Name + "'; size='" + System.Web.HttpUtility.JavaScriptStringEncode(size) + "'; goOnAct();</script>");
                                 Response.End();
                             }
                             else
@@ -72,7 +72,7 @@ namespace BrineRio.Admin
                         //查找当前文件夹下表
                         for (int i = 0; i < dris.Length; i++)
                         {
-                            if (dris[i].ToString() == folderName)
+                            if (dris[i].Name == folderName)
                             {
                                 CreateFolderPic(dris[i]);
 
@@ -84,7 +84,7 @@ namespace BrineRio.Admin
                                 }
                                 else
                                 {
-                                    Response.Write("<div style='padding-top:160px;' align='center'> <b>" + dris[i].Name + " 文件夹下的图片缩略图生成成功！</b><br> <a href='Template_PictureSize_Manage.aspx?act=CreatePicture&path=" + dris[i + 1] + "&size=" + System.Web.HttpUtility.UrlEncode(size) + "'>点击此处继续发布</a> 或者等待2秒自动继续发布</div> <script>folderName = '" + dris[i + 1] + "'; size='" + System.Web.HttpUtility.JavaScriptStringEncode(size) + "'; goOnAct();</script>");
+                                    Response.Write("<div style='padding-top:160px;' align='center'> <b>" + dris[i].Name + " 文件夹下的图片缩略图生成成功！</b><br> <a href='Template_PictureSize_Manage.aspx?act=CreatePicture&path=" + dris[i + 1].Name + "&size=" + System.Web.HttpUtility.UrlEncode(size) + "'>点击此处继续发布</a> 或者等待2秒自动继续发布</div> <script>folderName = '" + dris[i + 1].Name + "'; size='" + System.Web.HttpUtility.JavaScriptStringEncode(size) + "'; goOnAct();</script>");
                                 }
                                 Response.End();
                             }
@@ -253,7 +253,7 @@ namespace BrineRio.Admin
 
                     OutJs();
 
-                    Response.Write("<div style='padding-top:160px;' align='center'> <b>" + dris[i].Name + " 文件夹下的图片缩略图生成成功！</b><br> <a href='Template_PictureSize_Manage.aspx?act=CreatePicture&path=" + dris[i + 1] + "&size=" + System.Web.HttpUtility.UrlEncode(CheckedIDS.Value) + "'>点击此处继续发布</a> 或者等待2秒自动继续发布</div> <script>folderName = '" + dris[i + 1] + "'; size='" + System.Web.HttpUtility.JavaScriptStringEncode(CheckedIDS.Value) + "'; goOnAct();</script>");
+                    Response.Write("<div style='padding-top:160px;' align='center'> <b>" + dris[i].Name + " 文件夹下的图片缩略图生成成功！</b><br> <a href='Template_PictureSize_Manage.aspx?act=CreatePicture&path=" + dris[i + 1].Name + "&size=" + System.Web.HttpUtility.UrlEncode(CheckedIDS.Value) + "'>点击此处继续发布</a> 或者等待2秒自动继续发布</div> <script>folderName = '" + dris[i + 1].Name + "'; size='" + System.Web.HttpUtility.JavaScriptStringEncode(CheckedIDS.Value) + "'; goOnAct();</script>");
                     Response.End();
                 }
             }
@@ -396,7 +396,7 @@ namespace BrineRio.Admin
         private void CreateFolderPicBase(DirectoryInfo dir)
         {
             string size = utils.BrineRioRequest("size");
-            string size1 = string.Empty;
+            string size1 = CheckedIDS.Value == "0" ? size : CheckedIDS.Value;
             FileSystemInfo[] fileAndDir = dir.GetFileSystemInfos();
             string writestr = string.Empty;
             string fileListPath = Server.MapPath("../UploadFile/filelist.txt");

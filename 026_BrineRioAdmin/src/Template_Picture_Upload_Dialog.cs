@@ -83,7 +83,7 @@ namespace BrineRio.Admin
 
                     // 1-系统图片
                     string filevalue =  "UploadFile/Picture/";
-                    string subDir = filevalue + DateTime.Now.Date.ToShortDateString()+"/";
+                    string subDir = filevalue + DateTime.Now.ToString("yyyy-M-d")+"/";
                     System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(Server.MapPath("../../"+subDir));
                     if (!di.Exists)
                     {

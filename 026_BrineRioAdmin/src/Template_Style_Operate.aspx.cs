@@ -80,7 +80,7 @@ namespace BrineRio.Admin
                 ddlStyleCategory.SelectedIndex = utils.GetSelectedIndex(ddlStyleCategory, folder.ToUpper());
                 // The button id is built from the query-string folder; a folder with no matching
                 // "button_" control makes FindControl return null and the next line throws.
-                HtmlInputButton tmpButton=(HtmlInputButton)this.Page.FindControl("button_" + folder.ToLower());
+                System.Web.UI.Control tmpButton = this.Page.FindControl("button_" + folder.ToLower());
                 tmpButton.Visible = true;
             }
             else
@@ -191,6 +191,7 @@ namespace BrineRio.Admin
             {
                 throw new HttpException(400, "Invalid style path.");
             }
+            Directory.CreateDirectory(styleDir);
             return file;
         }
 
@@ -206,7 +207,7 @@ namespace BrineRio.Admin
         protected void ddlStyleCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
             displayall();
-            HtmlInputButton tmpButton = (HtmlInputButton)this.Page.FindControl("button_" + ddlStyleCategory.SelectedValue.ToLower());
+            System.Web.UI.Control tmpButton = this.Page.FindControl("button_" + ddlStyleCategory.SelectedValue.ToLower());
             tmpButton.Visible = true;
         }
 

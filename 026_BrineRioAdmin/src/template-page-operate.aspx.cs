@@ -107,7 +107,7 @@ namespace BrineRio.Admin
                 fileName = Server.MapPath("../template/" + path + "/Page/" + txtTitle.Text.Replace(".", "") + ".html");
             }
             if (System.IO.File.Exists(fileName))
-                utils.JsAlert("该页面已经存在");
+                { utils.JsAlert("该页面已经存在"); return; }
             else
             {
                 System.IO.File.WriteAllText(fileName, ChangeStr(fckcontent.Text));

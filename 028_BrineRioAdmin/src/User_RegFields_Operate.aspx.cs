@@ -47,16 +47,14 @@ namespace BrineRio.Admin
             info.IsShow = Convert.ToInt32(ddlIsShow.SelectedValue);
             info.OrderID = utils.IsInt32(txtOrderID.Value) ? Convert.ToInt32(txtOrderID.Value) : 0;
 
-            // 这两个方法只在数据提供者上，IDataProvider 里没有，按名称调用
-            object provider = DatabaseProvider.GetInstance();
             if (IsEdit.Value.Length == 0)
             {
-                provider.GetType().GetMethod("InsertNewUserRegFields").Invoke(provider, new object[] { info });
+                DatabaseProvider.GetInstance().InsertNewUserRegFields(info);
                 RecordAdminLogForAdd();
             }
             else
             {
-                provider.GetType().GetMethod("UpdateNewUserRegFields").Invoke(provider, new object[] { IsEdit.Value, info });
+                DatabaseProvider.GetInstance().UpdateNewUserRegFields(IsEdit.Value, info);
                 RecordAdminLog("Edit", "ID={" + IsEdit.Value + "}");
             }
             Response.Redirect("User_RegFields_Manage.aspx");

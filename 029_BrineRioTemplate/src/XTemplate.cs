@@ -41,7 +41,13 @@ namespace BrineRio.Template
 			}
 			string folder = server.MapPath(AspxPath + "/" + TplName);
 			Directory.CreateDirectory(folder);
-			File.WriteAllText(Path.Combine(folder, name + ".aspx"), ToAspx(PageClass(name), content), Encoding.UTF8);
+			File.WriteAllText(Path.Combine(folder, name + ".aspx"), ToAspx(PageClass(name), content, false), Encoding.UTF8);
+			//有 名称_module 类的页面再生成静态发布页 名称_module.aspx（店面以 名称.aspx?adminact=module 请求它）
+			Type module = Type.GetType("BrineRio.Web." + name + "_module, BrineRio.Web", false, true);
+			if (module != null)
+			{
+				File.WriteAllText(Path.Combine(folder, name + "_module.aspx"), ToAspx(module.FullName, content, true), Encoding.UTF8);
+			}
 		}
 
 		//页面里的 {web_名称} 引入 label/名称.html，最多嵌套三层；文件不存在时原样保留
@@ -61,11 +67,12 @@ namespace BrineRio.Template
 		//页面类：BrineRio.Web 里同名的类，没有时用 TplPage
 		private static string PageClass(string name)
 		{
-			Type type = Type.GetType("BrineRio.Web." + name + ", BrineRio.Web", false, true);
+			Type type = Type.GetType("BrineRio.Web." + (name.StartsWith("cartstep3_") ? "staticpage" : name) + ", BrineRio.Web", false, true);	//银行汇款/在线支付/货到付款结果页用通用的 staticpage
 			return type != null && typeof(System.Web.UI.Page).IsAssignableFrom(type) ? type.FullName : "BrineRio.Web.UI.TplPage";
 		}
 
-		private string ToAspx(string pageClass, string content)
+		//module 为真时：对 HtmlDt 里每条待发布记录 BindData 后生成一次，CreateHtml 写成静态页
+		private string ToAspx(string pageClass, string content, bool module)
 		{
 			StringBuilder code = new StringBuilder();
 			int pos = 0;
@@ -82,8 +89,10 @@ namespace BrineRio.Template
 				+ "<script runat=\"server\">\r\n"
 				+ "protected override void OnInit(EventArgs e)\r\n{\r\n"
 				+ "base.OnInit(e);\r\n"
-				+ code
-				+ "Response.Write(templateBuilder.ToString());\r\n"
+				+ (module ? "foreach (DataRow html_row in HtmlDt.Rows)\r\n{\r\nstring html_id = html_row[\"DataID\"].ToString(), html_page = html_row[\"PageID\"].ToString();\r\n"
+					+ "templateBuilder = new System.Text.StringBuilder();\r\nBindData(html_id, html_page);\r\n" + code
+					+ "CreateHtml(ChangeUrl(templateBuilder.ToString(), html_id), pagename, html_id, pagetype, html_row[\"id\"].ToString(), html_page);\r\n}\r\n"
+					: code + "Response.Write(templateBuilder.ToString());\r\n")
 				+ "}\r\n</script>\r\n";
 		}
 

@@ -260,7 +260,7 @@ namespace BrineRio.Template.New
         {
             string result = string.Empty;
             // The ad script path is built from the OutStyle value, as Show/{OutStyle}.js.
-            result = @"<script language=""javascript"" src=""Show/" + property.OutStyle + @".js""></script>";
+            result = @"<script language=""javascript"" src=""[$syspath]template/" + TplName + "/Show/" + property.OutStyle + @".js""></script>";
             return result;
         }
 
@@ -616,7 +616,7 @@ namespace BrineRio.Template.New
             StringBuilder result = new StringBuilder();
             result.Append("\r\n<#cs#>getpagecount(" + count + ");<#/cs#>");
             // The whole pager is left out when there is only one page.
-            result.Append("\r\n<#if pagecount != 1#>\r\n");
+            result.Append("\r\n<#if pagecount > 1#>\r\n");
             result.Append("\r\n<#if pageindex == 1#>\r\n");
             result.Append("<div><img src='../public/images/page/key_pre2b.gif' border=0> ");
             result.Append("<img src='../public/images/page/key_pre1b.gif' border=0> ");

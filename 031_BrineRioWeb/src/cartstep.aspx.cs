@@ -719,7 +719,7 @@ public class cartstep : BrineRio.Web.UI.CartPage
             __response.Write(decimal.Parse(thisFee).ToString("F2"));
 			__response.End();
 		}
-		catch
+		catch (Exception e) when (!(e is System.Threading.ThreadAbortException))	//Response.End 的中止不算出错，免得运费写两遍
 		{
 			__response.Write("0.00");
 			__response.End();

@@ -61,7 +61,7 @@ namespace BrineRio.Web
                         HttpContext.Current.Response.Write("<input type=hidden name=freight value='" + freight + "'>");
                         HttpContext.Current.Response.End();
                     }
-                    catch
+                    catch (Exception e) when (!(e is System.Threading.ThreadAbortException))//Response.End 的中止不算出错
                     {
                        HttpContext.Current.Response.Write("￥" + totalprice + " + ￥" + 0 + " = ￥" + (decimal.Parse(totalprice) + decimal.Parse("0")));
                        HttpContext.Current.Response.Write("<input type=hidden name=freight value='" +0 + "'>");

@@ -74,7 +74,7 @@ namespace BrineRio.Web
                     break;
             }
 
-            if (dt.Rows.Count == 0)
+            if (dt == null || dt.Rows.Count == 0)
             {
             }
             else

@@ -16,6 +16,7 @@ namespace BrineRio.Web.UI
         {
             config = DatabaseProvider.GetInstance().ReadBaseConfig();
             OrderLoginCheck();
+            LoadProductVariable();//购物车合计（金额、数量、重量），结算各步都用
         }
 
         private void OrderLoginCheck()//判断是否需要登录后才能下单

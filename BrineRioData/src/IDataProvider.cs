@@ -576,6 +576,8 @@ namespace BrineRio.Data
 		string GetUserQuestion(string username, string question, string answer);
 		DataTable GetUserRegFieldById(string id);
 		DataTable GetUserRegFields();
+		int InsertNewUserRegFields(BrineRio.Entity.UserRegFields info);
+		int UpdateNewUserRegFields(string id, BrineRio.Entity.UserRegFields info);
 		int GetUserScoreBuyLogCountByUserName(string UserName);
 		DataTable GetUserScoreBuyLogPageByUserName(string UserName, int pageIndex, int pageSize);
 		DataTable GetUserScoreLog(long id, string Username);

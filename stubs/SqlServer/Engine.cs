@@ -54,7 +54,7 @@ namespace SqlServerStandIn
 			c.CreateFunction("db_name", () => Db);
 			if (conn != null) conn.Dispose();
 			conn = c; Db = db;
-			Sql("PRAGMA journal_mode=WAL; PRAGMA busy_timeout=15000; CREATE TABLE IF NOT EXISTS __objects (name TEXT PRIMARY KEY COLLATE NOCASE, type TEXT, crdate TEXT, body TEXT);" + Catalog, null);
+			Sql("PRAGMA journal_mode=WAL; PRAGMA busy_timeout=15000; PRAGMA legacy_alter_table=ON; CREATE TABLE IF NOT EXISTS __objects (name TEXT PRIMARY KEY COLLATE NOCASE, type TEXT, crdate TEXT, body TEXT);" + Catalog, null);
 			foreach (var f in Sql("SELECT name FROM __objects WHERE type = 'FN'", null).Rows) Udf((string)f[0]);
 		}
 
@@ -78,9 +78,10 @@ CREATE TEMP VIEW IF NOT EXISTS syscolumns AS
   tsql_coltype(p.type, 'scale') AS scale, 1 - p.""notnull"" AS isnullable, (CASE WHEN p.dflt_value IS NULL THEN 0 ELSE m.rowid * 1000 + p.cid + 1 END) AS cdefault,
   (CASE WHEN p.pk = 1 AND p.type = 'INTEGER' AND m.sql LIKE '%AUTOINCREMENT%' THEN 128 ELSE 0 END) AS status, p.dflt_value AS dflt, m.name AS tbl
  FROM main.sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type IN ('table', 'view') AND" + Filter + @";
-CREATE TEMP VIEW IF NOT EXISTS sys_columns AS SELECT id AS object_id, name, colid AS column_id, xtype AS user_type_id, xtype AS system_type_id,
- length AS max_length, prec AS precision, scale, isnullable AS is_nullable, status = 128 AS is_identity, 0 AS is_computed,
- 0 AS rule_object_id, 0 AS default_object_id, 0 AS xml_collection_id FROM syscolumns;
+CREATE TEMP TABLE IF NOT EXISTS __bit (v bit PRIMARY KEY); INSERT OR IGNORE INTO __bit VALUES (0), (1);
+CREATE TEMP VIEW IF NOT EXISTS sys_columns AS SELECT c.id AS object_id, c.name, c.colid AS column_id, c.xtype AS user_type_id, c.xtype AS system_type_id,
+ c.length AS max_length, c.prec AS precision, c.scale, n.v AS is_nullable, i.v AS is_identity, 0 AS is_computed, 0 AS rule_object_id,
+ 0 AS default_object_id, 0 AS xml_collection_id FROM syscolumns c JOIN __bit n ON n.v = c.isnullable JOIN __bit i ON i.v = (c.status = 128); -- bit columns, as SQL Server's
 CREATE TEMP VIEW IF NOT EXISTS systypes AS SELECT column1 AS xtype, column1 AS xusertype, column2 COLLATE NOCASE AS name FROM (VALUES (127,'bigint'),(52,'smallint'),
  (48,'tinyint'),(56,'int'),(104,'bit'),(60,'money'),(122,'smallmoney'),(106,'decimal'),(108,'numeric'),(62,'float'),(59,'real'),(61,'datetime'),(58,'smalldatetime'),
  (40,'date'),(231,'nvarchar'),(239,'nchar'),(167,'varchar'),(175,'char'),(99,'ntext'),(35,'text'),(34,'image'),(165,'varbinary'),(36,'uniqueidentifier'));
@@ -161,7 +162,7 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			string m = raw.sqlite3_errmsg(db).utf8_to_string() ?? "error";
 			Match x;
 			if ((x = Regex.Match(m, "^no such table: (?:main\\.)?(.*)$")).Success) return new TsqlError("Invalid object name '" + x.Groups[1].Value + "'.", 208);
-			if ((x = Regex.Match(m, "^no such column: (.*)$")).Success) return new TsqlError("Invalid column name '" + x.Groups[1].Value + "'.", 207);
+			if ((x = Regex.Match(m, "^(?:no such column: |table \\S+ has no column named )(.*)$")).Success) return new TsqlError("Invalid column name '" + x.Groups[1].Value + "'.", 207);
 			if ((x = Regex.Match(m, "^no such function: (.*)$")).Success) return new TsqlError("'" + x.Groups[1].Value + "' is not a recognized built-in function name.", 195);
 			if (m == "incomplete input") return new TsqlError("Incorrect syntax near the end of the statement.", 102);
 			if ((x = Regex.Match(m, "^near \"(.*)\": syntax error$")).Success) return new TsqlError("Incorrect syntax near '" + x.Groups[1].Value + "'.", 102);
@@ -391,17 +392,19 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 		}
 
 		/// <summary>Triggers that store what SQL Server would: datetimes as ISO text, numbers as numbers.</summary>
-		void Triggers(string table)
+		void Triggers(string table, bool create = true)
 		{
 			foreach (var tr in Sql("SELECT name FROM sqlite_master WHERE type = 'trigger' AND tbl_name = " + Tsql.Lit(table) + " COLLATE NOCASE AND name LIKE '!_!_fix!_%' ESCAPE '!'", null).Rows)
 				Sql("DROP TRIGGER " + Tsql.Q((string)tr[0]), null);
+			if (!create) return;
 			var cols = Sql("SELECT name, type FROM pragma_table_info(" + Tsql.Lit(table) + ")", null).Rows
 				.Select(x => new { n = Tsql.Q((string)x[0]), k = Kind((string)x[1]) }).Where(x => x.k != null).ToList();
 			if (cols.Count == 0) return;
 			string set = string.Join(", ", cols.Select(c => c.n + " = tsql_fix('" + c.k + "', NEW." + c.n + ")"));
 			string when = string.Join(" OR ", cols.Select(c => "typeof(NEW." + c.n + ") = 'text'" + (c.k == "d" ?
 				" AND NEW." + c.n + " NOT GLOB '[0-9][0-9][0-9][0-9]-[0-1][0-9]-[0-3][0-9] [0-2][0-9]:[0-5][0-9]:[0-5][0-9].[0-9][0-9][0-9]' OR typeof(NEW." + c.n + ") IN ('integer', 'real')" :
-				c.k[0] == 'n' ? " OR typeof(NEW." + c.n + ") = 'real' AND NEW." + c.n + " <> round(NEW." + c.n + ", " + c.k.Substring(1) + ")" : "")));
+				c.k[0] == 'n' ? " OR typeof(NEW." + c.n + ") = 'real' AND NEW." + c.n + " <> round(NEW." + c.n + ", " + c.k.Substring(1) + ")" :
+				c.k == "i" ? " OR typeof(NEW." + c.n + ") = 'real'" : "")));
 			string body = " WHEN " + when + " BEGIN UPDATE " + Tsql.Q(table) + " SET " + set + " WHERE rowid = NEW.rowid; END;";
 			Sql("CREATE TRIGGER " + Tsql.Q("__fix_i_" + table) + " AFTER INSERT ON " + Tsql.Q(table) + body +
 				"CREATE TRIGGER " + Tsql.Q("__fix_u_" + table) + " AFTER UPDATE OF " + string.Join(", ", cols.Select(c => c.n)) + " ON " + Tsql.Q(table) + body, null);
@@ -478,7 +481,7 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			}
 			var r = Sql("SELECT body FROM __objects WHERE type = 'P' AND name = " + Tsql.Lit(name), ctx);
 			if (r == null || r.Rows.Count == 0) throw new TsqlError("Could not find stored procedure '" + name + "'.", 2812);
-			Call((string)r.Rows[0][0], args, new Ctx { InProc = true, Discard = ctx.Discard });
+			Call(Tsql.Parse((string)r.Rows[0][0]), args, new Ctx { InProc = true, Discard = ctx.Discard });
 		}
 
 		void Rename(string from, string to, string kind)
@@ -491,14 +494,14 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 				Triggers(tbl); return;
 			}
 			from = Fn.ObjName(from); to = Fn.ObjName(to);
+			Triggers(from, false); // views keep naming the old table, as in SQL Server
 			Sql("ALTER TABLE " + Tsql.Q(from) + " RENAME TO " + Tsql.Q(to) + "; UPDATE __objects SET name = " + Tsql.Lit(to) + " WHERE name = " + Tsql.Lit(from), null);
 			Triggers(to);
 		}
 
 		/// <summary>Runs a stored CREATE PROCEDURE/FUNCTION text with the given arguments; returns what RETURN gave.</summary>
-		object Call(string body, List<KeyValuePair<string, object>> args, Ctx c)
+		object Call(List<N> t, List<KeyValuePair<string, object>> args, Ctx c)
 		{
-			var t = Tsql.Parse(body);
 			bool fn = t[1].W("FUNCTION");
 			int p = 2; while (p < t.Count && (t[p].Name || t[p].Is("."))) p++;
 			int end = t.FindIndex(p, x => x.W(fn ? "RETURNS" : "AS"));
@@ -525,11 +528,8 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 
 		void Udf(string name)
 		{
-			conn.CreateFunction<object>(name, a =>
-			{
-				var r = Sql("SELECT body FROM __objects WHERE type = 'FN' AND name = " + Tsql.Lit(name), null);
-				return Call((string)r.Rows[0][0], a.Select(x => new KeyValuePair<string, object>(null, x is DBNull ? null : x)).ToList(), new Ctx { Discard = true });
-			});
+			var body = Tsql.Parse((string)Sql("SELECT body FROM __objects WHERE type = 'FN' AND name = " + Tsql.Lit(name), null).Rows[0][0]);
+			conn.CreateFunction<object>(name, a => Call(body, a.Select(x => new KeyValuePair<string, object>(null, x is DBNull ? null : x)).ToList(), new Ctx { Discard = true }));
 		}
 	}
 }

@@ -219,6 +219,7 @@ namespace SqlServerStandIn
 		{
 			if (kind == "d" && !Null(v)) return Iso(Date(v is string ? ((string)v).Trim() : v));
 			if (kind[0] == 'n' && v is double) return Math.Round((double)v, int.Parse(kind.Substring(1)), MidpointRounding.AwayFromZero);
+			if (kind == "i" && v is double) return (long)Math.Truncate((double)v);
 			if (Null(v) || !(v is string)) return v;
 			string s = ((string)v).Trim();
 			if (s.Length == 0) return 0L;

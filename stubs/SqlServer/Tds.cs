@@ -280,6 +280,7 @@ namespace SqlServerStandIn
 			var m = Fn.TypeRx.Match(d);
 			string t = m.Groups[1].Value, a = m.Groups[3].Value;
 			bool num = vals.All(v => v is long || v is double || v is string && (((string)v).Trim().Length == 0 || Fn.Num(v) != null));
+			bool huge = num && vals.Any(v => Fn.Num(v) is double && Math.Abs((double)Fn.Num(v)) > 1e20);
 			bool ints = num && vals.All(v => !(v is double) && !(v is string && Fn.Num(v) is double));
 			long big = ints && vals.Count > 0 ? vals.Max(v => Math.Abs(Convert.ToInt64(Fn.Num(v is string && ((string)v).Trim().Length == 0 ? 0L : v) ?? 0L))) : 0;
 			if (t == "int" || t == "integer" || t == "smallint" || t == "tinyint" || t == "bigint")
@@ -288,8 +289,8 @@ namespace SqlServerStandIn
 				if (num) return "f8";
 			}
 			else if (t == "bit" && (num || vals.All(v => v is string && Regex.IsMatch((string)v, "^(true|false)$", RegexOptions.IgnoreCase)))) return "bit";
-			else if (t.Contains("money") && num) return "money";
-			else if ((t == "decimal" || t == "numeric") && num) return "dec" + (a.Length > 0 ? a : "18") + "," + (m.Groups[5].Success ? m.Groups[5].Value : "0");
+			else if (t.Contains("money") && num && !huge) return "money";
+			else if ((t == "decimal" || t == "numeric") && num && !huge) return "dec" + (a.Length > 0 ? a : "18") + "," + (m.Groups[5].Success ? m.Groups[5].Value : "0");
 			else if ((t == "float" || t == "real" || t == "double") && num) return "f8";
 			else if (t.Contains("date") || t.Contains("time"))
 			{
@@ -301,7 +302,8 @@ namespace SqlServerStandIn
 			// no declared type (an expression) or values that do not fit it: the values decide
 			if (vals.Count == 0) return "nv";
 			if (vals.All(v => v is long)) return big > int.MaxValue ? "i8" : "i4";
-			if (vals.All(v => v is long || v is double)) return vals.Any(v => Math.Abs(Convert.ToDouble(v)) > 1e20) ? "f8" : "dec38,4"; // money/decimal arithmetic in SQL Server
+			if (vals.All(v => v is long || v is double)) // decimal arithmetic in SQL Server: at least 2 decimals, more when the values need them
+				return vals.Any(v => Math.Abs(Convert.ToDouble(v)) > 1e20) ? "f8" : "dec38," + vals.Max(v => Enumerable.Range(2, 5).FirstOrDefault(k => Math.Abs(Math.Round(Convert.ToDouble(v), k) - Convert.ToDouble(v)) < 1e-9, 6));
 			if (vals.All(v => v is string && Regex.IsMatch((string)v, @"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}$"))) return "dt";
 			if (vals.All(v => v is byte[])) return "bin";
 			return Long(vals) ? "nvmax" : "nv";

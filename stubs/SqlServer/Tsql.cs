@@ -219,7 +219,8 @@ namespace SqlServerStandIn
 					if (first == "INSERT" && !seen("VALUES") && !seen("SELECT")) return false;
 					return true;
 				case "SET": return !(first == "UPDATE" && !seen("SET")) && prev != "DELETE" && prev != "UPDATE";
-				case "DROP": case "ALTER": return first != "ALTER";
+				case "DROP": case "ALTER": // ALTER TABLE t ALTER COLUMN / DROP COLUMN|CONSTRAINT
+					return !(first == "ALTER" && p + 1 < xs.Count && (xs[p + 1].W("COLUMN") || xs[p + 1].W("CONSTRAINT")));
 				case "IF": return !(prev == "TABLE" || prev == "VIEW" || prev == "INDEX" || prev == "PROCEDURE" || prev == "PROC" || prev == "FUNCTION");
 				case "COMMIT": case "ROLLBACK": return true;
 				default: return true;
@@ -309,7 +310,7 @@ namespace SqlServerStandIn
 				case "OBJECTPROPERTY":
 					string p = a.Count > 1 && a[1].Count == 1 ? a[1][0].T.ToUpperInvariant() : "";
 					string xt = p == "ISVIEW" ? "V" : p == "ISPROCEDURE" ? "P" : p == "ISTABLE" || p == "ISUSERTABLE" ? "U" : "?";
-					return Raw("(SELECT CASE WHEN xtype = '" + xt + "' THEN 1 ELSE 0 END FROM sysobjects WHERE id = (" + S(a[0]) + "))");
+					return Raw("(CASE WHEN (" + S(a[0]) + ") IN (SELECT id FROM sysobjects WHERE xtype = '" + xt + "') THEN 1 ELSE 0 END)"); // argument stays in the outer scope
 				case "COLUMNPROPERTY":
 					if (a.Count < 3) return null;
 					string cp = a[2].Count == 1 ? a[2][0].T.ToUpperInvariant() : "";
@@ -416,7 +417,7 @@ namespace SqlServerStandIn
 			}
 		}
 
-		static readonly Regex DateLit = new Regex(@"^\d{4}[-/]\d{1,2}[-/]\d{1,2}( \d{1,2}:\d{1,2}(:\d{1,2}(\.\d{1,3})?)?)?$");
+		static readonly Regex DateLit = new Regex(@"^(\d{4}[-/]\d{1,2}[-/]\d{1,2}|\d{1,2}/\d{1,2}/\d{4})( \d{1,2}:\d{1,2}(:\d{1,2}(\.\d{1,3})?)?( ?[AP]M)?)?$");
 		static bool Cmp(N x) { return x.K == 'o' && (x.T == "=" || x.T == "<" || x.T == ">" || x.T == "<=" || x.T == ">=" || x.T == "<>" || x.T == "!="); }
 
 		/// <summary>'2009-1-1' next to a comparison is compared as a datetime: written the way datetimes are stored.</summary>

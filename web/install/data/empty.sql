@@ -1527,6 +1527,8 @@ CREATE TABLE [dbo].[Web_UserRegFields] (
 ) 
 CREATE TABLE [dbo].[Web_UserScoreBuyLog] (
 	[ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[Price] decimal(18,2) NULL DEFAULT (0),
+	[Score] int NULL DEFAULT (0),
 	[UserName] nvarchar(200) NULL
 ) 
 CREATE TABLE [dbo].[Web_UserScoreLog] (

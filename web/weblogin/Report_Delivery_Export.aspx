@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="BrineRio.Admin.Report_Delivery_Export" %>
