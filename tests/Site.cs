@@ -136,11 +136,23 @@ public sealed class Browser
 
 	/// <summary>Posts the page's form in document order: its hidden and filled fields, then the given values (a name given
 	/// more than once posts each, as a multiple select does), and the button pressed.</summary>
-	public string Post(string button, params (string name, string value)[] values)
+	public string Post(string button, params (string name, string value)[] values) =>
+		PostForm(Forms().FirstOrDefault(f => button != null && f.Contains($"name=\"{Field(button)}\"")) ?? Forms().FirstOrDefault() ?? Html, button, values);
+
+	/// <summary>Posts the form with this id (one a script submits, no button).</summary>
+	public string Submit(string formId, params (string name, string value)[] values) =>
+		PostForm(Forms().First(f => Regex.IsMatch(f, $"^<form[^>]*id=\"{formId}\"")), null, values);
+
+	/// <summary>Posts just these values to a page, as the storefront's scripts do.</summary>
+	public string PostTo(string url, params (string name, string value)[] values) => PostForm($"<form action=\"{url}\"></form>", null, values);
+
+	IEnumerable<string> Forms() => Regex.Matches(Html, "<form.*?</form>", RegexOptions.IgnoreCase | RegexOptions.Singleline).Select(m => m.Value);
+
+	string PostForm(string html, string button, (string name, string value)[] values)
 	{
 		var form = new List<KeyValuePair<string, string>>();
 		const RegexOptions o = RegexOptions.IgnoreCase | RegexOptions.Singleline;
-		foreach (Match m in Regex.Matches(Html, "<input[^>]*>|<select(.*?)</select>|<textarea([^>]*)>(.*?)</textarea>", o))
+		foreach (Match m in Regex.Matches(html, "<input[^>]*>|<select(.*?)</select>|<textarea([^>]*)>(.*?)</textarea>", o))
 		{
 			string name = Attr(m.Value, "name"), type = Attr(m.Value, "type")?.ToLower() ?? "text";
 			if (name == null) continue;
@@ -164,7 +176,7 @@ public sealed class Browser
 			form.InsertRange(at < 0 ? form.Count : at, group.Select(v => new KeyValuePair<string, string>(group.Key, v.value)));
 		}
 		if (button != null) form.Add(new(Field(button), Regex.Match(Html, $"name=\"{Regex.Escape(Field(button))}\"[^>]*value=\"([^\"]*)\"").Groups[1].Value));
-		var action = WebUtility.HtmlDecode(Attr(Regex.Match(Html, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action") ?? "");
+		var action = WebUtility.HtmlDecode(Attr(Regex.Match(html, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action") ?? "");
 		HttpContent content = new FormUrlEncodedContent(form);
 		if (files.Length > 0)
 		{

@@ -376,7 +376,7 @@ namespace BrineRio.Data.MsSql
 
         public virtual DataTable GetGroupPayMent(string id)
         {
-            string SqlString = "SELECT GB.Price,GB.BuyCount,GBC.[Count],GBC.Price AS ConditionPrice,P.Weight FROM Web_GroupBuy GB INNER JOIN Web_GroupBuyCondition GBC ON GB.ID=GBC.GroupBuyID INNER JOIN Web_Product P ON GB.ProductID=P.ID  WHERE GB.ID='" + EscapeSql(id) + "' ORDER By GBC.[Count] ASC";
+            string SqlString = "SELECT GB.Price,GB.BuyCount,ISNULL(GBC.[Count],0) AS [Count],ISNULL(GBC.Price,GB.Price) AS ConditionPrice,P.Weight FROM Web_GroupBuy GB LEFT JOIN Web_GroupBuyCondition GBC ON GB.ID=GBC.GroupBuyID INNER JOIN Web_Product P ON GB.ProductID=P.ID  WHERE GB.ID='" + EscapeSql(id) + "' ORDER By GBC.[Count] ASC";
             return DbHelper.ExecuteDataTable(SqlString);
         }
         #endregion

@@ -428,47 +428,47 @@ namespace BrineRio.Admin
 
 
             // Each request below is started with BeginGetResponse, and the method returns without
-            // waiting for any of them. The callback does nothing, so no response is read here. A
+            // waiting for any of them. The callback only closes each response, unread. A
             // failing page type is not reported to the caller, and Response.End in Page_Load can
             // run while requests are still in flight.
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "mallindex.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "articleindex.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "List.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Category.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Product.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Brand.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "BrandIndex.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Article.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Help.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Helplist.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "GroupBuy.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Act.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Guide.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "HelpList.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Snatch.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Content.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Notice.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Article.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "ArticleList.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
 
             
         }
@@ -531,11 +531,13 @@ namespace BrineRio.Admin
         }
 
         /// <summary>
-        /// Empty on purpose-free terms: it exists only because BeginGetResponse needs a callback.
-        /// Nothing is read from the result, and nothing is signalled back to the page.
+        /// Nothing is read from the result, and nothing is signalled back to the page; the response
+        /// is only closed.
         /// </summary>
         private static void RespCallback(IAsyncResult ar)
         {
+            // 关闭应答，否则连到本站的连接一直占着，后面的请求等不到连接
+            try { ((WebRequest)ar.AsyncState).EndGetResponse(ar).Close(); } catch (WebException) { }
         }
 
 
@@ -1125,7 +1127,7 @@ namespace BrineRio.Admin
             reader.Load(configPath);
             string virPath = reader.SelectSingleNode("BaseConfigInfo/VirtualPath").InnerText.Replace("/", "") + "/";
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Product.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
 
 
 
@@ -1152,10 +1154,10 @@ namespace BrineRio.Admin
             string virPath = reader.SelectSingleNode("BaseConfigInfo/VirtualPath").InnerText.Replace("/", "") + "/";
 
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "List.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
 
             webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Category.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
 
 
 
@@ -1178,7 +1180,7 @@ namespace BrineRio.Admin
             string virPath = reader.SelectSingleNode("BaseConfigInfo/VirtualPath").InnerText.Replace("/", "") + "/";
 
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "Article.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
 
         }
 
@@ -1197,7 +1199,7 @@ namespace BrineRio.Admin
             string virPath = reader.SelectSingleNode("BaseConfigInfo/VirtualPath").InnerText.Replace("/", "") + "/";
 
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + "ArticleList.aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
 
         }
 
@@ -1221,7 +1223,7 @@ namespace BrineRio.Admin
             string virPath = reader.SelectSingleNode("BaseConfigInfo/VirtualPath").InnerText.Replace("/", "") + "/";
 
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(pathstr + virPath + pages + ".aspx?adminact=module");
-            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), new object());
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), webRequest);
 
         }
 

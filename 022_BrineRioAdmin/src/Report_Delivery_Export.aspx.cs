@@ -7,7 +7,7 @@ using BrineRio.Data;
 namespace BrineRio.Admin
 {
 	/// <summary>
-	/// 统计报表的“导出”：把配送方式统计（Report_Payment_Export 为支付方式统计）写成 Excel 可打开的表格下载
+	/// 统计报表的“导出”：把配送方式统计写成 Excel 可打开的表格下载
 	/// </summary>
 	public class Report_Delivery_Export : BrineRio.Web.UI.AdminPage
 	{
@@ -27,11 +27,5 @@ namespace BrineRio.Admin
 			Response.Write("<meta charset=\"utf-8\" />" + sb);
 			Response.End();
 		}
-	}
-
-	public class Report_Payment_Export : Report_Delivery_Export
-	{
-		protected override string Title_ { get { return "支付方式"; } }
-		protected override DataTable GetData() { return DatabaseProvider.GetInstance().GetPayment(); }
 	}
 }

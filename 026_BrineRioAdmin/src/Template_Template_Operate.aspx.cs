@@ -56,9 +56,7 @@ namespace BrineRio.Admin
             info.Author = txtAuthor.Text.Trim();
             info.Number = txtNumber.Text.Trim();
             info.Version = txtVersion.Text.Trim();
-            //IDataProvider 里还没有 InsertTemplate（两个数据库的 DataProvider 都有），先按名字调用
-            IDataProvider provider = DatabaseProvider.GetInstance();
-            provider.GetType().GetMethod("InsertTemplate").Invoke(provider, new object[] { info });
+            DatabaseProvider.GetInstance().InsertTemplate(info);
             RecordAdminLog("Add", "Path={" + path + "}");
             utils.ShowSuccess(Resources.Resource.GoOnADD, "Template_Template_Operate.aspx", Resources.Resource.ReturnList, "Template_Template_Manage.aspx");
         }

@@ -76,7 +76,7 @@ namespace BrineRio.Web
             CheckCondition();
 
             //保存资料
-            SaveInfo();
+            if (needmoney != string.Empty) SaveInfo();	//条件不满足时 CheckCondition 已提示并转回团购页，不保存
         }
         // 运送方式
         private void OutPutDelivery(DataTable dt)
@@ -227,6 +227,7 @@ namespace BrineRio.Web
                 if (decimal.Parse(cardmoney) + decimal.Parse(userCredit) - decimal.Parse(frozenDeposit) < decimal.Parse(needmoney))
                 {
                     utils.JsAlert("您的会员卡金额不足", returnurl);
+                    needmoney = string.Empty;
                 }
             }
         }

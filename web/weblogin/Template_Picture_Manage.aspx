@@ -28,7 +28,7 @@
 			<asp:LinkButton ID="btnAdd" runat="server" Text="上传图片" OnClick="btnAdd_Click" />
 			<asp:LinkButton ID="btnEdit" runat="server" Text="替换" OnClick="btnEdit_Click" OnClientClick="return CheckSelect();" />
 			<asp:LinkButton ID="btnDel" runat="server" Text="删除" OnClick="btnDel_Click" OnClientClick="return CheckSelect();" />
-			<a href="Template_PictureCategory_Manage.aspx">图片类别</a> <a href="Template_PictureSize_Manage.aspx">缩略图尺寸</a>
+			<asp:LinkButton ID="btnManage" runat="server" Text="图片类别" OnClick="btnManage_Click" /> <a href="Template_PictureSize_Manage.aspx">缩略图尺寸</a>
 		</div>
 		<asp:DataList ID="GridViewShow" runat="server" RepeatColumns="6" RepeatDirection="Horizontal" CellPadding="4">
 			<ItemTemplate>

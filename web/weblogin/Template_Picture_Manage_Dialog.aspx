@@ -22,6 +22,7 @@
 			<asp:Button ID="btnSearch" runat="server" Text="搜索" OnClick="btnSearch_Click" />
 			<asp:LinkButton ID="btnAdd" runat="server" Text="上传" OnClick="btnAdd_Click" />
 			<asp:LinkButton ID="btnDel" runat="server" Text="删除" OnClick="btnDel_Click" OnClientClick="return CheckSelect();" />
+			<asp:LinkButton ID="btnManage" runat="server" Text="图片类别" OnClick="btnManage_Click" />
 		</div>
 		<p>点图片把它插到编辑内容里。</p>
 		<asp:DataList ID="GridViewShow" runat="server" RepeatColumns="5" RepeatDirection="Horizontal" CellPadding="4">

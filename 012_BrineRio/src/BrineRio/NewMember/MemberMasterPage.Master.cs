@@ -166,7 +166,7 @@ namespace BrineRio.NewMember
         /// <param name="str"></param>
         /// <returns></returns>
         private string DecodeCookie(string str) {
-            return EncrpytFactory.CreateInstance("YOUR_COOKIE_KEY").Decrypt(str);
+            return EncrpytFactory.CreateInstance("CHANGEME").Decrypt(str);
         }
 
         #endregion

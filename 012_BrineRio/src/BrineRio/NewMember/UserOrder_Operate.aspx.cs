@@ -337,7 +337,7 @@ namespace BrineRio.NewMember
 
         private string DecodeCookie(string str)
         {
-            return EncrpytFactory.CreateInstance("YOUR_COOKIE_KEY").Decrypt(str);
+            return EncrpytFactory.CreateInstance("CHANGEME").Decrypt(str);
         }
 
         private string GetAreaName(int AreaId)

@@ -259,7 +259,7 @@ namespace BrineRio.NewMember
         //@function DecodeCookie 把取得cookie进行解密
         private string DecodeCookie(string str)
         {
-            return BrineRio.Common.EncrpytFactory.CreateInstance("mykeyaaa").Decrypt(str);
+            return BrineRio.Common.EncrpytFactory.CreateInstance("CHANGEME").Decrypt(str);
         }
 
         /// <summary>

@@ -300,7 +300,7 @@ namespace BrineRio.NewMember
         private BrineRio.Entity.User GetSource()
         {
             string areaID = string.Empty;
-            if (utils.BrineRioRequest("ctl00$ContentPlaceHolder1$ddlAreaID_Sel_3", "1") != "-1")
+            if (utils.BrineRioRequest("ctl00$ContentPlaceHolder1$ddlAreaID_Sel_3", "1", "-1") != "-1")
             {
                 areaID = utils.BrineRioRequest("ctl00$ContentPlaceHolder1$ddlAreaID_Sel_3", "1");
             }
