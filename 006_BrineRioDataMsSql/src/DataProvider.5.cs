@@ -208,10 +208,10 @@ namespace BrineRio.Data.MsSql
                 for (int i = 0; i < src.Count; i++)
                 {
                     sql = "INSERT INTO Web_UserCoupon ( "+
-                          "  CouponID, "+
+                          "  CouponID, Number, "+
                           "  IsActive "+
                           " ) VALUES ( "+
-                          " '"+IDGet+"' ,  "+
+                          " '"+IDGet+"' , '" + Guid.NewGuid().ToString().Substring(4, 19) + "', "+
                           "  "+src.IsActive+"  "+
                           " ) ";
                        

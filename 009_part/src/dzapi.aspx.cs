@@ -216,9 +216,10 @@ using BrineRio.Web.UI;
             method = "Users.GetInfo";
             string sigstr = string.Empty; //加密str
             // Keys in alphabetical order: api_key, call_id, fields, method, session_key, uids.
-            sigstr = "api_key=" + api_key + "call_id=" + DateTime.Now.Ticks + "fields=" + userinfoFeild + "method=" + method + "session_key=" + session + "uids=" + uid + api_pass;
+            long callId = DateTime.Now.Ticks;
+            sigstr = "api_key=" + api_key + "call_id=" + callId + "fields=" + userinfoFeild + "method=" + method + "session_key=" + session + "uids=" + uid + api_pass;
             sigstr = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(sigstr, "MD5").ToLower();
-            string apiurl = kftconfigcontent[3] + "services/restserver.aspx?api_key=" + api_key + "&call_id=" + DateTime.Now.Ticks + "&fields=" + userinfoFeild + "&method=" + method + "&session_key=" + session + "&uids=" + uid + "&sig=" + sigstr;
+            string apiurl = kftconfigcontent[3] + "services/restserver.aspx?api_key=" + api_key + "&call_id=" + callId + "&fields=" + userinfoFeild + "&method=" + method + "&session_key=" + session + "&uids=" + uid + "&sig=" + sigstr;
             string result = GetRequestText(apiurl);
             if (dt.Rows.Count == 0)
             {

@@ -69,23 +69,24 @@ namespace BrineRio.Admin
 
             //首页
             HtmlProvider htmlProduct = new HtmlProvider();
-            htmlProduct.VirtualPath = "brinerio/";
+            htmlProduct.VirtualPath = BrineRio.Config.Provider.BaseConfigInfoProvider.GetRealBaseConfig().VirtualPath.Replace("/", "") + "/";//本站的虚拟目录
             htmlProduct.Tpl = "default/";
             htmlProduct.Create();
 
             //新闻频道
-            HttpWebRequest hwrq = (HttpWebRequest)WebRequest.Create("http://192.168.1.186/brinerio/list.aspx?adminact=module");
-            IAsyncResult iasy = hwrq.BeginGetResponse(RespCallback, new object());
+            HttpWebRequest hwrq = (HttpWebRequest)WebRequest.Create(Request.Url.GetLeftPart(UriPartial.Authority) + "/" + htmlProduct.VirtualPath + "list.aspx?adminact=module");
+            IAsyncResult iasy = hwrq.BeginGetResponse(RespCallback, hwrq);
             //文章频道
-            hwrq = (HttpWebRequest)WebRequest.Create("http://192.168.1.186/brinerio/category.aspx?adminact=module");
-            iasy = hwrq.BeginGetResponse(RespCallback, new object());
+            hwrq = (HttpWebRequest)WebRequest.Create(Request.Url.GetLeftPart(UriPartial.Authority) + "/" + htmlProduct.VirtualPath + "category.aspx?adminact=module");
+            iasy = hwrq.BeginGetResponse(RespCallback, hwrq);
             //产品频道
-            hwrq = (HttpWebRequest)WebRequest.Create("http://192.168.1.186/brinerio/product.aspx?adminact=module");
-            iasy = hwrq.BeginGetResponse(RespCallback, new object());
+            hwrq = (HttpWebRequest)WebRequest.Create(Request.Url.GetLeftPart(UriPartial.Authority) + "/" + htmlProduct.VirtualPath + "product.aspx?adminact=module");
+            iasy = hwrq.BeginGetResponse(RespCallback, hwrq);
         }
         //回调函数
         static void RespCallback(IAsyncResult ar)
         {
+            try { ((WebRequest)ar.AsyncState).EndGetResponse(ar).Close(); } catch (WebException) { }//关闭应答，放出连接
         }
         //取得生成的页码
         public int getpagecount(int pagetotal, int pagenum)

@@ -13,7 +13,7 @@ namespace SqlServerStandIn
 		static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 		static readonly DateTime Base = new DateTime(1900, 1, 1);
 		static readonly string[] Formats = { "yyyy-M-d H:m:s.FFFFFFF", "yyyy-M-d H:m:s", "yyyy-M-d H:m", "yyyy-M-d", "yyyy/M/d H:m:s.FFFFFFF", "yyyy/M/d H:m:s", "yyyy/M/d H:m", "yyyy/M/d",
-			"yyyyMMdd", "yyyyMMdd H:m:s", "yyyy-M-dTH:m:s.FFFFFFF", "yyyy-M-dTH:m:s", "yyyy.M.d", "yyyy年M月d日", "yyyy年M月d日 H:m:s", "M/d/yyyy h:m:s tt", "M/d/yyyy H:m:s", "M/d/yyyy" };
+			"yyyy", "yyyyMMdd", "yyyyMMdd H:m:s", "yyyy-M-dTH:m:s.FFFFFFF", "yyyy-M-dTH:m:s", "yyyy.M.d", "yyyy年M月d日", "yyyy年M月d日 H:m:s", "M/d/yyyy h:m:s tt", "M/d/yyyy H:m:s", "M/d/yyyy" };
 
 		/// <summary>A declared type: name, (length or precision, scale); " REAL" after money/decimal only sets SQLite's affinity.</summary>
 		public static readonly Regex TypeRx = new Regex(@"^\s*\[?(\w+)\]?(?:\s+real)?\s*(\(\s*(\w+)\s*(,\s*(\d+))?\s*\))?");

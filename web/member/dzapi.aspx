@@ -4,8 +4,8 @@
 <head><meta charset="utf-8" /><title>论坛登录</title></head>
 <body>
 	<form id="form1" runat="server">
-		<input type="hidden" id="call_id" runat="server" value="9" />
-		<input type="hidden" id="sig" runat="server" />
+		<input type="text" id="call_id" runat="server" value="9" style="display: none" />
+		<input type="text" id="sig" runat="server" style="display: none" />
 		<asp:Button ID="Button1" runat="server" Text="登录论坛" OnClick="Button1_Click" />
 	</form>
 </body>

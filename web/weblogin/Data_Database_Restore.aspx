@@ -13,7 +13,7 @@
 	function Ask(url, done) {
 		var x = new XMLHttpRequest();
 		x.open("GET", url + "&t=" + new Date().getTime(), true);
-		x.onreadystatechange = function () { if (x.readyState == 4) done(x.responseText); };
+		x.onreadystatechange = function () { if (x.readyState == 4) done(x.responseText.split("<!DOCTYPE")[0]); }; // Mono 有时在 Response.End 后仍输出整页
 		x.send(null);
 	}
 	function Show(s) { document.getElementById("RestoreMsg").innerHTML += s + "<br/>"; }

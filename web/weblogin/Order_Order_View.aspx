@@ -91,7 +91,7 @@
 			<tr><td><asp:Label ID="Label7" runat="server" Text="费用" /></td><td></td><td></td><td></td></tr>
 			<tr><td><asp:Label ID="Label8" runat="server" Text="配送方式" /></td><td><asp:Label ID="lblDelivery" runat="server" /></td>
 				<td><asp:Label ID="Label13" runat="server" Text="支付方式" /></td><td><asp:Label ID="lblPayment" runat="server" />
-					<input type="button" id="btnChangePayMent" runat="server" value="修改" onclick="location.href='Order_Order_Edit_Payment.aspx?OrderNumber=' + document.getElementById('CheckedIDS').value" /></td></tr>
+					<input type="button" id="btnChangePayMent" runat="server" value="修改" onclick="window.open('Order_Order_Edit_Payment.aspx?OpenerName=Order_Order_View&amp;OrderNumber=' + document.getElementById('CheckedIDS').value, 'pay', 'width=500,height=300')" /></td></tr>
 			<tr><td><asp:Label ID="Label10" runat="server" Text="运费" /></td><td><asp:Label ID="lblFee" runat="server" /></td>
 				<td><asp:Label ID="Label9" runat="server" Text="支付手续费" /></td><td><asp:Label ID="lblPaymentPrice" runat="server" /></td></tr>
 			<tr><td><asp:Label ID="Label33" runat="server" Text="保价费" /></td><td><asp:Label ID="lblSafePrice" runat="server" /></td>

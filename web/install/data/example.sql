@@ -363,7 +363,6 @@ CREATE TABLE [dbo].[Web_Category] (
 CREATE TABLE [dbo].[Web_Coupon] (
 	[ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[Count] int NULL DEFAULT (0),
-	[CouponID] int NULL DEFAULT (0),
 	[EndDate] datetime NULL,
 	[IsDel] int NULL DEFAULT (0),
 	[MinusPrice] decimal(18,2) NULL DEFAULT (0),

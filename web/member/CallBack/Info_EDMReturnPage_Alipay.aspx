@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="member_CallBack_Info_EDMReturnPage_Alipay" %>
