@@ -20,7 +20,8 @@ stand_in="$top/stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll"
 [ -f "$web/bin/BrineRio.Entity.dll" ] || dotnet build "$top/BrineRio.sln" >/dev/null
 dotnet "$stand_in" --port "$sql" --data "$run/data" >"$run/sqlserver.log" 2>&1 &
 fastcgi-mono-server4 /applications=/:"$web" /socket=tcp:127.0.0.1:"$fcgi" >"$run/mono.log" 2>&1 &
-sed -e "s#@RUN@#$run#g" -e "s#@WEB@#$web#g" -e "s#@HTTP_PORT@#$http#g" -e "s#@FCGI_PORT@#$fcgi#g" \
+tpl=$(sed -n 's#.*<TemplatePath>\(.*\)</TemplatePath>.*#\1#p' "$web/BrineRio.Config")
+sed -e "s#@RUN@#$run#g" -e "s#@WEB@#$web#g" -e "s#@HTTP_PORT@#$http#g" -e "s#@FCGI_PORT@#$fcgi#g" -e "s#@TPL@#${tpl:-default}#g" \
     "$top/host/nginx.conf.in" >"$run/nginx.conf"
 nginx -p "$run" -c "$run/nginx.conf" &
 for i in $(seq 1 150); do

@@ -163,7 +163,7 @@ namespace BrineRio.Control
                     
                     if (Page.IsPostBack)
                     {
-                        sData = HttpContext.Current.Request.Form[this.ID + "_hid01"].ToString();
+                        sData = HttpContext.Current.Request.Form[this.UniqueID + "_hid01"].ToString();
                         _ThisHidden01.Value = sData;
                     }
                     else
@@ -236,7 +236,7 @@ namespace BrineRio.Control
                     int nValue = -1;
                     if (Page.IsPostBack)
                     {
-                        nValue = Convert.ToInt32(HttpContext.Current.Request.Form[this.ID + "_hid03"]);
+                        nValue = Convert.ToInt32(HttpContext.Current.Request.Form[this.UniqueID + "_hid03"]);
                         _ThisHidden03.Value = nValue.ToString();
                     }
                     else

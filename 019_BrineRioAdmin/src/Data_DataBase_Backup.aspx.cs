@@ -243,7 +243,8 @@ namespace BrineRio.Admin
                 }
                 createTable.Append("\r \n\r \n");
             }
-            // With no flush at all, the whole script goes into the single file _0.
+            // With no flush at all, the whole script goes into the head _0 and an empty tail _1
+            // ends the chain.
             if (iCount == 0)
             {
                 // 只有一卷时也写成卷头 _0 加卷尾 _1，恢复页只接受卷头

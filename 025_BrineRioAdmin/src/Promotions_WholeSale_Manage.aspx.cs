@@ -93,7 +93,7 @@ namespace BrineRio.Admin
                     throw new ArgumentException("ids");
                 // Every part of the comma-separated id list has already been checked as an Int32
                 // before it is passed on.
-                DatabaseProvider.GetInstance().DelForID("Web_Snatch", strIDS);
+                DatabaseProvider.GetInstance().DelForID("Web_WholeSale", strIDS);
                 BindData();
             }
             catch

@@ -33,8 +33,7 @@
 			<asp:LinkButton ID="btnEdit" runat="server" Text="查看" OnClick="btnEdit_Click" OnClientClick="return CheckSelect()" /> |
 			<asp:LinkButton ID="btnDel" runat="server" Text="删除" OnClick="btnDel_Click" OnClientClick="return CheckSelect()" /> |
 			<asp:LinkButton ID="btnOutput" runat="server" Text="导出" OnClick="btnOutput_Click" OnClientClick="return CheckSelect()" /> |
-			<a href="Order_Order_Merge.aspx">合并订单</a> | <a href="Order_RefundOrder.aspx">退货单</a> |
-			<a href="Order_Order_Dly_Manage.aspx">快递单</a> | <a href="Order_Order_Printer_Manage.aspx">打印模板</a></p>
+			<a href="Order_Order_Merge.aspx">合并订单</a></p>
 		<cc1:NewBrineRioGridView ID="GridViewShow" runat="server" EmptyDataText="没有订单">
 			<Columns>
 				<asp:TemplateField><ItemTemplate><input type="checkbox" id="CheckBoxID" runat="server" value='<%# Eval("Number") %>' /></ItemTemplate></asp:TemplateField>

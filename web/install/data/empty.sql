@@ -247,7 +247,7 @@ CREATE TABLE [dbo].[Web_BindingSale] (
 	[Content] nvarchar(1000) NULL,
 	[ContentDetail] nvarchar(1000) NULL,
 	[IsDel] int NULL DEFAULT (0),
-	[IsOnSale] int NULL DEFAULT (0),
+	[IsOnSale] bit NULL DEFAULT (0),
 	[marketprice] decimal(18,2) NULL DEFAULT (0),
 	[memberprice] decimal(18,2) NULL DEFAULT (0),
 	[orderid] int NULL DEFAULT (0),
@@ -652,7 +652,7 @@ CREATE TABLE [dbo].[Web_HelpCategory] (
 ) 
 CREATE TABLE [dbo].[web_html] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[DataID] int NULL DEFAULT (0),
+	[DataID] nvarchar(200) NULL,
 	[html] ntext NULL,
 	[isover] int NULL DEFAULT (0),
 	[Name] nvarchar(200) NULL,
@@ -2203,6 +2203,9 @@ INSERT INTO [dbo].[Web_PagePower] ([PageID], [RoleID]) SELECT [ID], 1 FROM [dbo]
 INSERT INTO [dbo].[web_template] ([Name], [Path], [Src], [Author], [Number], [Version], [IsAct], [Date], [Size], [Type]) VALUES (N'默认模板', N'default', N'template/default/preview.jpg', N'BrineRio', N'001', N'1.0', 1, GETDATE(), N'', N'') 
 INSERT INTO [dbo].[Web_UserGroup] ([ID], [Name], [Discount], [MinScore], [MaxScore], [Ico], [Level], [IsDefault], [Src], [IsShowPrice], [IsSpecial]) VALUES (1, N'普通会员', 100, 0, 999, N'', 1, 1, N'', 1, 0) 
 INSERT INTO [dbo].[Web_UserGroup] ([ID], [Name], [Discount], [MinScore], [MaxScore], [Ico], [Level], [IsDefault], [Src], [IsShowPrice], [IsSpecial]) VALUES (2, N'高级会员', 95, 1000, 999999, N'', 2, 0, N'', 1, 0) 
+INSERT INTO [dbo].[Web_InfoUrTyle] ([Tyle], [IsOk], [InfoCont]) VALUES (2, 0, N'您的密码已修改') 
+INSERT INTO [dbo].[Web_InfoUrTyle] ([Tyle], [IsOk], [InfoCont]) VALUES (5, 0, N'您已用会员卡支付订单') 
+INSERT INTO [dbo].[Web_InfoUrTyle] ([Tyle], [IsOk], [InfoCont]) VALUES (18, 0, N'您的电子邮件已修改') 
 INSERT INTO [dbo].[Web_LanguageType] ([LangType], [LanguageName], [TemplateName], [Rate], [IsDefault]) VALUES (N'cn', N'简体中文', N'default', 1, 1) 
 INSERT INTO [dbo].[Web_EmailCategory] ([name], [Description]) VALUES (N'会员邮件', N'会员相关的邮件') 
 INSERT INTO [dbo].[Web_EmailCategory] ([name], [Description]) VALUES (N'订单邮件', N'订单相关的邮件') 
