@@ -229,7 +229,8 @@ public class AdminOrderTests(Site site)
 	}
 
 	/// <summary>J45: a storefront order printed with the print template (edited first), its express slip with a sender and an express
-	/// template (the receiver corrected there); senders and templates listed and deleted; printing without an order.</summary>
+	/// template (the receiver corrected there); senders and templates added on their pages (a sender once without a name), listed and
+	/// deleted; printing without an order.</summary>
 	[Fact]
 	public void PrintOrder()
 	{
@@ -241,10 +242,17 @@ public class AdminOrderTests(Site site)
 		string print = b.Get("weblogin/Order_Order_Print.aspx?id=" + n);
 		foreach (var text in new[] { "发货单 " + n, "店j45shop", "长安街2号", "华星智能手机 X2", "2999.00" }) Assert.Contains(text, print);
 		Assert.Contains("没有可操作的订单！", b.Get("weblogin/Order_Order_Print.aspx"));
-		foreach (var (dly, dflt) in new[] { ("A5北京仓", 1), ("A5上海仓", 0) })
-			site.Sql($"INSERT INTO Web_ExpressDly (DlyName, SendName, ZipCode, Address, Mobile, Phone, IsDefault) VALUES ('{dly}', '发{dly}', '100001', '{dly}路', '13800000003', '010-5555', {dflt})");
+		foreach (var dly in new[] { "A5北京仓", "A5上海仓", "" })
+		{
+			b.Get("weblogin/Order_Order_Dly_Operate.aspx");
+			b.Post("btnSave", ("txtDlyName", dly), ("txtSendName", "发" + dly), ("txtZipCode", "100001"), ("txtAddress", dly + "路"), ("txtMobile", "13800000003"), ("txtPhone", "010-5555"), ("cbIsDefault", "on"));
+		}
+		Assert.Equal("请输入名称、发货人和地址！", Alert(b.Html));
 		foreach (var name in new[] { "A5顺丰", "A5圆通" })
-			site.Sql($"INSERT INTO Web_Express (Name, BackGroundWidth, BackGroundHeight, ItemContent, IsAct) VALUES ('{name}', 800, 500, 'bg=a.jpg&data=%253Citems%253E%253C%252Fitems%253E', 1)");
+		{
+			b.Get("weblogin/Order_Order_Printer_Operate.aspx");
+			b.Post("btnSave", ("txtName", name), ("txtWidth", "800"), ("txtHeight", "500"), ("txtItemContent", "bg=a.jpg&data=%253Citems%253E%253C%252Fitems%253E"));
+		}
 		Assert.Contains("A5上海仓", b.Get("weblogin/Order_Order_Dly_Manage.aspx"));
 		Click(b, "btnDel", ("CheckedIDS", Q("SELECT ID FROM Web_ExpressDly WHERE DlyName = 'A5上海仓'")));
 		Assert.DoesNotContain("A5上海仓", b.Html);

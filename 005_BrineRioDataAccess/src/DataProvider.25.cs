@@ -198,6 +198,22 @@ namespace BrineRio.Data.Access
             return DbHelper.ExecuteNonQuery("DELETE FROM Web_Express WHERE ID IN (" + NumList(id) + ")");
         }
 
+        /// <summary>
+        /// 添加快递单模版（背景图不在添加时写入）
+        /// </summary>
+        public int InsertExpressTemplate(ExpressTemplate et)
+        {
+            return DbHelper.ExecuteNonQuery("INSERT INTO Web_Express ([Name], BackGroundWidth, BackGroundHeight, ItemContent, IsAct) VALUES ('"
+                + EscapeSqlText(et.Name) + "', " + et.BackGroundWidth + ", " + et.BackGroundHeight + ", '" + EscapeSqlText(et.ItemContent) + "', " + et.IsAct + ")");
+        }
+
+        public int UpdateExpressTemplate(string id, ExpressTemplate et)
+        {
+            return DbHelper.ExecuteNonQuery("UPDATE Web_Express SET [Name] = '" + EscapeSqlText(et.Name) + "', BackGround = '" + EscapeSqlText(et.BackGround)
+                + "', BackGroundWidth = " + et.BackGroundWidth + ", BackGroundHeight = " + et.BackGroundHeight + ", ItemContent = '" + EscapeSqlText(et.ItemContent)
+                + "', IsAct = " + et.IsAct + " WHERE ID = " + SqlNumber(id));
+        }
+
         public DataTable GetDlyAll()
         {
             return DbHelper.ExecuteDataTable("SELECT * FROM Web_ExpressDly ORDER BY ID DESC");
@@ -216,6 +232,21 @@ namespace BrineRio.Data.Access
         public int DeleteDly(string ids)
         {
             return DbHelper.ExecuteNonQuery("DELETE FROM Web_ExpressDly WHERE ID IN (" + NumList(ids) + ")");
+        }
+
+        public int InsertDly(ExpressDly info)
+        {
+            return DbHelper.ExecuteNonQuery("INSERT INTO Web_ExpressDly (DlyName, SendName, AreaId, ZipCode, Address, Mobile, Phone, Remark, IsDefault) VALUES ('"
+                + EscapeSqlText(info.DlyName) + "', '" + EscapeSqlText(info.SendName) + "', " + info.AreaId + ", '" + EscapeSqlText(info.ZipCode) + "', '"
+                + EscapeSqlText(info.Address) + "', '" + EscapeSqlText(info.Mobile) + "', '" + EscapeSqlText(info.Phone) + "', '" + EscapeSqlText(info.Remark) + "', " + info.IsDefault + ")");
+        }
+
+        public int UpdateDly(int id, ExpressDly info)
+        {
+            return DbHelper.ExecuteNonQuery("UPDATE Web_ExpressDly SET DlyName = '" + EscapeSqlText(info.DlyName) + "', SendName = '" + EscapeSqlText(info.SendName)
+                + "', AreaId = " + info.AreaId + ", ZipCode = '" + EscapeSqlText(info.ZipCode) + "', Address = '" + EscapeSqlText(info.Address)
+                + "', Mobile = '" + EscapeSqlText(info.Mobile) + "', Phone = '" + EscapeSqlText(info.Phone) + "', Remark = '" + EscapeSqlText(info.Remark)
+                + "', IsDefault = " + info.IsDefault + " WHERE ID = " + id);
         }
 
         /// <summary>

@@ -621,12 +621,14 @@ namespace BrineRio.Data
 		int InsertDelivery(BrineRio.Entity.Delivery info);
 		int InsertDeliveryArea(BrineRio.Entity.DeliveryArea info, string arealist);
 		int InsertDepartment(BrineRio.Entity.Department department);
+		int InsertDly(BrineRio.Entity.ExpressDly info);
 		int InsertDocument(BrineRio.Entity.Attachment info);
 		int InsertDocumentCategory(BrineRio.Entity.AttachmentCategory info);
 		int InsertEmailConfig(BrineRio.Entity.EmailConfig info);
 		int InsertEmailLog(BrineRio.Entity.EmailLog info);
 		int InsertEmailVariableField(BrineRio.Entity.EmailVariableField src);
 		int InsertEmailVariableTable(BrineRio.Entity.EmailVariableTable src);
+		int InsertExpressTemplate(BrineRio.Entity.ExpressTemplate et);
 		int InsertFittingType(BrineRio.Entity.FittingType info);
 		int InsertGbook(BrineRio.Entity.Gbook src);
 		int InsertGreetingCard(BrineRio.Entity.GreetingCard src);
@@ -762,10 +764,12 @@ namespace BrineRio.Data
 		int UpdateDeliveryArea(string id, BrineRio.Entity.DeliveryArea info, string arealist);
 		int UpdateDeliveryAreaQuery(string dllName, string query);
 		int UpdateDepartment(string id, BrineRio.Entity.Department department);
+		int UpdateDly(int id, BrineRio.Entity.ExpressDly info);
 		int UpdateDocument(string id, BrineRio.Entity.Attachment info);
 		int UpdateDocumentCategory(string id, BrineRio.Entity.AttachmentCategory info);
 		int UpdateEmailVariableField(string ids, BrineRio.Entity.EmailVariableField src);
 		int UpdateEmailVariableTable(string ids, BrineRio.Entity.EmailVariableTable src);
+		int UpdateExpressTemplate(string id, BrineRio.Entity.ExpressTemplate et);
 		int UpdateGreetingCard(BrineRio.Entity.GreetingCard src, string ids);
 		int UpdateGreetingCardInformation(string id, string information);
 		int UpdateGroupBuy(BrineRio.Entity.GroupBuy src, DataTable dt, string id);
