@@ -85,6 +85,9 @@ public class AdminDataTests(Site site)
 			b.Get(page + "?Start=true");
 			for (int last = -1, same = 0, n; same < 5; last = n, Thread.Sleep(1000))
 				same = (n = Num(b.Get(page + "?StartCount=true"))) == last ? same + 1 : 0;
+			Assert.Equal("0", site.Sql("SELECT COUNT(*) FROM web_html WHERE isover = 0 AND Name IN ('List', 'ArticleList')")[0]);
+			foreach (var (file, table) in new[] { ("list/list-1", "Web_Category"), ("articlelist/articlelist-1", "Web_ArticleCategory") })
+				Assert.Contains(site.Sql($"SELECT Name FROM {table} WHERE ID = 1")[0], site.NewBrowser().Get($"html/{file}.html"));
 			var id = site.Sql("SELECT MIN(ID) FROM Web_Product")[0];
 			Assert.Contains($"html/product/product-{id}.html", site.NewBrowser().Get(""));
 			Assert.Contains(site.Sql($"SELECT Name FROM Web_Product WHERE ID = {id}")[0], site.NewBrowser().Get($"html/product/product-{id}.html"));

@@ -290,7 +290,7 @@ public class StorefrontTests(Site site)
 		var module = page("product_module");
 		Assert.Contains("Inherits=\"BrineRio.Web.product_module\"", module);
 		Assert.Contains("CreateHtml(ChangeUrl(templateBuilder.ToString(), html_id)", module);
-		Assert.False(File.Exists(Path.Combine(site.Web, "temp/default/list_module.aspx")));
+		Assert.Contains("Inherits=\"BrineRio.Web.list_module\"", page("list_module"));
 		Assert.Contains("/template/default/css/style.css", Visitor().Get("about.aspx"));
 	}
 }

@@ -372,7 +372,7 @@ namespace BrineRio.Data.Access
         /// <returns></returns>
         public int InsertNewUserFields(string UserName, string FieldList)
         {
-            string sql = "INSERT INTO Web_UserFields (username, fields) VALUES ('" + utils.CheckStr(UserName) + "','" + utils.CheckStr(FieldList) + "')";
+            string sql = "INSERT INTO Web_UserFields (username, fields) VALUES ('" + utils.CheckStr(UserName) + "','" + FieldList + "')";
             return DbHelper.ExecuteNonQuery(sql);
         }
 
@@ -384,7 +384,7 @@ namespace BrineRio.Data.Access
         /// <returns></returns>
         public int UpdateUserFieldsByUserName(string UserName, string FieldList)
         {
-            string sql = "UPDATE Web_UserFields SET fields = '" + utils.CheckStr(FieldList) + "' WHERE username = '" + utils.CheckStr(UserName) + "'";
+            string sql = "UPDATE Web_UserFields SET fields = '" + FieldList + "' WHERE username = '" + utils.CheckStr(UserName) + "'";
             return DbHelper.ExecuteNonQuery(sql);
         }
 

@@ -354,13 +354,13 @@ namespace BrineRio.Data.MsSql
         }
         public virtual int InsertNewUserFields(string UserName, string FieldList)
         {
-            string sqlstr = "INSERT INTO Web_UserFields (username, fields) VALUES ('" + SqlText(UserName) + "','" + SqlText(FieldList) + "')";
+            string sqlstr = "INSERT INTO Web_UserFields (username, fields) VALUES ('" + SqlText(UserName) + "','" + FieldList + "')";
 
             return DbHelper.ExecuteNonQuery(sqlstr);
         }
         public virtual int UpdateUserFieldsByUserName(string UserName, string FieldList)
         {
-            string sqlstr = "UPDATE Web_UserFields SET fields = '" + SqlText(FieldList) + "' WHERE username = '" + SqlText(UserName) + "'";
+            string sqlstr = "UPDATE Web_UserFields SET fields = '" + FieldList + "' WHERE username = '" + SqlText(UserName) + "'";
 
             return DbHelper.ExecuteNonQuery(sqlstr);
         }
