@@ -30,6 +30,6 @@ for i in $(seq 1 150); do
     sleep 0.2
 done
 echo "database: 127.0.0.1,$sql"
-echo "shop: http://127.0.0.1:$http/"
-[ -f "$web/install/install.lock" ] || echo "install: http://127.0.0.1:$http/install/index.aspx"
+echo "shop: http://localhost:$http/"
+[ -f "$web/install/install.lock" ] || echo "install: http://localhost:$http/install/index.aspx"
 wait

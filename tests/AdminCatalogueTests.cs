@@ -86,6 +86,14 @@ public class AdminCatalogueTests(Site site)
 	{
 		var b = site.Admin();
 		Assert.Contains("服装", b.Get("weblogin/Product_ProductType_Manage.aspx"));
+		Click(b, "btnAdd");
+		Assert.Contains("请输入类型名称", b.Post("btnSave", ("txtName", "")));
+		Assert.Contains("操作成功", b.Post("btnSave", ("txtName", "类型甲")));
+		string typeId = site.Sql("SELECT ID FROM Web_ProductType WHERE Name = '类型甲'")[0];
+		Assert.Contains("value=\"类型甲\"", b.Get("weblogin/Product_ProductType_Operate.aspx?id=" + typeId));
+		b.Post("btnSave", ("txtName", "类型甲改"));
+		Assert.Equal(new[] { "类型甲改" }, site.Sql("SELECT Name FROM Web_ProductType WHERE ID = " + typeId));
+		Assert.Contains("类型甲改", b.Get("weblogin/Product_ProductType_Manage.aspx"));
 		Click(b, "btnToProductTypeList", ("CheckedIDS", "1"));
 		Click(b, "btnAdd");
 		Assert.Contains("操作成功", b.Post("btnAdd", ("txtName", "面料甲"), ("rblInputType", "0")));

@@ -29,6 +29,16 @@ public class AdminSettingsTests(Site site)
 	{
 		var b = Page("Email_EmailCategory_Manage.aspx");
 		Assert.Contains("订单邮件", b.Post("btnSearch", ("txtName", "订单")));
+		foreach (var n in new[] { "测试分类甲", "测试分类乙" })
+		{
+			b.Get("weblogin/Email_EmailCategory_Operate.aspx");
+			b.Post("btnSave", ("txtName", n), ("txtDescription", "O'说明"));
+		}
+		b.Get("weblogin/Email_EmailCategory_Operate.aspx");
+		Assert.Contains("请输入分类名", b.Post("btnSave", ("txtName", "")));
+		b.Get("weblogin/Email_EmailCategory_Operate.aspx?id=" + Q("SELECT id FROM Web_EmailCategory WHERE name = '测试分类甲'"));
+		b.Post("btnSave", ("txtName", "测试分类甲改"));
+		Assert.Equal(new[] { "O'说明", "O'说明" }, site.Sql("SELECT Description FROM Web_EmailCategory WHERE name IN ('测试分类甲改', '测试分类乙')"));
 		b.Get("weblogin/Email_EmailContent_Operate.aspx");
 		Assert.Contains("{Web_User.TrueName}", b.Html);
 		Assert.Contains("请输入标题", b.Post("btnSave", ("txtTitle", ""), ("ddlCategoryId", "1")));

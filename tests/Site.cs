@@ -32,8 +32,7 @@ public sealed class Site : IDisposable
 		string line;
 		while ((line = proc.StandardOutput.ReadLine()) != null && !line.StartsWith("shop: ")) { }
 		Assert.NotNull(line);
-		// by name: for 127.0.0.1 the shop gives its login cookies a Domain, which .NET's cookie container refuses for an address
-		Url = line.Substring(6).Replace("127.0.0.1", "localhost");
+		Url = line.Substring(6);
 		installed = new Lazy<List<string>>(RunInstaller);
 	}
 

@@ -168,6 +168,19 @@ namespace BrineRio.Data.Access
             DbHelper.ExecuteNonQuery("DELETE FROM Web_ProductType WHERE ID IN (" + NumList(ids) + ")");
         }
 
+        public int InsertProductType(ProductType info)
+        {
+            // OleDb 按位置取参数
+            return DbHelper.ExecuteNonQuery("INSERT INTO Web_ProductType ([Name], OrderID) VALUES (?, ?)",
+                new System.Data.OleDb.OleDbParameter("@Name", info.Name), new System.Data.OleDb.OleDbParameter("@OrderID", info.OrderId));
+        }
+
+        public int EditProductType(ProductType info, string id)
+        {
+            return DbHelper.ExecuteNonQuery("UPDATE Web_ProductType SET [Name] = ? WHERE ID = " + NumList(id),
+                new System.Data.OleDb.OleDbParameter("@Name", info.Name));
+        }
+
         public DataTable GetFittingTypeById(string id)
         {
             return DbHelper.ExecuteDataTable("SELECT * FROM Web_FittingType WHERE ID = " + NumList(id));

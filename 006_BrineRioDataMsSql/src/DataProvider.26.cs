@@ -136,6 +136,18 @@ namespace BrineRio.Data.MsSql
             DbHelper.ExecuteNonQuery("DELETE FROM Web_ProductType WHERE ID IN (" + NumList(ids) + ")");
         }
 
+        public virtual int InsertProductType(ProductType info)
+        {
+            return DbHelper.ExecuteNonQuery("INSERT INTO Web_ProductType ([Name], OrderID) VALUES (@Name, @OrderID)",
+                new System.Data.SqlClient.SqlParameter("@Name", info.Name), new System.Data.SqlClient.SqlParameter("@OrderID", info.OrderId));
+        }
+
+        public virtual int EditProductType(ProductType info, string id)
+        {
+            return DbHelper.ExecuteNonQuery("UPDATE Web_ProductType SET [Name] = @Name WHERE ID = " + NumList(id),
+                new System.Data.SqlClient.SqlParameter("@Name", info.Name));
+        }
+
         public virtual DataTable GetFittingTypeById(string id)
         {
             return DbHelper.ExecuteDataTable("SELECT * FROM Web_FittingType WHERE ID = " + NumList(id));

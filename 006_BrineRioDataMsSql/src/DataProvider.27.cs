@@ -413,6 +413,19 @@ namespace BrineRio.Data.MsSql
             return DbHelper.ExecuteDataTable(sql + " ORDER BY [id] DESC");
         }
 
+        public virtual int InsertEmailCategory(EmailCategory info)
+        {
+            return DbHelper.ExecuteNonQuery("INSERT INTO Web_EmailCategory ([name], [Description]) VALUES (@Name, @Description)",
+                new System.Data.SqlClient.SqlParameter("@Name", info.Name ?? ""), new System.Data.SqlClient.SqlParameter("@Description", info.Description ?? ""));
+        }
+
+        public virtual int EditEmailCategory(EmailCategory info, string id)
+        {
+            return DbHelper.ExecuteNonQuery("UPDATE Web_EmailCategory SET [name] = @Name, [Description] = @Description WHERE [id] = @Id",
+                new System.Data.SqlClient.SqlParameter("@Name", info.Name ?? ""), new System.Data.SqlClient.SqlParameter("@Description", info.Description ?? ""),
+                new System.Data.SqlClient.SqlParameter("@Id", int.Parse(id)));
+        }
+
         /// <summary>
         /// 删除邮件类别，编号为 1 的类别不删
         /// </summary>

@@ -59,6 +59,17 @@ namespace BrineRio.Data
 		}
 
 		/// <summary>
+		/// 执行带参数的修改语句，返回受影响的行数
+		/// </summary>
+		public static int ExecuteNonQuery(string sql, params DbParameter[] parameters)
+		{
+			Database db = DatabaseFactory.CreateDatabase();
+			DbCommand cmd = db.GetSqlStringCommand(Prepare(sql, false));
+			cmd.Parameters.AddRange(parameters);
+			return db.ExecuteNonQuery(cmd);
+		}
+
+		/// <summary>
 		/// 执行查询，返回第一行第一列的文本（没有时为空串）
 		/// </summary>
 		public static string ExecuteString(string sql)

@@ -137,6 +137,7 @@ namespace BrineRio.Data
 		int EditEmailConfig(BrineRio.Entity.EmailConfig info, string id);
 		int EditFittingType(BrineRio.Entity.FittingType info, string id);
 		int EditProduct(BrineRio.Entity.Product info, string id);
+		int EditProductType(BrineRio.Entity.ProductType info, string id);
 		void EditProductByMulti(string setSql, string ids);
 		int EditProperty(BrineRio.Entity.Property info, string id);
 		int EditPropertyByProductId(BrineRio.Entity.ProductProperty info, string id);
@@ -663,6 +664,7 @@ namespace BrineRio.Data
 		void InsertProductFitting(BrineRio.Entity.Fitting info);
 		void InsertProductLink(BrineRio.Entity.ProductLink info);
 		int InsertProductPackage(BrineRio.Entity.ProductPackage src);
+		int InsertProductType(BrineRio.Entity.ProductType info);
 		void InsertProductValue(BrineRio.Entity.ProductValue info);
 		DataTable InsertProperty(BrineRio.Entity.Property info);
 		int InsertPropertyByProductId(BrineRio.Entity.ProductProperty info);
@@ -866,6 +868,8 @@ namespace BrineRio.Data
 		DataTable GetEmailGroupById(string id);
 		int InsertEmailGroup(BrineRio.Entity.EmailGroup info);
 		int EditEmailGroup(BrineRio.Entity.EmailGroup info, string id);
+		int InsertEmailCategory(BrineRio.Entity.EmailCategory info);
+		int EditEmailCategory(BrineRio.Entity.EmailCategory info, string id);
 		DataTable GetEmailGroupUser(string groupid);
 		int InsertEmailGroupUser(string groupid, string username);
 		int DeleteEmailGroupUser(string groupid);

@@ -12,8 +12,8 @@
 <body style="font-size:12px">
 	<form id="form1" runat="server">
 		<uc1:ManageHeader ID="ManageHeader1" runat="server" />
-		<p><asp:LinkButton ID="btnAdd" runat="server" Text="添加" OnClick="btnAdd_Click" Visible="false" />
-			<asp:LinkButton ID="btnEdit" runat="server" Text="编辑" OnClick="btnEdit_Click" Visible="false" />
+		<p><asp:LinkButton ID="btnAdd" runat="server" Text="添加" OnClick="btnAdd_Click" /> |
+			<asp:LinkButton ID="btnEdit" runat="server" Text="编辑" OnClick="btnEdit_Click" OnClientClick="return CheckSelect()" /> |
 			<asp:LinkButton ID="btnDel" runat="server" Text="删除" OnClick="btnDel_Click" OnClientClick="return CheckSelect()" /> |
 			<asp:LinkButton ID="btnUp" runat="server" Text="上移" OnClick="btnUp_Click" OnClientClick="return CheckSelect()" /> |
 			<asp:LinkButton ID="btnDown" runat="server" Text="下移" OnClick="btnDown_Click" OnClientClick="return CheckSelect()" />
