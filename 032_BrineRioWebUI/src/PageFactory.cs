@@ -7,7 +7,8 @@ namespace BrineRio.Web.UI
 {
     /// <summary>
     /// 页面工厂：店面页在构造函数里工作，并在那里调用 Response.End。IIS 上这会中止线程、结束请求；
-    /// Mono 上中止发生在创建页面的反射调用里，被包装后成了错误页。这里接住这次中止，请求照常结束。
+    /// Mono 只在请求可超时期间才中止线程，而且中止发生在创建页面的反射调用里，被包装后成了错误页。
+    /// 这里在创建页面前打开可超时期间（IIS 上没有此方法），并接住这次中止，请求照常结束。
     /// </summary>
     public class PageFactory : IHttpHandlerFactory
     {
@@ -15,6 +16,7 @@ namespace BrineRio.Web.UI
 
         public IHttpHandler GetHandler(HttpContext context, string requestType, string url, string pathTranslated)
         {
+            typeof(HttpContext).GetMethod("BeginTimeoutPossible", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.Invoke(context, null);
             try
             {
                 return pages.GetHandler(context, requestType, url, pathTranslated);

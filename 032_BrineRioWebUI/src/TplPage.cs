@@ -141,8 +141,7 @@ namespace  BrineRio.Web.UI
 
 		public TplPage()
 		{
-			// Mono 只在请求可超时期间让 Response.End 中止线程；店面页在构造函数里工作，所以从这里起就打开它（IIS 上没有此方法）
-			typeof(HttpContext).GetMethod("BeginTimeoutPossible", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.Invoke(HttpContext.Current, null);
+
 			BaseConfig = BaseConfigInfoProvider.GetRealBaseConfig();
 
 			//检查是否有安装文件
