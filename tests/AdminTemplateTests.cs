@@ -112,7 +112,7 @@ public class AdminTemplateTests(Site site)
 	}
 
 	/// <summary>J68: the label dialogs list the template's styles and data and read back a label's settings; the label
-	/// they build, placed into a page file, shows the newest notice on the shop.</summary>
+	/// they build, placed into a page file, shows the newest notice on the shop, and a friend link label its links.</summary>
 	[Fact]
 	public void LabelDialogs()
 	{
@@ -122,9 +122,13 @@ public class AdminTemplateTests(Site site)
 		Assert.Contains("<option value='noticeview'>", b.Html);
 		Assert.Contains(Q("SELECT TOP 1 Name FROM Web_Category ORDER BY ID"), b.Get("weblogin/Template_Lable_Malls_Dialog.aspx"));
 		Assert.Contains("value=\"PUB=userlogin\"", b.Get("weblogin/Template_Lable_Public_Dialog.aspx"));
-		AddPage(b, "a8p68", label);
+		b.Get("weblogin/Template_Style_Operate.aspx?folder=PUB&path=default&name=x");
+		Click(b, "btnAdd", ("txtTitle", "a8s68"), ("fckcontent", "<a href=\"{PUB:url}\">{PUB:name}</a>"));
+		AddPage(b, "a8p68", label + "{Web:PUB=wordlink┆引用样式$a8s68┆输出格式$out_None}");
 		Reload(b);
-		Assert.Contains(Q("SELECT TOP 1 Title FROM Web_Notice ORDER BY ID DESC"), site.NewBrowser().Get("a8p68.aspx"));
+		var shop = site.NewBrowser().Get("a8p68.aspx");
+		Assert.Contains(Q("SELECT TOP 1 Title FROM Web_Notice ORDER BY ID DESC"), shop);
+		Assert.Contains(Q("SELECT TOP 1 '<a href=\"' + Href + '\">' + Name + '</a>' FROM Web_Link WHERE Type = 0 ORDER BY OrderID DESC"), shop);
 	}
 
 	/// <summary>J69: a notice style is added and edited; a label using it shows the edited style on the shop.</summary>
