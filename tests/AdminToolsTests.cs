@@ -48,13 +48,13 @@ public class AdminToolsTests(Site site)
 		Assert.Empty(site.Sql("SELECT id FROM Web_UserMsg WHERE MsgTo = 'a6qian'"));
 	}
 
-	/// <summary>J47: online service tools: added at the end of the order, moved, switched off, deleted.</summary>
+	/// <summary>J47: online service tools: added at the end of the order, moved, switched off (the shop shows only the others), deleted.</summary>
 	[Fact]
 	public void OnlineTools()
 	{
 		var b = Page("Other_OnlineTool_Operate.aspx");
-		Assert.Equal("请输入名称、号码并选择类型！", Alert(b.Post("btnSave", ("txtName", ""), ("ddlToolType", "QQ"), ("txtToolNumber", "1"))));
-		foreach (var (n, t) in new[] { ("A6售前", "QQ"), ("A6售后", "WangWang") })
+		Assert.Equal("请输入名称、号码并选择类型！", Alert(b.Post("btnSave", ("txtName", ""), ("ddlToolType", "qq"), ("txtToolNumber", "1"))));
+		foreach (var (n, t) in new[] { ("A6售前", "qq"), ("A6售后", "ww") })
 		{
 			b.Get("weblogin/Other_OnlineTool_Operate.aspx");
 			b.Post("btnSave", ("txtName", n), ("ddlToolType", t), ("txtToolNumber", n + "号"));
@@ -69,6 +69,10 @@ public class AdminToolsTests(Site site)
 		b.Post("btnSave", ("cbIsAct", ""));	// an empty value is an unticked box
 		Assert.Equal("0", Q($"SELECT IsAct FROM Web_OnlineTool WHERE id = {a}"));
 		Assert.Contains("旺旺", b.Get("weblogin/Other_OnlineTool_Manage.aspx"));
+		var shop = site.NewBrowser();
+		Assert.Contains("<script src='/js_floatqq.aspx'>", shop.Get("index.aspx"));
+		Assert.Contains("A6售后 <a href='http://amos1.taobao.com/msg.ww?v=2&uid=A6售后号", shop.Get("js_floatqq.aspx"));
+		Assert.DoesNotContain("A6售前", shop.Html);
 		Click(b, "btnDel", c);
 		Assert.Empty(site.Sql($"SELECT id FROM Web_OnlineTool WHERE id = {c}"));
 	}

@@ -2282,10 +2282,10 @@ INSERT INTO [dbo].[Web_Menu] ([Name], [Code], [Orderid], [MenuCategoryCode], [Is
 INSERT INTO [dbo].[Web_Menu] ([Name], [Code], [Orderid], [MenuCategoryCode], [IsDel]) VALUES (N'六个月', N'6', 3, N'UserCardOverTime', 0) 
 INSERT INTO [dbo].[Web_Menu] ([Name], [Code], [Orderid], [MenuCategoryCode], [IsDel]) VALUES (N'一年', N'12', 4, N'UserCardOverTime', 0) 
 INSERT INTO [dbo].[Web_MenuCategory] ([Name], [Code], [Remark], [IsDel]) VALUES (N'客服类型', N'OnlineTool', N'', 0) 
-INSERT INTO [dbo].[Web_Menu] ([Name], [Code], [Orderid], [MenuCategoryCode], [IsDel]) VALUES (N'QQ', N'QQ', 1, N'OnlineTool', 0) 
-INSERT INTO [dbo].[Web_Menu] ([Name], [Code], [Orderid], [MenuCategoryCode], [IsDel]) VALUES (N'MSN', N'MSN', 2, N'OnlineTool', 0) 
-INSERT INTO [dbo].[Web_Menu] ([Name], [Code], [Orderid], [MenuCategoryCode], [IsDel]) VALUES (N'旺旺', N'WangWang', 3, N'OnlineTool', 0) 
-INSERT INTO [dbo].[Web_Menu] ([Name], [Code], [Orderid], [MenuCategoryCode], [IsDel]) VALUES (N'Skype', N'Skype', 4, N'OnlineTool', 0) 
+INSERT INTO [dbo].[Web_Menu] ([Name], [Code], [Orderid], [MenuCategoryCode], [IsDel]) VALUES (N'QQ', N'qq', 1, N'OnlineTool', 0) 
+INSERT INTO [dbo].[Web_Menu] ([Name], [Code], [Orderid], [MenuCategoryCode], [IsDel]) VALUES (N'MSN', N'msn', 2, N'OnlineTool', 0) 
+INSERT INTO [dbo].[Web_Menu] ([Name], [Code], [Orderid], [MenuCategoryCode], [IsDel]) VALUES (N'旺旺', N'ww', 3, N'OnlineTool', 0) 
+INSERT INTO [dbo].[Web_Menu] ([Name], [Code], [Orderid], [MenuCategoryCode], [IsDel]) VALUES (N'Skype', N'skype', 4, N'OnlineTool', 0) 
 INSERT INTO [dbo].[Web_OrderStatus] ([ID], [Name], [OrderID], [IsCODOrderID]) VALUES (0, N'等待处理', 1, 1) 
 INSERT INTO [dbo].[Web_OrderStatus] ([ID], [Name], [OrderID], [IsCODOrderID]) VALUES (1, N'已付款', 2, 5) 
 INSERT INTO [dbo].[Web_OrderStatus] ([ID], [Name], [OrderID], [IsCODOrderID]) VALUES (2, N'已确认', 3, 2) 
