@@ -252,7 +252,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Contains("开通统计", b.Get("weblogin/System_Wss_Api.aspx"));
 	}
 
-	/// <summary>J33: live-chat account in kft.config and the generated chat script.</summary>
+	/// <summary>J33: live-chat account in kft.config and the generated chat script; the shop shows the chat while it is enabled.</summary>
 	[Fact]
 	public void LiveChat()
 	{
@@ -264,6 +264,12 @@ public class AdminSettingsTests(Site site)
 		b.Post("btnReg");
 		Assert.Contains("kft.js", WebFile("weblogin/js/kftcode.js"));
 		Assert.Contains("weblogin/js/kftcode.js", b.Get("weblogin/Tool_Kft_CreateCode.aspx"));
+		var shop = site.NewBrowser();
+		Assert.Contains("kf.web08.net/kf.php?arg=shop88&style=3", shop.Get("index.aspx"));
+		Assert.Contains("kf.web08.net/company.php?arg=shop88&style=3", shop.Html);
+		b.Get("weblogin/Kft_Kft_Api.aspx");
+		b.Post("btnAdd", ("txtCount", "shop88"), ("txtStyle", "3"), ("cbIsUsed", ""));
+		Assert.DoesNotContain("kf.web08.net", shop.Get("index.aspx"));
 	}
 
 	/// <summary>J34: the plug-ins in bin, two custom deliveries and their areas with fees, which the checkout then offers.</summary>
