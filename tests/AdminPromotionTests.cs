@@ -62,7 +62,7 @@ public class AdminPromotionTests(Site site)
 		Assert.Empty(site.Sql("SELECT ID FROM Web_Activity WHERE Name = 'J56活动乙'"));
 	}
 
-	/// <summary>J57: bundles of two or more products (one product is refused), an edit that removes and adds a product; the shop lists the bundle and sells it.</summary>
+	/// <summary>J57: bundles of two or more products (one product is refused), an edit that removes and adds a product; the shop lists the bundle and sells it; the cart and checkout pages list it.</summary>
 	[Fact]
 	public void Bundles()
 	{
@@ -95,6 +95,8 @@ public class AdminPromotionTests(Site site)
 		var m = Member("j57user");
 		m.Get($"cart.aspx?act=buy&bindingid={id}&count=1");
 		Assert.Contains("￥3200.00", m.Get("cart1.aspx"));
+		foreach (var page in new[] { "cart.aspx", "cart1.aspx", "cartstep.aspx", "cartinfo.aspx" })
+			Assert.Contains("J57套装甲改（搭配购买）</td><td>￥3200.00", m.Get(page));
 	}
 
 	/// <summary>J58: coupon batches (an empty start date refused), search, disable, detail, handing one to a member, who uses it at checkout.</summary>
@@ -125,7 +127,8 @@ public class AdminPromotionTests(Site site)
 		FillCheckout(m);
 		Assert.Equal("none", m.Get("cartstep.aspx?act=coupon&coupon=" + Q($"SELECT Number FROM Web_UserCoupon WHERE ID = {ids[1]}")));
 		Assert.Equal("10.00", m.Get("cartstep.aspx?act=coupon&coupon=" + number));
-		string order = OrderNumber(m.PostTo("cartend.aspx", ("login", "yes"), ("couponprice", "10.00"), ("coupon", number)));
+		m.Get("cartstep.aspx");
+		string order = OrderNumber(m.Submit("orderForm", ("coupon", number), ("couponprice", "10.00")));	// what the page's script posts once the coupon is taken
 		Assert.Equal(new[] { "2989.00", number }, site.Sql($"SELECT Price FROM Web_Order WHERE Number = '{order}'").Concat(site.Sql($"SELECT CouponNumber FROM Web_Order WHERE Number = '{order}'")));
 		Assert.Equal("1|" + order, Q($"SELECT CAST(IsUsed AS varchar) + '|' + OrderNumber FROM Web_UserCoupon WHERE ID = {ids[0]}"));
 		b.Get("weblogin/Promotions_Coupon_Manage.aspx");
