@@ -48,7 +48,8 @@ public class AdminDataTests(Site site)
 		Assert.Contains("没有检查到错误", b.Post("btnRepair"));
 	}
 
-	/// <summary>J37: the view mode (an empty choice is refused by the validator) is saved and the template pages regenerated; cached pages cleared.</summary>
+	/// <summary>J37: the view mode (an empty choice is refused by the validator) is saved and the template pages regenerated; cached pages cleared;
+	/// in rewrite mode the shop links and answers .html addresses.</summary>
 	[Fact]
 	public void ViewModeAndCache()
 	{
@@ -65,6 +66,13 @@ public class AdminDataTests(Site site)
 			before = File.GetLastWriteTimeUtc(Web("temp/default/about.aspx"));
 			Assert.Contains("生成成功", Click(b, "btnDel", "about.html,contact.html"));
 			Assert.True(File.GetLastWriteTimeUtc(Web("temp/default/about.aspx")) > before);
+
+			SetMode(b, "rewrite");
+			var id = site.Sql("SELECT MIN(ID) FROM Web_Product")[0];
+			var shop = site.NewBrowser();
+			Assert.Contains($"\"/product/product-{id}.html\"", shop.Get(""));
+			Assert.Contains(site.Sql($"SELECT Name FROM Web_Product WHERE ID = {id}")[0], shop.Get($"product/product-{id}.html"));
+			Assert.Contains("/list/list-1.html?sort=price\"", shop.Get("list/list-1.html"));
 		}
 		finally { SetMode(b, "aspx"); }
 	}

@@ -92,8 +92,19 @@ namespace BrineRio.Template
 				+ (module ? "foreach (DataRow html_row in HtmlDt.Rows)\r\n{\r\nstring html_id = html_row[\"DataID\"].ToString(), html_page = html_row[\"PageID\"].ToString();\r\n"
 					+ "templateBuilder = new System.Text.StringBuilder();\r\nBindData(html_id, html_page);\r\n" + code
 					+ "CreateHtml(ChangeUrl(templateBuilder.ToString(), html_id), pagename, html_id, pagetype, html_row[\"id\"].ToString(), html_page);\r\n}\r\n"
-					: code + "Response.Write(templateBuilder.ToString());\r\n")
+					: code + "Response.Write(" + (string.Compare(ViewMode, "rewrite", true) == 0 ? "BrineRio.Template.XTemplate.Rewrite(templateBuilder.ToString())" : "templateBuilder.ToString()") + ");\r\n")
 				+ "}\r\n</script>\r\n";
+		}
+
+		//伪静态模式：连接 名称.aspx?id=N 换成静态模式的地址去掉 html/，如 product/product-1.html，主机再把它映射回 product.aspx?id=1；
+		//其后的其它参数（&sort=..）改用 ? 接上
+		public static string Rewrite(string html)
+		{
+			string id = HttpContext.Current.Request.QueryString["id"] ?? "0";
+			return Regex.Replace(BrineRio.Common.utils.ChangeUrl(html, id), @"\bhtml/(\w+/\w+-\d+(?:_page-\d+)?\.html)(&(?:amp;)?)?", delegate(Match m)
+			{
+				return m.Groups[1].Value + (m.Groups[2].Success ? "?" : "");
+			});
 		}
 
 		//引擎标记；<#loop 数组 条数#> 不带参数时用 getTable(数组)（购物车 usercart 就这样取）
