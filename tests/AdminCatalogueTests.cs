@@ -50,6 +50,9 @@ public class AdminCatalogueTests(Site site)
 		b.Post("CategorySubmit");
 		Assert.Contains("操作成功", Click(b, "btnAdd", ("txtName", "测试机甲"), ("txtNumber", "TJ001"), ("txtProductMarketPrice", "1299"), ("txtMemberPrice", "999"), ("txtStorage", "12"), ("ddlBrandId", "1")));
 		var id = One("SELECT ID FROM Web_Product WHERE Number = 'TJ001'");
+		b.Get("weblogin/Product_Product_Operate.aspx?categoryid=4");
+		Assert.Contains("商品编号:TJ001 已存在", Click(b, "btnAdd", ("txtName", "测试机重"), ("txtNumber", "TJ001"), ("txtProductMarketPrice", "20"), ("txtMemberPrice", "10")));
+		Assert.Equal("1", One("SELECT COUNT(*) FROM Web_Product WHERE Number = 'TJ001'"));
 		Assert.Equal("12", One($"SELECT Storage FROM Web_Product WHERE ID = {id}"));
 		var page = site.NewBrowser().Get("product.aspx?id=" + id);
 		Assert.Contains("测试机甲", page);
@@ -94,6 +97,7 @@ public class AdminCatalogueTests(Site site)
 		b.Post("btnSave", ("txtName", "类型甲改"));
 		Assert.Equal(new[] { "类型甲改" }, site.Sql("SELECT Name FROM Web_ProductType WHERE ID = " + typeId));
 		Assert.Contains("类型甲改", b.Get("weblogin/Product_ProductType_Manage.aspx"));
+		Assert.Matches("(?s)类型甲改.*数码", Click(b, "btnUp", ("CheckedIDS", typeId)));
 		Click(b, "btnToProductTypeList", ("CheckedIDS", "1"));
 		Click(b, "btnAdd");
 		Assert.Contains("操作成功", b.Post("btnAdd", ("txtName", "面料甲"), ("rblInputType", "0")));
@@ -121,7 +125,11 @@ public class AdminCatalogueTests(Site site)
 		Assert.Contains("操作成功", b.Post("btnAdd", ("txtName", "颜色甲"), ("Repeater1$ctl01$TBSpecValue", "绿")));
 		var id = One("SELECT ID FROM Web_Specification WHERE Name = '颜色甲'");
 		Assert.Equal("红,绿", string.Join(",", site.Sql($"SELECT Value FROM Web_SpecValue WHERE SpecID = {id} ORDER BY ID")));
+		b.Get("weblogin/Product_Specification_Add.aspx");
+		b.Post("btnAddSpecValue");
+		b.Post("btnAdd", ("txtName", "尺码甲"), ("Repeater1$ctl00$TBSpecValue", "大"));
 		Assert.Contains("颜色甲", b.Get("weblogin/Product_Specification_Manage.aspx"));
+		Assert.Matches("(?s)尺码甲.*颜色甲", Click(b, "btnUp", ("CheckedIDS", One("SELECT ID FROM Web_Specification WHERE Name = '尺码甲'"))));
 		// an emptied value is kept as “无”
 		b.Get("weblogin/Product_Specification_Add.aspx?id=" + id);
 		b.Post("btnEdit", ("Repeater1$ctl00$TBSpecValue", "大红"), ("Repeater1$ctl01$TBSpecValue", ""));
@@ -211,8 +219,8 @@ public class AdminCatalogueTests(Site site)
 		b.Post("btnSub", ("txtShotCut", "快捷甲"));
 		Assert.Contains("快捷乙", b.Post("btnSub", ("txtShotCut", "快捷乙")));
 		Click(b, "btnEdit", ("CheckedIDS", One("SELECT ID FROM Web_ProductShotCut WHERE ShotCut = '快捷乙'")));
-		b.Post("btnUpdate", ("txtShotCut", "快捷丙"), ("rblIsUsed", "0"));
-		Assert.Equal("0", One("SELECT IsUsed FROM Web_ProductShotCut WHERE ShotCut = '快捷丙'"));
+		b.Post("btnUpdate", ("txtShotCut", "快捷丙"), ("rblIsUsed", "0"), ("rblIsDefault", "1"));
+		Assert.Equal(new[] { "1", "0" }, site.Sql("SELECT IsUsed FROM Web_ProductShotCut WHERE ShotCut IN ('快捷甲', '快捷丙') ORDER BY ID"));
 		Assert.DoesNotContain("快捷甲", Click(b, "btnDel", ("CheckedIDS", One("SELECT ID FROM Web_ProductShotCut WHERE ShotCut = '快捷甲'"))));
 	}
 

@@ -192,14 +192,17 @@ public class AdminOrderTests(Site site)
 		Assert.Equal("10.00", Q("SELECT InvoicePrice FROM Web_Order WHERE ReceiveName = '戊四二'"));
 	}
 
-	/// <summary>J43: two unpaid phone orders of one member merged (once with the same order twice): products, price, the merged one gone.</summary>
+	/// <summary>J43: two unpaid phone orders of one member merged (once with the same order twice, once with a paid one): products, price, the merged one gone.</summary>
 	[Fact]
 	public void MergeOrders()
 	{
 		Member("j43user");
-		string to = PhoneOrder("j43user", "己四三", (3, 1), (5, 2)), from = PhoneOrder("j43user", "庚四三", (5, 1), (6, 1));
+		string to = PhoneOrder("j43user", "己四三", (3, 1), (5, 2)), from = PhoneOrder("j43user", "庚四三", (5, 1), (6, 1)), paid = PhoneOrder("j43user", "辛四三", (1, 1));
 		var b = site.Admin();
+		Move(b, paid, "1");
 		b.Get("weblogin/Order_Order_Merge.aspx");
+		Assert.Contains("不是未付款订单", b.Post("btnMerge", ("txtToOrder", to), ("txtFromOrder", paid)));
+		Assert.Equal("1", Q($"SELECT COUNT(*) FROM Web_OrderProduct WHERE OrderNumber = '{paid}'"));
 		Assert.Contains("两个订单号不能相同！", b.Post("btnMerge", ("txtToOrder", to), ("txtFromOrder", to)));
 		b.Post("btnSearch", ("txtSearchName", "j43user"));
 		Assert.Contains("庚四三", b.Post(null, ("__EVENTTARGET", "ddlUserList"), ("ddlUserList", "j43user")));

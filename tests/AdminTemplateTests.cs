@@ -89,7 +89,7 @@ public class AdminTemplateTests(Site site)
 		Assert.False(File.Exists(Tpl("css/a8c66.css")));
 	}
 
-	/// <summary>J67: a label category and an include label in it; {web_name} in a page shows the label on the shop.</summary>
+	/// <summary>J67: a label category and an include label in it (renamed onto an existing name: refused); {web_name} in a page shows the label on the shop.</summary>
 	[Fact]
 	public void IncludeLabels()
 	{
@@ -103,6 +103,9 @@ public class AdminTemplateTests(Site site)
 		Assert.Contains("a8l67", b.Post("btnSearch", ("ddlXMLCategory", "A8标签类")));
 		Click(b, "btnEdit", ("CheckedIDS", "a8l67"));
 		b.Post("btnEdit", ("fckcontent", "<b>标签六七改</b>"));
+		b.Get("weblogin/Template_Lable_Operate.aspx?id=a8l67");
+		Assert.Contains("该名称已存在", b.Post("btnEdit", ("txtTitle", "foot"), ("ddlXMLCategory", "A8标签类")));
+		Assert.Contains("filename=\"foot.html\" category=\"公用\"", File.ReadAllText(Tpl("label/label.xml")));
 		AddPage(b, "a8p67", "{web_a8l67}");
 		Reload(b);
 		Assert.Contains("<b>标签六七改</b>", site.NewBrowser().Get("a8p67.aspx"));
@@ -146,7 +149,7 @@ public class AdminTemplateTests(Site site)
 		Assert.False(File.Exists(Tpl("style/NS/a8s69.html")));
 	}
 
-	/// <summary>J70: a picture category, a template picture, a product picture and its thumbnails for a new size.</summary>
+	/// <summary>J70: a picture category, a template picture, a product picture and its thumbnails for a new size, then cleared.</summary>
 	[Fact]
 	public void TemplatePictures()
 	{
@@ -172,5 +175,8 @@ public class AdminTemplateTests(Site site)
 		for (int i = 0; i < 20 && b.Html.Contains("act=CreatePicture"); i++)
 			b.Get("weblogin/" + System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(b.Html, "href='(Template_PictureSize_Manage[^']*)'").Groups[1].Value));
 		Assert.True(File.Exists(Path.Combine(site.Web, src.Replace(".gif", "_64-48.gif"))));
+		b.Get("weblogin/Template_PictureSize_Manage.aspx");
+		Assert.Contains("清理成功", Click(b, "LinkButton3"));
+		Assert.True(!File.Exists(Path.Combine(site.Web, src.Replace(".gif", "_64-48.gif"))) && File.Exists(Path.Combine(site.Web, src)));
 	}
 }

@@ -118,7 +118,7 @@ public class AdminUsersTests(Site site)
 		Assert.Equal("0", One("SELECT COUNT(*) FROM Web_AdminLog l JOIN Web_Admin a ON a.ID = l.AdminID WHERE a.Name = 'log74'"));
 	}
 
-	/// <summary>J75: members added and edited, score and frozen score, addresses; the new member signs in on the storefront.</summary>
+	/// <summary>J75: members added and edited, score, frozen score and money (more than the member has refused), addresses; the new member signs in on the storefront.</summary>
 	[Fact]
 	public void Members()
 	{
@@ -138,7 +138,13 @@ public class AdminUsersTests(Site site)
 		b.Post("btnAddSubmit", ("ddlIsOut", "0"), ("txtScore", "50"));
 		b.Get("weblogin/User_Freeze_Operate.aspx?id=" + id);
 		b.Post("btnFrozenScore", ("ddlFrozenScore", "1"), ("txtFrozenScore", "20"));
+		b.Post("btnFrozenScore", ("ddlFrozenScore", "1"), ("txtFrozenScore", "999"));	// more than the member has: refused
 		Assert.Equal("50|20", string.Join("|", Sql($"SELECT Score FROM Web_User WHERE ID = {id} UNION ALL SELECT FrozenScore FROM Web_User WHERE ID = {id}")));
+		Sql("INSERT INTO Web_UserCard (UserName, Number, CardPrise) VALUES ('m75a', 'UC75', 100)");
+		b.Get("weblogin/User_Freeze_Operate.aspx?id=" + id);
+		b.Post("btnFrozenDeposit", ("ddlFrozenDeposit", "1"), ("txtFrozenDeposit", "500"));
+		b.Post("btnFrozenDeposit", ("ddlFrozenDeposit", "1"), ("txtFrozenDeposit", "30"));
+		Assert.Equal("30", One($"SELECT CAST(FrozenDeposit AS int) FROM Web_User WHERE ID = {id}"));
 		Assert.Contains("m75a", b.Get("weblogin/User_UserAddress_List.aspx?id=m75a"));
 		Assert.Contains("m75b", b.Get("weblogin/User_User_Manage.aspx"));
 		var m = site.NewBrowser();

@@ -157,7 +157,7 @@ public class MemberTests(Site site)
 		Assert.Equal("参数错误", Alert(b.Get("member/Product_OutStock_List.aspx?pageIndex=x")));
 	}
 
-	/// <summary>J84: two coupons bound by number (an empty number first), one viewed and one deleted.</summary>
+	/// <summary>J84: two coupons bound by number (an empty number first, then a made-up one), one viewed and one deleted.</summary>
 	[Fact]
 	public void Coupons()
 	{
@@ -174,6 +174,8 @@ public class MemberTests(Site site)
 			b.Get("member/User_Coupon_Manage.aspx");
 			Assert.Equal("绑定成功", Alert(b.Post("btnBind", ("txtNumber", n))));
 		}
+		b.Get("member/User_Coupon_Manage.aspx");
+		Assert.Equal("优惠券号无效或已被绑定", Alert(b.Post("btnBind", ("txtNumber", "YH849999"))));
 		var ids = Sql("SELECT ID FROM Web_UserCoupon WHERE UserName = 'm84' ORDER BY ID");
 		Assert.Contains("YH840002", b.Get("member/User_Coupon_Manage.aspx"));
 		foreach (var text in new[] { "满84减10", "84.00", "华星智能手机 X1" })

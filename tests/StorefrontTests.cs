@@ -66,12 +66,16 @@ public class StorefrontTests(Site site)
 		string id = Product("J97相机", 800), other = Product("J97镜头", 300);
 		Sql($"INSERT INTO Web_ProductImg (productid, Src, Title, isDefault, OrderID) VALUES ({id}, 'UploadFile/default.jpg', 'J97正面', 1, 1)");
 		Sql($"INSERT INTO web_productlink (productid, linkto, IsSingle, OrderID) VALUES ({id}, {other}, 0, 0)");
-		Sql($"INSERT INTO Web_Price (GroupID, Price, ProductID, TrueProductId) VALUES (1, 777, {id}, 0)");
+		Sql($"INSERT INTO Web_TrueProduct (ProductID, Name, Price, Store) VALUES ({id}, 'J97相机', 800, 10)");
+		Sql($"INSERT INTO Web_Price (GroupID, Price, ProductID, TrueProductId) SELECT 1, 777, {id}, ID FROM Web_TrueProduct WHERE ProductID = {id}");
 		var b = Visitor();
 		var page = b.Get("product.aspx?id=" + id);
 		Assert.True(page.Contains("J97正面") && page.Contains("J97镜头") && page.Contains("￥800.00"));
 		Assert.Equal("800.00", b.Get($"product.aspx?act=detailprice&id={id}&pstr=").Trim());
-		Assert.Equal("777.00", Member("j97user").Get($"product.aspx?act=detailprice&id={id}&pstr=").Trim());
+		var m = Member("j97user");
+		Assert.Equal("777.00", m.Get($"product.aspx?act=detailprice&id={id}&pstr=").Trim());	// the price the cart charges
+		m.Get($"cart.aspx?act=buy&id={id}&count=1");
+		Assert.Equal("777", Q("SELECT CAST(OrderPrice AS int) FROM Web_Cart WHERE username = 'j97user'"));
 		Assert.Contains("咨询已经提交成功", b.Get($"AjaxRequest.aspx?Command=ASKADD&APID={id}&AContent=J97有货吗"));
 		string ask = Q($"SELECT ID FROM Web_ProductAsk WHERE ProductID = {id}");
 		Assert.Equal("1", b.Get($"AjaxRequest.aspx?Command=pleased&aID={ask}").Trim());

@@ -160,7 +160,7 @@ namespace BrineRio.Data.Access
         #region 商品类型与配件类型
         public DataTable GetProductType()
         {
-            return DbHelper.ExecuteDataTable("SELECT * FROM Web_ProductType ORDER BY OrderID DESC, ID DESC");
+            return DbHelper.ExecuteDataTable("SELECT * FROM Web_ProductType ORDER BY OrderID, ID");
         }
 
         public void DeleteProductType(string ids)

@@ -172,7 +172,7 @@ namespace BrineRio.Data.Access
         #region 规格与规格值
         public DataTable GetSpecification()
         {
-            return DbHelper.ExecuteDataTable("SELECT * FROM Web_Specification");
+            return DbHelper.ExecuteDataTable("SELECT * FROM Web_Specification ORDER BY OrderID");
         }
 
         public int InsertSpecification(Specification info)

@@ -146,7 +146,7 @@ namespace BrineRio.Data.Access
         public int UpdateProductShopCut(ProductShopCut scut)
         {
             if (scut.IsDefault.Equals("1"))
-                DbHelper.ExecuteNonQuery("UPDATE Web_ProductShotCut SET IsUsed = 0");
+                DbHelper.ExecuteNonQuery("UPDATE Web_ProductShotCut SET IsDefault = 0");
             return DbHelper.ExecuteNonQuery("UPDATE Web_ProductShotCut SET ShotCut = '" + EscapeSqlText(scut.ShotCut) + "', [Date] = Now(), IsUsed = " + SqlNumber(scut.IsUsed)
                 + ", IsDefault = " + SqlNumber(scut.IsDefault) + " WHERE ID = " + scut.ID);
         }

@@ -829,7 +829,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual DataTable GetSpecification()
         {
-            string strSql = "select * from Web_Specification";
+            string strSql = "select * from Web_Specification order by OrderID";
             return DbHelper.ExecuteDataTable(strSql);
         }
         /// <summary>

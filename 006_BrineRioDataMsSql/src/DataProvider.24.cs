@@ -432,7 +432,7 @@ namespace BrineRio.Data.MsSql
 
             if (scut.IsDefault.Equals("1"))
             {
-                sb.Append(" UPDATE [Web_ProductShotCut] SET [IsUsed] = 0;");
+                sb.Append(" UPDATE [Web_ProductShotCut] SET [IsDefault] = 0;");
             }
 
             sb.Append(" UPDATE [Web_ProductShotCut]")

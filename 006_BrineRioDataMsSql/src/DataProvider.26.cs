@@ -128,7 +128,7 @@ namespace BrineRio.Data.MsSql
         #region 商品类型、配件类型
         public virtual DataTable GetProductType()
         {
-            return DbHelper.ExecuteDataTable("SELECT * FROM Web_ProductType ORDER BY OrderID DESC, ID DESC");
+            return DbHelper.ExecuteDataTable("SELECT * FROM Web_ProductType ORDER BY OrderID, ID");
         }
 
         public virtual void DeleteProductType(string ids)

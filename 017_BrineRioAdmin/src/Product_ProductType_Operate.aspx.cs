@@ -40,7 +40,7 @@ namespace BrineRio.Admin
 			info.Name = txtName.Text.Trim();
 			if (id == "")
 			{
-				// 新类型排在最前（列表按 OrderID 倒序）
+				// 新类型排在最后（列表按 OrderID 顺序）
 				info.OrderId = DbHelper.GetMaxID("OrderID", "Web_ProductType") + 1;
 				DatabaseProvider.GetInstance().InsertProductType(info);
 				RecordAdminLog("Add", "ID={" + DatabaseProvider.GetInstance().GetInsertID("Web_ProductType") + "}");

@@ -2038,6 +2038,7 @@ namespace BrineRio.Admin
             if (!string.IsNullOrEmpty(msg))
             {
                 utils.JsAlert(msg);
+                return;
             }
             //添加商品
             DataTable dt = DatabaseProvider.GetInstance().InsertProduct(Getinfo());
@@ -2118,6 +2119,7 @@ namespace BrineRio.Admin
             if (!string.IsNullOrEmpty(msg))
             {
                 utils.JsAlert(msg);
+                return;
             }
             //修改商品表信息
             DatabaseProvider.GetInstance().EditProduct(Getinfo(), id);

@@ -82,6 +82,7 @@ namespace BrineRio.Admin
                     if (!string.IsNullOrEmpty(validMsg))
                     {
                         utils.JsAlert(validMsg);
+                        return;
                     }
                 }
             }

@@ -196,6 +196,7 @@ namespace BrineRio.Admin
             if (System.IO.File.Exists(txt) && txt!=id1)
             {
                 utils.JsAlert("该名称已存在，请使用其他的名字");
+                return;
             }
             else
             {

@@ -232,7 +232,7 @@ namespace BrineRio.Admin
             {
                 if ((Regex.Match(fileAndDir[i].Name, @"([0-9]*)_([0-9]*)-([0-9]*)\.([^\.]*)").Groups.Count != 1) || (Regex.Match(fileAndDir[i].Name, @"([0-9]*)_tmp\.([^\.]*)").Groups.Count != 1) || (Regex.Match(fileAndDir[i].Name, @"([0-9]*)_mark\.([^\.]*)").Groups.Count != 1))
                 {
-                    File.Delete(Server.MapPath("../UploadFile/Picture/" + dr.ToString() + "/" + fileAndDir[i].Name));
+                    File.Delete(Server.MapPath("../UploadFile/Picture/" + dr.Name + "/" + fileAndDir[i].Name));
                 }
             }
         }

@@ -61,9 +61,10 @@ namespace BrineRio.Admin
         {
             try
             {
-                if (Convert.ToInt32(txtFrozenDeposit.Value) > Convert.ToInt32(lblPrice.Text))
+                if (Convert.ToDecimal(txtFrozenDeposit.Value) > Convert.ToDecimal(lblPrice.Text))
                 {
                     utils.JsAlert("冻结金额大于卡内余额");
+                    return;
                 }
                 if (Convert.ToInt32(txtFrozenDeposit.Value) <= 0)
                 {
@@ -97,6 +98,7 @@ namespace BrineRio.Admin
                 if (Convert.ToInt32(txtFrozenScore.Value) > Convert.ToInt32(txtScore.Text))
                 {
                     utils.JsAlert("冻结积分大于当前积分");
+                    return;
                 }
                 if (Convert.ToInt32(txtFrozenScore.Value) <= 0)
                 {

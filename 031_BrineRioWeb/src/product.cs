@@ -60,7 +60,7 @@ namespace BrineRio.Web
                 }
                 else
                 {
-                    dt = DatabaseProvider.GetInstance().GetIndexProductPrice(this.cid.ToString(), "0", userGradeId);
+                    dt = DatabaseProvider.GetInstance().GetIndexProductPrice(this.cid.ToString(), DatabaseProvider.GetInstance().GetTrueIdByProductId(this.cid.ToString()), userGradeId);
                     if (dt.Rows.Count != 0)
                     {
                         HttpContext.Current.Response.Write(dt.Rows[0][0].ToString());
@@ -82,7 +82,7 @@ namespace BrineRio.Web
                         }
                         else
                         {
-                            dt = DatabaseProvider.GetInstance().GetIndexProductPrice(this.cid.ToString(), "0", userGradeId);
+                            dt = DatabaseProvider.GetInstance().GetIndexProductPrice(this.cid.ToString(), DatabaseProvider.GetInstance().GetTrueIdByProductId(this.cid.ToString()), userGradeId);
                             if (dt.Rows.Count != 0)
                             {
                                 HttpContext.Current.Response.Write(dt.Rows[0][0].ToString());

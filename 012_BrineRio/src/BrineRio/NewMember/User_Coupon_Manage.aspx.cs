@@ -187,8 +187,8 @@ namespace BrineRio.NewMember
                 int cnt = DatabaseProvider.GetInstance().BindCouponUser(strNumber, this.LoginID);
                 if (cnt <= 0)
                     utils.JsAlert(transJsContent(this.lblBind.Text), Request.Url.AbsoluteUri);
-
-                utils.JsAlert(transJsContent(this.lblSuccess.Text), Request.Url.AbsoluteUri);
+                else
+                    utils.JsAlert(transJsContent(this.lblSuccess.Text), Request.Url.AbsoluteUri);
             }
             catch
             {
