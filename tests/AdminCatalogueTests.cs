@@ -169,6 +169,13 @@ public class AdminCatalogueTests(Site site)
 			site.Sql($"INSERT INTO Web_OutStock (ProductID, Count, UserName, TrueName, Telephone, IsDeal) VALUES (6, 2, 'ostom', '{n}', '1', 0)");
 		Assert.Contains("缺货乙", b.Get("weblogin/Product_OutStock_Manage.aspx"));
 		var id = One("SELECT ID FROM Web_OutStock WHERE TrueName = '缺货甲'");
+		var other = One("SELECT ID FROM Web_OutStock WHERE TrueName = '缺货乙'");
+		Assert.Contains("请选择一条缺货登记", Click(b, "btnEdit", ("CheckedIDS", id + "," + other)));
+		b.Get("weblogin/Product_OutStock_Manage.aspx");
+		Assert.Contains("缺货乙", Click(b, "btnEdit", ("CheckedIDS", other)));
+		Assert.Contains("操作成功", b.Post("btnSave", ("cbIsDeal", "on"), ("txtDealRemark", "已到货")));
+		Assert.Equal("已到货", One($"SELECT DealRemark FROM Web_OutStock WHERE ID = {other} AND IsDeal = 1 AND DealName = 'admin'"));
+		b.Get("weblogin/Product_OutStock_Manage.aspx");
 		Click(b, "btnInStock", ("CheckedIDS", id));
 		Assert.Contains("Product_StockLog_Operate.aspx?productid=6", b.Address.ToString());
 		b.Get("weblogin/Product_OutStock_Manage.aspx");
@@ -186,6 +193,9 @@ public class AdminCatalogueTests(Site site)
 		b.Post("btnAdd", ("ddlOrderNumber", "SA0001"), ("txtExpressCompany", "顺丰"), ("txtExpressNumber", "SF0001"), ("txtSendDate", "2024-01-02"));
 		Assert.Equal("收货甲", One("SELECT TrueName FROM Web_ShippingAdvice WHERE ExpressNumber = 'SF0001'"));
 		Assert.Contains("SF0001", b.Get("weblogin/Product_ShippingAdvice_Manage.aspx"));
+		var menu = b.Get("weblogin/index.aspx");
+		Assert.Contains("href=\"Product_Ask_Manage.aspx\"", menu);
+		Assert.Contains("href=\"Product_ShippingAdvice_Manage.aspx\"", menu);
 	}
 
 	[Fact]

@@ -131,7 +131,8 @@ public class AdminContentTests(Site site)
 		Assert.Equal(a, Q($"SELECT CategoryID FROM Web_Attachment WHERE Name = '测试说明书改'"));
 	}
 
-	/// <summary>J55: picture library categories; the picture dialog lists a library picture and hands the chosen one back.</summary>
+	/// <summary>J55: picture library categories; the picture dialog lists a library picture and hands the chosen one back;
+	/// pictures uploaded into the library (a text file refused), listed by category, one deleted.</summary>
 	[Fact]
 	public void PictureLibrary()
 	{
@@ -152,5 +153,20 @@ public class AdminContentTests(Site site)
 		var box = System.Text.RegularExpressions.Regex.Match(d.Html, "name=\"([^\"]+cbxImg)\"[^>]*value=\"UploadFile/test_pic.gif\"").Groups[1].Value;
 		Assert.Contains("||UploadFile/test_pic.gif$$", d.Post("Button1", (box, "on")));
 		Assert.NotEmpty(site.Sql("SELECT ID FROM Web_ProductImg WHERE Src = 'UploadFile/test_pic.gif'"));
+		// the library page (a menu entry) opens the uploader for the chosen category; only gif and jpg files are taken
+		Assert.Contains("href=\"Picture_Picture_Manage.aspx\"", b.Get("weblogin/index.aspx"));
+		Assert.Contains("upload/Template_Picture_Upload_Dialog.aspx?sys=1&categoryid=", b.Get("weblogin/Picture_Picture_Manage.aspx"));
+		var gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
+		b.Get($"weblogin/upload/Template_Picture_Upload_Dialog.aspx?sys=1&categoryid={a}&strname=j55pic");
+		foreach (var f in new[] { "j55a.gif", "j55b.jpg", "j55c.txt" })
+			Assert.Contains("上传成功", b.Attach(("Filedata", f, gif)).Post(null));
+		var pics = site.Sql($"SELECT id FROM Web_Picture WHERE Name LIKE 'j55pic%' AND CategoryID = {a} ORDER BY id");
+		Assert.Equal(2, pics.Count);
+		b.Get("weblogin/Picture_Picture_Manage.aspx");
+		var list = b.Post(null, ("__EVENTTARGET", "ddlCategory"), ("ddlCategory", a));
+		Assert.Contains("j55pic_0", list);
+		Assert.Contains("j55pic_1", list);
+		Click(b, "btnDel", pics[0]);
+		Assert.Equal(new[] { pics[1] }, site.Sql("SELECT id FROM Web_Picture WHERE Name LIKE 'j55pic%'"));
 	}
 }

@@ -142,7 +142,7 @@ public class AdminOrderTests(Site site)
 		Assert.Equal("j41user|真j41user|丁四一路1号", Q($"SELECT UserName + '|' + SendName + '|' + ReceiveAddress FROM Web_Order WHERE Number = '{m}'"));
 	}
 
-	/// <summary>J42: an order's products edited (a count that is no number once), one added, one removed, its payment changed;
+	/// <summary>J42: an order's products edited (a count that is no number once), one added, one removed, its payment and receiver changed;
 	/// the variant steps (delivery, package, card, remarks with an invoice, finish) make an order too.</summary>
 	[Fact]
 	public void EditOrder()
@@ -167,7 +167,11 @@ public class AdminOrderTests(Site site)
 		b.Get($"weblogin/Order_Order_Edit_Payment.aspx?OpenerName=Order_Order_View&OrderNumber={n}");
 		Assert.Contains($"opener.location = 'Order_Order_View.aspx?id={n}'", Click(b, "btnSelect", ("CheckedIDS", "TenpayNew")));
 		Assert.Equal("TenpayNew", Q($"SELECT Payment FROM Web_Order WHERE Number = '{n}'"));
-		Assert.Contains("value=\"癸四二\"", b.Get("weblogin/Order_Order_Edit_RecvInfo.aspx?id=" + n));
+		b.Get("weblogin/Order_Order_View.aspx?id=" + n);
+		Assert.Contains("value=\"癸四二\"", b.Get("weblogin/" + Regex.Match(b.Html, "href=\"(Order_Order_Edit_RecvInfo[^\"]*)\"").Groups[1].Value));
+		Assert.Contains("改四二路1号", b.Post("btnOK", ("txtName", "癸四二改"), ("txtAddress", "改四二路1号")));
+		Assert.Equal("癸四二改|改四二路1号", Q($"SELECT ReceiveName + '|' + ReceiveAddress FROM Web_Order WHERE Number = '{n}'"));
+		Assert.Contains("没有有效的订单可以操作", b.Get("weblogin/Order_Order_Edit_RecvInfo.aspx"));
 
 		b.Get("weblogin/Order_Order_Manage.aspx");
 		Click(b, "btnAdd");

@@ -58,7 +58,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Contains("{Mail.Password}", Q("SELECT Content FROM Web_EmailContent WHERE id = 4"));
 	}
 
-	/// <summary>J24: groups with members, subscriptions confirmed by mail, a group mail that arrives filled in.</summary>
+	/// <summary>J24: groups with members, subscriptions confirmed by mail, a group mail that arrives filled in; its log listed, a row deleted.</summary>
 	[Fact]
 	public void GroupMail()
 	{
@@ -84,10 +84,13 @@ public class AdminSettingsTests(Site site)
 		Assert.Equal(2, site.Sql($"SELECT UserName FROM Web_EmailGroupUser WHERE groupid = {g}").Count);
 		b.Get("weblogin/Email_GroupSend_Operate.aspx");
 		b.Post(null, ("__EVENTTARGET", "rblSendObject$1"), ("rblSendObject", "1"));
-		b.Post("btnSend", ("lbEmailGroupList", g), ("FCKContent", "<p>{Web_User.TrueName}，新品上市</p>"));
+		Assert.Contains("href=\"Email_EmailLog_Manage.aspx\"", b.Post("btnSend", ("lbEmailGroupList", g), ("FCKContent", "<p>{Web_User.TrueName}，新品上市</p>")));
 		Assert.Contains("真grpuser1，新品上市", sink.Body("grpuser1@example.com"));
 		Assert.Contains("真grpuser2，新品上市", sink.Body("grpuser2@example.com"));
 		Assert.Equal("1", Q("SELECT SendStatus FROM Web_EmailLog WHERE SendObjectEmail = 'grpuser2@example.com'"));
+		Assert.Matches("grpuser2@example.com</td><td>[^<]*</td><td>\\s*成功", b.Get("weblogin/Email_EmailLog_Manage.aspx"));
+		Click(b, "btnDel", Q("SELECT id FROM Web_EmailLog WHERE SendObjectEmail = 'grpuser1@example.com'"));
+		Assert.Equal(new[] { "grpuser2@example.com" }, site.Sql("SELECT SendObjectEmail FROM Web_EmailLog WHERE SendObjectEmail LIKE 'grpuser%'"));
 	}
 
 	/// <summary>J25: variable tables (a taken sort number is refused) and their fields.</summary>

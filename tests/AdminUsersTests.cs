@@ -170,7 +170,7 @@ public class AdminUsersTests(Site site)
 		Assert.Equal("0", One($"SELECT IsShow FROM Web_UserRegFields WHERE ID = {id}"));
 	}
 
-	/// <summary>J77: guestbook messages from the storefront withdrawn, passed, found and deleted.</summary>
+	/// <summary>J77: guestbook messages from the storefront withdrawn, passed, found, replied to (an empty reply first) and deleted.</summary>
 	[Fact]
 	public void Guestbook()
 	{
@@ -187,6 +187,11 @@ public class AdminUsersTests(Site site)
 		var html = b.Post("btnSearch", ("txtTitle", "留言77"), ("ddlIsPass", "0"));
 		Assert.Contains("留言77a", html);
 		Assert.DoesNotContain("留言77b", html);
+		Assert.Contains("留言77b的内容", Click(b, "btnEdit", ("CheckedIDS", ids[1])));
+		Assert.Contains("请输入回复内容", b.Post("btnSave", ("txtRemark", "")));
+		b.Post("btnSave", ("txtRemark", "已答复77"));
+		Assert.Equal("已答复77", One($"SELECT Remark FROM Web_GBook WHERE ID = {ids[1]} AND IsRemark = 1"));
+		b.Get("weblogin/User_GBook_Manage.aspx");
 		Click(b, "btnDelStatus", ("CheckedIDS", ids[0]));
 		Assert.Equal("留言77b", One("SELECT Title FROM Web_GBook WHERE Title LIKE '留言77%'"));
 	}

@@ -114,7 +114,8 @@ public class MemberTests(Site site)
 		Assert.Equal("参数错误", Alert(b.Get("member/User_Address_Manage.aspx?pageIndex=x")));
 	}
 
-	/// <summary>J82: orders listed and searched, the detail with the gateway's request, payment chosen, two merged, one received.</summary>
+	/// <summary>J82: orders listed and searched, the detail with the gateway's request and the shipping advice (not to another member),
+	/// payment chosen, two merged, one received.</summary>
 	[Fact]
 	public void Orders()
 	{
@@ -126,6 +127,10 @@ public class MemberTests(Site site)
 		Assert.DoesNotContain("820003", b.Post("ctl00$ContentPlaceHolder1$btnSearch", ("txtOrder", "82000"), ("ddlOrderStatus", "0")));
 		var detail = b.Get("member/User_UserOrder_Operate.aspx?OrderNumber=820001");
 		Assert.Matches("(?s)show_opentrans.cgi.*name=\"mch_vno\" value=\"820001\"", detail);
+		Sql("INSERT INTO Web_ShippingAdvice (OrderNumber, UserName, TrueName, ExpressCompany, ExpressNumber, SendDate, IsShow) VALUES ('820003', 'm82', '收货人820003', '顺丰', 'SF820003', '2024-05-01', 1)");
+		var advice = Regex.Match(b.Get("member/User_UserOrder_Operate.aspx?OrderNumber=820003"), @"User_ShippingAdvice_Operate_Dialog\.aspx\?id=\d+").Value;
+		Assert.Contains("SF820003", b.Get("member/" + advice));
+		Assert.Equal("发货单不存在", Alert(Member("m82x").Get("member/" + advice)));
 		Sql("UPDATE Web_Order SET Payment = '' WHERE Number = '820002'");
 		Assert.Contains("value='TenpayNew'", b.Get("member/User_SelectPay_Dialog.aspx?OrderNumber=820002"));
 		Assert.Contains("window.close()", b.Post("btnSelect", ("CheckedIDS", "TenpayNew")));

@@ -480,6 +480,14 @@ namespace BrineRio.Data.Access
         {
             return DbHelper.ExecuteDataTable(OutStockSelect + " AND p.ID = " + int.Parse(id));
         }
+
+        public int EditOutStock(OutStock info, string id)
+        {
+            // OleDb 按位置取参数；日期用 OleDbType.Date（Jet 不收带毫秒的 DBTimeStamp）
+            return DbHelper.ExecuteNonQuery("UPDATE Web_OutStock SET IsDeal = ?, DealDate = ?, DealName = ?, DealRemark = ? WHERE ID = " + int.Parse(id),
+                new System.Data.OleDb.OleDbParameter("@IsDeal", info.IsDeal), new System.Data.OleDb.OleDbParameter("@DealDate", System.Data.OleDb.OleDbType.Date) { Value = (object)info.DealDate ?? DBNull.Value },
+                new System.Data.OleDb.OleDbParameter("@DealName", info.DealName ?? ""), new System.Data.OleDb.OleDbParameter("@DealRemark", info.DealRemark ?? ""));
+        }
         #endregion
 
         #region 发货通知与浏览记录

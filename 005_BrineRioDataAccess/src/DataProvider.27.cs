@@ -244,6 +244,16 @@ namespace BrineRio.Data.Access
                 + EscapeSqlText(info.SendObject) + "','" + EscapeSqlText(info.SendObjectEmail) + "','" + EscapeSqlText(info.Date) + "','" + EscapeSqlText(info.SendType) + "','" + EscapeSqlText(info.SendStatus) + "')");
         }
 
+        public DataTable GetEmailLog()
+        {
+            return DbHelper.ExecuteDataTable("SELECT * FROM Web_EmailLog ORDER BY ID DESC");
+        }
+
+        public int DeleteEmailLog(string ids)
+        {
+            return DbHelper.ExecuteNonQuery("DELETE FROM Web_EmailLog WHERE ID IN (" + NumList(ids) + ")");
+        }
+
         public DataTable GetSubscriptionCategory()
         {
             return DbHelper.ExecuteDataTable("SELECT * FROM Web_SubscriptionCategory ORDER BY ID DESC");

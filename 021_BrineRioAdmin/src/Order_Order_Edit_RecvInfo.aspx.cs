@@ -122,7 +122,16 @@ namespace BrineRio.Admin
 
         private void UpdateDate()
         {
-
+            Entity.Order src = new Entity.Order();
+            src.ReceiveName = this.txtName.Text;
+            src.SendEmail = this.txtEmail.Text.Trim();
+            src.ReceiveAddress = this.txtAddress.Text.Trim();
+            src.ReceivePostCode = this.txtPostCode.Text.Trim();
+            src.ReceiveTel = this.txtTel.Text.Trim();
+            src.ReceiveMobile = this.txtMoblie.Text.Trim();
+            src.Building = this.txtFlag.Text.Trim();
+            DatabaseProvider.GetInstance().UpdateOrderBasicInfo(OrderNumber, src);
+            base.RecordAdminLog("Edit", "OrderNumber={" + OrderNumber + "}");
         }
 
         #endregion
@@ -130,11 +139,13 @@ namespace BrineRio.Admin
         #region 事件代码
         protected void btnNextPage_Click(object sender, EventArgs e)
         {
-
+            UpdateDate();
+            Response.Redirect("Order_Order_View.aspx?id=" + OrderNumber);
         }
 
         protected void btnPrevPage_Click(object sender, EventArgs e)
         {
+            Response.Redirect("Order_Order_View.aspx?id=" + OrderNumber);
         }
 
         protected void btnSelect_Click(object sender, EventArgs e)

@@ -79,6 +79,7 @@ namespace BrineRio.Data
 		int DeleteEmailCategory(string ids);
 		int DeleteEmailConfig(string ids);
 		int DeleteEmailContent(string ids);
+		int DeleteEmailLog(string ids);
 		int DeleteEmailGroup(string ids);
 		int DeleteEmailVariableField(string ids);
 		int DeleteEmailVariableTable(string ids);
@@ -103,6 +104,7 @@ namespace BrineRio.Data
 		int DeletePageControlStatus(string ids);
 		int DeletePageStatus(string ids);
 		int DeletePayment(string dllname);
+		int DeletePicture(string ids);
 		int DeletePictureCategory(string ids);
 		int DeletePorpertyValuePlus(string productid);
 		int DeletePriceByProductId(string productId);
@@ -136,6 +138,7 @@ namespace BrineRio.Data
 		int EditCategory(BrineRio.Entity.Category info, string id);
 		int EditEmailConfig(BrineRio.Entity.EmailConfig info, string id);
 		int EditFittingType(BrineRio.Entity.FittingType info, string id);
+		int EditOutStock(BrineRio.Entity.OutStock info, string id);
 		int EditProduct(BrineRio.Entity.Product info, string id);
 		int EditProductType(BrineRio.Entity.ProductType info, string id);
 		void EditProductByMulti(string setSql, string ids);
@@ -149,6 +152,7 @@ namespace BrineRio.Data
 		int EditVirtualCard(BrineRio.Entity.VirtualCard info, string id);
 		int EiditProductAsk(BrineRio.Entity.ProductAsk ask);
 		int FrozenUserScoreOrder(string username, string score, string content);
+		int GBookRemark(long id, string RemarkInfo);
 		DataTable GetActivityCoupon(string ActivityID);
 		DataTable GetActivityGift(string ActivityID, string GiftID);
 		DataTable GetActivityGroup(string ActivityID, string GroupID);
@@ -263,6 +267,7 @@ namespace BrineRio.Data
 		DataTable GetEmailContentById(string id);
 		DataTable GetEmailContentSearch(string ids);
 		DataTable GetEmailContentSearch(string txttitle, string ddlcategoryid);
+		DataTable GetEmailLog();
 		DataTable GetEmailGroup();
 		DataTable GetEmailGroupSearch(string txtName);
 		DataTable GetEmailVariableFieldSearch(long id, string Name);

@@ -80,7 +80,7 @@
 			</Columns>
 		</cc1:BrineRioGridView>
 		<table cellpadding="3">
-			<tr><td><asp:Label ID="Label41" runat="server" Text="收货信息" /></td><td></td><td></td><td></td></tr>
+			<tr><td><asp:Label ID="Label41" runat="server" Text="收货信息" /></td><td><a href="Order_Order_Edit_RecvInfo.aspx?id=<%= CheckedIDS.Value %>">修改</a></td><td></td><td></td></tr>
 			<tr><td><asp:Label ID="Label42" runat="server" Text="收货人" /></td><td><asp:Label ID="lblReceiveName" runat="server" /></td>
 				<td><asp:Label ID="Label47" runat="server" Text="称呼" /></td><td><asp:Label ID="lblReceiveSex" runat="server" /></td></tr>
 			<tr><td><asp:Label ID="Label45" runat="server" Text="邮箱" /></td><td><asp:Label ID="lblSendEmail" runat="server" /></td>

@@ -25,7 +25,7 @@
 			<cc2:RegularExpressionValidator ID="RegularExpressionValidator4" runat="server" ControlToValidate="txtELatestDate" ValidationExpression="^\d{4}-\d{1,2}-\d{1,2}$" Display="Dynamic" ForeColor="Red" ErrorMessage="日期格式如 2024-01-01"></cc2:RegularExpressionValidator>
 			<asp:Label ID="lblIsDeal" runat="server" Text="已处理"></asp:Label> <asp:DropDownList ID="ddlIsDeal" runat="server"></asp:DropDownList>
 			<asp:Button ID="btnSearch" runat="server" Text="搜索" OnClick="btnSearch_Click" /></p>
-		<p><asp:LinkButton ID="btnEdit" runat="server" Text="编辑" OnClick="btnEdit_Click" Visible="false" />
+		<p><asp:LinkButton ID="btnEdit" runat="server" Text="编辑" OnClick="btnEdit_Click" OnClientClick="return CheckSelect()" CausesValidation="false" /> |
 			<asp:LinkButton ID="btnInStock" runat="server" Text="到货入库" OnClick="btnInStock_Click" OnClientClick="return CheckSelect()" CausesValidation="false" /> |
 			<asp:LinkButton ID="btnDel" runat="server" Text="删除" OnClick="btnDel_Click" OnClientClick="return CheckSelect()" CausesValidation="false" /></p>
 		<cc1:BrineRioGridView ID="GridViewShow" runat="server" EmptyDataText="没有缺货登记">

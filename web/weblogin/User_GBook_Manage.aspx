@@ -23,7 +23,7 @@
 			<asp:Button ID="btnSearch" runat="server" Text="搜索" OnClick="btnSearch_Click" />
 		</div>
 		<div style="padding:6px">
-			<asp:LinkButton ID="btnEdit" runat="server" Text="回复" OnClick="btnEdit_Click" OnClientClick="return CheckSelect();" Visible="false" />
+			<asp:LinkButton ID="btnEdit" runat="server" Text="回复" OnClick="btnEdit_Click" OnClientClick="return CheckSelect();" />
 			<asp:LinkButton ID="btnSetPass" runat="server" Text="审核通过" OnClick="btnSetPass_Click" OnClientClick="return CheckSelect();" />
 			<asp:LinkButton ID="btnSetUnPass" runat="server" Text="取消审核" OnClick="btnSetUnPass_Click" OnClientClick="return CheckSelect();" />
 			<asp:LinkButton ID="btnDelStatus" runat="server" Text="删除" OnClick="btnDel_Click" OnClientClick="return CheckSelect();" />

@@ -22,6 +22,8 @@
 			<a href="Product_MultiEditProduct_List.aspx" target="main">批量修改商品</a>
 			<a href="Product_MultiUpLoad_Operate.aspx" target="main">批量上传商品</a>
 			<a href="Product_OutStock_Manage.aspx" target="main">缺货登记管理</a>
+			<a href="Product_Ask_Manage.aspx" target="main">商品咨询管理</a>
+			<a href="Product_ShippingAdvice_Manage.aspx" target="main">发货通知管理</a>
 			<a href="Product_ProductChange_Manage.aspx" target="main">换购商品管理</a>
 			<a href="Product_ProductScore_Manage.aspx" target="main">积分商品管理</a>
 			<a href="Product_ProductType_Manage.aspx" target="main">商品类型管理</a>
@@ -163,6 +165,7 @@
 			<a href="Other_Vote_Manage.aspx" target="main">投票管理</a>
 			<a href="Others_Msg_Manage.aspx" target="main">站内消息管理</a>
 			<a href="Picture_Category_Manage.aspx" target="main">图片分类管理</a>
+			<a href="Picture_Picture_Manage.aspx" target="main">图片管理</a>
 			<a href="TelphoneRecord_TelRecord_Manage.aspx" target="main">电话记录管理</a>
 		</div>
 	</div>
