@@ -60,7 +60,8 @@ public class AdminContentTests(Site site)
 		Assert.Empty(site.Sql("SELECT ID FROM Web_ArticleCategory WHERE Name = '测试文章类乙'"));
 	}
 
-	/// <summary>J7: an article with content and an attachment, a link article, an edit and a delete; the shop shows the article.</summary>
+	/// <summary>J7: an article with content, an attachment, a title picture, related products and articles (the hidden fields as
+	/// the controls' scripts fill them), a link article, an edit and a delete; the shop shows the article.</summary>
 	[Fact]
 	public void Articles()
 	{
@@ -70,8 +71,10 @@ public class AdminContentTests(Site site)
 		var doc = Q("SELECT ID FROM Web_Attachment WHERE Name = '文章用附件'");
 		b.Get("weblogin/Article_Article_Operate.aspx");
 		Assert.Contains("请输入标题", b.Html);
+		site.ControlScripts(b.Html);
 		var box = System.Text.RegularExpressions.Regex.Match(b.Html, $"name=\"([^\"]+CheckBoxID)\"[^>]*value=\"{doc}\"").Groups[1].Value;
-		b.Post("btnAdd", ("txtTitle", "测试文章甲"), ("ddlCategory", "1"), ("txtKeywords", "k"), ("txtDescription", "d"), ("txtArticleReview", "r"), ("fckContent", "<p>甲的内容</p>"), (box, "on"));
+		b.Post("btnAdd", ("txtTitle", "测试文章甲"), ("ddlCategory", "1"), ("txtKeywords", "k"), ("txtDescription", "d"), ("txtArticleReview", "r"), ("fckContent", "<p>甲的内容</p>"), (box, "on"),
+			("imgSrcList_hid01", "UploadFile/default.jpg"), ("slbProduct_hid01", "1,2"), ("slbArticle_hid01", "1"));
 		var id = Q("SELECT ID FROM Web_Article WHERE Title = '测试文章甲'");
 		Assert.Equal(doc, Q($"SELECT AttachmentID FROM Web_ArticleAttachment WHERE ArticleID = {id}"));
 		b.Get("weblogin/Article_Article_OperateLink.aspx");
@@ -79,6 +82,8 @@ public class AdminContentTests(Site site)
 		var link = Q("SELECT ID FROM Web_Article WHERE Title = '测试链接文章' AND Type = 1");
 		b.Get("weblogin/Article_Article_Operate.aspx?id=" + id);
 		b.Post("btnAdd", ("txtTitle", "测试文章甲改"), ("fckContent", "<p>改过的内容</p>"));
+		Assert.Equal(new[] { "1", "2" }, site.Sql($"SELECT ProductID FROM Web_ArticleProduct WHERE ArticleID = {id} ORDER BY ProductID"));
+		Assert.Equal("UploadFile/default.jpg|1", Q($"SELECT A.SrcList + '|' + CAST(L.LinkTo AS varchar) FROM Web_Article A INNER JOIN Web_ArticleLink L ON L.ArticleID = A.ID WHERE A.ID = {id}"));
 		Assert.Contains("改过的内容", site.NewBrowser().Get("article.aspx?id=" + id));
 		b.Get("weblogin/Article_Article_Manage.aspx");
 		Click(b, "btnDel", link);

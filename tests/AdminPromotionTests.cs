@@ -102,6 +102,7 @@ public class AdminPromotionTests(Site site)
 	public void CouponsUsedAtCheckout()
 	{
 		var b = Page("Promotions_Coupon_Operate.aspx");
+		site.ControlScripts(b.Html);	// the product picker's script; below its hidden field as the script fills it
 		Assert.Contains("开始时间不能为空", b.Post("btnAdd", ("txtName", "J58空"), ("txtMinusPrice", "10"), ("txtStartDate", "")));
 		foreach (var (name, minus) in new[] { ("J58券甲", "10"), ("J58券乙", "20") })
 		{

@@ -71,15 +71,19 @@ public class MemberTests(Site site)
 		Assert.Equal("请输入正确的页码", Alert(b.Post("btnComfirmPage", ("txtPage", "x"))));
 	}
 
-	/// <summary>J80: profile, password (a wrong old one first) and security question.</summary>
+	/// <summary>J80: profile with an area (the region lists as their script leaves them; the saved area is shown again and kept),
+	/// password (a wrong old one first) and security question.</summary>
 	[Fact]
 	public void Profile()
 	{
 		var b = Member("m80");
-		b.Get("member/User_Informaion_Manage.aspx");
+		site.ControlScripts(b.Get("member/User_Informaion_Manage.aspx"));
+		const string area = "ctl00$ContentPlaceHolder1$ddlAreaID_";	// 广东省 / 广州市 / 天河区
 		Assert.Contains("修改成功", b.Post("btnEdit", ("txtTrueName", "李八十"), ("txtAddress", "南京路8号"), ("txtPostCode", "200001"), ("txtQQ", "808080"),
-			("ctl00$ContentPlaceHolder1$ddlAreaID_Sel_0", "2")));
-		Assert.Equal(new[] { "李八十", "南京路8号", "808080", "2" }, Sql("SELECT TrueName FROM Web_User WHERE Name = 'm80' UNION ALL SELECT Address FROM Web_User WHERE Name = 'm80' " +
+			(area + "Sel_0", "3"), (area + "Sel_1", "7"), (area + "Sel_2", "13"), (area + "hid03", "13")));
+		b.Get("member/User_Informaion_Manage.aspx");
+		b.Post("btnEdit");	// saved again as shown
+		Assert.Equal(new[] { "李八十", "南京路8号", "808080", "13" }, Sql("SELECT TrueName FROM Web_User WHERE Name = 'm80' UNION ALL SELECT Address FROM Web_User WHERE Name = 'm80' " +
 			"UNION ALL SELECT QQ FROM Web_User WHERE Name = 'm80' UNION ALL SELECT AreaID FROM Web_User WHERE Name = 'm80'"));
 		b.Get("member/User_Password_Manage.aspx");
 		Assert.Equal("旧密码不正确", Alert(b.Post("btnChgPsw", ("txtOldPass", "bad"), ("txtPass01", "new80"), ("txtPass02", "new80"))));
@@ -98,7 +102,8 @@ public class MemberTests(Site site)
 	public void Addresses()
 	{
 		var b = Member("m81");
-		foreach (var (name, area) in new[] { ("收货甲", "5"), ("收货乙", "2") })
+		site.ControlScripts(b.Get("member/User_Address_Operate.aspx"));
+		foreach (var (name, area) in new[] { ("收货甲", "5"), ("收货乙", "2") })	// the area as the region lists' script leaves it
 		{
 			b.Get("member/User_Address_Operate.aspx");
 			b.Post("btnComfirm", ("txtName", name), ("txtEmail", "a@x.com"), ("txtAddress", name + "路"), ("txtPostCode", "100001"), ("txtMoblie", "13800000081"), ("ddlAreaID_hid03", area));
@@ -107,6 +112,7 @@ public class MemberTests(Site site)
 		var ids = Sql("SELECT ID FROM Web_UserAddress WHERE UserName = 'm81' ORDER BY ID");
 		Assert.Contains("收货乙路", b.Get("member/User_Address_Manage.aspx"));
 		b.Get("member/User_Address_Operate.aspx?id=" + ids[0]);
+		Assert.Contains("<option selected=\"selected\" value=\"5\">北京市</option>", b.Html);	// the saved area is shown again
 		b.Post("btnComfirm", ("txtName", "收货丙"));
 		b.Get("member/User_Address_Manage.aspx");
 		b.Post("BtnDelete", (Box(b, ids[1]), "on"));

@@ -70,6 +70,16 @@ public sealed class Site : IDisposable
 		return b;
 	}
 
+	/// <summary>The scripts a page links through WebResource.axd are served, and together define every function that the
+	/// controls' markup calls (SelectListBox_*, ImageBox*, AreaBox_*).</summary>
+	public void ControlScripts(string html)
+	{
+		using var http = new HttpClient { BaseAddress = new Uri(Url) };
+		string scripts = string.Concat(Regex.Matches(html, "src=\"(/WebResource\\.axd[^\"]+)\"").Select(m => http.GetStringAsync(WebUtility.HtmlDecode(m.Groups[1].Value)).Result));
+		foreach (Match m in Regex.Matches(html, "on\\w+=\"(?:return )?((?:SelectListBox|ImageBox|AreaBox)\\w*)\\("))
+			Assert.Contains("function " + m.Groups[1].Value + "(", scripts);
+	}
+
 	/// <summary>Runs SQL through the SQL Server stand-in, as the shop does: the first column of each row.</summary>
 	public List<string> Sql(string sql)
 	{

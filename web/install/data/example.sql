@@ -2302,21 +2302,21 @@ INSERT INTO [dbo].[Web_DeliveryAreaList] ([AreaID], [DeliveryAreaID]) VALUES (0,
 SET IDENTITY_INSERT [dbo].[Web_AttachmentCategory] ON 
 INSERT INTO [dbo].[Web_AttachmentCategory] ([ID], [Name], [Description], [HeadID], [Level], [OrderID], [Family]) VALUES (13, N'文章附件', N'文章的附件', 0, 0, 13, N'') 
 SET IDENTITY_INSERT [dbo].[Web_AttachmentCategory] OFF 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'北京', 0, 1, 1, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'上海', 0, 1, 2, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'广东省', 0, 1, 3, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'浙江省', 0, 1, 4, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'北京市', 1, 2, 5, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'上海市', 2, 2, 6, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'广州市', 3, 2, 7, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'深圳市', 3, 2, 8, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'杭州市', 4, 2, 9, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'东城区', 5, 3, 10, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'朝阳区', 5, 3, 11, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'浦东新区', 6, 3, 12, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'天河区', 7, 3, 13, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'南山区', 8, 3, 14, N'') 
-INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'西湖区', 9, 3, 15, N'') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'北京', 0, 1, 1, N',') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'上海', 0, 1, 2, N',') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'广东省', 0, 1, 3, N',') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'浙江省', 0, 1, 4, N',') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'北京市', 1, 2, 5, N',1,') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'上海市', 2, 2, 6, N',2,') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'广州市', 3, 2, 7, N',3,') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'深圳市', 3, 2, 8, N',3,') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'杭州市', 4, 2, 9, N',4,') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'东城区', 5, 3, 10, N',1,5,') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'朝阳区', 5, 3, 11, N',1,5,') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'浦东新区', 6, 3, 12, N',2,6,') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'天河区', 7, 3, 13, N',3,7,') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'南山区', 8, 3, 14, N',3,8,') 
+INSERT INTO [dbo].[Web_Area] ([Name], [HeadID], [Level], [OrderID], [Family]) VALUES (N'西湖区', 9, 3, 15, N',4,9,') 
 INSERT INTO [dbo].[Web_UserRegFields] ([FieldName], [keyword], [Description], [IsNeed], [InputType], [InputValue], [IsShow], [OrderID], [IsSystem]) VALUES (N'会员名', N'txtUID', N'会员名', 2, 0, N'', 1, 1, 1) 
 INSERT INTO [dbo].[Web_UserRegFields] ([FieldName], [keyword], [Description], [IsNeed], [InputType], [InputValue], [IsShow], [OrderID], [IsSystem]) VALUES (N'密码', N'txtPass01', N'密码', 2, 0, N'', 1, 2, 1) 
 INSERT INTO [dbo].[Web_UserRegFields] ([FieldName], [keyword], [Description], [IsNeed], [InputType], [InputValue], [IsShow], [OrderID], [IsSystem]) VALUES (N'确认密码', N'txtPass02', N'确认密码', 2, 0, N'', 1, 3, 1) 
