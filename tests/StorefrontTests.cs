@@ -108,7 +108,7 @@ public class StorefrontTests(Site site)
 		Assert.Equal(id, Q("SELECT ArticleID FROM Web_ArticleReview WHERE Title = 'J99评'"));
 	}
 
-	/// <summary>J100: help centre, notices, about/contact/site map and an information page by its alias.</summary>
+	/// <summary>J100: help centre, notices, about/contact (the shop's texts) and site map, an information page by its alias.</summary>
 	[Fact]
 	public void HelpNoticesAndInformationPages()
 	{
@@ -120,17 +120,18 @@ public class StorefrontTests(Site site)
 		Assert.Contains("欢迎光临本店", b.Get("noticelist.aspx"));
 		Assert.Contains("祝您购物愉快", b.Get("notice.aspx?id=" + Q("SELECT ID FROM Web_Notice WHERE Title = '欢迎光临本店'")));
 		Assert.Contains("J100七天退换", b.Get("content.aspx?wd=j100"));
-		Assert.Contains("关于我们", b.Get("about.aspx"));
-		Assert.Contains("联系我们", b.Get("contact.aspx"));
+		Assert.Contains("所售商品均为正品", b.Get("about.aspx"));
+		Assert.Contains("客服电话", b.Get("contact.aspx"));
 		Assert.Contains("笔记本电脑", b.Get("sitemap.aspx"));
 	}
 
-	/// <summary>J101: activities with products, gifts and coupons; issued coupons; shopping guides.</summary>
+	/// <summary>J101: activities with products, gifts and coupons (an order of the product gets the gift); issued coupons; shopping guides.</summary>
 	[Fact]
 	public void PromotionsActivitiesCouponsGuides()
 	{
 		string p = Product("J101商品", 50), g = Product("J101赠品", 5);
-		Sql("INSERT INTO Web_Activity (name, Content, StartDate, EndDate, OrderID) VALUES ('J101活动', 'J101满减', '2020-01-01', '2099-01-01', 0)");
+		// amounts 0 to 0 (no bounds) as the back office's form writes them
+		Sql("INSERT INTO Web_Activity (name, Content, StartDate, EndDate, OrderID, IsBindProduct, BeginAmount, EndAmount) VALUES ('J101活动', 'J101满减', '2020-01-01', '2099-01-01', 0, 1, 0, 0)");
 		string act = Q("SELECT id FROM Web_Activity WHERE name = 'J101活动'");
 		Sql($"INSERT INTO Web_ActivityProduct (ActivityID, ProductID) VALUES ({act}, {p})");
 		Sql($"INSERT INTO Web_ActivityGift (ActivityID, ProductID) VALUES ({act}, {g})");
@@ -147,6 +148,15 @@ public class StorefrontTests(Site site)
 		Assert.Contains("J101券：满 100.00 元减 10.00 元", b.Get("couponindex.aspx"));
 		Assert.Contains("J101导购", b.Get("guideindex.aspx"));
 		Assert.True(b.Get("guide.aspx?id=" + guide).Contains("J101如何挑选") && b.Html.Contains("J101商品"));
+		Sql("INSERT INTO Web_TrueProduct (ProductID, Name, Price, MarketPrice, Store, IsOnSale, IsDel) SELECT ID, Name, MemberPrice, MarketPrice, 10, 1, 0 FROM Web_Product WHERE Name IN ('J101商品', 'J101赠品')");
+		var m = Member("j101");
+		m.Get($"cart.aspx?act=buy&id={p}&count=1");
+		m.Get("cartstep.aspx?act=getCurrentAddr");
+		m.Post(null, ("txtName", "张三"), ("rsex", "1"), ("area_nation", "1"), ("area_province", "-1"), ("area_city", "-1"), ("area_county", "-1"), ("txtAddress", "长安街1号"), ("txtMoblie", "13800000000"));
+		m.Get("cartstep.aspx?act=getPayAndDly");
+		m.Post(null, ("delivery", "Self"), ("paymethod", "TenpayNew"));
+		string order = Regex.Match(m.PostTo("cartend.aspx", ("login", "yes")), @"orderid=(\d+)").Groups[1].Value;
+		Assert.Contains("J101赠品", Sql($"SELECT Name FROM Web_OrderProduct WHERE OrderNumber = '{order}'"));
 	}
 
 	/// <summary>J102: bids move the snatch price; a repeated, an out-of-range and a visitor's bid are refused.</summary>
@@ -232,7 +242,7 @@ public class StorefrontTests(Site site)
 		Assert.Contains("document.write('120')", b.Get("js_userscore.aspx"));
 	}
 
-	/// <summary>J109: loose-diamond search by shape and colour, then the customisation steps to the summary.</summary>
+	/// <summary>J109: loose-diamond search by shape and colour, then the customisation steps to the summary with the shop's ring mount.</summary>
 	[Fact]
 	public void LooseDiamondsAndCustomisation()
 	{
@@ -241,18 +251,17 @@ public class StorefrontTests(Site site)
 		Sql("INSERT INTO Web_PropertyValue (propertyID, Value) SELECT MAX(ID), 'J109心形' FROM Web_Property WHERE Name = '钻石形状'");
 		Sql("INSERT INTO Web_PropertyValue (propertyID, Value) SELECT MAX(ID), 'J109D' FROM Web_Property WHERE Name = '颜色'");
 		string a = Product("J109钻甲", 8000), c = Product("J109钻乙", 12000);
-		if (Q("SELECT id FROM Web_Category WHERE id = 201") == null) Sql("INSERT INTO Web_Category (id, Name, HeadID, Level, Family, IsShow) VALUES (201, '戒托', 0, 0, '', 1)");
-		string ring = Product("J109戒托", 1500, "201");
+		string ring = Q("SELECT ID FROM Web_Product WHERE CategoryID = 201");	// the example data's mount
 		Sql($"INSERT INTO Web_ProductValue (ProductID, ValueID) SELECT {a}, ID FROM Web_PropertyValue WHERE Value IN ('J109心形', 'J109D')");
 		Sql($"INSERT INTO Web_ProductValue (ProductID, ValueID) SELECT {c}, ID FROM Web_PropertyValue WHERE Value = 'J109心形'");
 		var b = Visitor();
 		Assert.True(b.Get("luozuan.aspx?radiobutton=J109心形").Contains("共 2 颗") && b.Html.Contains("J109钻乙"));
 		Assert.Contains("共 1 颗", b.Get("luozuan.aspx?radiobutton=J109心形&color=J109D&sprice=abc"));
 		Assert.Contains($"custom_2.aspx?ProductID={a},{c}", b.Get($"custom.aspx?ProductID={a}&radiobutton=J109心形"));
-		Assert.Contains("J109戒托", b.Get($"custom_2.aspx?ProductID={a},{c}"));
+		Assert.Contains("18K金六爪戒托", b.Get($"custom_2.aspx?ProductID={a},{c}"));
 		Assert.Contains($"custom_3.aspx?ProductID={a},{c},", b.Html);
-		Assert.Contains("J109戒托", b.Get($"custom_3.aspx?ProductID={a},{c},{ring}"));
-		Assert.Contains("市场价合计：￥21800", b.Get($"custom_4.aspx?ProductID={a},{c},{ring}"));
+		Assert.Contains("18K金六爪戒托", b.Get($"custom_3.aspx?ProductID={a},{c},{ring}"));
+		Assert.Contains("市场价合计：￥22199", b.Get($"custom_4.aspx?ProductID={a},{c},{ring}"));
 	}
 
 	/// <summary>J110: the back office asks for Product.aspx?adminact=module (any case): queued pages are written to html/ and marked done.</summary>

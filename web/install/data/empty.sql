@@ -23,14 +23,14 @@ CREATE TABLE [dbo].[Info_MoblieConvert] (
 ) 
 CREATE TABLE [dbo].[Web_Activity] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[BeginAmount] nvarchar(200) NULL,
+	[BeginAmount] decimal(18,2) NULL DEFAULT (0),
 	[BonusCard] int NULL DEFAULT (0),
 	[BonusGift] int NULL DEFAULT (0),
 	[BonusScore] int NULL DEFAULT (0),
 	[Content] ntext NULL,
 	[Count] int NULL DEFAULT (0),
 	[Date] datetime NULL DEFAULT (GETDATE()),
-	[EndAmount] nvarchar(200) NULL,
+	[EndAmount] decimal(18,2) NULL DEFAULT (0),
 	[EndDate] datetime NULL,
 	[IsAct] int NULL DEFAULT (0),
 	[IsBindProduct] int NULL DEFAULT (0),
@@ -2206,6 +2206,8 @@ INSERT INTO [dbo].[Web_UserGroup] ([ID], [Name], [Discount], [MinScore], [MaxSco
 INSERT INTO [dbo].[Web_InfoUrTyle] ([Tyle], [IsOk], [InfoCont]) VALUES (2, 0, N'您的密码已修改') 
 INSERT INTO [dbo].[Web_InfoUrTyle] ([Tyle], [IsOk], [InfoCont]) VALUES (5, 0, N'您已用会员卡支付订单') 
 INSERT INTO [dbo].[Web_InfoUrTyle] ([Tyle], [IsOk], [InfoCont]) VALUES (18, 0, N'您的电子邮件已修改') 
+INSERT INTO [dbo].[Web_Info] ([byname], [title], [Content], [OrderID], [Category]) VALUES (N'about', N'关于我们', N'<p>本店是一家网上商城，所售商品均为正品，支持在线支付和上门自提。</p>', 2, 0) 
+INSERT INTO [dbo].[Web_Info] ([byname], [title], [Content], [OrderID], [Category]) VALUES (N'contact', N'联系我们', N'<p>客服电话：400-000-0000（每天 9:00-18:00）<br />电子邮件：service@example.com</p>', 1, 0) 
 INSERT INTO [dbo].[Web_LanguageType] ([LangType], [LanguageName], [TemplateName], [Rate], [IsDefault]) VALUES (N'cn', N'简体中文', N'default', 1, 1) 
 INSERT INTO [dbo].[Web_EmailCategory] ([name], [Description]) VALUES (N'会员邮件', N'会员相关的邮件') 
 INSERT INTO [dbo].[Web_EmailCategory] ([name], [Description]) VALUES (N'订单邮件', N'订单相关的邮件') 

@@ -23,14 +23,14 @@ CREATE TABLE [dbo].[Info_MoblieConvert] (
 ) 
 CREATE TABLE [dbo].[Web_Activity] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	[BeginAmount] nvarchar(200) NULL,
+	[BeginAmount] decimal(18,2) NULL DEFAULT (0),
 	[BonusCard] int NULL DEFAULT (0),
 	[BonusGift] int NULL DEFAULT (0),
 	[BonusScore] int NULL DEFAULT (0),
 	[Content] ntext NULL,
 	[Count] int NULL DEFAULT (0),
 	[Date] datetime NULL DEFAULT (GETDATE()),
-	[EndAmount] nvarchar(200) NULL,
+	[EndAmount] decimal(18,2) NULL DEFAULT (0),
 	[EndDate] datetime NULL,
 	[IsAct] int NULL DEFAULT (0),
 	[IsBindProduct] int NULL DEFAULT (0),
@@ -2206,6 +2206,8 @@ INSERT INTO [dbo].[Web_UserGroup] ([ID], [Name], [Discount], [MinScore], [MaxSco
 INSERT INTO [dbo].[Web_InfoUrTyle] ([Tyle], [IsOk], [InfoCont]) VALUES (2, 0, N'您的密码已修改') 
 INSERT INTO [dbo].[Web_InfoUrTyle] ([Tyle], [IsOk], [InfoCont]) VALUES (5, 0, N'您已用会员卡支付订单') 
 INSERT INTO [dbo].[Web_InfoUrTyle] ([Tyle], [IsOk], [InfoCont]) VALUES (18, 0, N'您的电子邮件已修改') 
+INSERT INTO [dbo].[Web_Info] ([byname], [title], [Content], [OrderID], [Category]) VALUES (N'about', N'关于我们', N'<p>本店是一家网上商城，所售商品均为正品，支持在线支付和上门自提。</p>', 2, 0) 
+INSERT INTO [dbo].[Web_Info] ([byname], [title], [Content], [OrderID], [Category]) VALUES (N'contact', N'联系我们', N'<p>客服电话：400-000-0000（每天 9:00-18:00）<br />电子邮件：service@example.com</p>', 1, 0) 
 INSERT INTO [dbo].[Web_LanguageType] ([LangType], [LanguageName], [TemplateName], [Rate], [IsDefault]) VALUES (N'cn', N'简体中文', N'default', 1, 1) 
 INSERT INTO [dbo].[Web_EmailCategory] ([name], [Description]) VALUES (N'会员邮件', N'会员相关的邮件') 
 INSERT INTO [dbo].[Web_EmailCategory] ([name], [Description]) VALUES (N'订单邮件', N'订单相关的邮件') 
@@ -2345,6 +2347,9 @@ INSERT INTO [dbo].[Web_Category] ([Name], [HeadID], [Level], [Family], [IsShow],
 INSERT INTO [dbo].[Web_Category] ([Name], [HeadID], [Level], [Family], [IsShow], [OrderID], [TypeID], [title], [keywords], [description], [SrcList], [SrcDetail]) VALUES (N'家居生活', 0, 0, N'', 1, 3, 0, N'家居生活', N'家居生活', N'家居生活', N'UploadFile/default.jpg', N'UploadFile/default.jpg') 
 INSERT INTO [dbo].[Web_Category] ([Name], [HeadID], [Level], [Family], [IsShow], [OrderID], [TypeID], [title], [keywords], [description], [SrcList], [SrcDetail]) VALUES (N'手机', 1, 1, N',1,', 1, 4, 0, N'手机', N'手机', N'手机', N'UploadFile/default.jpg', N'UploadFile/default.jpg') 
 INSERT INTO [dbo].[Web_Category] ([Name], [HeadID], [Level], [Family], [IsShow], [OrderID], [TypeID], [title], [keywords], [description], [SrcList], [SrcDetail]) VALUES (N'笔记本电脑', 1, 1, N',1,', 1, 5, 0, N'笔记本电脑', N'笔记本电脑', N'笔记本电脑', N'UploadFile/default.jpg', N'UploadFile/default.jpg') 
+SET IDENTITY_INSERT [dbo].[Web_Category] ON 
+INSERT INTO [dbo].[Web_Category] ([id], [Name], [HeadID], [Level], [Family], [IsShow], [OrderID], [TypeID], [title], [keywords], [description], [SrcList], [SrcDetail]) VALUES (201, N'戒托', 0, 0, N'', 1, 6, 0, N'戒托', N'戒托', N'钻石定制用的戒托', N'UploadFile/default.jpg', N'UploadFile/default.jpg') 
+SET IDENTITY_INSERT [dbo].[Web_Category] OFF 
 INSERT INTO [dbo].[Web_Brand] ([name], [pinyin], [Company], [Website], [Description], [Content], [Keywords], [title], [IsShow], [OrderID], [SrcList], [SrcDetail]) VALUES (N'华星', N'huaxing', N'华星公司', N'', N'华星品牌', N'华星品牌介绍', N'华星', N'华星', 1, 1, N'UploadFile/default.jpg', N'UploadFile/default.jpg') 
 INSERT INTO [dbo].[Web_BrandCategory] ([brandid], [categoryid]) VALUES (1, 1) 
 INSERT INTO [dbo].[Web_Brand] ([name], [pinyin], [Company], [Website], [Description], [Content], [Keywords], [title], [IsShow], [OrderID], [SrcList], [SrcDetail]) VALUES (N'云衣', N'yunyi', N'云衣公司', N'', N'云衣品牌', N'云衣品牌介绍', N'云衣', N'云衣', 1, 2, N'UploadFile/default.jpg', N'UploadFile/default.jpg') 
@@ -2369,6 +2374,9 @@ INSERT INTO [dbo].[Web_ProductImg] ([productid], [Src], [Title], [isDefault], [O
 INSERT INTO [dbo].[Web_Product] ([Name], [shortName], [Number], [categoryid], [CategoryFamily], [CategoryName], [BrandID], [BrandName], [MarketPrice], [MemberPrice], [PresentPrice], [NeedPrice], [CostPrice], [Weight], [Storage], [AlertCount], [Score], [ChangeScore], [Unit], [IsOnSale], [IsNew], [IsHot], [IsRecommond], [IsSpecialOffer], [IsVirtual], [IsDel], [IsAlert], [IsChanged], [IsChangedBuy], [ispresent], [IsAutoCount], [HitCount], [BuyCount], [buynum], [CollectCount], [ReviewCount], [StarCount], [GoodReview], [BadReview], [GoodPercent], [OrderID], [TypeID], [ShopID], [date], [ModifyDate], [SrcList], [SrcDetail], [ShortContent], [Content], [SearchKey], [Tags], [seotitle], [seokeywords], [seodescription], [CategoryExtend], [Extend], [Provider], [Remark], [VideoName], [VideoUrl], [VideoWidth], [VideoHeight], [GUID]) VALUES (N'陶瓷餐具套装', N'陶瓷餐具套装', N'P0006', 3, N',3,', N'家居生活', 3, N'安居', 259, 199, 199, 0, 0, 2.0, 100, 5, 19, 1990, N'件', 1, 1, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 6, 0, 0, GETDATE(), GETDATE(), N'UploadFile/default.jpg', N'UploadFile/default.jpg', N'陶瓷餐具套装，品质保证。', N'<p>陶瓷餐具套装，品质保证，欢迎选购。</p>', N'陶瓷餐具套装', N'家居生活', N'陶瓷餐具套装', N'陶瓷餐具套装', N'陶瓷餐具套装', N'', N'', N'', N'', N'', N'', 0, 0, N'') 
 INSERT INTO [dbo].[Web_TrueProduct] ([ProductID], [Name], [Title], [BN], [BarCode], [Price], [MarketPrice], [Cost], [Store], [Weight], [Unit], [IsOnSale], [IsDel], [PdtDesc], [PdtSpec], [PropertyList], [Props], [StorePlace], [FreeZ], [LastModify], [UpdateTime]) VALUES (6, N'陶瓷餐具套装', N'陶瓷餐具套装', N'P0006', N'P0006', 199, 259, 0, 100, 2.0, N'件', 1, 0, N'', N'', N'', N'', N'', N'0', GETDATE(), GETDATE()) 
 INSERT INTO [dbo].[Web_ProductImg] ([productid], [Src], [Title], [isDefault], [OrderID], [ProductDetailID]) VALUES (6, N'UploadFile/default.jpg', N'陶瓷餐具套装', 1, 1, 0) 
+INSERT INTO [dbo].[Web_Product] ([Name], [shortName], [Number], [categoryid], [CategoryFamily], [CategoryName], [BrandID], [BrandName], [MarketPrice], [MemberPrice], [PresentPrice], [NeedPrice], [CostPrice], [Weight], [Storage], [AlertCount], [Score], [ChangeScore], [Unit], [IsOnSale], [IsNew], [IsHot], [IsRecommond], [IsSpecialOffer], [IsVirtual], [IsDel], [IsAlert], [IsChanged], [IsChangedBuy], [ispresent], [IsAutoCount], [HitCount], [BuyCount], [buynum], [CollectCount], [ReviewCount], [StarCount], [GoodReview], [BadReview], [GoodPercent], [OrderID], [TypeID], [ShopID], [date], [ModifyDate], [SrcList], [SrcDetail], [ShortContent], [Content], [SearchKey], [Tags], [seotitle], [seokeywords], [seodescription], [CategoryExtend], [Extend], [Provider], [Remark], [VideoName], [VideoUrl], [VideoWidth], [VideoHeight], [GUID]) VALUES (N'18K金六爪戒托', N'18K金六爪戒托', N'P0007', 201, N',201,', N'戒托', 0, N'', 1999, 1599, 1599, 0, 0, 0.01, 100, 5, 15, 1590, N'件', 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 7, 0, 0, GETDATE(), GETDATE(), N'UploadFile/default.jpg', N'UploadFile/default.jpg', N'18K金六爪戒托，可镶各种形状的钻石。', N'<p>18K金六爪戒托，钻石定制时选用。</p>', N'戒托', N'戒托', N'18K金六爪戒托', N'18K金六爪戒托', N'18K金六爪戒托', N'', N'', N'', N'', N'', N'', 0, 0, N'') 
+INSERT INTO [dbo].[Web_TrueProduct] ([ProductID], [Name], [Title], [BN], [BarCode], [Price], [MarketPrice], [Cost], [Store], [Weight], [Unit], [IsOnSale], [IsDel], [PdtDesc], [PdtSpec], [PropertyList], [Props], [StorePlace], [FreeZ], [LastModify], [UpdateTime]) VALUES (7, N'18K金六爪戒托', N'18K金六爪戒托', N'P0007', N'P0007', 1599, 1999, 0, 100, 0.01, N'件', 1, 0, N'', N'', N'', N'', N'', N'0', GETDATE(), GETDATE()) 
+INSERT INTO [dbo].[Web_ProductImg] ([productid], [Src], [Title], [isDefault], [OrderID], [ProductDetailID]) VALUES (7, N'UploadFile/default.jpg', N'18K金六爪戒托', 1, 1, 0) 
 INSERT INTO [dbo].[Web_ArticleCategory] ([Name], [EnglishName], [OrderID], [Level], [HeadID], [Family], [SearchKey], [Description]) VALUES (N'商城新闻', N'', 1, 0, 0, N'', N'商城新闻', N'商城新闻') 
 INSERT INTO [dbo].[Web_ArticleCategory] ([Name], [EnglishName], [OrderID], [Level], [HeadID], [Family], [SearchKey], [Description]) VALUES (N'购物指南', N'', 2, 0, 0, N'', N'购物指南', N'购物指南') 
 INSERT INTO [dbo].[Web_Article] ([Title], [categoryid], [CategoryFamily], [catename], [Content], [ShortContent], [Description], [Keywords], [SearchKey], [Auther], [Source], [Hits], [IsShow], [IsTop], [IsComments], [IsImageArticle], [IsReply], [OrderID], [Type], [Url], [SrcList], [ArticlePropertyCode], [ArticleReview], [UserGroupAttachementID], [DATE]) VALUES (N'本店正式开业', 1, N',1,', N'商城新闻', N'<p>本店正式开业，全场商品优惠酬宾。</p>', N'本店正式开业，全场商品优惠酬宾。', N'本店正式开业，全场商品优惠酬宾。', N'本店正式开业', N'本店正式开业', N'管理员', N'本站', 0, 1, 0, 1, 0, 0, 1, 0, N'', N'', N'', N'', N'', GETDATE()) 
