@@ -32,6 +32,9 @@ public class AdminPromotionTests(Site site)
 
 	static string OrderNumber(string html) => Regex.Match(html, @"orderid=(\d+)").Groups[1].Value;
 
+	/// <summary>A good save shows the success page and nothing after it (no failure alert from the caller's catch).</summary>
+	static void Saved(string html) => Assert.True(html.Contains("操作成功！") && !html.Contains("alert("), html);
+
 	/// <summary>J56: activities with a bound product, a gift, a coupon and score; a start after the end is refused; the shop shows them.</summary>
 	[Fact]
 	public void Activities()
@@ -106,7 +109,7 @@ public class AdminPromotionTests(Site site)
 		foreach (var (name, minus) in new[] { ("J58券甲", "10"), ("J58券乙", "20") })
 		{
 			b.Get("weblogin/Promotions_Coupon_Operate.aspx");
-			b.Post("btnAdd", ("txtName", name), ("txtMinusPrice", minus), ("txtNeedPrice", "100"), ("txtCount", "2"), ("lstUserGroup", "1"), ("lstUserGroup", "2"), ("slbProductID_hid01", "2"));
+			Saved(b.Post("btnAdd", ("txtName", name), ("txtMinusPrice", minus), ("txtNeedPrice", "100"), ("txtCount", "2"), ("lstUserGroup", "1"), ("lstUserGroup", "2"), ("slbProductID_hid01", "2")));
 		}
 		var ids = site.Sql("SELECT U.ID FROM Web_UserCoupon U INNER JOIN Web_Coupon C ON C.ID = U.CouponID WHERE C.Name = 'J58券甲' ORDER BY U.ID");
 		Assert.Equal(2, ids.Count);
@@ -145,7 +148,7 @@ public class AdminPromotionTests(Site site)
 			foreach (var (name, price, free) in items)
 			{
 				b.Get($"weblogin/Promotions_{kind}_Operate.aspx");
-				b.Post("btnAdd", ("txtName", name), ("txtPrice", price), ("txtFreePrice", free), ("txtDescription", name));
+				Saved(b.Post("btnAdd", ("txtName", name), ("txtPrice", price), ("txtFreePrice", free), ("txtDescription", name)));
 			}
 			string id = Q($"SELECT ID FROM Web_{kind} WHERE Name = '{items[1].Item1}'");
 			b.Get($"weblogin/Promotions_{kind}_Operate.aspx?id={id}");

@@ -219,7 +219,10 @@ namespace BrineRio.Common
 			Context.Response.Write("<script type=\"text/javascript\">alert('" + JsText(msg) + "');window.location.href='" + JsText(url) + "';</script>");
 		}
 
-		/// <summary>清空已输出的内容，输出一个提示页并结束请求</summary>
+		/// <summary>
+		/// 清空已输出的内容，输出一个提示页并完成请求，之后页面的输出不再发送。
+		/// 不用 Response.End：调用者常在 try { } catch { 失败提示 } 里调用，中止线程会运行其 catch
+		/// </summary>
 		static void ShowMessage(string title, string msg, string[] links)
 		{
 			HttpResponse response = Context.Response;
@@ -238,7 +241,9 @@ namespace BrineRio.Common
 			response.Clear();
 			response.ContentType = "text/html";
 			response.Write(sb.ToString());
-			response.End();
+			response.Flush();
+			response.SuppressContent = true;
+			Context.ApplicationInstance.CompleteRequest();
 		}
 
 		/// <summary>出错提示页（结束请求时的 ThreadAbortException 不算错误）</summary>
@@ -252,6 +257,7 @@ namespace BrineRio.Common
 		{
 			if (Context == null) throw new Exception(msg);
 			ShowMessage("出错了", msg, null);
+			Context.Response.End();
 		}
 
 		/// <summary>操作成功：一个连接</summary>
