@@ -423,9 +423,11 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 		}
 
 		// ---------- transactions ----------
+		/// <summary>Takes the write lock at once (waiting up to the busy timeout, as SQL Server waits for its locks): a deferred
+		/// transaction that has read cannot write once another connection has committed (WAL: "database is locked").</summary>
 		public void Begin()
 		{
-			if (trancount++ == 0) { Sql("BEGIN", null); tranId++; Out.Add(new Env { Type = 8, Tran = tranId }); }
+			if (trancount++ == 0) { Sql("BEGIN IMMEDIATE", null); tranId++; Out.Add(new Env { Type = 8, Tran = tranId }); }
 		}
 
 		public void Commit()
