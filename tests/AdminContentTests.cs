@@ -106,7 +106,7 @@ public class AdminContentTests(Site site)
 		Assert.Empty(site.Sql($"SELECT ID FROM Web_ArticleReview WHERE ID = {r2}"));
 	}
 
-	/// <summary>J9: document categories and documents (a small file uploaded into UploadFile/Attachment).</summary>
+	/// <summary>J9: document categories and documents (a small file uploaded into UploadFile/Attachment; a page the server would run refused).</summary>
 	[Fact]
 	public void Documents()
 	{
@@ -129,6 +129,10 @@ public class AdminContentTests(Site site)
 		Click(b, "btnEdit", d);
 		b.Post("btnEditSubmit", ("txtNameAdd", "测试说明书改"));
 		Assert.Equal(a, Q($"SELECT CategoryID FROM Web_Attachment WHERE Name = '测试说明书改'"));
+		Click(b, "btnAdd");
+		b.Attach(("fileSrc", "run.aspx", "<%@ Page Language=\"C#\" %>RAN"u8.ToArray())).Post("btnAddSubmit", ("listDocumentCategory", a), ("txtNameAdd", "测试页面"), ("txtDescription", "页"));
+		Assert.Equal("0XERROR", Q("SELECT Src FROM Web_Attachment WHERE Name = '测试页面'"));
+		Assert.Empty(Directory.GetFiles(Path.Combine(site.Web, "UploadFile"), "*.aspx", SearchOption.AllDirectories));
 	}
 
 	/// <summary>J55: picture library categories; the picture dialog lists a library picture and hands the chosen one back.</summary>

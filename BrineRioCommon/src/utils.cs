@@ -502,9 +502,13 @@ namespace BrineRio.Common
 			return dir + name;
 		}
 
-		/// <summary>上传附件，返回站点相对路径；没有文件时返回空串</summary>
+		/// <summary>服务器会执行的文件类型（ASP.NET 的处理程序），不能作为附件上传</summary>
+		const string RunTypes = "|.aspx|.ashx|.asmx|.soap|.rem|.svc|.xoml|.xamlx|";
+
+		/// <summary>上传附件，返回站点相对路径；没有文件时返回空串，服务器会执行的文件类型返回 "0XERROR"</summary>
 		public static string UploadAttachment(FileUpload file, string dir)
 		{
+			if (file.HasFile && RunTypes.Contains("|" + Path.GetExtension(file.FileName).ToLower() + "|")) return "0XERROR";
 			return file.HasFile ? SaveFile(file.PostedFile, dir, NewFileName(file.FileName)) : "";
 		}
 
