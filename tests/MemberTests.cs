@@ -373,6 +373,7 @@ public class MemberTests(Site site)
 					? "<auth_getSession_response><session_key>SK92</session_key><uid>92</uid><user_name>f92</user_name></auth_getSession_response>"
 					: q["method"] == "Users.GetInfo" ? $"<users_getInfo_response><user><password>{Md5("f92pw")}</password><email>f92@forum.example</email></user></users_getInfo_response>" : "<error_response />";
 				var bytes = Encoding.UTF8.GetBytes(body);
+				c.Response.ContentLength64 = bytes.Length;	// as a web server answers a short page: kept alive for the next call
 				c.Response.OutputStream.Write(bytes);
 				c.Response.Close();
 			}
@@ -385,7 +386,8 @@ public class MemberTests(Site site)
 			var b = site.NewBrowser();
 			b.Get("member/dzapi.aspx?auth_token=BAD92&next=/member/index.aspx");
 			Assert.Equal($"http://127.0.0.1:{port}/login.aspx?api_key=KEY92", b.Address.ToString());
-			Assert.Contains("欢迎您，f92", b.Get("member/dzapi.aspx?auth_token=TOK92&next=/member/index.aspx"));
+			for (int i = 0; i < 3; i++)	// each sign-on asks the forum twice: its answers must be closed, or later calls wait for a connection
+				Assert.Contains("欢迎您，f92", site.NewBrowser().Get("member/dzapi.aspx?auth_token=TOK92&next=/member/index.aspx"));
 			Assert.Equal("f92@forum.example", One("SELECT Email FROM Web_User WHERE Name = 'f92'"));
 			Assert.Empty(bad);
 		}

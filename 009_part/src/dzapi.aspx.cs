@@ -282,6 +282,12 @@ using BrineRio.Web.UI;
             {
                 result = "";
             }
+            finally
+            {
+                //关闭响应，释放连接（每个主机只有两个连接）
+                if (sr != null) sr.Close();
+                if (myResponse != null) myResponse.Close();
+            }
             return result;
         }
 
