@@ -42,7 +42,7 @@ public class AdminShellTests(Site site)
 		Assert.Equal("2", site.Sql("SELECT COUNT(*) FROM Web_AdminDesktop WHERE AdminName = 'keeper'")[0]);
 		b.Get("weblogin/Tool_ChangePassword_Manage.aspx");
 		Assert.Contains("输入的密码不正确", b.Post("btnOK", ("txtOldPass", "wrong"), ("txtPass01", "new999"), ("txtPass02", "new999")));
-		b.Post("btnOK", ("txtOldPass", "old123"), ("txtPass01", "new999"), ("txtPass02", "new999"));
+		Assert.Contains("欢迎使用后台管理系统", b.Post("btnOK", ("txtOldPass", "old123"), ("txtPass01", "new999"), ("txtPass02", "new999")));	// through the information centre back to show.aspx
 		Assert.Equal(Md5("new999"), site.Sql("SELECT Pass FROM Web_Admin WHERE Name = 'keeper'")[0]);
 		Assert.EndsWith("/weblogin/index.aspx", site.Admin("keeper", "new999").Address.AbsolutePath);
 	}
