@@ -135,8 +135,8 @@ public class AdminContentTests(Site site)
 		b.Post("btnEditSubmit", ("txtNameAdd", "测试说明书改"));
 		Assert.Equal(a, Q($"SELECT CategoryID FROM Web_Attachment WHERE Name = '测试说明书改'"));
 		Click(b, "btnAdd");
-		b.Attach(("fileSrc", "run.aspx", "<%@ Page Language=\"C#\" %>RAN"u8.ToArray())).Post("btnAddSubmit", ("listDocumentCategory", a), ("txtNameAdd", "测试页面"), ("txtDescription", "页"));
-		Assert.Equal("0XERROR", Q("SELECT Src FROM Web_Attachment WHERE Name = '测试页面'"));
+		Assert.Contains("不允许上传该类型的文件", b.Attach(("fileSrc", "run.aspx", "<%@ Page Language=\"C#\" %>RAN"u8.ToArray())).Post("btnAddSubmit", ("listDocumentCategory", a), ("txtNameAdd", "测试页面"), ("txtDescription", "页")));
+		Assert.Null(Q("SELECT Src FROM Web_Attachment WHERE Name = '测试页面'"));
 		Assert.Empty(Directory.GetFiles(Path.Combine(site.Web, "UploadFile"), "*.aspx", SearchOption.AllDirectories));
 	}
 

@@ -126,7 +126,7 @@ namespace BrineRio.Admin
             entry.Description = utils.CheckStr(txtDescription.Text);
             entry.CategoryID = int.Parse(listDocumentCategory.SelectedValue);
 
-            if (entry.Src == "0XERROR") utils.JsAlert(Resources.Resource.UnExceptFileType);
+            if (entry.Src == "0XERROR") { utils.JsAlert(Resources.Resource.UnExceptFileType); Response.End(); }
 
             return entry;
         }

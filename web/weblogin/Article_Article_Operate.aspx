@@ -123,13 +123,13 @@
 		<div id="content2" runat="server">
 			<cc1:HelpCtrl ID="HelpCtrl6" runat="server" ImageURL="images/help.gif" Header="关联商品" Text="文章页显示的商品" />
 			<asp:Label ID="Label18" runat="server" Text="选择商品" />
-			<cc1:SelectListBox ID="slbProduct" runat="server" />
+			<cc1:SelectListBox ID="slbProduct" runat="server" Width="560px" CategoryHeaderText="商品分类：" SrcHeaderText="可选商品" DescHeaderText="已选商品" />
 		</div>
 		<div><asp:Label ID="tab03" runat="server" Text="关联文章" Font-Bold="true" /></div>
 		<div id="content3" runat="server">
 			<cc1:HelpCtrl ID="HelpCtrl7" runat="server" ImageURL="images/help.gif" Header="关联文章" Text="文章页显示的相关文章" />
 			<asp:Label ID="Label20" runat="server" Text="单向关联" /> <asp:CheckBox ID="chkIsSingle" runat="server" />
-			<cc1:SelectListBox ID="slbArticle" runat="server" />
+			<cc1:SelectListBox ID="slbArticle" runat="server" Width="560px" CategoryHeaderText="文章分类：" SrcHeaderText="可选文章" DescHeaderText="已选文章" />
 		</div>
 		<div style="padding:6px 0 0 100px">
 			<asp:Button ID="btnAdd" runat="server" Text="保存" OnClick="btnAdd_Click" />

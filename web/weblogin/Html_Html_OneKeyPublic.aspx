@@ -12,7 +12,7 @@
 		var x = new XMLHttpRequest();
 		x.open(body == null ? "GET" : "POST", url + "&t=" + new Date().getTime(), true);
 		if (body != null) x.setRequestHeader("Content-Type", "application/x-www-form-urlencoded");
-		x.onreadystatechange = function () { if (x.readyState == 4) done(x.responseText.split("<!DOCTYPE")[0]); }; // Mono 有时在 Response.End 后仍输出整页
+		x.onreadystatechange = function () { if (x.readyState == 4) done(x.responseText); };
 		x.send(body);
 	}
 	function Show(s) { document.getElementById("PublicMsg").innerHTML = s; }

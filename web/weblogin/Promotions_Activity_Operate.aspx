@@ -50,7 +50,7 @@
 					<cc2:RegularExpressionValidator ID="RegularExpressionValidator1" runat="server" ControlToValidate="txtSpecialDate" ValidationExpression="^[\d,\-]*$" ErrorMessage="只能填日期" Display="Dynamic" ForeColor="Red" />
 					<cc1:HelpCtrl ID="HelpCtrl4" runat="server" ImageURL="images/help.gif" Header="特定日期" Text="可不填" /></td></tr>
 			<tr><td align="right" valign="top"><asp:Label ID="Label9" runat="server" Text="依附商品：" /></td>
-				<td><cc1:SelectListBox ID="sblProduct" runat="server" />
+				<td><cc1:SelectListBox ID="sblProduct" runat="server" Width="560px" CategoryHeaderText="商品分类：" SrcHeaderText="可选商品" DescHeaderText="已选商品" />
 					<cc1:HelpCtrl ID="HelpCtrl10" runat="server" ImageURL="images/help.gif" Header="依附商品" Text="买这些商品时参加活动" /></td></tr>
 			<tr><td align="right"><asp:Label ID="Label5" runat="server" Text="消费金额：" /></td>
 				<td><cc1:NumberBox ID="txtBeginAmount" runat="server" Width="80" Text="0" /> 至 <cc1:NumberBox ID="txtEndAmount" runat="server" Width="80" Text="0" /> 元
@@ -59,7 +59,7 @@
 				<td><cc1:NumberBox ID="txtCount" runat="server" Width="80" Text="1" />
 					<cc1:HelpCtrl ID="HelpCtrl6" runat="server" ImageURL="images/help.gif" Header="赠品数量" Text="每种赠品送的件数" /></td></tr>
 			<tr><td align="right" valign="top"><asp:Label ID="Label13" runat="server" Text="赠品：" /></td>
-				<td><cc1:SelectListBox ID="sblGift" runat="server" />
+				<td><cc1:SelectListBox ID="sblGift" runat="server" Width="560px" CategoryHeaderText="商品分类：" SrcHeaderText="可选赠品" DescHeaderText="已选赠品" />
 					<cc1:HelpCtrl ID="HelpCtrl7" runat="server" ImageURL="images/help.gif" Header="赠品" Text="活动送的商品" /></td></tr>
 			<tr><td align="right" valign="top"><asp:Label ID="Label14" runat="server" Text="送优惠券：" /></td>
 				<td><asp:ListBox ID="lstCoupon" runat="server" Rows="4" AutoPostBack="true" OnSelectedIndexChanged="lstCoupon_SelectedIndexChanged" CausesValidation="false" />

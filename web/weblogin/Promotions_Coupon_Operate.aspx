@@ -26,7 +26,7 @@
 			<tr><td align="right" valign="top">会员组：</td>
 				<td><asp:ListBox ID="lstUserGroup" runat="server" SelectionMode="Multiple" Rows="4" /> 不选则所有会员可用</td></tr>
 			<tr><td align="right" valign="top">限用商品：</td>
-				<td><cc1:SelectListBox ID="slbProductID" runat="server" /> 不选则所有商品可用</td></tr>
+				<td><cc1:SelectListBox ID="slbProductID" runat="server" Width="560px" CategoryHeaderText="商品分类：" SrcHeaderText="可选商品" DescHeaderText="已选商品" /> 不选则所有商品可用</td></tr>
 			<tr><td></td>
 				<td><asp:Button ID="btnAdd" runat="server" Text="生成" OnClick="btnAdd_Click" />
 					<asp:Button ID="btnReturn" runat="server" Text="返回" OnClick="btnReturn_Click" CausesValidation="false" /></td></tr>

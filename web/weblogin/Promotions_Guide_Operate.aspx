@@ -35,7 +35,7 @@
 				<cc1:HelpCtrl ID="HelpCtrl1" runat="server" ImageURL="images/help.gif" Header="小图" Text="导购列表显示的图片" /></td></tr>
 			<tr><td align="right"><asp:Label ID="Label9" runat="server" Text="关键字：" /></td><td><asp:TextBox ID="txtSearchKey" runat="server" Width="240" />
 				<cc1:HelpCtrl ID="HelpCtrl3" runat="server" ImageURL="images/help.gif" Header="关键字" Text="网页的关键字" /></td></tr>
-			<tr><td align="right" valign="top"><asp:Label ID="Label11" runat="server" Text="推荐商品：" /></td><td><cc1:SelectListBox ID="slbProductId" runat="server" /></td></tr>
+			<tr><td align="right" valign="top"><asp:Label ID="Label11" runat="server" Text="推荐商品：" /></td><td><cc1:SelectListBox ID="slbProductId" runat="server" Width="560px" CategoryHeaderText="商品分类：" SrcHeaderText="可选商品" DescHeaderText="已选商品" /></td></tr>
 			<tr><td align="right" valign="top"><asp:Label ID="Label12" runat="server" Text="导购内容：" /></td>
 				<td><button id="btnSelectPicture" runat="server" type="button">插入图片</button>
 					<cc1:FCKeditor ID="txtContent" runat="server" Width="600" Height="240" /></td></tr>

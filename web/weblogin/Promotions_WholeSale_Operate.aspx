@@ -28,7 +28,7 @@
 			<tr><td align="right"><asp:Label ID="Label6" runat="server" Text="会员组：" /></td>
 				<td><asp:CheckBoxList ID="cblUserGroup_disable" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow" /></td></tr>
 			<tr id="trProduct" runat="server"><td align="right" valign="top"><asp:Label ID="Label2" runat="server" Text="商品：" /></td>
-				<td><cc1:SelectListBox ID="slbProduct" runat="server" /></td></tr>
+				<td><cc1:SelectListBox ID="slbProduct" runat="server" Width="560px" CategoryHeaderText="商品分类：" SrcHeaderText="可选商品" DescHeaderText="已选商品" /></td></tr>
 			<tr><td align="right" valign="top"><asp:Label ID="Label15" runat="server" Text="折扣表：" /></td>
 				<td><asp:LinkButton ID="btnAdd" runat="server" Text="添加" OnClick="btnAdd_Click" CausesValidation="false" />
 					<asp:LinkButton ID="btnEdit" runat="server" Text="修改" OnClick="btnEdit_Click" CausesValidation="false" OnClientClick="return CheckSelect();" />
