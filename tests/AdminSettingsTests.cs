@@ -148,7 +148,7 @@ public class AdminSettingsTests(Site site)
 		Assert.EndsWith("/index.aspx", shop.Address.AbsolutePath);
 	}
 
-	/// <summary>J28: a province with two cities, one renamed and one deleted.</summary>
+	/// <summary>J28: a province with two cities, one renamed and one deleted; a member's new city is shown again.</summary>
 	[Fact]
 	public void Areas()
 	{
@@ -165,6 +165,9 @@ public class AdminSettingsTests(Site site)
 		b.Post(null, ("__EVENTTARGET", "Area_2"), ("Area_2", c2), ("Area_3", ""));
 		b.Post("btnDelete", ("Area_3", ""));
 		Assert.Equal(new[] { "测试市甲改" }, site.Sql($"SELECT Name FROM Web_Area WHERE HeadID = {p}"));
+		site.Sql($"INSERT INTO Web_User (Name, Email, Password, GroupID, IsLock, Score, AreaID) VALUES ('u28', 'u28@x.com', '', 1, 0, 0, {a})");
+		var member = b.Get("weblogin/User_User_Operate.aspx?id=" + Q("SELECT ID FROM Web_User WHERE Name = 'u28'"));
+		Assert.Matches($"(?s)<option selected=\"selected\" value=\"{p}\">测试省</option>.*<option selected=\"selected\" value=\"{a}\">", member);	// shown again
 	}
 
 	/// <summary>J29: a help category and two help articles, one edited and moved; the shop shows them.</summary>

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace BrineRio.Tests;
@@ -115,7 +116,8 @@ public class AdminTemplateTests(Site site)
 	}
 
 	/// <summary>J68: the label dialogs list the template's styles and data and read back a label's settings; the label
-	/// they build, placed into a page file, shows the newest notice on the shop, and a friend link label its links.</summary>
+	/// they build, placed into a page file, shows the newest notice on the shop, and a friend link label its links; each label
+	/// kind they offer is one the template engine converts.</summary>
 	[Fact]
 	public void LabelDialogs()
 	{
@@ -132,6 +134,10 @@ public class AdminTemplateTests(Site site)
 		var shop = site.NewBrowser().Get("a8p68.aspx");
 		Assert.Contains(Q("SELECT TOP 1 Title FROM Web_Notice ORDER BY ID DESC"), shop);
 		Assert.Contains(Q("SELECT TOP 1 '<a href=\"' + Href + '\">' + Name + '</a>' FROM Web_Link WHERE Type = 0 ORDER BY OrderID DESC"), shop);
+		var convert = File.ReadAllText(Path.Combine(site.Web, "config", "convert.xml"));	// every kind a dialog offers converts
+		foreach (var dialog in Directory.GetFiles(Path.Combine(site.Web, "weblogin"), "Template_Lable_*Dialog*.aspx"))
+			foreach (Match m in Regex.Matches(b.Get("weblogin/" + Path.GetFileName(dialog)), "<option value=\"([A-Z]+)=(\\w+)\""))
+				Assert.Matches($"(?s)<Part Key=\"{m.Groups[1].Value}\">((?!</Part>).)*<Label Name=\"{m.Groups[2].Value}\"", convert);
 	}
 
 	/// <summary>J69: a notice style is added and edited; a label using it shows the edited style on the shop.</summary>

@@ -46,7 +46,11 @@ public class AdminUsersTests(Site site)
 		Click(b, "ddlOldDept", ("ddlOldDept", dept));
 		b.Post("btnAddSubmit", (Box(b, "甲71"), "on"), ("ddlNewDept", "1"));
 		Assert.Equal("1", One($"SELECT DeptID FROM Web_Admin WHERE ID = {id}"));
-		Assert.EndsWith("/weblogin/index.aspx", site.Admin("a71", "pwa71").Address.AbsolutePath);
+		var a71 = site.Admin("a71", "pwa71");
+		Assert.EndsWith("/weblogin/index.aspx", a71.Address.AbsolutePath);
+		a71.Get("weblogin/Tool_Admin_Manage.aspx");
+		Assert.Contains("不能删除当前登录的管理员", Click(a71, "btnDel", ("CheckedIDS", id)));
+		Assert.Equal(id, One("SELECT ID FROM Web_Admin WHERE Name = 'a71'"));
 	}
 
 	/// <summary>J72: a role with two modules and a hidden control; its administrator is refused a page the role lacks.</summary>
@@ -111,8 +115,10 @@ public class AdminUsersTests(Site site)
 		b.Get("weblogin/Tool_Department_Manage.aspx");
 		Click(b, "btnAdd");
 		b.Post("btnAddSubmit", ("txtName", "部门74"), ("txtShortNameAdd", "D74"));
-		Assert.Contains("添加部门:", b.Get("weblogin/Tool_AdminLog_Manage.aspx"));
-		Assert.Contains("管理员登录", b.Post("btnSearch", ("txtAdminName", "log74"), ("txtStartDate", "")));
+		b.Get("weblogin/Tool_AdminLog_Manage.aspx");
+		var found = b.Post("btnSearch", ("txtAdminName", "log74"), ("txtStartDate", ""));
+		Assert.Contains("管理员登录", found);
+		Assert.Contains("添加部门:", found);	// entries written by the admin pages name him too
 		var ids = string.Join(",", Sql("SELECT l.id FROM Web_AdminLog l JOIN Web_Admin a ON a.ID = l.AdminID WHERE a.Name = 'log74'"));
 		Click(b, "btnDel", ("CheckedIDS", ids));
 		Assert.Equal("0", One("SELECT COUNT(*) FROM Web_AdminLog l JOIN Web_Admin a ON a.ID = l.AdminID WHERE a.Name = 'log74'"));
@@ -125,15 +131,18 @@ public class AdminUsersTests(Site site)
 		var b = site.Admin();
 		foreach (var n in new[] { "m75a", "m75b" })
 		{
-			b.Get("weblogin/User_User_Operate.aspx");
-			Assert.Contains("操作成功", b.Post("btnAddSubmit", ("txtName", n), ("txtEMail", n + "@x.com"), ("txtPass1", "pw" + n), ("txtPass2", "pw" + n)));
+			Assert.Contains(">广东省</option>", b.Get("weblogin/User_User_Operate.aspx"));	// the region lists
+			Assert.Contains("操作成功", b.Post("btnAddSubmit", ("txtName", n), ("txtEMail", n + "@x.com"), ("txtPass1", "pw" + n), ("txtPass2", "pw" + n),
+				("txtArea_Sel_0", "3"), ("txtArea_Sel_1", "7"), ("txtArea_hid03", "7")));
 		}
 		b.Get("weblogin/User_User_Operate.aspx");
 		Assert.Contains("两次输入的密码不一致", b.Post("btnAddSubmit", ("txtName", "m75c"), ("txtEMail", "m75c@x.com"), ("txtPass1", "a"), ("txtPass2", "b")));
-		var id = One("SELECT ID FROM Web_User WHERE Name = 'm75a' AND GroupID = 1");
+		var id = One("SELECT ID FROM Web_User WHERE Name = 'm75a' AND GroupID = 1 AND AreaID = 7");
 		b.Get("weblogin/User_User_Operate.aspx?id=" + id);
 		b.Post("btnAddSubmit", ("txtTrueName", "王五"));
 		Assert.Equal("王五", One($"SELECT TrueName FROM Web_User WHERE ID = {id}"));
+		b.Get("weblogin/User_User_Operate.aspx?id=" + One("SELECT ID FROM Web_User WHERE Name = 'm75b'"));
+		b.Post("btnAddSubmit", ("ddlIsLock", "1"));
 		b.Get("weblogin/User_UserScore_Operate.aspx?id=" + id);
 		b.Post("btnAddSubmit", ("ddlIsOut", "0"), ("txtScore", "50"));
 		b.Get("weblogin/User_Freeze_Operate.aspx?id=" + id);
@@ -151,6 +160,10 @@ public class AdminUsersTests(Site site)
 		m.Get("index.aspx");
 		Assert.Contains("index.aspx", m.Post(null, ("act", "login"), ("logintype", "0"), ("username", "m75a"), ("password", "pwm75a")));
 		Assert.Contains("m75a", m.Get("index.aspx"));
+		var locked = site.NewBrowser();
+		locked.Get("index.aspx");
+		Assert.Contains("该帐户已经被锁定", locked.Post(null, ("act", "login"), ("logintype", "0"), ("username", "m75b"), ("password", "pwm75b")));
+		Assert.DoesNotContain("m75b", locked.Get("index.aspx"));
 	}
 
 	/// <summary>J76: a consumption group and a special group; a custom registration field added and hidden.</summary>

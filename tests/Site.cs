@@ -16,8 +16,8 @@ public sealed class Site : IDisposable
 
 	public Site()
 	{
-		// lower case: the template engine lower-cases the paths it maps
-		var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "brinerio-" + Guid.NewGuid().ToString("n")[..12])).FullName;
+		// capitals in the path: the template engine lower-cases only the part below the site root
+		var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "BrineRio-" + Guid.NewGuid().ToString("n")[..12])).FullName;
 		Web = Path.Combine(dir, "web");
 		Run = Path.Combine(dir, "run");
 		Sh($"cp -a '{Top}/web' '{Web}'");

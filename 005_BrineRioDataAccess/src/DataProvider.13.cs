@@ -463,7 +463,11 @@ namespace BrineRio.Data.Access
         {
             string strSqlText;
             strSqlText = "INSERT INTO Web_Area ([Name], HeadID, [Level] ) VALUES ('" + info.Name + "','" + info.HeadID + "','" + info.Level + "')";
-            return DbHelper.ExecuteNonQuery(strSqlText);
+            int rows = DbHelper.ExecuteNonQuery(strSqlText);
+            // Family：上级的 Family 加上级 ID，顶级为 ","
+            DbHelper.ExecuteNonQuery("UPDATE Web_Area AS A INNER JOIN Web_Area AS P ON A.HeadID = P.ID SET A.Family = P.Family & P.ID & ',' WHERE A.Family IS NULL");
+            DbHelper.ExecuteNonQuery("UPDATE Web_Area SET Family = ',' WHERE Family IS NULL AND HeadID = 0");
+            return rows;
         }
         public int UpdateArea(string id, string Name)
         {

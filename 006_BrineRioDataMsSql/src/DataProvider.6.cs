@@ -836,7 +836,10 @@ namespace BrineRio.Data.MsSql {
                 + info.HeadID + "','"
                 + info.Level + "')";
 
-            return DbHelper.ExecuteNonQuery(sql);
+            int rows = DbHelper.ExecuteNonQuery(sql);
+            // Family：上级的 Family 加上级 ID，顶级为 ","
+            DbHelper.ExecuteNonQuery("UPDATE Web_Area SET Family = ISNULL((SELECT P.Family + CAST(P.ID AS nvarchar(20)) + ',' FROM Web_Area P WHERE P.ID = Web_Area.HeadID), ',') WHERE Family IS NULL");
+            return rows;
         }
 
         /// <summary>

@@ -243,7 +243,7 @@ namespace BrineRio.Admin
 
                 foreach (string strVal in ids.Split(','))
                 {
-                    if (strVal.Trim() == LoginID)
+                    if (strVal.Trim() == ID)
                     {
                         utils.JsAlert(Resources.Resource.CanntDeleteCurrentUser);
                         return;

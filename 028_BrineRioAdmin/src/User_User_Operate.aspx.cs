@@ -187,7 +187,11 @@ namespace BrineRio.Admin
 
                 BindUserField(txtName.Text);
             }
-            else setUsualUser();
+            else
+            {
+                txtArea.AreaID = -1;
+                setUsualUser();
+            }
 
             isAdd = (IsEdit.Value.Length == 0);
             txtName.Enabled = isAdd;

@@ -1358,10 +1358,11 @@ namespace BrineRio.Template.New
         private XmlNode ReadXml(string path, string xpath)
         {
             BaseConfigInfo bcInfo = BaseConfigInfoProvider.GetRealBaseConfig();
-            // The mapped path is lower-cased, and "weblogin", "install" and the configured
-            // language text are removed from anywhere in it. Pages under those folders therefore
+            // Below the site root the mapped path is lower-cased, and "weblogin", "install" and the
+            // configured language text are removed from it. Pages under those folders therefore
             // read the same config files.
-            path = HttpContext.Current.Server.MapPath(path).ToLower().Replace("weblogin", "").Replace("install", "").Replace(bcInfo.Language.ToLower(), "");
+            string root = HttpContext.Current.Server.MapPath("~/");
+            path = root + HttpContext.Current.Server.MapPath(path).Substring(root.Length).ToLower().Replace("weblogin", "").Replace("install", "").Replace(bcInfo.Language.ToLower(), "");
             XmlDocument xmlDoc = new XmlDocument();
             // With no resolver, external entities and DTDs are not fetched when the file loads.
             xmlDoc.XmlResolver = null;

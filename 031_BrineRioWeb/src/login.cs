@@ -85,7 +85,7 @@ namespace BrineRio.Web
                 }
                 else
                 {
-
+                    base.Login(username);
                     DatabaseProvider.GetInstance().UpdateUserLastIP(username, utils.GetTrueIp());
                     DatabaseProvider.GetInstance().UpdateUserLoginStatus(username);
                     if (config.CanSafeCart.Value == "1")
@@ -217,7 +217,6 @@ namespace BrineRio.Web
 
                 dt = DatabaseProvider.GetInstance().GetUserByName(username);
                 isAutoLogin = cbxAutoLogin;
-                base.Login(username);
             }
         }
 
@@ -235,7 +234,6 @@ namespace BrineRio.Web
 
                 dt = DatabaseProvider.GetInstance().GetUserByName(username);
                 isAutoLogin = cbxAutoLogin;
-                base.Login(username);
             }
         }
         private void UpdateCartPrice(string guid, string userName)

@@ -268,7 +268,7 @@ namespace BrineRio.Web.UI
                             ReturnToLoginPage();
                             return;
                         }
-                        Login(LoginID, "0");
+                        Login(LoginID, AdminLogin[2]);
                     }
                     else
                     {
@@ -320,7 +320,7 @@ namespace BrineRio.Web.UI
 
             HttpCookie objCookie = System.Web.HttpContext.Current.Response.Cookies["BrineRioLoginID"];
 
-            objCookie.Value = EncodeCookie(LoginID + "|" + DateTime.Now.AddHours(1).ToString() + "|" + id.ToString());
+            objCookie.Value = EncodeCookie(LoginID + "|" + DateTime.Now.AddHours(1).ToString() + "|" + ID);
 
             objCookie.Expires = DateTime.Now.AddYears(100);
         }

@@ -10,7 +10,7 @@
 	<form id="form1" runat="server">
 		<p><b><%: TitleName %></b></p>
 		<table cellpadding="3">
-			<tr><td>标签</td><td><select id="LabelName"><option value="AS=readarticle">文章列表</option><option value="AS=articleself">本文章</option><option value="AS=articlemall">文章相关商品</option><option value="AS=articlereview">文章评论</option><option value="AS=articleview">文章详细</option></select></td></tr>
+			<tr><td>标签</td><td><select id="LabelName"><option value="AS=readarticle">文章列表</option><option value="AS=articleself">本文章</option><option value="AS=articlemall">文章相关商品</option><option value="AS=articleview">文章详细</option></select></td></tr>
 			<tr><td>调用数量</td><td><input type="text" lab="Loop" value="<%: Count %>" /></td></tr>
 			<tr><td>引用样式</td><td><select lab="引用样式" v="<%: StyleName %>"><asp:Repeater ID="MallsArticleOptions" runat="server"><ItemTemplate><option value='<%# Eval("Name") %>'><%# Eval("Name") %></option></ItemTemplate></asp:Repeater></select></td></tr>
 			<tr><td>商品样式</td><td><select lab="商品引用样式"><asp:Repeater ID="MallsTyleOptions" runat="server"><ItemTemplate><option value='<%# Eval("Name") %>'><%# Eval("Name") %></option></ItemTemplate></asp:Repeater></select></td></tr>

@@ -10,7 +10,7 @@
 	<form id="form1" runat="server">
 		<p><b><%: TitleName %></b></p>
 		<table cellpadding="3">
-			<tr><td>标签</td><td><select id="LabelName"><option value="DS=mallguide">商品导购</option><option value="DS=readguide">导购列表</option></select></td></tr>
+			<tr><td>标签</td><td><select id="LabelName"><option value="DS=readguide">导购列表</option></select></td></tr>
 			<tr><td>调用数量</td><td><input type="text" lab="Loop" value="<%: Count %>" /></td></tr>
 			<tr><td>引用样式</td><td><select lab="引用样式" v="<%: StyleName %>"><asp:Repeater ID="MallsTyleOptions" runat="server"><ItemTemplate><option value='<%# Eval("Name") %>'><%# Eval("Name") %></option></ItemTemplate></asp:Repeater></select></td></tr>
 			<tr><td>输出格式</td><td><select lab="输出格式" v="<%: OutStyle %>"><option value="out_Table">表格</option><option value="out_Div">DIV</option><option value="out_Ul">列表(ul)</option><option value="out_None">不加格式</option></select></td></tr>

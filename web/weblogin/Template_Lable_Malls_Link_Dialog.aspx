@@ -10,7 +10,7 @@
 	<form id="form1" runat="server">
 		<p><b><%: TitleName %></b></p>
 		<table cellpadding="3">
-			<tr><td>标签</td><td><select id="LabelName"><option value="MS=readmalls">商品列表</option><option value="MS=mallself">本商品</option><option value="MS=mallact">商品活动</option><option value="MS=mallpro">相关商品</option><option value="MS=mallarticle">相关文章</option><option value="MS=mallproperty">商品属性</option><option value="MS=mallfit">商品配件</option><option value="MS=mallreview">商品评论</option><option value="MS=mallviewnext">上一个/下一个商品</option><option value="MS=mallcollect">商品收藏</option><option value="MS=mallview">商品详细</option><option value="MS=mallimg">商品图片</option></select></td></tr>
+			<tr><td>标签</td><td><select id="LabelName"><option value="MS=readmalls">商品列表</option><option value="MS=mallself">本商品</option><option value="MS=mallact">商品活动</option><option value="MS=mallpro">相关商品</option><option value="MS=mallarticle">相关文章</option><option value="MS=mallproperty">商品属性</option><option value="MS=mallfit">商品配件</option><option value="MS=mallreview">商品评论</option><option value="MS=mallviewnext">上一个/下一个商品</option><option value="MS=mallview">商品详细</option><option value="MS=mallimg">商品图片</option></select></td></tr>
 			<tr><td>调用数量</td><td><input type="text" lab="Loop" value="<%: Count %>" /></td></tr>
 			<tr><td>引用样式</td><td><select lab="引用样式" v="<%: StyleName %>"><asp:Repeater ID="MallsTyleOptions" runat="server"><ItemTemplate><option value='<%# Eval("Name") %>'><%# Eval("Name") %></option></ItemTemplate></asp:Repeater></select></td></tr>
 			<tr><td>活动样式</td><td><select lab="活动引用样式"><asp:Repeater ID="MallsActOptions" runat="server"><ItemTemplate><option value='<%# Eval("Name") %>'><%# Eval("Name") %></option></ItemTemplate></asp:Repeater></select></td></tr>
