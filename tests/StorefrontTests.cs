@@ -46,6 +46,7 @@ public class StorefrontTests(Site site)
 		Assert.Matches("J96乙.*J96丙", page1);
 		Assert.DoesNotContain("J96甲", page1);
 		Assert.Contains("page=2", b.Html);
+		Assert.Contains($"?id={cat}&num=2&sort=new\"", b.Html);	// a sort link replaces the sort in use
 		Assert.Contains("J96甲", b.Get($"list.aspx?id={cat}&sort=price&num=2&page=2"));
 		Assert.DoesNotContain("J96乙", b.Html);
 		var found = b.Get("search.aspx?wd=J96");

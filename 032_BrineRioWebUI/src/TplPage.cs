@@ -358,7 +358,7 @@ namespace  BrineRio.Web.UI
 			}
 			else
 			{
-				if (thispageurl.IndexOf("?" + queryname + "=") != -1)
+				if (thispageurl.IndexOf("?" + queryname + "=") == -1)
 				{
 					thispageurl = Regex.Replace(thispageurl, "\\&" + queryname + "\\=[^\\&]*", "") + "&" + queryname + "=";
 				}
