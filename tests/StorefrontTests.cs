@@ -269,7 +269,8 @@ public class StorefrontTests(Site site)
 		Assert.Contains("市场价合计：￥22199", b.Get($"custom_4.aspx?ProductID={a},{c},{ring}"));
 	}
 
-	/// <summary>J110: the back office asks for Product.aspx?adminact=module (any case): queued pages are written to html/ and marked done.</summary>
+	/// <summary>J110: the back office asks for Product.aspx?adminact=module (any case): queued pages are written to html/ and marked done;
+	/// links to pages that are not published (product reviews) keep their .aspx address.</summary>
 	[Fact]
 	public void StaticPublishingWritesQueuedPages()
 	{
@@ -280,6 +281,7 @@ public class StorefrontTests(Site site)
 		b.Get("Product.aspx?adminact=module");
 		b.Get("Category.aspx?adminact=module");
 		Assert.Contains("J110商品", File.ReadAllText(Path.Combine(site.Web, $"html/product/product-{id}.html")));
+		Assert.Contains($"\"/productreview.aspx?id={id}\"", File.ReadAllText(Path.Combine(site.Web, $"html/product/product-{id}.html")));
 		Assert.Contains("/html/product/product-", File.ReadAllText(Path.Combine(site.Web, "html/category/category-1.html")));
 		Assert.Equal("0", Q($"SELECT COUNT(*) FROM web_html WHERE isover = 0 AND Name IN ('Product', 'Category')"));
 		Assert.Contains("J110商品", b.Get($"html/product/product-{id}.html"));

@@ -101,7 +101,7 @@ namespace BrineRio.Template
 		public static string Rewrite(string html)
 		{
 			string id = HttpContext.Current.Request.QueryString["id"] ?? "0";
-			return Regex.Replace(BrineRio.Common.utils.ChangeUrl(html, id), @"\bhtml/(\w+/\w+-\d+(?:_page-\d+)?\.html)(&(?:amp;)?)?", delegate(Match m)
+			return Regex.Replace(BrineRio.Common.utils.ChangeUrl(html, id, @"\w+"), @"\bhtml/(\w+/\w+-\d+(?:_page-\d+)?\.html)(&(?:amp;)?)?", delegate(Match m)
 			{
 				return m.Groups[1].Value + (m.Groups[2].Success ? "?" : "");
 			});

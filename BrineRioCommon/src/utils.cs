@@ -97,12 +97,13 @@ namespace BrineRio.Common
 		/// <summary>
 		/// 生成静态页时替换连接：xxx.aspx?id=N 改为 html/xxx/xxx-N.html，
 		/// 带 page=P 时改为 html/xxx/xxx-N_page-P.html；id 为当前页数据编号，
-		/// 用于只带 page 参数的翻页连接
+		/// 用于只带 page 参数的翻页连接。只换 kinds 里的页面（一键发布写出静态页的那些），
+		/// 其它页面（商品评论、到货通知、团购等）不发布，保留 .aspx 地址；伪静态模式传 \w+，全部换
 		/// </summary>
-		public static string ChangeUrl(string builder, string id)
+		public static string ChangeUrl(string builder, string id, string kinds = "product|category|list|brand|article|articlelist|help|helplist|act|guide|snatch|notice")
 		{
-			builder = Regex.Replace(builder, @"(\w+)\.aspx\?id=(\d+)(?:&(?:amp;)?page=(\d+))?", m => HtmlUrl(m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value), RegexOptions.IgnoreCase);
-			return Regex.Replace(builder, @"(\w+)\.aspx\?page=(\d+)", m => HtmlUrl(m.Groups[1].Value, id, m.Groups[2].Value), RegexOptions.IgnoreCase);
+			builder = Regex.Replace(builder, @"\b(" + kinds + @")\.aspx\?id=(\d+)(?:&(?:amp;)?page=(\d+))?", m => HtmlUrl(m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value), RegexOptions.IgnoreCase);
+			return Regex.Replace(builder, @"\b(" + kinds + @")\.aspx\?page=(\d+)", m => HtmlUrl(m.Groups[1].Value, id, m.Groups[2].Value), RegexOptions.IgnoreCase);
 		}
 
 		static string HtmlUrl(string page, string id, string pageid)
