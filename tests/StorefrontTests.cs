@@ -270,7 +270,7 @@ public class StorefrontTests(Site site)
 	}
 
 	/// <summary>J110: the back office asks for Product.aspx?adminact=module (any case): queued pages are written to html/ and marked done;
-	/// links to pages that are not published (product reviews) keep their .aspx address.</summary>
+	/// links to pages that are not published (product reviews) keep their .aspx address, and the logo links the home page from there too.</summary>
 	[Fact]
 	public void StaticPublishingWritesQueuedPages()
 	{
@@ -282,6 +282,7 @@ public class StorefrontTests(Site site)
 		b.Get("Category.aspx?adminact=module");
 		Assert.Contains("J110商品", File.ReadAllText(Path.Combine(site.Web, $"html/product/product-{id}.html")));
 		Assert.Contains($"\"/productreview.aspx?id={id}\"", File.ReadAllText(Path.Combine(site.Web, $"html/product/product-{id}.html")));
+		Assert.Contains("<a href='/index.aspx'><img", File.ReadAllText(Path.Combine(site.Web, $"html/product/product-{id}.html")));	// the logo's link, from html/product/
 		Assert.Contains("/html/product/product-", File.ReadAllText(Path.Combine(site.Web, "html/category/category-1.html")));
 		Assert.Equal("0", Q($"SELECT COUNT(*) FROM web_html WHERE isover = 0 AND Name IN ('Product', 'Category')"));
 		Assert.Contains("J110商品", b.Get($"html/product/product-{id}.html"));

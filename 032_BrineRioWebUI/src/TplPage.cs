@@ -1242,7 +1242,7 @@ namespace  BrineRio.Web.UI
 		{
 			string strReturn = string.Empty;
 
-			strReturn = "<a href='" + weburl + "index.aspx'><img src='" + url + "' border='0'></a>";
+			strReturn = "<a href='" + weburl + BaseConfig.VirtualPath + "index.aspx'><img src='" + url + "' border='0'></a>";
 			return strReturn;
 		}
 
