@@ -36,7 +36,7 @@ public class AdminOrderTests(Site site)
 	}
 
 	/// <summary>J41's wizard for a member (or a guest when null): true products with counts, receiver, delivery (first without a choice),
-	/// payment, no package, no card, remarks, finish; the new order's number.</summary>
+	/// payment, no package, no card, an admin remark, finish; the new order's number.</summary>
 	string PhoneOrder(string member, string receiver, params (int id, int count)[] items)
 	{
 		var b = site.Admin();
@@ -52,7 +52,8 @@ public class AdminOrderTests(Site site)
 		Assert.Equal("请选择配送方式！", Alert(b.Post("btnNextPage")));
 		b.Post("btnNextPage", ("CheckedIDS", "Self"), ("DeliveryID", "1"));
 		b.Post("btnNextPage", ("CheckedIDS", "TenpayNew"));
-		for (int i = 0; i < 3; i++) b.Post("btnNextPage");	// package, card, remarks
+		for (int i = 0; i < 2; i++) b.Post("btnNextPage");	// package, card
+		b.Post("btnNextPage", ("txtAdminRemark", "电话" + receiver));
 		return Regex.Match(b.Post("btnNextPage"), @"Order_Order_View.aspx\?id=(\d+)").Groups[1].Value;
 	}
 
@@ -124,7 +125,7 @@ public class AdminOrderTests(Site site)
 		sink.Body("j40user@example.com");	// the shipping mail (its content: the one whose ID is the new status)
 		Move(b, n, "4", "5");
 		Assert.Equal("60", Q("SELECT Score FROM Web_User WHERE Name = 'j40user'"));	// 10 + 50
-		Assert.Equal("50", Q($"SELECT Sum FROM Web_UserScoreLog WHERE UserName = 'j40user' AND Description LIKE '%{n}%'"));
+		Assert.Equal("50", Q($"SELECT Sum FROM Web_UserScoreLog WHERE UserName = 'j40user' AND IsOut = 0 AND Description LIKE '%{n}%'"));	// earned
 		b.Get(view);
 		b.Post("btnAddShippingAdvice");
 		Assert.Contains("Product_ShippingAdvice_Operate.aspx?OrderNumber=" + n, b.Address.ToString());
@@ -139,7 +140,7 @@ public class AdminOrderTests(Site site)
 		Assert.Equal("|散客丙四一|丙四一|Self|TenpayNew", Q($"SELECT UserName + '|' + SendName + '|' + ReceiveName + '|' + Delivery + '|' + Payment FROM Web_Order WHERE Number = '{g}'"));
 		Assert.Equal(new[] { "2386.00", "5499.00" }, new[] { g, m }.Select(n => Q($"SELECT Price FROM Web_Order WHERE Number = '{n}'")));	// 1999 + 3 × 129
 		Assert.Equal(new[] { "1", "3" }, site.Sql($"SELECT Count FROM Web_OrderProduct WHERE OrderNumber = '{g}' ORDER BY ProductID"));
-		Assert.Equal("j41user|真j41user|丁四一路1号", Q($"SELECT UserName + '|' + SendName + '|' + ReceiveAddress FROM Web_Order WHERE Number = '{m}'"));
+		Assert.Equal("j41user|真j41user|丁四一路1号|电话丁四一", Q($"SELECT UserName + '|' + SendName + '|' + ReceiveAddress + '|' + AdminRemark FROM Web_Order WHERE Number = '{m}'"));
 	}
 
 	/// <summary>J42: an order's products edited (a count that is no number once), one added, one removed, its payment and receiver changed;
@@ -189,10 +190,10 @@ public class AdminOrderTests(Site site)
 		b.Get("weblogin/Order_Order_Edit_GreetingCard.aspx");
 		b.Post("btnNextPage");
 		b.Get("weblogin/Order_Order_Edit_Others.aspx");
-		b.Post("btnNextPage", ("chkIsInvoice", "on"), ("txtInvoiceType", "普通"), ("txtInvoiceHead", "某公司"), ("txtInvoicePrice", "10"));
+		b.Post("btnNextPage", ("chkIsInvoice", "on"), ("txtInvoiceType", "普通"), ("txtInvoiceHead", "某公司"), ("txtInvoicePrice", "10"), ("txtAdminRemark", "改四二"));
 		b.Get("weblogin/Order_Order_Edit_Finish.aspx");
 		b.Post("btnNextPage");
-		Assert.Equal("某公司", Q("SELECT InvoiceHead FROM Web_Order WHERE ReceiveName = '戊四二' AND IsInvoice = 1"));
+		Assert.Equal("某公司|改四二", Q("SELECT InvoiceHead + '|' + AdminRemark FROM Web_Order WHERE ReceiveName = '戊四二' AND IsInvoice = 1"));
 		Assert.Equal("10.00", Q("SELECT InvoicePrice FROM Web_Order WHERE ReceiveName = '戊四二'"));
 	}
 

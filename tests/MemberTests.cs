@@ -138,7 +138,9 @@ public class MemberTests(Site site)
 		Assert.Contains("SF820003", b.Get("member/" + advice));
 		Assert.Equal("发货单不存在", Alert(Member("m82x").Get("member/" + advice)));
 		Sql("UPDATE Web_Order SET Payment = '' WHERE Number = '820002'");
-		Assert.Contains("value='TenpayNew'", b.Get("member/User_SelectPay_Dialog.aspx?OrderNumber=820002"));
+		var pay = b.Get("member/User_SelectPay_Dialog.aspx?OrderNumber=820002");
+		Assert.Contains("value='TenpayNew'", pay);
+		Assert.Contains("function CheckByRowID(", site.NewBrowser().Get(Regex.Match(pay, "src=\"\\.\\./([^\"]+\\.js)\"").Groups[1].Value));	// the rows' handlers
 		Assert.Contains("window.close()", b.Post("btnSelect", ("CheckedIDS", "TenpayNew")));
 		Assert.Equal("TenpayNew", One("SELECT Payment FROM Web_Order WHERE Number = '820002'"));
 		b.Get("member/User_UserOrder_Merge.aspx");
@@ -238,7 +240,9 @@ public class MemberTests(Site site)
 			Sql($"INSERT INTO Web_ArticleReview (ArticleID, UserName, Title, Content, Star, IsPass, IsRemark, IP, Date) SELECT MIN(ID), 'm86', '{t}', '有用', 4, 1, 0, '127.0.0.1', GETDATE() FROM Web_Article");
 		Order("m86", "860001", 5, 60, 3);
 		Assert.Contains("一般86", b.Get("member/User_ProductReview_Manage.aspx"));
-		Assert.Contains("谢谢86", b.Get("member/User_ProductReview_View.aspx?id=" + One("SELECT ID FROM Web_ProductReview WHERE Title = '好用86'")));
+		var review = b.Get("member/User_ProductReview_View.aspx?id=" + One("SELECT ID FROM Web_ProductReview WHERE Title = '好用86'"));
+		Assert.Contains("谢谢86", review);
+		Assert.Contains("<img src=\"images/star.gif\"", review);	// the rating's stars
 		Assert.Contains("华星轻薄笔记本", b.Get("member/User_NeedProductReview_Manage.aspx"));
 		var ids = Sql("SELECT ID FROM Web_ArticleReview WHERE UserName = 'm86' ORDER BY ID");
 		Assert.Contains("文评甲86", b.Get("member/User_ArticleReview_View.aspx?id=" + ids[0]));

@@ -947,7 +947,7 @@ namespace BrineRio.Data.Access
                                     "  Description" +
                                     "  )VALUES(" +
                                     "  '" + strUserName + "', " +
-                                    "  1, " +
+                                    "  0, " +
                                     "  " + oldscore + ", " +
                                     "  " + sumscore + ", " +
                                     "  '购买商品赠送积分', " +

@@ -645,7 +645,7 @@ namespace BrineRio.Data.MsSql
                                  " )" +
                                  "VALUES(" +
                                  "  '" + strUserName + "', " +
-                                 "  1,  " +
+                                 "  0,  " +
                                  "  " + OldScore + ",  " +
                                  "  " + Score + ", " +
                                  "  '购买商品赠送积分', " +

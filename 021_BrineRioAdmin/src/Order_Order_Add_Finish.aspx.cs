@@ -257,6 +257,7 @@ namespace BrineRio.Admin
                 src.Price = src.Price + src.InvoicePrice + src.Fee + src.ProductPackagePrice + src.GreetingCardPrice;
 
                 DatabaseProvider.GetInstance().InsertNewOrder(src);
+                DatabaseProvider.GetInstance().UpdateOrderAdminRemark(src.Number, src.AdminRemark);
             }
             catch
             {

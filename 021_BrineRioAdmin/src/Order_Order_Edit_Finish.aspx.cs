@@ -166,6 +166,7 @@ namespace BrineRio.Admin
                 }
 
                 DatabaseProvider.GetInstance().InsertNewOrder(src);
+                DatabaseProvider.GetInstance().UpdateOrderAdminRemark(src.Number, src.AdminRemark);
 
 
                 RetrunManage();

@@ -5,7 +5,7 @@
 	<table>
 		<tr><td>会员：</td><td><asp:Label ID="lblUserName" runat="server"></asp:Label></td></tr>
 		<tr><td>标题：</td><td><asp:Label ID="lblTitle" runat="server"></asp:Label></td></tr>
-		<tr><td>评分：</td><td><cc1:LevelCtrl ID="lcStar" runat="server" /></td></tr>
+		<tr><td>评分：</td><td><cc1:LevelCtrl ID="lcStar" runat="server" ImageURL="images/star.gif" /></td></tr>
 		<tr><td>时间：</td><td><asp:Label ID="lblDate" runat="server"></asp:Label></td></tr>
 		<tr><td>内容：</td><td><asp:Label ID="lblContent" runat="server"></asp:Label></td></tr>
 		<tr><td>IP：</td><td><asp:Label ID="lblIP" runat="server"></asp:Label></td></tr>

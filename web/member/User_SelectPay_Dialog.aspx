@@ -6,6 +6,7 @@
 	<meta charset="utf-8" />
 	<title>选择支付方式</title>
 	<style type="text/css">body { font-size: 12px; } td, th { padding: 3px; }</style>
+	<script type="text/javascript" src="../weblogin/js/admin.js"></script>
 </head>
 <body>
 	<form id="form1" runat="server">
