@@ -108,6 +108,7 @@ public class AdminOrderTests(Site site)
 		b.Post("jfButton", ("txtScore", "50"));
 		Assert.Equal("请选择新的订单状态！", Alert(b.Post("btnChangeOrderState", ("cblOrderState", "0"))));
 		b.Post("btnChangeAdminRemark", ("txtAdminRemark", "周末送货"));
+		b.Post("btnChangeAdminRemark");	// saved again as shown
 		Assert.Equal("周末送货", Q($"SELECT AdminRemark FROM Web_Order WHERE Number = '{n}'"));
 		foreach (var price in new[] { "3000", "2888.5" })
 		{

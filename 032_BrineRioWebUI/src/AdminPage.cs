@@ -18,6 +18,12 @@ namespace BrineRio.Web.UI
 {
     public class AdminPage : System.Web.UI.Page
     {
+        //不缩进：Mono 在多行文本框的换行后按缩进写入制表符，每保存一次内容前就多一个
+        protected override HtmlTextWriter CreateHtmlTextWriter(System.IO.TextWriter tw)
+        {
+            return new HtmlTextWriter(tw, string.Empty);
+        }
+
 
         #region 权限验证
 

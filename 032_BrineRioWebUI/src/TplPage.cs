@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using System.Web;
+using System.Web.UI;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -26,6 +27,12 @@ namespace  BrineRio.Web.UI
 	/// 
 	public abstract class TplPage :  System.Web.UI.Page
 	{
+		//不缩进：Mono 在多行文本框的换行后按缩进写入制表符，每保存一次内容前就多一个
+		protected override HtmlTextWriter CreateHtmlTextWriter(System.IO.TextWriter tw)
+		{
+			return new HtmlTextWriter(tw, string.Empty);
+		}
+
 		public BaseConfigInfo BaseConfig=null;   	
 		public StringBuilder templateBuilder = new StringBuilder();
 
