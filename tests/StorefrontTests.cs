@@ -270,7 +270,7 @@ public class StorefrontTests(Site site)
 	}
 
 	/// <summary>J110: the back office asks for Product.aspx?adminact=module (any case): queued pages are written to html/ and marked done;
-	/// links to pages that are not published (product reviews) keep their .aspx address, and the logo links the home page from there too.</summary>
+	/// links to pages that are not published (product reviews) and sort links go to the shop's .aspx pages, and the logo links the home page from there too.</summary>
 	[Fact]
 	public void StaticPublishingWritesQueuedPages()
 	{
@@ -284,6 +284,7 @@ public class StorefrontTests(Site site)
 		Assert.Contains($"\"/productreview.aspx?id={id}\"", File.ReadAllText(Path.Combine(site.Web, $"html/product/product-{id}.html")));
 		Assert.Contains("<a href='/index.aspx'><img", File.ReadAllText(Path.Combine(site.Web, $"html/product/product-{id}.html")));	// the logo's link, from html/product/
 		Assert.Contains("/html/product/product-", File.ReadAllText(Path.Combine(site.Web, "html/category/category-1.html")));
+		Assert.Contains("/category.aspx?sort=price&id=1\"", File.ReadAllText(Path.Combine(site.Web, "html/category/category-1.html")));	// sorting on the shop
 		Assert.Equal("0", Q($"SELECT COUNT(*) FROM web_html WHERE isover = 0 AND Name IN ('Product', 'Category')"));
 		Assert.Contains("J110商品", b.Get($"html/product/product-{id}.html"));
 		Assert.Contains("J110商品", b.Get($"Product.aspx?id={id}"));
