@@ -131,7 +131,9 @@ public class MemberTests(Site site)
 		Order("m82", "820003", 3, 80, 3);
 		Assert.Contains("820003", b.Get("member/User_UserOrder_Manage.aspx"));
 		Assert.DoesNotContain("820003", b.Post("ctl00$ContentPlaceHolder1$btnSearch", ("txtOrder", "82000"), ("ddlOrderStatus", "0")));
+		Sql("UPDATE Web_OrderProduct SET MemberPrice = 120 WHERE OrderNumber = '820001'");	// paid 100 of 120
 		var detail = b.Get("member/User_UserOrder_Operate.aspx?OrderNumber=820001");
+		Assert.Contains("<td>100.00</td><td>1</td>", detail);
 		Assert.Matches("(?s)show_opentrans.cgi.*name=\"mch_vno\" value=\"820001\"", detail);
 		Sql("INSERT INTO Web_ShippingAdvice (OrderNumber, UserName, TrueName, ExpressCompany, ExpressNumber, SendDate, IsShow) VALUES ('820003', 'm82', '收货人820003', '顺丰', 'SF820003', '2024-05-01', 1)");
 		var advice = Regex.Match(b.Get("member/User_UserOrder_Operate.aspx?OrderNumber=820003"), @"User_ShippingAdvice_Operate_Dialog\.aspx\?id=\d+").Value;

@@ -192,7 +192,9 @@ public class StorefrontTests(Site site)
 		var b = Member("j103user");
 		Assert.Contains("J103团购", b.Get("groupbuy.aspx?id=" + id));
 		Assert.Equal("团购进行中", b.Get($"groupbuy.aspx?id={id}&act=groupstatus"));
-		Assert.Contains("团购下单", b.Get($"groupbuystep.aspx?id={id}&count=2"));
+		var form = b.Get($"groupbuystep.aspx?id={id}&count=2");
+		Assert.Contains("团购下单", form);
+		Assert.Contains("name=\"rsex\" value=\"1\" checked=\"checked\" />先生", form);	// the orders' code for 先生
 		Assert.Contains("上门自提", b.Get($"groupbuystep.aspx?act=delivery&id=0&gid={id}"));
 		Assert.Contains("5598.00 + 0", b.Get($"groupbuystep.aspx?act=groupbuypayment&gid={id}&count=2&dll=Self&query="));
 		(string, string)[] order = [("act", "save"), ("count", "2"), ("issame", "1"), ("receiver", "J103收货人"), ("rsex", "0"), ("addr", "北京"), ("delivery", "Self"), ("freight", "0"), ("paymethod", "Tenpay")];

@@ -33,7 +33,7 @@
 		<table border="1" cellspacing="0">
 			<tr><th>序号</th><th>商品</th><th>单价</th><th>数量</th><th>积分</th></tr>
 			<asp:Repeater ID="rpProductList" runat="server">
-				<ItemTemplate><tr><td><%# Eval("RowIndex") %></td><td><a href="../product.aspx?id=<%# Eval("ProductID") %>"><%# Eval("Name") %></a></td><td><%# Eval("MemberPrice") %></td><td><%# Eval("Count") %></td><td><%# Eval("Score") %></td></tr></ItemTemplate>
+				<ItemTemplate><tr><td><%# Eval("RowIndex") %></td><td><a href="../product.aspx?id=<%# Eval("ProductID") %>"><%# Eval("Name") %></a></td><td><%# Eval("OrderPrice") %></td><td><%# Eval("Count") %></td><td><%# Eval("Score") %></td></tr></ItemTemplate>
 			</asp:Repeater>
 		</table>
 		<h4>收货人</h4>
