@@ -40,7 +40,7 @@ public class StorefrontAccountTests(Site site)
 		var b = site.NewBrowser();
 		b.Get("register.aspx");
 		b.Submit("regForm", ("txtUID", "j104user"), ("txtEmail", "j104@example.com"), ("txtPass01", "secret1"));
-		Func<List<string>> stock = () => site.Sql("SELECT Store FROM Web_TrueProduct WHERE ProductID IN (2, 5) ORDER BY ProductID");
+		Func<List<string>> stock = () => site.Sql("SELECT Storage FROM Web_Product WHERE ID IN (2, 5) ORDER BY ID").Concat(site.Sql("SELECT Store FROM Web_TrueProduct WHERE ProductID IN (2, 5) ORDER BY ProductID")).ToList();
 		var before = stock();
 		b.Get("cart.aspx?act=buy&id=2&count=1");
 		b.Get("cart.aspx?act=buy&id=5&count=1");
@@ -58,7 +58,7 @@ public class StorefrontAccountTests(Site site)
 		string number = Regex.Match(url, @"orderid=(\d+)").Groups[1].Value;
 		Assert.Equal(new[] { "Self|TenpayNew|张三|J104" }, site.Sql($"SELECT Delivery + '|' + Payment + '|' + ReceiveName + '|' + Remark FROM Web_Order WHERE Number = '{number}'"));
 		Assert.Equal(new[] { "3896.00", "386" }, site.Sql($"SELECT Price FROM Web_Order WHERE Number = '{number}'").Concat(site.Sql($"SELECT Score FROM Web_Order WHERE Number = '{number}'")));	// 积分 299 + 3 × 29
-		Assert.Equal(new[] { int.Parse(before[0]) - 1 + "", int.Parse(before[1]) - 3 + "" }, stock());
+		Assert.Equal(new[] { int.Parse(before[0]) - 1 + "", int.Parse(before[1]) - 3 + "", before[2], before[3] }, stock());	// the shop's stock now, the goods' stock when shipped (J40)
 		Assert.Empty(site.Sql("SELECT id FROM Web_Cart WHERE username = 'j104user'"));
 
 		// the Tenpay form: amount in fen, signed with the key of the payment's settings

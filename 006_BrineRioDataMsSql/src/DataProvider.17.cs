@@ -540,7 +540,7 @@ namespace BrineRio.Data.MsSql
                 strSql = "UPDATE "+BaseConfigs.GetTablePrefix +"Product SET Storage = Storage - " + dtCart.Rows[i]["Count"].ToString() + " WHERE ID = " + dtCart.Rows[i]["productid"].ToString();
                 DbHelper.ExecuteNonQuery(strSql);
                 //日志
-                InsertStockLog(new StockLog("", int.Parse(dtCart.Rows[i]["Count"].ToString()), DateTime.Now, 0, (int)APP.StockType.OUTSTOCK, int.Parse(dtCart.Rows[i]["productid"].ToString()), "", username) { TrueProductId = dtCart.Rows[i]["trueproductid"] == DBNull.Value ? 0 : Convert.ToInt32(dtCart.Rows[i]["trueproductid"]) });//扣货品库存，商品库存随后按货品库存之和重算
+                InsertStockLog(new StockLog("", int.Parse(dtCart.Rows[i]["Count"].ToString()), DateTime.Now, 0, (int)APP.StockType.OUTSTOCK, int.Parse(dtCart.Rows[i]["productid"].ToString()), "", username));
             }
             
             return 1;

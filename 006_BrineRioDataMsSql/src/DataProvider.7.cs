@@ -162,7 +162,9 @@ namespace BrineRio.Data.MsSql
             {
                 strSql += "UPDATE Web_TrueProduct SET Store=Store+" + info.Count + " WHERE ID=" + info.TrueProductId + ";";
             }
-            strSql += "UPDATE Web_Product SET Storage=(SELECT ISNULL(SUM(Store),0) FROM Web_TrueProduct WHERE ProductID=" + info.ProductID + ") WHERE id=" + info.ProductID + ";";
+            //下单时（没有货品）只记日志：商品库存已在下单时扣去，货品库存在发货时扣
+            if (info.TrueProductId != 0)
+                strSql += "UPDATE Web_Product SET Storage=(SELECT ISNULL(SUM(Store),0) FROM Web_TrueProduct WHERE ProductID=" + info.ProductID + ") WHERE id=" + info.ProductID + ";";
             strSql = strSql + "SELECT Storage FROM Web_Product WHERE id=" + info.ProductID;
             return int.Parse(DbHelper.ExecuteString(strSql));
         }
