@@ -264,6 +264,7 @@ public class AdminCatalogueTests(Site site)
 		Assert.Contains("批量乙", b.Html);
 		Assert.Contains("操作成功", b.Post("btnEdit", ("GridViewProduct$ctl02$销售价", "77"), ("GridViewProduct$ctl03$销售价", "77")));
 		Assert.Equal("77,77", string.Join(",", site.Sql($"SELECT CAST(MemberPrice AS int) FROM Web_Product WHERE ID IN ({ids[0]}, {ids[1]})")));
+		Assert.Equal("77,77", string.Join(",", site.Sql($"SELECT CAST(Price AS int) FROM Web_TrueProduct WHERE ProductID IN ({ids[0]}, {ids[1]})")));
 	}
 
 	[Fact]

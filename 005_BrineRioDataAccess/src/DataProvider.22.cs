@@ -292,11 +292,12 @@ namespace BrineRio.Data.Access
         }
 
         /// <summary>
-        /// 批量修改：setSql 为页面拼好的 "列='值',..."
+        /// 批量修改：setSql 为页面拼好的 "列='值',..."；无规格商品的默认货品随之取商品的销售价、市场价、重量（同 UpdateTrueProduct）
         /// </summary>
         public void EditProductByMulti(string setSql, string ids)
         {
             DbHelper.ExecuteNonQuery("UPDATE Web_Product SET " + setSql + " WHERE ID IN (" + NumList(ids) + ")");
+            DbHelper.ExecuteNonQuery("UPDATE Web_TrueProduct AS T INNER JOIN Web_Product AS P ON P.ID = T.ProductID SET T.Price = P.MemberPrice, T.MarketPrice = P.MarketPrice, T.Weight = P.Weight, T.LastModify = Now() WHERE P.ID IN (" + NumList(ids) + ") AND (T.PdtSpec IS NULL OR T.PdtSpec = '')");
         }
 
         /// <summary>

@@ -260,11 +260,12 @@ namespace BrineRio.Data.MsSql
         }
 
         /// <summary>
-        /// 批量修改：setSql 为页面拼好的 "列='值',..."
+        /// 批量修改：setSql 为页面拼好的 "列='值',..."；无规格商品的默认货品随之取商品的销售价、市场价、重量（同 UpdateTrueProduct）
         /// </summary>
         public virtual void EditProductByMulti(string setSql, string ids)
         {
             DbHelper.ExecuteNonQuery("UPDATE Web_Product SET " + setSql + " WHERE ID IN (" + NumList(ids) + ")");
+            DbHelper.ExecuteNonQuery("UPDATE T SET Price = P.MemberPrice, MarketPrice = P.MarketPrice, Weight = P.Weight, LastModify = GETDATE() FROM Web_TrueProduct T INNER JOIN Web_Product P ON P.ID = T.ProductID WHERE P.ID IN (" + NumList(ids) + ") AND ISNULL(T.PdtSpec, '') = ''");
         }
 
         /// <summary>
