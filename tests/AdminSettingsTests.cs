@@ -269,6 +269,7 @@ public class AdminSettingsTests(Site site)
 		b.Get("weblogin/Tool_Kft_CreateCode.aspx");
 		b.Post("btnReg");
 		Assert.Contains("kft.js", WebFile("weblogin/js/kftcode.js"));
+		Assert.Equal(5, Regex.Matches(WebFile("weblogin/js/kftcode.js"), @"http[^'()]+?\.(css|gif|js)\b").Count(m => new HttpClient().GetAsync(m.Value).Result.IsSuccessStatusCode));
 		Assert.Contains("weblogin/js/kftcode.js", b.Get("weblogin/Tool_Kft_CreateCode.aspx"));
 		var shop = site.NewBrowser();
 		Assert.Contains("kf.web08.net/kf.php?arg=shop88&style=3", shop.Get("index.aspx"));
