@@ -99,11 +99,11 @@ namespace BrineRio.Common
 		/// 带 page=P 时改为 html/xxx/xxx-N_page-P.html；id 为当前页数据编号，
 		/// 用于只带 page 参数的翻页连接。只换 kinds 里的页面（一键发布写出静态页的那些），
 		/// 其它页面（商品评论、到货通知、团购等）不发布，保留 .aspx 地址；伪静态模式传 \w+，全部换。
-		/// 发布时 geturl 从发布请求 xxx_module.aspx?adminact=module 取地址，带其它参数（排序）的连接改回动态页 xxx.aspx?参数&amp;id=N
+		/// 发布时 geturl 从发布请求 xxx_module.aspx?adminact=module 取地址，翻页连接换成静态页，带其它参数（排序）的连接改回动态页 xxx.aspx?参数&amp;id=N
 		/// </summary>
 		public static string ChangeUrl(string builder, string id, string kinds = "product|category|list|brand|article|articlelist|help|helplist|act|guide|snatch|notice")
 		{
-			builder = Regex.Replace(builder, @"(\w+)_module\.aspx\?adminact=module&(?:amp;)?(\w+=\w*)", "$1.aspx?$2&id=" + id, RegexOptions.IgnoreCase);
+			builder = Regex.Replace(builder, @"(\w+)_module\.aspx\?adminact=module&(?:amp;)?(\w+)=(\w*)", m => m.Groups[1].Value + ".aspx?" + (m.Groups[2].Value.ToLower() == "page" ? "id=" + id + "&page=" + m.Groups[3].Value : m.Groups[2].Value + "=" + m.Groups[3].Value + "&id=" + id), RegexOptions.IgnoreCase);
 			builder = Regex.Replace(builder, @"\b(" + kinds + @")\.aspx\?id=(\d+)(?:&(?:amp;)?page=(\d+))?", m => HtmlUrl(m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value), RegexOptions.IgnoreCase);
 			return Regex.Replace(builder, @"\b(" + kinds + @")\.aspx\?page=(\d+)", m => HtmlUrl(m.Groups[1].Value, id, m.Groups[2].Value), RegexOptions.IgnoreCase);
 		}
