@@ -194,6 +194,8 @@ public class AdminSettingsTests(Site site)
 		Assert.Contains("测试帮助甲改", page);
 		Assert.Contains("七天内可退换", page);
 		Assert.Contains("测试帮助乙", site.NewBrowser().Get("help.aspx?id=" + c));
+		foreach (var editing in new[] { "System_Help_Operate", "System_Notice_Operate", "Email_EmailContent_Operate", "Email_GroupSend_Operate", "System_Config_Operate", "Tool_PageHelp_Manage" })
+			Assert.Contains("src=\"editor/fckeditor.js\"", b.Get($"weblogin/{editing}.aspx"));	// the editor that the page's script creates
 	}
 
 	/// <summary>J30: links, notices and hot keywords; the shop lists the notices.</summary>

@@ -6,6 +6,7 @@
 <head>
 	<meta charset="utf-8" />
 	<title>邮件内容</title>
+	<script type="text/javascript" src="editor/fckeditor.js"></script>
 </head>
 <body style="font-size:12px">
 	<form id="form1" runat="server">

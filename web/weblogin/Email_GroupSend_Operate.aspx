@@ -7,6 +7,7 @@
 <head id="Head1" runat="server">
 	<meta charset="utf-8" />
 	<title>邮件群发</title>
+	<script type="text/javascript" src="editor/fckeditor.js"></script>
 </head>
 <body style="font-size:12px">
 	<form id="form1" runat="server">

@@ -7,6 +7,7 @@
 	<meta charset="utf-8" />
 	<title>网站设置</title>
 	<script type="text/javascript">function change_option(n) { }</script>
+	<script type="text/javascript" src="editor/fckeditor.js"></script>
 </head>
 <body style="font-size:12px">
 	<form id="form1" runat="server" enctype="multipart/form-data">

@@ -9,6 +9,7 @@
 <head>
 	<meta charset="utf-8" />
 	<title>页面帮助管理</title>
+	<script type="text/javascript" src="editor/fckeditor.js"></script>
 </head>
 <body style="font-size:12px">
 	<form id="frmMain" runat="server">
