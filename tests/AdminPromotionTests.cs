@@ -262,7 +262,7 @@ public class AdminPromotionTests(Site site)
 		var b = Page("Promotions_WholeSale_Operate.aspx");
 		Assert.Contains("请输入名称", b.Html);
 		string Tier(string button, params (string, string)[] values) { b.Post(null, ("__EVENTTARGET", "btnAdd")); return b.Post(button, values); }
-		Tier("btnSetPriceSingle", ("txtCountSingle", "10"), ("txtDisCountSingle", "90"));
+		Tier("btnSetPriceSingle", ("txtCountSingle", "10"), ("txtDisCountSingle", "92.5"));	// a discount with decimals
 		Tier("btnSetPriceSingle", ("txtCountSingle", "20"), ("txtDisCountSingle", "80"));
 		b.Post("btnAddSubmit", ("txtName", "J63批发甲"), ("cblUserGroup_disable$0", "on"), ("slbProduct_hid01", "2,5"), ("txtContent", "满10件九折"));
 		b.Get("weblogin/Promotions_WholeSale_Operate.aspx");
@@ -277,7 +277,7 @@ public class AdminPromotionTests(Site site)
 		b.Post("btnSetPriceSingle", ("txtCountSingle", "30"), ("txtDisCountSingle", "70"));
 		b.Post("btnAddSubmit", ("txtName", "J63批发甲改"));
 		Assert.Equal(new[] { "10", "30" }, site.Sql($"SELECT [Count] FROM Web_WholeSaleProject WHERE WholeSaleID = {w} ORDER BY [Count]"));
-		b.Get("weblogin/Promotions_WholeSale_Manage.aspx");
+		Assert.Matches("J63批发甲改</td><td>\\s*按商品\\s*</td><td>[^<&]+</td>", b.Get("weblogin/Promotions_WholeSale_Manage.aspx"));	// its member group
 		Assert.DoesNotContain("J63批发甲改", b.Post("btnSearch", ("ddlUserGroup", "2")));
 		Click(b, "btnDel", w2);
 		Assert.Empty(site.Sql($"SELECT ID FROM Web_WholeSale WHERE ID = {w2}"));

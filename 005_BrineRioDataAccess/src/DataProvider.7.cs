@@ -473,7 +473,7 @@ namespace BrineRio.Data.Access
                                 }
                                 if (row["Count"] == System.DBNull.Value) SQL += " NULL, ";
                                 else SQL += " " + Convert.ToInt32(row["Count"].ToString()) + ", ";
-                                SQL += " " + Convert.ToInt32(row["DisCount"].ToString()) + " ";
+                                SQL += " " + Convert.ToDecimal(row["DisCount"].ToString()) + " ";
                                 SQL += " ) ";
                                 break;
                             case "UPD":

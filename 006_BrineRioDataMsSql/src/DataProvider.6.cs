@@ -486,7 +486,7 @@ namespace BrineRio.Data.MsSql {
 
 
 
-                                sql += " " + Convert.ToInt32(dr["DisCount"].ToString()) + " ";
+                                sql += " " + Convert.ToDecimal(dr["DisCount"].ToString()) + " ";
 
                                 sql += " ) ";
                                

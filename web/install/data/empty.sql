@@ -1574,8 +1574,7 @@ CREATE TABLE [dbo].[Web_WholeSale] (
 	[Description] nvarchar(1000) NULL,
 	[IsAct] int NULL DEFAULT (0),
 	[IsSingle] int NULL DEFAULT (0),
-	[Name] nvarchar(200) NULL,
-	[UserGroupList] nvarchar(1000) NULL
+	[Name] nvarchar(200) NULL
 ) 
 CREATE TABLE [dbo].[Web_WholeSaleProduct] (
 	[ProductID] int NULL DEFAULT (0),
