@@ -157,6 +157,7 @@ public class AdminTemplateTests(Site site)
 		b.Get("weblogin/Template_Style_Manage.aspx");
 		Click(b, "btnDel", ("CheckedIDS", "NS|a8s69"));
 		Assert.False(File.Exists(Tpl("style/NS/a8s69.html")));
+		Assert.Single(Regex.Matches(b.Get("weblogin/Template_Style_Manage.aspx"), "<td>login</td>"));	// style/PUB and style/pub are one folder
 	}
 
 	/// <summary>J70: a picture category, a template picture, a product picture and its thumbnails for a new size, then cleared.</summary>

@@ -43,6 +43,7 @@ namespace BrineRio.Admin
 
                 for (int j = 0; j < Styledir.Length; j++)
                 {
+                    if ((Styledir[j].Attributes & FileAttributes.ReparsePoint) != 0) continue;   //大小写不同的同名连接（如 PUB -> pub）只列一次
                     FileSystemInfo[] TplFiles = Styledir[j].GetFileSystemInfos();
                     for (int i = 0; i < TplFiles.Length; i++)
                     {
@@ -142,6 +143,7 @@ namespace BrineRio.Admin
 
                     for (int j = 0; j < Styledir.Length; j++)
                     {
+                        if ((Styledir[j].Attributes & FileAttributes.ReparsePoint) != 0) continue;   //大小写不同的同名连接（如 PUB -> pub）只列一次
                         FileSystemInfo[] TplFiles = Styledir[j].GetFileSystemInfos();
                         for (int i = 0; i < TplFiles.Length; i++)
                         {
