@@ -282,9 +282,10 @@ public class StorefrontTests(Site site)
 		var b = Visitor();
 		b.Get("Product.aspx?adminact=module");
 		b.Get("Category.aspx?adminact=module");
-		Assert.Contains("J110商品", File.ReadAllText(Path.Combine(site.Web, $"html/product/product-{id}.html")));
-		Assert.Contains($"\"/productreview.aspx?id={id}\"", File.ReadAllText(Path.Combine(site.Web, $"html/product/product-{id}.html")));
-		Assert.Contains("<a href='/index.aspx'><img", File.ReadAllText(Path.Combine(site.Web, $"html/product/product-{id}.html")));	// the logo's link, from html/product/
+		var published = File.ReadAllText(Path.Combine(site.Web, $"html/product/product-{id}.html"));
+		Assert.Contains("J110商品", published);
+		Assert.Contains($"\"/productreview.aspx?id={id}\"", published);
+		Assert.Contains("<a href='/index.aspx'><img", published);	// the logo's link, from html/product/
 		Assert.Contains("/html/product/product-", File.ReadAllText(Path.Combine(site.Web, "html/category/category-1.html")));
 		Assert.Contains("/category.aspx?sort=price&id=1\"", File.ReadAllText(Path.Combine(site.Web, "html/category/category-1.html")));	// sorting on the shop
 		Assert.Equal("0", Q($"SELECT COUNT(*) FROM web_html WHERE isover = 0 AND Name IN ('Product', 'Category')"));
