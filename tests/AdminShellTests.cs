@@ -18,7 +18,7 @@ public class AdminShellTests(Site site)
 		Assert.NotEmpty(site.Sql("SELECT ID FROM Web_AdminLog WHERE Type = 'Login' AND AdminID = 1"));
 	}
 
-	/// <summary>J3: the frame with its menu and top bar; a visitor without login is sent back to the login page.</summary>
+	/// <summary>J3: the frame with its menu, whose every entry opens a page, and top bar; a visitor without login is sent back to the login page.</summary>
 	[Fact]
 	public void BackOfficeFrame()
 	{
@@ -28,6 +28,12 @@ public class AdminShellTests(Site site)
 		var top = b.Get("weblogin/top.aspx");
 		Assert.Contains(Site.AdminName, top);
 		Assert.Contains("BrineRio8.0", top);
+		// every menu entry opens a page: no error, no chart data feed
+		foreach (var link in System.Text.RegularExpressions.Regex.Matches(b.Get("weblogin/index.aspx"), "href=\"([^\"#]+)\" target=\"main\"").Select(m => m.Groups[1].Value).ToList())
+		{
+			var page = b.Get("weblogin/" + link);
+			Assert.False(page.Contains("出错了") || page.TrimStart().StartsWith('{'), link);
+		}
 	}
 
 	/// <summary>J4: shortcuts chosen on the desktop page appear in the top bar; a password change needs the old one.</summary>

@@ -101,12 +101,10 @@
 			<a href="Report_Member_Count.aspx" target="main">会员统计</a>
 			<a href="Report_Member_Manage.aspx" target="main">会员报表</a>
 			<a href="Report_Order_Count.aspx" target="main">订单统计</a>
-			<a href="Report_Order_Manage.aspx" target="main">订单报表</a>
 			<a href="Report_Payment_Count.aspx" target="main">支付方式统计</a>
 			<a href="Report_Product_Count.aspx" target="main">商品统计</a>
 			<a href="Report_Product_Manage.aspx" target="main">商品报表</a>
 			<a href="Report_Sale_Count.aspx" target="main">销售统计</a>
-			<a href="Report_Sale_Date.aspx" target="main">销售日期统计</a>
 			<a href="Report_Sale_Manage.aspx" target="main">销售报表</a>
 		</div>
 		<h4 onclick="var d=this.nextSibling.nextSibling;d.style.display=d.style.display=='none'?'':'none'">系统设置</h4>
