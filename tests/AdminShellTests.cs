@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace BrineRio.Tests;
@@ -29,10 +30,10 @@ public class AdminShellTests(Site site)
 		Assert.Contains(Site.AdminName, top);
 		Assert.Contains("BrineRio8.0", top);
 		// every menu entry opens a page: no error, no chart data feed
-		foreach (var link in System.Text.RegularExpressions.Regex.Matches(b.Get("weblogin/index.aspx"), "href=\"([^\"#]+)\" target=\"main\"").Select(m => m.Groups[1].Value).ToList())
+		foreach (Match link in Regex.Matches(b.Get("weblogin/index.aspx"), "href=\"([^\"#]+)\" target=\"main\""))
 		{
-			var page = b.Get("weblogin/" + link);
-			Assert.False(page.Contains("出错了") || page.TrimStart().StartsWith('{'), link);
+			var page = b.Get("weblogin/" + link.Groups[1].Value);
+			Assert.False(page.Contains("出错了") || page.TrimStart().StartsWith('{'), link.Groups[1].Value);
 		}
 	}
 
