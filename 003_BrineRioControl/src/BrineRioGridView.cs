@@ -200,6 +200,19 @@ namespace BrineRio.Control
             }
         }
 
+        private DataView GetSortedCache()
+        {
+            DataView view = GetCache();
+            try
+            {
+                view.Sort = this.ViewState["CacheSort"].ToString();
+            }
+            catch
+            {
+            }
+            return view;
+        }
+
         /// <summary>
         /// 渲染GridView
         /// </summary>
@@ -337,7 +350,7 @@ namespace BrineRio.Control
             {
                 if (id == dataview[i]["ID"].ToString())
                 {
-                    if (direct == "down")
+                    if (direct == "down" && i + 1 < dataview.Count)
                     {
                         string tempstrdown = string.Empty;
                         string tempstrup = string.Empty;
@@ -356,7 +369,7 @@ namespace BrineRio.Control
                         changestr=drv1["id"].ToString() + "," + tempstrup + "," + drv2["id"].ToString() + "," + tempstrdown;
 
                     }
-                    else if (direct == "up")
+                    else if (direct == "up" && i > 0)
                     {
                         string tempstrdown = string.Empty;
                         string tempstrup = string.Empty;
@@ -413,7 +426,7 @@ namespace BrineRio.Control
             this.PageIndex = e.NewPageIndex;
 
             this.ViewState["PageIndex"] = e.NewPageIndex;
-            DataView SortDataView = GetCache();
+            DataView SortDataView = GetSortedCache();
 
             if (SortDataView != null)
             {
@@ -438,6 +451,7 @@ namespace BrineRio.Control
             DataView dv = (DataView)this.DataSource;
           
             this.ViewState["CacheData"] = dv.Table;
+            this.ViewState["CacheSort"] = dv.Sort;
         }
 
         private void BrineRioGridView_Sorting(object sender, System.Web.UI.WebControls.GridViewSortEventArgs e)
@@ -546,7 +560,9 @@ namespace BrineRio.Control
                     if (this.MultiEditMode == true)
                     {
                         //获取绑定控件的数据源，从而准高每行每列的绑定数据
-                        DataView dataSource = (DataView)this.DataSource;
+                        DataView dataSource = (DataView)this.DataSource ?? GetSortedCache();
+                        //当前行在视图中对应的数据
+                        DataRowView rowData = dataSource[this.PageIndex * this.PageSize + e.Row.RowIndex];
                         //清除绑定列
                         e.Row.Controls.Clear();
 
@@ -570,7 +586,7 @@ namespace BrineRio.Control
                                 {
                                     HiddenField hidid = new HiddenField();
                                     hidid.ID = "HiddenID";
-                                    hidid.Value = dataSource.Table.Rows[e.Row.RowIndex]["id"].ToString();
+                                    hidid.Value = rowData["id"].ToString();
                                     //添加文本框到单元格中
                                     tc.Controls.Add(hidid);
                                 }
@@ -587,7 +603,7 @@ namespace BrineRio.Control
                                 {
                                     if (columnname.ToLower().IndexOf("图片预览") != -1)
                                     {
-                                        LiteralControl lt = new LiteralControl("<div style='width:60px'><img src=\"images/icon-viewpic.gif\" onMouseOver=\"javascript:ddrivetip('<img src=../" + GetTmpImg(dataSource.Table.Rows[e.Row.RowIndex][i].ToString()) + ">','#ffffff',100)\" onMouseOut=\"hideddrivetip()\" /></div>");
+                                        LiteralControl lt = new LiteralControl("<div style='width:60px'><img src=\"images/icon-viewpic.gif\" onMouseOver=\"javascript:ddrivetip('<img src=../" + GetTmpImg(rowData[i].ToString()) + ">','#ffffff',100)\" onMouseOut=\"hideddrivetip()\" /></div>");
                                         tc.Controls.Add(lt);
                                     }
                                     else
@@ -595,13 +611,13 @@ namespace BrineRio.Control
                                         Label lbl = new Label();
                                         if (columnname.ToLower() == "名称")
                                         {
-                                            string productName = HttpUtility.HtmlEncode(dataSource.Table.Rows[e.Row.RowIndex][i].ToString());
-                                            string productId = HttpUtility.HtmlEncode(HttpUtility.UrlEncode(dataSource.Table.Rows[e.Row.RowIndex]["id"].ToString()));
+                                            string productName = HttpUtility.HtmlEncode(rowData[i].ToString());
+                                            string productId = HttpUtility.HtmlEncode(HttpUtility.UrlEncode(rowData["id"].ToString()));
                                             lbl.Text = "<a href=\"../product.aspx?id=" + productId + "\" title=\"" + productName + "\" target=\"_blank\">" + productName + "</a>";
                                         }
                                         else
                                         {
-                                            lbl.Text = HttpUtility.HtmlEncode(dataSource.Table.Rows[e.Row.RowIndex][i].ToString().ToString());
+                                            lbl.Text = HttpUtility.HtmlEncode(rowData[i].ToString().ToString());
                                         }
                                         
                                         lbl.ID = columnname;
@@ -612,7 +628,7 @@ namespace BrineRio.Control
                                 {
                                     TextBox tb = new TextBox();
                                     tb.ID = columnname;
-                                    tb.Text = HttpUtility.HtmlEncode(dataSource.Table.Rows[e.Row.RowIndex][i].ToString().ToString());
+                                    tb.Text = rowData[i].ToString().ToString();
                                     tb.Width = 80;
                                     tc.Controls.Add(tb);
                                     if (columnname.ToLower().IndexOf("商品图片") != -1)
@@ -641,7 +657,7 @@ namespace BrineRio.Control
                                 //循环检查绑定是否正确
                                 for (int d = 0; d < drop.Items.Count; d++)
                                 {
-                                    if (drop.Items[d].Value.Trim() == dataSource.Table.Rows[e.Row.RowIndex][i].ToString().Trim())
+                                    if (drop.Items[d].Value.Trim() == rowData[i].ToString().Trim())
                                     {
                                         selectindex = d;
                                     }
