@@ -20,6 +20,11 @@ namespace BrineRio.Control
 		/// </summary>
 		private HiddenField _ThisHidden01 = new HiddenField();
 
+		/// <summary>
+		/// 是否已读取回发的值或已设置值
+		/// </summary>
+		private bool _ValueLoaded = false;
+
 
 		/// <summary>
 		/// 初始化ImageBox类
@@ -62,10 +67,15 @@ namespace BrineRio.Control
             get
             {
                 string ss = "";
-				if(this.Page.IsPostBack)
+				if(this.Page.IsPostBack && !_ValueLoaded)
 				{
-					ss = System.Web.HttpContext.Current.Request.Form[this.ID + "_hid01"].ToString();
-					_ThisHidden01.Value = ss;
+					string posted = System.Web.HttpContext.Current.Request.Form[this.ID + "_hid01"];
+					if (posted != null)
+					{
+						_ThisHidden01.Value = posted;
+					}
+					_ValueLoaded = true;
+					ss = _ThisHidden01.Value;
 				}
                 else
                 {
@@ -77,6 +87,7 @@ namespace BrineRio.Control
 			set
 			{
 				_ThisHidden01.Value = value;
+				_ValueLoaded = true;
 			}
 		}
 
