@@ -106,7 +106,7 @@ namespace BrineRio.Control
                 try
                 {
                     string pagename = BrineRio.Common.utils.GetWebPageName();
-                    CacheName = "TableCache_" + pagename + "_" + this.ID + "_" + TableName;
+                    CacheName = "TableCache_" + pagename;
                 }
                 catch
                 {
@@ -292,7 +292,7 @@ namespace BrineRio.Control
             {
                 if (id == dv[i]["ID"].ToString())
                 {
-                    if (direct == "down")
+                    if (direct == "down" && i + 1 < dv.Count)
                     {
                         string orderid, orderid2;
                         orderid = string.Empty;
@@ -306,7 +306,7 @@ namespace BrineRio.Control
 
                         changestr = dr1["id"].ToString() + "," + orderid2 + "," + dr2["id"].ToString() + "," + orderid;
                     }
-                    else if (direct == "up")
+                    else if (direct == "up" && i > 0)
                     {
                         string orderid, orderid2;
                         orderid = string.Empty;
@@ -529,7 +529,7 @@ namespace BrineRio.Control
                 {
                     if (MultiEditMode)
                     {
-                        DataView dv = (DataView)DataSource;
+                        DataView dv = DataSource != null ? (DataView)DataSource : GetCache();
                         e.Row.Controls.Clear();
                         for (int j = 0; j < dv.Table.Columns.Count; j++)
                         {
@@ -557,7 +557,7 @@ namespace BrineRio.Control
 
                                     if ((DataBindFieldName.ToLower().IndexOf("图片预览") != -1))
                                     {
-                                        LiteralControl pic = new LiteralControl("<div style='width:60px'><img src=\"images/icon-viewpic.gif\" onMouseOver=\"javascript:ddrivetip('<img src=../" + GetTmpImg(dv.Table.Rows[e.Row.RowIndex][j].ToString()) + ">','#ffffff',100)\" onMouseOut=\"hideddrivetip()\" /></div>");
+                                        LiteralControl pic = new LiteralControl("<div style='width:60px'><img src=\"images/icon-viewpic.gif\" onMouseOver=\"javascript:ddrivetip('<img src=&quot;../" + EncodeTipPath(GetTmpImg(dv.Table.Rows[e.Row.RowIndex][j].ToString())) + "&quot;>','#ffffff',100)\" onMouseOut=\"hideddrivetip()\" /></div>");
                                         lt.Controls.Add(pic);
                                     }
                                     else
@@ -566,7 +566,7 @@ namespace BrineRio.Control
                                         if (DataBindFieldName.ToLower() == "名称")
                                         {
                                             tbx.Width = 150;
-                                            tbx.Text = "<a href='../product.aspx?id=" + dv.Table.Rows[e.Row.RowIndex]["id"].ToString() + "' title='" + (dv.Table.Rows[e.Row.RowIndex][j].ToString().ToString()) +"' target='_blank'>" + utils.left(dv.Table.Rows[e.Row.RowIndex][j].ToString().ToString(), 12) + "..</a>";
+                                            tbx.Text = "<a href='../product.aspx?id=" + dv.Table.Rows[e.Row.RowIndex]["id"].ToString() + "' title='" + HttpUtility.HtmlEncode(dv.Table.Rows[e.Row.RowIndex][j].ToString().ToString()).Replace("'", "&#39;") +"' target='_blank'>" + HttpUtility.HtmlEncode(utils.left(dv.Table.Rows[e.Row.RowIndex][j].ToString().ToString(), 12)) + "..</a>";
                                         }
                                         else
                                         {
@@ -580,7 +580,7 @@ namespace BrineRio.Control
                                 {
                                     TextBox tbx = new TextBox();
                                     tbx.ID = DataBindFieldName;
-                                    tbx.Text = HttpUtility.HtmlEncode(dv.Table.Rows[e.Row.RowIndex][j].ToString().ToString());
+                                    tbx.Text = dv.Table.Rows[e.Row.RowIndex][j].ToString().ToString();
                                     tbx.Width = 80;
                                     lt.Controls.Add(tbx);
                                     if (DataBindFieldName.ToLower().IndexOf("商品图片") != -1)
@@ -720,6 +720,12 @@ namespace BrineRio.Control
             if (arrImg.Length > 1) return arrImg[0] + "_tmp." + arrImg[1];
             else return arrImg[0];
         }
+
+        private static string EncodeTipPath(string path)
+        {
+            string s = HttpUtility.HtmlEncode(path).Replace("\\", "\\\\").Replace("'", "\\'");
+            return HttpUtility.HtmlAttributeEncode(s);
+        }
         /// <summary>
         /// 选择分页索引改变事件
         /// </summary>
@@ -770,7 +776,9 @@ namespace BrineRio.Control
         {
             get
             {
-                return m_CacheName;
+                if (this.ViewState["CacheKey"] == null)
+                    this.ViewState["CacheKey"] = Guid.NewGuid().ToString("N");
+                return m_CacheName + "_" + this.ID + "_" + this.ViewState["TableName"] + "_" + this.ViewState["CacheKey"].ToString();
             }
             set
             {
