@@ -132,15 +132,17 @@ namespace BrineRio.Control
                     // from the HiddenField itself. It is then copied back into the field so the
                     // next render echoes what the browser sent. This key must stay in step with
                     // the ID set in RenderContents.
-                    s = HttpContext.Current.Request.Form[this.ID + "_hid01"].ToString();
-                    this._ThisHidden01.Value = s;
+                    s = HttpContext.Current.Request.Form[this.ID + "_hid01"];
+                    if (s != null)
+                        this._ThisHidden01.Value = s;
+                    else
+                        s = this._ThisHidden01.Value;
                 }
                 else
                 {
                     s = this._ThisHidden01.Value;
                 }
-                // This null check guards only the non-postback branch, which reads the HiddenField
-                // value.
+                // This null check guards the branches that read the HiddenField value.
                 return s == null ? "" : s;
             }
             set
@@ -166,10 +168,13 @@ namespace BrineRio.Control
                 string s = "";
                 if (this.Page.IsPostBack)
                 {
-                    s = HttpContext.Current.Request.Form[this.ID + "_hid02"].ToString();
+                    s = HttpContext.Current.Request.Form[this.ID + "_hid02"];
                     // The posted category is copied back into the hidden field, so it is rendered
                     // again and stays selected across postbacks.
-                    this._ThisHidden02.Value = s;
+                    if (s != null)
+                        this._ThisHidden02.Value = s;
+                    else
+                        s = this._ThisHidden02.Value;
                 }
                 else
                 {
@@ -212,10 +217,13 @@ namespace BrineRio.Control
                 string str;
                 if (this.Page.IsPostBack)
                 {
-                    s = HttpContext.Current.Request.Form[this.ID + "_hid04"].ToString();
+                    s = HttpContext.Current.Request.Form[this.ID + "_hid04"];
                     // The category data travels through the page in this hidden field instead of
                     // view state. It is read back from the post on each request.
-                    this._ThisHidden04.Value = s;
+                    if (s != null)
+                        this._ThisHidden04.Value = s;
+                    else
+                        s = this._ThisHidden04.Value;
                 }
                 else
                 {
@@ -300,10 +308,13 @@ namespace BrineRio.Control
                 string str;
                 if (this.Page.IsPostBack)
                 {
-                    s = HttpContext.Current.Request.Form[this.ID + "_hid03"].ToString();
+                    s = HttpContext.Current.Request.Form[this.ID + "_hid03"];
                     // The item data round-trips the same way as the category data, so the client
                     // script can rebuild the left list when the category changes.
-                    this._ThisHidden03.Value = s;
+                    if (s != null)
+                        this._ThisHidden03.Value = s;
+                    else
+                        s = this._ThisHidden03.Value;
                 }
                 else
                 {
