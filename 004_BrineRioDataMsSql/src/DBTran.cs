@@ -29,6 +29,7 @@ namespace BrineRio.Data.MsSql
     {
       if (dbtr == null)
       {
+        if (conn.State != ConnectionState.Open) conn.Open();
         dbtr = conn.BeginTransaction();
       }
     }
@@ -37,6 +38,9 @@ namespace BrineRio.Data.MsSql
       if (dbtr != null)
       {
         dbtr.Rollback();
+        dbtr.Dispose();
+        dbtr = null;
+        conn.Close();
       }
     }
     public void Commit()
@@ -44,6 +48,9 @@ namespace BrineRio.Data.MsSql
       if (dbtr != null)
       {
         dbtr.Commit();
+        dbtr.Dispose();
+        dbtr = null;
+        conn.Close();
       }
     }
     public DataTable GetTable(string sql)
@@ -52,6 +59,7 @@ namespace BrineRio.Data.MsSql
       {
         if (dbtr == null)
         {
+          if (conn.State != ConnectionState.Open) conn.Open();
           dbtr = conn.BeginTransaction();
         }
         DbCommand dbComd = db.GetSqlStringCommand(sql);
@@ -70,6 +78,7 @@ namespace BrineRio.Data.MsSql
       {
         if (dbtr == null)
         {
+          if (conn.State != ConnectionState.Open) conn.Open();
           dbtr = conn.BeginTransaction();
         }
         DbCommand dbComd = db.GetSqlStringCommand(sql);
@@ -103,6 +112,7 @@ namespace BrineRio.Data.MsSql
       {
         if (dbtr == null)
         {
+          if (conn.State != ConnectionState.Open) conn.Open();
           dbtr = conn.BeginTransaction();
         }
         DbCommand dbComd = db.GetSqlStringCommand(strsql);
@@ -127,6 +137,7 @@ namespace BrineRio.Data.MsSql
       {
         if (dbtr == null)
         {
+          if (conn.State != ConnectionState.Open) conn.Open();
           dbtr = conn.BeginTransaction();
         }
         DbCommand dbComd = db.GetSqlStringCommand(strsql);
