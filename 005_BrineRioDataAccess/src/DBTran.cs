@@ -9,7 +9,7 @@ namespace BrineRio.Data.Access
     /// 专门用于数据库事务的类
 	/// 主要是支持不同数据库的不同实现，最好直接用SqlClient、OleDb等ADO.NET名称空间进行开发
 	/// </summary>
-	public class DBTran
+	public class DBTran : IDisposable
 	{
         private Database db = null;
         private DbConnection conn = null;
@@ -35,6 +35,23 @@ namespace BrineRio.Data.Access
 		}
 
 		/// <summary>
+		/// 释放事务和连接
+		/// </summary>
+		public void Dispose()
+		{
+			if( dbtr != null)
+			{
+				dbtr.Dispose();
+				dbtr = null;
+			}
+			if( conn != null)
+			{
+				conn.Close();
+			}
+			GC.SuppressFinalize(this);
+		}
+
+		/// <summary>
 		/// 开始一个事务
 		/// </summary>
 		public void BeginTran()
@@ -53,6 +70,9 @@ namespace BrineRio.Data.Access
 			if( dbtr != null)
 			{
 				dbtr.Rollback();
+				dbtr.Dispose();
+				dbtr = null;
+				conn.Close();
 			}
 		}
 
@@ -64,6 +84,9 @@ namespace BrineRio.Data.Access
 			if( dbtr != null)
 			{
 				dbtr.Commit();
+				dbtr.Dispose();
+				dbtr = null;
+				conn.Close();
 			}
 		}
 
