@@ -50,7 +50,7 @@ namespace BrineRio.Data.Access
         #region 删除用户留言
         public int DeleteUserMsg(string ids)
         {
-            string sql = "DELETE FROM Web_UserMsg WHERE [id] IN (" + ids + ")";
+            string sql = "DELETE FROM Web_UserMsg WHERE [id] IN (" + ToSqlIntegerList(ids) + ")";
             return DbHelper.ExecuteNonQuery(sql);
         }
         #endregion
@@ -66,7 +66,7 @@ namespace BrineRio.Data.Access
         #region 根据id返回用户留言
         public DataTable GetUserMsgById(string id)
         {
-            string sql = "SELECT * FROM Web_UserMsg WHERE [id] =" + id;
+            string sql = "SELECT * FROM Web_UserMsg WHERE [id] =" + ToSqlInteger(id);
             return DbHelper.ExecuteDataTable(sql);
         }
         #endregion
@@ -365,7 +365,7 @@ namespace BrineRio.Data.Access
         /// </summary>
         public string GetMenuNameByCode(string categorycode, string code)
         {
-            string strSql = "SELECT [name] FROM Web_Menu WHERE MenuCategoryCode='" + categorycode + "' AND [code]='" + code + "'";
+            string strSql = "SELECT [name] FROM Web_Menu WHERE MenuCategoryCode='" + utils.CheckStr(categorycode) + "' AND [code]='" + utils.CheckStr(code) + "'";
             return DbHelper.ExecuteString(strSql);
         }
         #endregion
@@ -390,7 +390,7 @@ namespace BrineRio.Data.Access
             string strsql = "SELECT * FROM web_Link  WHERE 1=1 ";
             if (txtName != "")
             {
-                strsql += " AND [name] LIKE '%" + txtName + "%'";
+                strsql += " AND [name] LIKE '%" + utils.CheckStr(txtName) + "%'";
             }
             if (ddlLinkTypeId != "2")
             {
@@ -415,13 +415,13 @@ namespace BrineRio.Data.Access
         public int InsertLink(Link info)
         {
             string strsql = "INSERT INTO Web_Link([Name], [Type], [Href], ImgType, [Src],Description,[Remark],OrderID) VALUES ('"
-                               + info.Name + "','"
+                               + utils.CheckStr(info.Name) + "','"
                                + info.Type + "','"
-                               + info.Href + "','"
+                               + utils.CheckStr(info.Href) + "','"
                                + info.ImgType + "','"
-                               + info.Src + "','"
-                               + info.Description + "','"
-                               + info.Remark + "','"
+                               + utils.CheckStr(info.Src) + "','"
+                               + utils.CheckStr(info.Description) + "','"
+                               + utils.CheckStr(info.Remark) + "','"
                                + info.OrderID + "')";
 
             return DbHelper.ExecuteNonQuery(strsql);
@@ -432,9 +432,9 @@ namespace BrineRio.Data.Access
         /// </summary>
         public int EditLink(Link info, string id)
         {
-            string strsql = "UPDATE Web_Link SET [Name] = '" + info.Name + "', [Type] = '" + info.Type +
-                            "',[Href] = '" + info.Href + "', ImgType = '" + info.ImgType + "',[Src] = '" + info.Src +
-                            "',Description = '" + info.Description + "',[Remark] = '" + info.Remark + "',OrderID = '" +
+            string strsql = "UPDATE Web_Link SET [Name] = '" + utils.CheckStr(info.Name) + "', [Type] = '" + info.Type +
+                            "',[Href] = '" + utils.CheckStr(info.Href) + "', ImgType = '" + info.ImgType + "',[Src] = '" + utils.CheckStr(info.Src) +
+                            "',Description = '" + utils.CheckStr(info.Description) + "',[Remark] = '" + utils.CheckStr(info.Remark) + "',OrderID = '" +
                             info.OrderID + "' WHERE [id] = " + id;
 
             return DbHelper.ExecuteNonQuery(strsql);
@@ -504,11 +504,11 @@ namespace BrineRio.Data.Access
                             " FROM web_EmailContent p LEFT JOIN Web_EmailCategory c ON c.[id]=p.EmailCategoryID  WHERE 1=1 ";
             if (txttitle != "")
             {
-                strsql += " AND p.[Title] like '%" + txttitle + "%'";
+                strsql += " AND p.[Title] like '%" + utils.CheckStr(txttitle) + "%'";
             }
             if (ddlcategoryid != "0")
             {
-                strsql += " AND p.EmailCategoryid=" + ddlcategoryid;
+                strsql += " AND p.EmailCategoryid=" + ToSqlInteger(ddlcategoryid);
             }
             strsql += " ORDER BY p.id desc ";
             return DbHelper.ExecuteDataTable(strsql);
@@ -527,9 +527,9 @@ namespace BrineRio.Data.Access
         public int InsertEmailContent(EmailContent info)
         {
             string strsql = "INSERT INTO Web_EmailContent([Title], Description, [Content],EmailCategoryID,IsAct) VALUES ('"
-                               + info.Title + "','"
-                               + info.Description + "','"
-                               + info.Content + "','"                             
+                               + utils.CheckStr(info.Title) + "','"
+                               + utils.CheckStr(info.Description) + "','"
+                               + utils.CheckStr(info.Content) + "','"
                                + info.EmailCategoryID + "','"                              
                                + info.IsAct + "')";
 
@@ -540,9 +540,9 @@ namespace BrineRio.Data.Access
         /// </summary>
         public int EditEmailContent(EmailContent info, string id)
         {
-            string strsql = "UPDATE Web_EmailContent SET [Title] = '" + info.Title 
-                            + "', [Content] = '" + info.Content
-                            + "', Description = '" + info.Description +
+            string strsql = "UPDATE Web_EmailContent SET [Title] = '" + utils.CheckStr(info.Title) 
+                            + "', [Content] = '" + utils.CheckStr(info.Content)
+                            + "', Description = '" + utils.CheckStr(info.Description) +
                             "',IsAct = '" + info.IsAct  +
                             "',EmailCategoryID = '" + info.EmailCategoryID  +
                             "' WHERE id = " + id;
@@ -930,7 +930,7 @@ namespace BrineRio.Data.Access
         /// </summary>
         public DataTable GetProductIDByCategoryID(string categoryid)
         {
-            string strsql = "SELECT [id] FROM web_product  WHERE INSTR(',"+ categoryid + ",',categoryfamily)>0 OR INSTR(CategoryExtend,'" + categoryid + "') > 0";
+            string strsql = "SELECT [id] FROM web_product  WHERE INSTR(categoryfamily,',"+ categoryid + ",')>0 OR INSTR(CategoryExtend,'" + categoryid + "') > 0";
 
             return DbHelper.ExecuteDataTable(strsql);
         }
@@ -982,9 +982,9 @@ namespace BrineRio.Data.Access
         {
             string strsql = "SELECT [id] FROM Web_Article  WHERE 1=1 ";
             if (startdate != "")
-                strsql += "AND DATEDIFF('d',date,'" + startdate + "') <= 0";
+                strsql += "AND DATEDIFF('d',date,'" + utils.CheckStr(startdate) + "') <= 0";
             if (enddate != "")
-                strsql += " AND DATEDIFF('d',date,'" + enddate + "') >= 0";
+                strsql += " AND DATEDIFF('d',date,'" + utils.CheckStr(enddate) + "') >= 0";
 
             return DbHelper.ExecuteDataTable(strsql);
         }
