@@ -86,7 +86,7 @@ namespace BrineRio.Data.Access
             SortDirection = SqlSortDirection(SortDirection);
             // This is the reverse of the requested direction, used by the middle query to take
             // rows from the tail of the inner result.
-            if (SortDirection.Trim() == "DESC") sortdirection = ""; else sortdirection = "DESC";
+            if (string.Equals(SortDirection.Trim(), "DESC", StringComparison.OrdinalIgnoreCase)) sortdirection = ""; else sortdirection = "DESC";
             // An empty StartNumber means the first page, which uses a single TOP query instead of
             // the nested one.
             if (StartNumber == "") StartNumber = "0";
@@ -354,7 +354,7 @@ namespace BrineRio.Data.Access
             // This returns one row per price tier joined with the group buy and product, with the
             // lowest quantity tier first. A group with no tiers returns no rows.
             string sqlsql = string.Format("SELECT GB.Price,GB.BuyCount,GBC.[Count],GBC.Price AS ConditionPrice,P.Weight FROM Web_GroupBuy GB INNER JOIN Web_GroupBuyCondition GBC ON GB.ID=GBC.GroupBuyID INNER JOIN Web_Product P ON GB.ProductID=P.ID "
-                + " WHERE GB.ID='{0}' ORDER By GBC.[Count] ASC", EscapeSqlText(id));
+                + " WHERE GB.ID={0} ORDER By GBC.[Count] ASC", SqlInteger(id));
             return DbHelper.ExecuteDataTable(sqlsql);
         }
         #endregion
