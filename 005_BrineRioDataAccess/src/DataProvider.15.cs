@@ -64,7 +64,7 @@ namespace BrineRio.Data.Access
             if(SortDirection.Trim() == "") SortDirection = "DESC";
 			else if(!SortDirection.Trim().Equals("ASC", StringComparison.OrdinalIgnoreCase) && !SortDirection.Trim().Equals("DESC", StringComparison.OrdinalIgnoreCase)) SortDirection = "DESC";
 			
-			if(SortDirection.Trim() == "DESC") rePlaceOrderBy = "";
+			if(SortDirection.Trim().Equals("DESC", StringComparison.OrdinalIgnoreCase)) rePlaceOrderBy = "";
 			else rePlaceOrderBy = "DESC";
 			if(CategoryID == "" || !IsInteger(CategoryID)) CategoryID = "0";
 			if(StartNumber == "" || !IsInteger(StartNumber)) StartNumber = "0";
@@ -116,6 +116,7 @@ namespace BrineRio.Data.Access
 			Word = EscapeQuotedValue(Word);
 			if(Word != "")
 			{
+				whereSql.Append(" AND (1=1");
 				if(Word.IndexOf(" ") != -1)//空格来区分
 				{
 					string[] tempProAuthor = Word.Split(' ');
@@ -133,7 +134,7 @@ namespace BrineRio.Data.Access
 				{
 					whereSql.Append(" AND ([Name] LIKE '%" + Word + "%' OR [Content] LIKE '%" + Word + "%')");
 				}
-				whereSql.Append(" OR [Number] LIKE '%" + Word + "%'");//按商品编号的关健字
+				whereSql.Append(" OR [Number] LIKE '%" + Word + "%')");//按商品编号的关健字
 			}
 			else
 			{
@@ -274,6 +275,7 @@ namespace BrineRio.Data.Access
 
 			if( StartNumber !="0" ) {
 
+				if(Count.Trim() == "") Count = totalNum.ToString();
 				int endnumber = int.Parse(StartNumber) + int.Parse(Count);
 
 				if(endnumber > totalNum)
@@ -379,6 +381,7 @@ namespace BrineRio.Data.Access
 			selectTotal = "SELECT COUNT(*) FROM " + tableName + " WHERE 1=1 " + where;
 
 			totalNum = int.Parse(DbHelper.ExecuteString(selectTotal));
+			if(endnumber > totalNum && endnumber - totalNum < pageCount) pageCount -= endnumber - totalNum;
 
 			selectCommand = " SELECT * FROM (SELECT TOP " + pageCount + " * FROM "
 				+ "(     SELECT TOP " + endnumber + " " + fieldList
@@ -547,7 +550,7 @@ namespace BrineRio.Data.Access
 
 			if(Categoryid != "" && Categoryid != "0" && IsInteger(Categoryid))
 			{
-				selectCommand = selectCommand + " AND (CategoryID = " + Categoryid + " OR INSTR(CategoryFamily, '"+ EscapeQuotedValue(Categoryid) +"') > 0)";
+				selectCommand = selectCommand + " AND (CategoryID = " + Categoryid + " OR INSTR(CategoryFamily, ',"+ EscapeQuotedValue(Categoryid) +",') > 0)";
 			}
 
 			if(StartPrice != "" && BrineRio.Common.utils.IsDecimal(StartPrice)) selectCommand = selectCommand + " AND MemberPrice > " + StartPrice + "";
