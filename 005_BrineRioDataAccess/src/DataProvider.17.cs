@@ -70,6 +70,7 @@ namespace BrineRio.Data.Access
         /// <returns></returns>
         public string GetIndexlistcategorycount(string id)
         {
+            id = long.Parse(id).ToString();
             string sql = "SELECT COUNT(*) FROM Web_Category WHERE HeadID = " + id;
             return DbHelper.ExecuteString(sql);
         }
@@ -81,6 +82,7 @@ namespace BrineRio.Data.Access
         /// <returns></returns>
         public DataTable GetIndexlisttitle(string id)
         {
+            id = long.Parse(id).ToString();
             string sql;
             sql = " SELECT\t\t[id],           [Name],           [Level] FROM\t\tWeb_Category WHERE\t\t  INSTR(    ',' + ("
             + "        SELECT\t\tFamily        FROM\t\tWeb_Category        WHERE\t\t[ID] = " + id + ") + ','"
@@ -98,8 +100,8 @@ namespace BrineRio.Data.Access
         {
             string sql;
             sql = " SELECT COUNT(*) FROM Web_Product "
-            + " WHERE CategoryID = " + id + "  OR INSTR(CategoryFamily, '" + id + "') > 0 "
-            + " OR INSTR(CategoryExtend, '" + id + "') > 0 "
+            + " WHERE (CategoryID = " + id + "  OR INSTR(',' + CategoryFamily + ',', '," + id + ",') > 0 "
+            + " OR INSTR(',' + CategoryExtend + ',', '," + id + ",') > 0) "
             + " AND IsOnSale = 1";
 
             //增加根目录也可以进入的代码
@@ -123,6 +125,7 @@ namespace BrineRio.Data.Access
             id = id.Replace("[", "").Replace("]", "");
             FieldList = FieldList.Replace("$", ",");
             string sql;
+            id = long.Parse(id).ToString();
             sql = " SELECT  " + FieldList + " FROM\tWeb_Article A "
             + " INNER JOIN Web_ProductArticle PA ON PA.ArticleID = A.[ID] "
             + " WHERE\tProductID = " + id;
@@ -144,6 +147,7 @@ namespace BrineRio.Data.Access
 
             string sql;
 
+            ids = string.Join(",", Array.ConvertAll<string, string>(ids.Split(','), delegate(string s) { return long.Parse(s).ToString(); }));
             sql = "SELECT " + FieldList + ",(marketprice-memberprice) AS SavaPrice FROM Web_Product WHERE [id] IN (" + ids + ")";
           
             return DbHelper.ExecuteDataTable(sql);
@@ -161,6 +165,7 @@ namespace BrineRio.Data.Access
             id = id.Replace("[", "").Replace("]", "");
             FieldList = FieldList.Replace("$", ",");
             ispass = ispass.Replace("[", "").Replace("]", "");
+            id = long.Parse(id).ToString();
 
             string sql;
             sql = "SELECT " + FieldList + " FROM Web_ProductReview WHERE ProductID = " + id + " ORDER BY [id] DESC";
@@ -698,6 +703,7 @@ namespace BrineRio.Data.Access
         {
             id = id.Replace("[", "").Replace("]", "");
             FieldList = FieldList.Replace("$", ",");
+            id = long.Parse(id).ToString();
             string sql = "SELECT " + FieldList + " FROM Web_Activity WHERE id = " + id;
             return DbHelper.ExecuteDataTable(sql);
         }
