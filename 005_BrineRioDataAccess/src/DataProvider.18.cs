@@ -62,10 +62,10 @@ namespace BrineRio.Data.Access
 
             if (range != "" && range != "a-z")
             {
-                strName.Append(" AND LEFT(pinyin,1) <= '" + rangestop + "' AND LEFT(pinyin,1) >= '" + rangestart + "'");
+                strName2.Append(" AND LEFT(pinyin,1) <= '" + EscapeSqlLiteral(rangestop) + "' AND LEFT(pinyin,1) >= '" + EscapeSqlLiteral(rangestart) + "'");
             }
                 
-            int total = int.Parse(DbHelper.ExecuteString("SELECT COUNT(*) FROM Web_Brand WHERE 1=1 " + strName2.ToString()));
+            int total = int.Parse(DbHelper.ExecuteString("SELECT COUNT(*) FROM Web_Brand WHERE 1=1 AND IsShow=1 " + strName2.ToString()));
 
             //分页功能SQL
             if (StartNumber != "0")
@@ -108,7 +108,7 @@ namespace BrineRio.Data.Access
         /// </summary>
         public DataTable GetIndexbranddetail(string id, string FieldList)
         {
-            id = id.Replace("[", "").Replace("]", "");
+            id = int.Parse(id.Replace("[", "").Replace("]", "")).ToString();
             FieldList = FieldList.Replace("$", ",");
             String strSQL = "SELECT " + FieldList + " FROM Web_Brand WHERE id = " + id;
             return DbHelper.ExecuteDataTable(strSQL);
@@ -396,6 +396,7 @@ namespace BrineRio.Data.Access
         /// </summary>
         public DataTable GetIndexarticletitle(string id)
         {
+            id = int.Parse(id).ToString();
             string strSQL = " "
         + " SELECT "
         + "		id,"
@@ -449,7 +450,7 @@ namespace BrineRio.Data.Access
         /// <returns>成功或失败</returns>
         public int RecordArticleHits(string id)
         {
-            string strSQL = "UPDATE Web_Article SET Hits = Hits + 1 WHERE ID = " + id;
+            string strSQL = "UPDATE Web_Article SET Hits = Hits + 1 WHERE ID = " + int.Parse(id);
             return DbHelper.ExecuteNonQuery(strSQL);
         }
         #endregion
@@ -559,7 +560,7 @@ namespace BrineRio.Data.Access
         public DataTable GetLastArticle(string id)
         {
             string strSQL = string.Empty;
-            strSQL = "SELECT TOP 1 * FROM Web_Article WHERE [id] < " + id + " ORDER BY id DESC";
+            strSQL = "SELECT TOP 1 * FROM Web_Article WHERE [id] < " + int.Parse(id) + " ORDER BY id DESC";
             DataTable dt = DbHelper.ExecuteDataTable(strSQL);
 
             return dt;
@@ -883,7 +884,7 @@ namespace BrineRio.Data.Access
             {
                 try
                 {
-                    strSQL = "SELECT COUNT(*) AS CNT FROM [" + tablename + "] WHERE [" + name + "] = " + value + " ";
+                    strSQL = "SELECT COUNT(*) AS CNT FROM [" + tablename + "] WHERE [" + name + "] = " + decimal.Parse(value, System.Globalization.CultureInfo.InvariantCulture).ToString(System.Globalization.CultureInfo.InvariantCulture) + " ";
                     dt = dbTran.GetTable(strSQL);
                     if (dt.Rows[0]["CNT"].ToString() == "0")
                         tag = false;
@@ -894,6 +895,15 @@ namespace BrineRio.Data.Access
                 {
                     tag = false;
                 }
+            }
+
+            try
+            {
+                dbTran.Commit();
+            }
+            catch
+            {
+                dbTran.RollBack();
             }
 
             return tag;
