@@ -518,9 +518,6 @@ namespace BrineRio.Data.Access
                                         if (result < 0) throw new Exception();
                                         if (result == 0) result = 1;
 
-                                        result = SetUseScoreWithProduct(id, UserName, 1, conn);
-                                        if (result < 0) throw new Exception();
-                                        if (result == 0) result = 1;
                                     }
                                     
                                     break;
@@ -603,9 +600,6 @@ namespace BrineRio.Data.Access
                                         if (result < 0) throw new Exception();
                                         if (result == 0) result = 1;
 
-                                        result = SetUseScoreWithProduct(id, UserName, 1, conn);
-                                        if (result < 0) throw new Exception();
-                                        if (result == 0) result = 1;
                                     }
 
                                     
@@ -702,7 +696,7 @@ namespace BrineRio.Data.Access
                         SQLStr = " UPDATE  Web_Order " +
                                     " SET " +
                                     "    StatusID =  " + BrineRio.Common.utils.CheckStr(st) + "," +
-                                    "    UserRemark  = '" + BrineRio.Common.utils.CheckStr(adminRemark) + "' " +
+                                    "    AdminRemark  = '" + BrineRio.Common.utils.CheckStr(adminRemark) + "' " +
                                     " WHERE [Number] = '" + BrineRio.Common.utils.CheckStr(id) + "' ";
 
                         result = conn.ExecSql(SQLStr);
