@@ -37,6 +37,7 @@ namespace BrineRio.Data.Access
 
             try {
                 tran = new DBTran();
+                tran.BeginTran();
                 
                 strSql = "DELETE FROM Web_GroupBuyLog " + 
                          " WHERE GroupBuyID = " + id + 
@@ -56,7 +57,7 @@ namespace BrineRio.Data.Access
                          "  FROM Web_GroupBuy " +
                          " WHERE [ID] = " + id + " ";
                 dt = tran.GetTable(strSql);
-                decPrice = Convert.ToDecimal(dt.Rows[0]["[Price]"]);
+                decPrice = Convert.ToDecimal(dt.Rows[0]["Price"]);
 
                 strSql = " UPDATE Web_User SET " +
                          "        FrozenDeposit = FrozenDeposit - " + decPrice.ToString() + 
