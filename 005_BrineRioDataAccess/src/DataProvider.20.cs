@@ -266,7 +266,7 @@ namespace BrineRio.Data.Access {
                 throw new ArgumentException("SortDirection");
             }
 
-            if (SortDirection.Trim() == "DESC") Direction = ""; else Direction = "DESC";
+            if (string.Equals(SortDirection.Trim(), "DESC", StringComparison.OrdinalIgnoreCase)) Direction = ""; else Direction = "DESC";
 
             if (Count.Trim() == "" || Count.Trim() == "0") strTop.Append("SELECT " + FieldList + " FROM Web_Coupon");
             else strTop.Append("SELECT TOP " + int.Parse(Count) + " " + FieldList + " FROM Web_Coupon");
