@@ -162,7 +162,7 @@ namespace BrineRio.Data.Access
 		/// <returns>数目</returns>
         public string GetOrderUserCount()
         {
-            string strSql = "SELECT COUNT(Username) FROM Web_Order WHERE Username<>'' GROUP BY UserName";
+            string strSql = "SELECT COUNT(*) FROM (SELECT DISTINCT UserName FROM Web_Order WHERE Username<>'')";
             return DbHelper.ExecuteString(strSql);
         }
 
@@ -257,11 +257,11 @@ namespace BrineRio.Data.Access
 			}
 			if (StartDate != "") 
 			{
-                strSql += "AND p.[Date] >= '" + SafeSql(StartDate) + "' ";
+                strSql += "AND p.[Date] >= #" + ToDateLiteral(StartDate) + "# ";
 			}
 			if (EndDate != "") 
 			{
-                strSql += "AND p.[Date] <= '" + SafeSql(EndDate) + "' ";
+                strSql += "AND p.[Date] <= #" + ToDateLiteral(EndDate) + "# ";
 			}
 			strSql += "GROUP BY d.id,d.name,f.name";
 			return DbHelper.ExecuteDataTable (strSql);
