@@ -280,7 +280,7 @@ namespace BrineRio.Data.Access
                         + " ,  SrcList       ,  SrcDetail        "
                         + " ) VALUES ("
                         + "  '" + utils.CheckStr(src.Name) + "',   " + src.ProductID + ",   " + src.FinalPrice + ",   " + src.MinPrice + ",   " + src.MaxPrice + ",   " + src.FinalMaxPrice
-                        + ",   " + src.MaxketPrice + ",  #" + src.StartDate.ToString() + "#,  #" + src.EndDate.ToShortDateString() + "#,   " + src.Score + ",  '" + utils.CheckStr(src.Description) + "'"
+                        + ",   " + src.MaxketPrice + ",  #" + src.StartDate.ToString() + "#,  #" + src.EndDate.ToString() + "#,   " + src.Score + ",  '" + utils.CheckStr(src.Description) + "'"
                         + ",  '" + utils.CheckStr(src.SrcList) + "',  '" + utils.CheckStr(src.SrcDetail) + "'  "
                         + " ) ";
 
