@@ -327,7 +327,7 @@ namespace BrineRio.Data.Access
             if (ActivityID != "")
                 strSQL = strSQL + " AND ActivityID = " + SafeIdList(ActivityID) + " ";
             if (GroupID != "")
-                strSQL = strSQL + " AND GroupID = " + SafeIdList(GroupID) + " ";
+                strSQL = strSQL + " AND UserGroupID = " + SafeIdList(GroupID) + " ";
             return DbHelper.ExecuteDataTable(strSQL);
         }
 
