@@ -74,7 +74,7 @@ namespace BrineRio.Data.Access
                     "        B.[Name],  " +
                     "        B.MarketPrice,  " +
                     "        B.MemberPrice,  " +
-                    "        (CASE Username WHEN '' THEN B.MemberPrice ELSE " + MemberPrice.ToString() + " END) AS OrderPrice,  " +
+                    "        " + (UserName == "" || MemberPrice < 0 ? "B.MemberPrice" : MemberPrice.ToString(CultureInfo.InvariantCulture)) + " AS OrderPrice,  " +
                     "        B.[Score],  " +
                     "        B.[Weight],  " +
                     "        0 AS ActivityID,  " +
@@ -115,7 +115,7 @@ namespace BrineRio.Data.Access
         public int ChangeOrderUsedScore(string OrderNumber, string UsedScore)
         {
             string strSql;
-            strSql = "UPDATE Web_Order SET UsedScore=UsedScore+ " + UsedScore + " WHERE [Number]=" + OrderNumber + "";
+            strSql = "UPDATE Web_Order SET UsedScore=UsedScore+ " + decimal.Parse(UsedScore, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + " WHERE [Number]='" + utils.CheckStr(OrderNumber) + "'";
             return DbHelper.ExecuteNonQuery(strSql);
         }
 
@@ -405,10 +405,10 @@ namespace BrineRio.Data.Access
         public string CheckOrderProductExist(string PropertysID, string IsChangeSale, string IsFitting, string ProductID, string IsScore, string OrderNumber)
         {
             string strSql = "SELECT ProductID FROM Web_OrderProduct WHERE 1=1";
-            if (PropertysID != "") strSql = strSql + " AND PropertysID = " + PropertysID + " ";
-            if (IsChangeSale != "") strSql = strSql + " AND IsChangeSale = " + IsChangeSale + " ";
-            if (IsFitting != "") strSql = strSql + " AND IsFitting = " + IsFitting + " ";
-            if (ProductID != "") strSql = strSql + " AND ProductID = " + ProductID + " ";
+            if (PropertysID != "") strSql = strSql + " AND PropertysID = '" + utils.CheckStr(PropertysID) + "' ";
+            if (IsChangeSale != "") strSql = strSql + " AND IsChangeSale = " + ToIntegerList(IsChangeSale) + " ";
+            if (IsFitting != "") strSql = strSql + " AND IsFitting = " + ToIntegerList(IsFitting) + " ";
+            if (ProductID != "") strSql = strSql + " AND ProductID = " + ToIntegerList(ProductID) + " ";
             if (OrderNumber != "") strSql = strSql + " AND OrderNumber = '" + utils.CheckStr(OrderNumber) + "' ";
 
             return DbHelper.ExecuteString(strSql);
@@ -509,7 +509,7 @@ namespace BrineRio.Data.Access
                 {
                     Sql = "DELETE FROM Web_OrderPriceModifytLog " +
                         " WHERE OrderNumber IN('" + utils.CheckStr(FromOrderNumber) + "','" + utils.CheckStr(OrderNumber) + "') ";
-                    intResult = DbHelper.ExecuteNonQuery(Sql);
+                    DbHelper.ExecuteNonQuery(Sql);
                 }
                 else
                 {
@@ -520,7 +520,7 @@ namespace BrineRio.Data.Access
             {
                 return 0;
             }
-            return 0;
+            return intResult;
         }
 
         /// <summary>
@@ -868,7 +868,7 @@ namespace BrineRio.Data.Access
             {
                 if (strid.Trim().Length != 0)
                 {
-                    Sql += " OR ('," + strid.Trim() + ",' IN (Family)) ";
+                    Sql += " OR (Family LIKE '%," + utils.CheckStr(strid.Trim()) + ",%') ";
                 }
             }
 
