@@ -595,6 +595,7 @@ namespace BrineRio.Data.Access
                             "    Web_Coupon C ON " +
                             "    C.ID = UC.CouponID) WHERE " +
                             "    [Number] = '" + utils.CheckStr(number) + "'  AND " +
+                            "    UserName = '" + SqlText(username) + "'  AND " +
                             "    NeedPrice <= " + SqlNumber(money) + " AND " +
                             "    IsUsed = 0  AND " +
                             "    IsActive = 1";
