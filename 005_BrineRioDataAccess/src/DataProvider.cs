@@ -80,7 +80,7 @@ namespace BrineRio.Data.Access
         public int EditVote(Vote info, string id)
         {
             string strSql = "UPDATE Web_Vote SET [Title] = '" 
-                + info.Title + "', StartDate = '" 
+                + utils.CheckStr(info.Title) + "', StartDate = '" 
                 + info.StartDate + "',EndDate = '" 
                 + info.EndDate + "', IsRadio = '" 
                 + info.IsRadio + "' WHERE [id] = " 
@@ -126,7 +126,7 @@ namespace BrineRio.Data.Access
             int flag = 0;
             string strSql = "INSERT INTO Web_Vote([Title], StartDate, " +
                 "EndDate, [Count], IsRadio) VALUES ('" +
-                info.Title
+                utils.CheckStr(info.Title)
                 + "','" + info.StartDate
                 + "','" + info.EndDate
                 + "','" + info.Count
@@ -321,10 +321,10 @@ namespace BrineRio.Data.Access
         public int InsertTemplate(Template info)
         {
             string strSql = "INSERT INTO web_template ([Name], [Path], [Src], [Author], [Number], [Version], IsAct ) VALUES ('"
-                + info.Name + "','"
-                + info.Path + "','"
+                + utils.CheckStr(info.Name) + "','"
+                + utils.CheckStr(info.Path) + "','"
                 + info.Src + "','"
-                + info.Author + "','"
+                + utils.CheckStr(info.Author) + "','"
                 + info.Number + "','"
                 + info.Version + "','"
                 + info.IsAct + "')";
@@ -491,7 +491,7 @@ namespace BrineRio.Data.Access
         public int InsertRuleCategory(RuleCategory info)
         {
             string strSql = "INSERT INTO Web_RuleCategory([Name], [Level]) VALUES ('"
-                            + info.Name + "','"
+                            + utils.CheckStr(info.Name) + "','"
                             + info.Level + "')";
 
             return DbHelper.ExecuteNonQuery(strSql);
@@ -508,7 +508,7 @@ namespace BrineRio.Data.Access
         public int EditRuleCategory(RuleCategory info, string id)
         {
             string strSql = "UPDATE Web_RuleCategory SET [Name] = '"
-                            + info.Name + "'  WHERE [id] = "
+                            + utils.CheckStr(info.Name) + "'  WHERE [id] = "
                             + ToSqlInteger(id);
             return DbHelper.ExecuteNonQuery(strSql);
         }
@@ -563,13 +563,13 @@ namespace BrineRio.Data.Access
        public int InsertPayment(Payment info)
        {
            string strSql = "INSERT INTO Web_Payment (DllName, [Name], Description, DefaultDescription, IsACT, Version, [Author]) VALUES ('" 
-                                + info.DllName + "','"
-                                + info.Name + "','"
-                                + info.Description + "','"
-                                + info.DefaultDescription + "','"
+                                + utils.CheckStr(info.DllName) + "','"
+                                + utils.CheckStr(info.Name) + "','"
+                                + utils.CheckStr(info.Description) + "','"
+                                + utils.CheckStr(info.DefaultDescription) + "','"
                                 + info.IsAct + "','"
                                 + info.Version + "','"
-                                + info.Author + "')";
+                                + utils.CheckStr(info.Author) + "')";
            return DbHelper.ExecuteNonQuery(strSql);
        }
        #endregion
