@@ -7,7 +7,7 @@ namespace BrineRio.Data.MsSql
     /// <summary>
     /// 此类用于执行各种需要事务的SQL命令
     /// </summary>
-    public class DBTran
+    public class DBTran : IDisposable
     {
         #region 变量区
         Database db = null;
@@ -32,12 +32,30 @@ namespace BrineRio.Data.MsSql
             db = null;
         }
         /// <summary>
+        /// 释放事务和连接
+        /// </summary>
+        public void Dispose()
+        {
+            if (dbtr != null)
+            {
+                dbtr.Dispose();
+                dbtr = null;
+            }
+            if (conn != null)
+            {
+                conn.Close();
+                conn = null;
+            }
+            GC.SuppressFinalize(this);
+        }
+        /// <summary>
         /// 开始一个需要事务的数据库操作
         /// </summary>
         public virtual void BeginTran()
         {
             if (dbtr == null)
             {
+                if (conn.State != ConnectionState.Open) conn.Open();
                 dbtr = conn.BeginTransaction();
             }
         }
@@ -49,6 +67,9 @@ namespace BrineRio.Data.MsSql
             if (dbtr != null)
             {
                 dbtr.Rollback();
+                dbtr.Dispose();
+                dbtr = null;
+                conn.Close();
             }
         }
         /// <summary>
@@ -59,6 +80,9 @@ namespace BrineRio.Data.MsSql
             if (dbtr != null)
             {
                 dbtr.Commit();
+                dbtr.Dispose();
+                dbtr = null;
+                conn.Close();
             }
         }
         /// <summary>
@@ -72,6 +96,7 @@ namespace BrineRio.Data.MsSql
             {
                 if (dbtr == null)
                 {
+                    if (conn.State != ConnectionState.Open) conn.Open();
                     dbtr = conn.BeginTransaction();
                 }
                 DbCommand dc = db.GetSqlStringCommand(sql);
@@ -91,6 +116,7 @@ namespace BrineRio.Data.MsSql
             {
                 if (dbtr == null)
                 {
+                    if (conn.State != ConnectionState.Open) conn.Open();
                     dbtr = conn.BeginTransaction();
                 }
                 DbCommand dc = db.GetSqlStringCommand(sql);
@@ -111,6 +137,7 @@ namespace BrineRio.Data.MsSql
             {
                 if (dbtr == null)
                 {
+                    if (conn.State != ConnectionState.Open) conn.Open();
                     dbtr = conn.BeginTransaction();
                 }
                 DbCommand dc = db.GetSqlStringCommand(strSql);
@@ -135,6 +162,7 @@ namespace BrineRio.Data.MsSql
             {
                 if (dbtr == null)
                 {
+                    if (conn.State != ConnectionState.Open) conn.Open();
                     dbtr = conn.BeginTransaction();
                 }
                 DbCommand dc = db.GetSqlStringCommand(strSql);
