@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using BrineRio.Common;
 using BrineRio.Entity;
 using BrineRio.Config;
@@ -22,6 +24,32 @@ namespace BrineRio.Data.MsSql
             return Convert.ToString(value).Replace("'", "''");
         }
 
+        /// <summary>
+        /// 规范化以逗号分隔的数字ID列表
+        /// </summary>
+        private static string SafeIdList(string ids)
+        {
+            string[] parts = ids.Split(',');
+            for (int i = 0; i < parts.Length; i++)
+            {
+                parts[i] = long.Parse(parts[i].Trim(), CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+            }
+            return string.Join(",", parts);
+        }
+
+        /// <summary>
+        /// 校验以逗号分隔的字段列表
+        /// </summary>
+        private static string SafeFieldList(string fields)
+        {
+            foreach (string field in fields.Split(','))
+            {
+                if (!Regex.IsMatch(field, @"^\s*(\*|[\w\.\[\]]+)\s*$"))
+                    throw new ArgumentException("fields");
+            }
+            return fields;
+        }
+
         #region 夺宝奇兵
         public virtual DataTable GetIndexsnatchprice(string id, string FieldList)
         {
@@ -29,6 +57,8 @@ namespace BrineRio.Data.MsSql
             if (id == "" || id == null) id = "0";
             FieldList = FieldList.Replace("$", ",");
             id = id.Replace("[", "").Replace("]", "");
+            FieldList = SafeFieldList(FieldList);
+            id = SafeIdList(id);
             if (id == "0")
             {
                 SqlString = "SELECT TOP 10 " + FieldList + " FROM Web_SnatchLog ORDER BY id DESC";
@@ -84,6 +114,7 @@ namespace BrineRio.Data.MsSql
 
         public virtual DataTable GetSnatchWinRecord(string id)
         {
+            id = SafeIdList(id);
             string SqlString = "SELECT        top 1 * FROM\t\t    Web_SnatchLog WHERE\t\t    Price  IN  (       SELECT\tPrice      FROM\t\tWeb_SnatchLog      WHERE\t\tSnatchID = " + id
                              + "     GROUP BY\tPrice      HAVING\tCOUNT(Price) = 1  )  AND\t\t\tSnatchID = " + id
                              + " ORDER BY\t    Price ASC";
@@ -138,10 +169,14 @@ namespace BrineRio.Data.MsSql
 
             #region 构造SQL语句
             //输出的字段
+            FieldList = SafeFieldList(FieldList);
+            SortField = SafeFieldList(SortField);
+            if (!Regex.IsMatch(SortDirection, @"^\s*(ASC|DESC)?\s*$", RegexOptions.IgnoreCase))
+                throw new ArgumentException("SortDirection");
             if (Count.Trim() == "" || Count.Trim() == "0")
                 strSql.Append("SELECT " + FieldList + " FROM Web_GroupBuy");
             else
-                strSql.Append("SELECT TOP " + Count + " " + FieldList + " FROM Web_GroupBuy");
+                strSql.Append("SELECT TOP " + int.Parse(Count) + " " + FieldList + " FROM Web_GroupBuy");
 
             strSql.Append(" WHERE 1=1");
 
@@ -197,7 +232,7 @@ namespace BrineRio.Data.MsSql
             if (id == "" || id == null) id = "0";
             FieldList = FieldList.Replace("$", ",");
             id = id.Replace("[", "").Replace("]", "");
-            SqlString = "SELECT " + FieldList + " FROM Web_GroupBuy WHERE id=" + id;
+            SqlString = "SELECT " + FieldList + " FROM Web_GroupBuy WHERE id=" + SafeIdList(id);
             return DbHelper.ExecuteDataTable(SqlString);
         }
 
@@ -280,7 +315,7 @@ namespace BrineRio.Data.MsSql
         /// <returns></returns>
         public virtual int UpdateGroupbuyCount(string id, string count)
         {
-            string SqlString = "UPDATE Web_GroupBuy SET buycount = buycount + " + count + " WHERE id =" + id;
+            string SqlString = "UPDATE Web_GroupBuy SET buycount = buycount + " + int.Parse(count) + " WHERE id =" + SafeIdList(id);
             return DbHelper.ExecuteNonQuery(SqlString);
         }
 
@@ -342,6 +377,7 @@ namespace BrineRio.Data.MsSql
             try
             {
 
+                money = decimal.Parse(money, NumberStyles.Number, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
                 SqlString = "INSERT INTO Web_FrozenLog(  UserName,  FrozenDeposit, Score,  FrozenScore,  Price,  Causation  ) VALUES (  '"
                           + EscapeSql(username) + "',   "
                           + money + ",   "
@@ -370,7 +406,7 @@ namespace BrineRio.Data.MsSql
 
         public virtual int RecordGroupbuyHits(string id)
         {
-            string SqlString = "UPDATE Web_GroupBuy SET HitCount = HitCount + 1 WHERE id = " + id;
+            string SqlString = "UPDATE Web_GroupBuy SET HitCount = HitCount + 1 WHERE id = " + SafeIdList(id);
             return DbHelper.ExecuteNonQuery(SqlString);
         }
 
@@ -418,7 +454,7 @@ namespace BrineRio.Data.MsSql
         }
         public virtual int DeleteEmailContent(string ids)
         {
-            string SqlString = "DELETE FROM web_EmailContent WHERE id IN (" + ids + ")";
+            string SqlString = "DELETE FROM web_EmailContent WHERE id IN (" + SafeIdList(ids) + ")";
             return DbHelper.ExecuteNonQuery(SqlString);
         }
 
@@ -550,7 +586,7 @@ namespace BrineRio.Data.MsSql
         /// <returns></returns>
         public virtual int UpdateVoteCount(string voteid, string id)
         {
-            string SqlString = "UPDATE Web_VoteOption SET [Count] = [Count] + 1 WHERE voteid = " + voteid + " AND [id] = " + id;
+            string SqlString = "UPDATE Web_VoteOption SET [Count] = [Count] + 1 WHERE voteid = " + SafeIdList(voteid) + " AND [id] = " + SafeIdList(id);
             return DbHelper.ExecuteNonQuery(SqlString);
         }
 
@@ -561,7 +597,7 @@ namespace BrineRio.Data.MsSql
         /// <returns></returns>
         public virtual int UpdateVoteTotalCount(string voteid)
         {
-            string SqlString = "UPDATE Web_Vote SET [Count] = [Count] + 1 WHERE [id] = " + voteid;
+            string SqlString = "UPDATE Web_Vote SET [Count] = [Count] + 1 WHERE [id] = " + SafeIdList(voteid);
             return DbHelper.ExecuteNonQuery(SqlString);
         }
         #endregion
