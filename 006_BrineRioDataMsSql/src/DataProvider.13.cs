@@ -37,6 +37,19 @@ namespace BrineRio.Data.MsSql
         }
 
         /// <summary>
+        /// 将逗号分隔的名称列表规范为带引号的字符串列表
+        /// </summary>
+        /// <param name="value"></param>
+        /// <returns></returns>
+        private static string QuotedList(string value)
+        {
+            string[] parts = value.Split(',');
+            for (int i = 0; i < parts.Length; i++)
+                parts[i] = "'" + SqlQuote(parts[i].Trim().Trim('\'')) + "'";
+            return string.Join(",", parts);
+        }
+
+        /// <summary>
         /// coupon使用后代金券返回的金额
         /// </summary>
         /// <param name="coupon"></param>
@@ -54,7 +67,7 @@ namespace BrineRio.Data.MsSql
         /// <returns></returns>
         public virtual string GetIndexcouponcount(string coupon)
         {
-            string sql = "SELECT COUNT(*) FROM Web_Coupon WHERE ID = (SELECT CouponID FROM Web_UserCoupon UC INNER JOIN\tWeb_Coupon C ON C.ID = UC.CouponID WHERE UC.Number = '" + SqlQuote(coupon) + "' AND C.StartDate < GETDATE() AND C.EndDate > GETDATE())";
+            string sql = "SELECT COUNT(*) FROM Web_Coupon WHERE ID = (SELECT CouponID FROM Web_UserCoupon UC INNER JOIN\tWeb_Coupon C ON C.ID = UC.CouponID WHERE UC.Number = '" + SqlQuote(coupon) + "' AND ISNULL(UC.IsUsed,0) = 0 AND C.StartDate < GETDATE() AND C.EndDate > GETDATE())";
             return DbHelper.ExecuteString(sql);
         }
 
@@ -123,10 +136,10 @@ namespace BrineRio.Data.MsSql
             sb.Append(" WHERE 1=1 AND IsShow=1");
             if (range != "" && range != "a-z")
             {
-                sb.Append(" AND LEFT(pinyin,1) <= '" + SqlQuote(max) + "' AND LEFT(pinyin,1) >= '" + SqlQuote(min) + "'");
+                sb_next.Append(" AND LEFT(pinyin,1) <= '" + SqlQuote(max) + "' AND LEFT(pinyin,1) >= '" + SqlQuote(min) + "'");
             }
             //取总件数
-            int TotalRecord = int.Parse(DbHelper.ExecuteString("SELECT COUNT(*) FROM Web_Brand WHERE 1=1 " + sb_next.ToString()));
+            int TotalRecord = int.Parse(DbHelper.ExecuteString("SELECT COUNT(*) FROM Web_Brand WHERE 1=1 AND IsShow=1 " + sb_next.ToString()));
 
             if (StartNumber != "0")
             {
@@ -369,7 +382,7 @@ namespace BrineRio.Data.MsSql
             }
             if (UserID != "")
             {
-                sql += "AND e.name IN(" + UserID + ") ";
+                sql += "AND e.name IN(" + QuotedList(UserID) + ") ";
             }
             if (StatusID != "")
             {
