@@ -209,7 +209,7 @@ namespace BrineRio.Data.MsSql
                          "   AND RechargeStatus = 0 ";
                 int Err;
                 Err = DBT.ExecSql(strSql);
-                if (Err <= 0) return -1;
+                if (Err <= 0) { DBT.RollBack(); return 0; }
 
                 strSql = "UPDATE Web_UserCard SET " +
                          "        CardPrise = CardPrise + " + Price.ToString() + "" +
