@@ -1076,6 +1076,9 @@ namespace BrineRio.Data.MsSql
             if (UserName != "")
                 SQLString_Condition += " AND UserName = '" + utils.CheckStr(UserName) + "' ";
 
+            if (Number.Length > 0)
+                SQLString_Condition += " AND Number = '" + utils.CheckStr(Number) + "' ";
+
             if (status != null && !status.Equals(string.Empty))
             {
                 SQLString_Condition += "AND RechargeStatus = " + FilterIdList(status);
