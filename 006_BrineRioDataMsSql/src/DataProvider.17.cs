@@ -24,7 +24,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual int UpdateCartById(string id,string guid, string count, string prop, string fittingproductid, string isscore)
         {
-            string strSql = "UPDATE "+BaseConfigs.GetTablePrefix +"Cart SET count = count + " + count + " WHERE (bindingid IS NULL OR bindingid = 0) and productid = " + id + " AND guid = '" + guid + "' AND propertysid = '" + prop + "' AND fittingproductid = " + fittingproductid + " AND isscore = " + isscore + "";
+            string strSql = "UPDATE "+BaseConfigs.GetTablePrefix +"Cart SET count = count + " + int.Parse(count) + " WHERE (bindingid IS NULL OR bindingid = 0) and productid = " + int.Parse(id) + " AND guid = '" + guid + "' AND propertysid = '" + utils.CheckStr(prop) + "' AND fittingproductid = " + fittingproductid + " AND isscore = " + isscore + "";
             return DbHelper.ExecuteNonQuery(strSql);
         }
 
@@ -33,7 +33,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual int UpdateCartById(string id, string guid, string count, string prop, string fittingproductid, string isscore,string trueproductid)
         {
-            string strSql = "UPDATE " + BaseConfigs.GetTablePrefix + "Cart SET count = count + " + count + " WHERE (bindingid IS NULL OR bindingid = 0) and productid = " + id + " AND guid = '" + guid + "' AND trueproductid = '" + trueproductid + "' AND isscore = 0";
+            string strSql = "UPDATE " + BaseConfigs.GetTablePrefix + "Cart SET count = count + " + int.Parse(count) + " WHERE (bindingid IS NULL OR bindingid = 0) and productid = " + int.Parse(id) + " AND guid = '" + guid + "' AND trueproductid = '" + utils.CheckStr(trueproductid) + "' AND isscore = 0";
             return DbHelper.ExecuteNonQuery(strSql);
         }
         /// <summary>
@@ -41,7 +41,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual bool CheckProExits(string id, string guid, string prop,string username)
         {
-            string strSql = "SELECT COUNT(*) FROM " + BaseConfigs.GetTablePrefix + "Cart WHERE (bindingid IS NULL OR bindingid = 0) and productid = " + id + " AND guid = '" + guid + "' AND propertysid = '" + prop + "' AND isscore =  0 AND username = '" + username + "'";
+            string strSql = "SELECT COUNT(*) FROM " + BaseConfigs.GetTablePrefix + "Cart WHERE (bindingid IS NULL OR bindingid = 0) and productid = " + int.Parse(id) + " AND guid = '" + guid + "' AND propertysid = '" + utils.CheckStr(prop) + "' AND isscore =  0 AND username = '" + username + "'";
             if (DbHelper.ExecuteString(strSql) == "0")
                 return false;
             else
@@ -54,7 +54,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual bool CheckProExits(string id, string guid, string prop, string isscore,string username,string trueproductid)
         {
-            string strSql = "SELECT COUNT(*) FROM " + BaseConfigs.GetTablePrefix + "Cart WHERE productid = " + id + " AND guid = '" + guid + "' AND trueproductid = '" + trueproductid + "' AND isscore =  0 AND username = '" + username + "'";
+            string strSql = "SELECT COUNT(*) FROM " + BaseConfigs.GetTablePrefix + "Cart WHERE productid = " + int.Parse(id) + " AND guid = '" + guid + "' AND trueproductid = '" + utils.CheckStr(trueproductid) + "' AND isscore =  0 AND username = '" + username + "'";
             
             if (DbHelper.ExecuteString(strSql) == "0")
                 return false;
@@ -67,7 +67,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual bool CheckProExits(string id, string guid, string prop, string isscore, string username)
         {
-            string strSql = "SELECT COUNT(*) FROM " + BaseConfigs.GetTablePrefix + "Cart WHERE productid = " + id + " AND guid = '" + guid + "' AND propertysid = '" + prop + "' AND isscore = " + isscore + " AND username = '" + username + "'";
+            string strSql = "SELECT COUNT(*) FROM " + BaseConfigs.GetTablePrefix + "Cart WHERE productid = " + int.Parse(id) + " AND guid = '" + guid + "' AND propertysid = '" + utils.CheckStr(prop) + "' AND isscore = " + isscore + " AND username = '" + username + "'";
             if (DbHelper.ExecuteString(strSql) == "0")
                 return false;
             else
@@ -81,7 +81,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual int DeleteCartById(string id, string guid,string username)
         {
-            string strSql = "DELETE FROM " + BaseConfigs.GetTablePrefix + "Cart WHERE productid = " + id + " AND guid = '" + guid + "' AND username = '" + username + "'";
+            string strSql = "DELETE FROM " + BaseConfigs.GetTablePrefix + "Cart WHERE productid = " + int.Parse(id) + " AND guid = '" + guid + "' AND username = '" + username + "'";
             return DbHelper.ExecuteNonQuery(strSql);
         }
 
@@ -245,7 +245,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual bool CheckFittingExits(string id, string guid, string prop, string fittingproductid)
         {
-            string strSql = "SELECT COUNT(*) FROM "+BaseConfigs.GetTablePrefix +"Cart WHERE productid = " + id + " AND guid = '" + guid + "' AND propertysid = '" + prop + "' AND fittingproductid = " + fittingproductid + "";
+            string strSql = "SELECT COUNT(*) FROM "+BaseConfigs.GetTablePrefix +"Cart WHERE productid = " + int.Parse(id) + " AND guid = '" + guid + "' AND propertysid = '" + utils.CheckStr(prop) + "' AND fittingproductid = " + int.Parse(fittingproductid) + "";
             if (DbHelper.ExecuteString(strSql) == "0")
                 return false;
             else
@@ -364,34 +364,34 @@ namespace BrineRio.Data.MsSql
                 + " ) "
                 + " VALUES ("
                 + " '" + info.Number + "', "
-                + " '" + info.UserName + "', "
-                + " '" + info.SendName + "', "
-                + " '" + info.SendTel + "', "
-                + " '" + info.SendMobile + "', "
-                + " '" + info.SendEmail + "', "
-                + " '" + info.ReceiveName + "', "
-                + " '" + info.ReceiveTel + "', "
-                + " '" + info.ReceivePostCode + "', "
-                + " '" + info.ReceiveArea + "', "
-                + " '" + info.ReceiveAddress + "', "
+                + " '" + utils.CheckStr(info.UserName) + "', "
+                + " '" + utils.CheckStr(info.SendName) + "', "
+                + " '" + utils.CheckStr(info.SendTel) + "', "
+                + " '" + utils.CheckStr(info.SendMobile) + "', "
+                + " '" + utils.CheckStr(info.SendEmail) + "', "
+                + " '" + utils.CheckStr(info.ReceiveName) + "', "
+                + " '" + utils.CheckStr(info.ReceiveTel) + "', "
+                + " '" + utils.CheckStr(info.ReceivePostCode) + "', "
+                + " '" + utils.CheckStr(info.ReceiveArea) + "', "
+                + " '" + utils.CheckStr(info.ReceiveAddress) + "', "
                 + " '" + info.ReceiveSex + "', "
-                + " '" + info.ReceiveMobile + "', "
-                + " '" + info.Payment + "', "
-                + " '" + info.Delivery + "', "
-                + " '" + info.Remark + "', "
+                + " '" + utils.CheckStr(info.ReceiveMobile) + "', "
+                + " '" + utils.CheckStr(info.Payment) + "', "
+                + " '" + utils.CheckStr(info.Delivery) + "', "
+                + " '" + utils.CheckStr(info.Remark) + "', "
                 + " '" + info.ProductPackageID + "', "
                 + " '" + info.GreetingCardID + "', "
                 + " '" + BrineRio.Common.utils.CheckStr(info.GreetingCardInfomation) + "',  "
                 + " '" + info.IsInvoice + "', "
-                + " '" + info.InvoiceHead + "', "
+                + " '" + utils.CheckStr(info.InvoiceHead) + "', "
                 + " '" + info.InvoicePrice + "', "
                 + " '" + info.Fee + "',"
                 + " '" + info.ProductPackagePrice + "',"
                 + " '" + info.GreetingCardPrice + "',"
                 + " '" + info.Price + "',"
-                + " '" + info.Building + "',"
+                + " '" + utils.CheckStr(info.Building) + "',"
                 + " '" + info.UsedScore + "',"
-                + " '" + info.CouponNumber + "',"
+                + " '" + utils.CheckStr(info.CouponNumber) + "',"
                 + " '" + info.CouponTradePrice + "',"
                 + " '" + info.NewProductPrice + "',"
                 + " '" + info.OldProductPrice + "',"
@@ -494,7 +494,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual int InsertCollectById(string username, string id)
         {
-            string sql = "INSERT INTO "+BaseConfigs.GetTablePrefix +"UserCollect (UserName, ProductID) VALUES ('" + username + "','" + id + "')";
+            string sql = "INSERT INTO "+BaseConfigs.GetTablePrefix +"UserCollect (UserName, ProductID) VALUES ('" + username + "','" + utils.CheckStr(id) + "')";
             return DbHelper.ExecuteNonQuery(sql);
         }
 
@@ -551,7 +551,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual string GetCartCountById(string id, string guid, string prop, string fittingproductid)
         {
-            string strSql = "SELECT count FROM "+BaseConfigs.GetTablePrefix +"Cart WHERE productid = " + id + " AND guid = '" + guid + "' AND propertysid = '" + prop + "' AND fittingproductid = " + fittingproductid + " AND isscore = 0";
+            string strSql = "SELECT count FROM "+BaseConfigs.GetTablePrefix +"Cart WHERE productid = " + int.Parse(id) + " AND guid = '" + guid + "' AND propertysid = '" + utils.CheckStr(prop) + "' AND fittingproductid = " + int.Parse(fittingproductid) + " AND isscore = 0";
             return DbHelper.ExecuteString(strSql);
         }
 
@@ -560,7 +560,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual string GetCartCountById(string id, string guid, string prop, string fittingproductid,string trueproductid)
         {
-            string strSql = "SELECT count FROM "+BaseConfigs.GetTablePrefix +"Cart WHERE productid = " + id + " AND guid = '" + guid + "' AND propertysid = '" + prop + "' AND fittingproductid = " + fittingproductid + " AND isscore = 0 AND trueproductid = " + trueproductid;
+            string strSql = "SELECT count FROM "+BaseConfigs.GetTablePrefix +"Cart WHERE productid = " + int.Parse(id) + " AND guid = '" + guid + "' AND propertysid = '" + utils.CheckStr(prop) + "' AND fittingproductid = " + int.Parse(fittingproductid) + " AND isscore = 0 AND trueproductid = " + int.Parse(trueproductid);
             return DbHelper.ExecuteString(strSql);
         }
 
@@ -617,7 +617,7 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual DataTable GetProductByOrderNumber(string orderNumber)
         {
-            string strSql = "SELECT * FROM "+BaseConfigs.GetTablePrefix +"OrderProduct WHERE OrderNumber = '" + orderNumber + "'";
+            string strSql = "SELECT * FROM "+BaseConfigs.GetTablePrefix +"OrderProduct WHERE OrderNumber = '" + utils.CheckStr(orderNumber) + "'";
             return DbHelper.ExecuteDataTable(strSql);
         }
 
@@ -733,7 +733,7 @@ namespace BrineRio.Data.MsSql
                 }
                 else
                 {
-                    strSql = "INSERT INTO "+BaseConfigs.GetTablePrefix +"UserOrderInfo (UserName,IsPackage,PackageId,IsGreeting,GreetingId,GtRemark) VALUES ('" + info.UserName + "'," + info.IsPackage + "," + info.PackageId + "," + info.IsGreeting + "," + info.GreetingId + ",'" + info.GtRemark + "')";
+                    strSql = "INSERT INTO "+BaseConfigs.GetTablePrefix +"UserOrderInfo (UserName,IsPackage,PackageId,IsGreeting,GreetingId,GtRemark) VALUES ('" + info.UserName + "'," + info.IsPackage + "," + info.PackageId + "," + info.IsGreeting + "," + info.GreetingId + ",'" + utils.CheckStr(info.GtRemark) + "')";
                 }
             }
             return DbHelper.ExecuteNonQuery(strSql);
