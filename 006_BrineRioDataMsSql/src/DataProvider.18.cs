@@ -26,7 +26,7 @@ namespace BrineRio.Data.MsSql
         /// <param name="username">用户名</param>
         public int ClearUserOrderInfo(string username)
         {
-            return DbHelper.ExecuteNonQuery("UPDATE Web_UserOrderInfo SET Delivery='',Fee=0 WHERE UserName='" + username + "'");
+            return DbHelper.ExecuteNonQuery("UPDATE Web_UserOrderInfo SET Delivery='',Fee=0 WHERE UserName='" + username.Replace("'", "''") + "'");
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace BrineRio.Data.MsSql
         /// <param name="ids">用“,”分隔开的记录编号</param>
         public virtual int DeleteVirtualCard(string ids)
         {
-            string sql = "DELETE FROM web_virtualcard WHERE ID IN(" + ids + ") AND issold=0;";
+            string sql = "DELETE FROM web_virtualcard WHERE ID IN(" + ToIdList(ids) + ") AND issold=0;";
             sql += "UPDATE Web_TrueProduct SET Store = p.Storage FROM Web_TrueProduct t, Web_Product p WHERE t.ProductId = p.Id";
             return DbHelper.ExecuteNonQuery(sql);
         }
@@ -165,7 +165,7 @@ namespace BrineRio.Data.MsSql
             string sql = "SELECT * FROM Web_Info WHERE 1=1 ";
             if (txtTitle != "")
             {
-                sql = sql + " AND title LIKE '%" + txtTitle + "%'";
+                sql = sql + " AND title LIKE '%" + txtTitle.Replace("'", "''") + "%'";
             }
             sql = sql + " ORDER BY id DESC ";
             return DbHelper.ExecuteDataTable(sql);
@@ -259,7 +259,7 @@ namespace BrineRio.Data.MsSql
 
         public virtual string SelectAdminPass(string pass)
         {
-            string sql = "SELECT Pass FROM Web_Admin WHERE Name='" + pass + "'";
+            string sql = "SELECT Pass FROM Web_Admin WHERE Name='" + pass.Replace("'", "''") + "'";
             return DbHelper.ExecuteString(sql);
         }
 
@@ -286,7 +286,7 @@ namespace BrineRio.Data.MsSql
 
         public virtual DataTable SelectUserAll(string UserName)
         {
-            string sql = "SELECT * FROM Web_User WHERE [Name] = '" + UserName + "'";
+            string sql = "SELECT * FROM Web_User WHERE [Name] = '" + UserName.Replace("'", "''") + "'";
             return DbHelper.ExecuteDataTable(sql);
         }
 
@@ -370,7 +370,7 @@ namespace BrineRio.Data.MsSql
 
         public virtual DataTable SelectFromPro(string Nun)
         {
-            string sql = "SELECT * FROM Prodcut WHERE [ID] = '" + Nun + "'";
+            string sql = "SELECT * FROM Web_Product WHERE [ID] = '" + Nun + "'";
             return DbHelper.ExecuteDataTable(sql);
         }
 
@@ -395,7 +395,7 @@ namespace BrineRio.Data.MsSql
 
         public virtual int InsertMoblieConvert(string SendUserName, string SendConvert, string price, string SendUserUrl, string ToUser, string ToMoblie, int InfoEmail)
         {
-            string sql = "INSERT INTO Info_MoblieConvert(SendUserName,SendConvert,[Price],SendUserUrl,ToUser,ToMoblie,InfoEmail) VALUES('" + SendUserName + "','" + SendConvert + "','" + price + "','" + SendUserUrl + "','" + ToUser + "','" + ToMoblie + "'," + InfoEmail + ")";
+            string sql = "INSERT INTO Info_MoblieConvert(SendUserName,SendConvert,[Price],SendUserUrl,ToUser,ToMoblie,InfoEmail) VALUES('" + SendUserName.Replace("'", "''") + "','" + SendConvert.Replace("'", "''") + "','" + price.Replace("'", "''") + "','" + SendUserUrl.Replace("'", "''") + "','" + ToUser.Replace("'", "''") + "','" + ToMoblie.Replace("'", "''") + "'," + InfoEmail + ")";
             return DbHelper.ExecuteNonQuery(sql);
         }
 
