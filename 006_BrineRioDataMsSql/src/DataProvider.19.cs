@@ -304,14 +304,6 @@ namespace BrineRio.Data.MsSql
             return sNode;
         }
 
-        /// <summary>
-        /// 只保留数字、逗号和空格的编号列表
-        /// </summary>
-        private static string SafeIdList(string ids)
-        {
-            return Regex.Replace(ids ?? "", "[^0-9, ]", "");
-        }
-
         #endregion
 
                         #region DataServices 组件 - 基础框架 - 网页的权限管理
@@ -579,7 +571,7 @@ namespace BrineRio.Data.MsSql
 
                 sql = "UPDATE Web_Admin SET "
                     + "       DeptID = 0 "
-                    + "WHERE ID IN (" + SafeIdList(utils.CheckStr(ids)) + ")";
+                    + "WHERE DeptID IN (" + SafeIdList(utils.CheckStr(ids)) + ")";
                 arrList.Add(sql);
 
                 sql = "DELETE FROM Web_Department "
