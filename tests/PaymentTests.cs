@@ -57,7 +57,7 @@ public class PaymentTests(Site site)
 		Assert.Equal("0", Status(n));
 		Assert.Contains("订单状态：已付款", b.Get(Tenpay(ret, TenpayKey, ("retcode", "0"), ("status", "3"), ("mch_vno", n))));
 		Assert.Equal("/orderdetail.aspx", b.Address.AbsolutePath);
-		Assert.Equal("1|财富通(担保交易)支付成功！", Q($"SELECT STR(StatusID) + '|' + UserRemark FROM Web_Order WHERE Number = '{n}'").Trim());
+		Assert.Equal("1|财富通(担保交易)支付成功！", Q($"SELECT STR(StatusID) + '|' + AdminRemark FROM Web_Order WHERE Number = '{n}'").Trim());
 		Assert.StartsWith("success", site.NewBrowser().Get(Tenpay(server, TenpayKey, ("retcode", "0"), ("status", "5"), ("mch_vno", n))));
 		Assert.Equal(new[] { "5", "1" }, site.Sql($"SELECT StatusID FROM Web_Order WHERE Number = '{n}' UNION ALL SELECT IsOut FROM Web_Order WHERE Number = '{n}'"));
 		Assert.Equal(Q($"SELECT Score FROM Web_Order WHERE Number = '{n}'"), Q("SELECT Score FROM Web_User WHERE Name = 'payten1'"));
@@ -87,7 +87,7 @@ public class PaymentTests(Site site)
 		b.Get(bill("wrong"));
 		Assert.Equal("0", Status(n));
 		b.Get(bill("b99key"));
-		Assert.Equal("1|快钱支付成功！", Q($"SELECT STR(StatusID) + '|' + UserRemark FROM Web_Order WHERE Number = '{n}'").Trim());
+		Assert.Equal("1|快钱支付成功！", Q($"SELECT STR(StatusID) + '|' + AdminRemark FROM Web_Order WHERE Number = '{n}'").Trim());
 
 		(b, n) = Order("payips1");
 		string ips(string key) => $"member/CallBack/ReturnPage_Ips.aspx?billno={n}&amount=2999.00&date=20260101&succ=Y&ipsbillno=9001&currency_type=RMB&signature=" + Md5(n + "2999.0020260101Y9001RMB" + key).ToLower();
@@ -108,7 +108,7 @@ public class PaymentTests(Site site)
 		Assert.Contains("支付不能小于订单总金额", b.Post("btnSubmit", ("amount", "10")));
 		Assert.Equal("0", Status(n));
 		Assert.Contains("订单状态：已付款", b.Post("btnSubmit", ("amount", "2999.00")));
-		Assert.Equal("1|PayPal支付成功！", Q($"SELECT STR(StatusID) + '|' + UserRemark FROM Web_Order WHERE Number = '{n}'").Trim());
+		Assert.Equal("1|PayPal支付成功！", Q($"SELECT STR(StatusID) + '|' + AdminRemark FROM Web_Order WHERE Number = '{n}'").Trim());
 
 		(b, n) = Order("payasia1");
 		Assert.Equal("", b.Get($"member/CallBack/ReturnPage_AsiaPay.aspx?successcode=0&refNo={n}&amt=2999.00"));

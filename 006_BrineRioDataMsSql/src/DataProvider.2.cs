@@ -28,6 +28,7 @@ namespace BrineRio.Data.MsSql
             bool IsCOD = false;     //是否为货到付款订单（未用）
             string UserName = "";   //订单会员帐号
             DBTran dbCon = null;    //数据库事务类
+            bool IsCommitted = false;   //事务是否已提交
             System.Data.DataTable dt;           //订单商品表临时变量
             System.Data.DataTable dtUser;       //订单会员临时变量
             System.Data.DataTable dtGroupBuy;   //订单团购临时变量
@@ -254,11 +255,6 @@ namespace BrineRio.Data.MsSql
                                         if (OrderCount < 0) throw new Exception();
 
                                         if (OrderCount == 0) OrderCount = 1;
-
-                                        OrderCount = SetUseScoreWithProduct(id, UserName, 1, dbCon); //由冻结积分扣减
-                                        if (OrderCount < 0) throw new Exception();
-
-                                        if (OrderCount == 0) OrderCount = 1;
                                     }
                                     break;
                             }
@@ -324,11 +320,6 @@ namespace BrineRio.Data.MsSql
                                     if (UserName != "")
                                     {
                                         OrderCount = SetScoreWithProduct(id, UserName, dbCon);
-                                        if (OrderCount == 0) OrderCount = 1;
-
-                                        OrderCount = SetUseScoreWithProduct(id, UserName, 1, dbCon); //由冻结积分扣减
-                                        if (OrderCount < 0) throw new Exception();
-
                                         if (OrderCount == 0) OrderCount = 1;
 
                                         OrderCount = SetUseScoreWithProduct(id, UserName, 1, dbCon); //由冻结积分扣减
@@ -437,7 +428,7 @@ namespace BrineRio.Data.MsSql
                     {
                         strSql = " UPDATE  Web_Order SET " +
                                  "    StatusID =  " + utils.CheckStr(st) + "" +
-                                 ",    UserRemark   = '" + utils.CheckStr(adminRemark) + "'" +
+                                 ",    AdminRemark   = '" + utils.CheckStr(adminRemark) + "'" +
                                  "  WHERE Number = '" + utils.CheckStr(id) + "' ";
                         OrderCount = dbCon.ExecSql(strSql);
                     }
@@ -452,6 +443,7 @@ namespace BrineRio.Data.MsSql
                 #region 提交事务
 
                 dbCon.Commit();
+                IsCommitted = true;
 
                 #endregion
 
@@ -470,7 +462,7 @@ namespace BrineRio.Data.MsSql
 
                 if (OrderCount > 0) OrderCount = -1;
                 //事务回滚
-                dbCon.RollBack();
+                if (dbCon != null && !IsCommitted) dbCon.RollBack();
 			}
 
 			return OrderCount;
@@ -1163,7 +1155,7 @@ namespace BrineRio.Data.MsSql
 		public virtual int DeleteOrderByNumber(string Number)
 		{
             Number = Number.Replace("'", "");
-			string strSql = "DELETE FROM Web_Order WHERE CHARINDEX('" + Number + "', Number) > 0 AND (StatusID < 0 OR StatusID = 5)";
+			string strSql = "DELETE FROM Web_Order WHERE CHARINDEX(',' + Number + ',', '," + Number + ",') > 0 AND (StatusID < 0 OR StatusID = 5)";
 			return DbHelper.ExecuteNonQuery(strSql);
 		}
 
