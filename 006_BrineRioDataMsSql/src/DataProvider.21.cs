@@ -267,7 +267,7 @@ namespace BrineRio.Data.MsSql
                   sbSQLSelect.Append(" SELECT TOP " + top + " id ," + OrderBy1 + " AS OrderID FROM Web_Product WHERE 1=1");
                   sbSQLSelect.Append(sbWhereSQLSelect.ToString());
                   sbSQLSelect.Append(" Order BY " + OrderBy1 + " " + SortDirection1 + ") AS Tmp ");
-                  sbSQLSelect.Append(" ORDER BY Tmp.OrderID " + OrderBy + "");
+                  sbSQLSelect.Append(" ORDER BY Tmp.OrderID");
                   sbSQLSelect.Append(" )");
 
               }
@@ -310,6 +310,8 @@ namespace BrineRio.Data.MsSql
 
               if (SortField.Trim() == "") SortField = "OrderID";
               if (SortDirection.Trim() == "") SortDirection = "DESC";
+              if (!Regex.IsMatch(SortField.Trim(), @"^\w+$")) SortField = "OrderID";
+              SortDirection = SortDirection.Trim().ToUpper() == "ASC" ? "ASC" : "DESC";
 
 
               if (SortDirection.Trim() == "DESC") OrderBy = "";
@@ -318,6 +320,7 @@ namespace BrineRio.Data.MsSql
               if (CategoryID == "") CategoryID = "0";
               if (StartNumber == "") StartNumber = "0";
 
+              if (Count.Trim() == "") Count = "0";
               if (!utils.IsInt32(Count)) return new DataTable();
              
               if (Count.Trim() == "" || Count.Trim() == "0") sbSQLSelect.Append("SELECT " + FieldList + " FROM Web_Product");
@@ -331,7 +334,7 @@ namespace BrineRio.Data.MsSql
                   sbWhereSQLSelect.Append(" AND DATEDIFF(day, Date, GETDATE()) <= " + SqlInt(ShowDate) + " ");
               }
 
-              if (utils.IsInt32(CategoryID) && (ChildCategoryID != "0" || CategoryID != "0"))
+              if (utils.IsInt32(CategoryID) && ((ChildCategoryID != "0" && ChildCategoryID.Trim() != "") || CategoryID != "0"))
               {
 
                   if (ChildCategoryID == "0" || ChildCategoryID.Trim() == "")
@@ -616,6 +619,7 @@ namespace BrineRio.Data.MsSql
               if (pageCount * pageNum > totalNum)
               {
                   thisMaxNum = totalNum - pageCount * (pageNum - 1);
+                  if (thisMaxNum < 0) thisMaxNum = 0;
                   SQL = " SELECT * FROM (SELECT TOP " + thisMaxNum + " " + fieldList + " FROM " + tableName + " WHERE 1=1 " + where + "   " + ChangeOrderBy(orderBy) + ") AS Tmp_2 " + orderBy + "";
 
               }
@@ -650,6 +654,7 @@ namespace BrineRio.Data.MsSql
               if (pageCount * pageNum > totalNum)
               {
                   thisMaxNum = totalNum - pageCount * (pageNum - 1);
+                  if (thisMaxNum < 0) thisMaxNum = 0;
                   SQL = " SELECT * FROM (SELECT TOP " + thisMaxNum + " " + fieldList + " FROM " + tableName + " WHERE 1=1 " + where + "   " + ChangeOrderBy(orderBy) + ") AS Tmp_2 " + orderBy + "";
 
               }
@@ -666,9 +671,13 @@ namespace BrineRio.Data.MsSql
               {
                   orderBy = orderBy.ToUpper().Replace("DESC", "ASC");
               }
-              else
+              else if (orderBy.ToUpper().IndexOf("ASC") != -1)
               {
                   orderBy = orderBy.ToUpper().Replace("ASC", "DESC");
+              }
+              else if (orderBy.Trim() != "")
+              {
+                  orderBy = orderBy + " DESC";
               }
               return orderBy;
           }
@@ -697,7 +706,7 @@ namespace BrineRio.Data.MsSql
               
               if (Categoryid != "" && Categoryid != "0")
               {
-                  SQLSelect = SQLSelect + " AND (CategoryID = '" + EscapeSqlLiteral(Categoryid) + "' OR CHARINDEX(',"+ EscapeSqlLiteral(Categoryid) + "', CategoryFamily) > 0)";
+                  SQLSelect = SQLSelect + " AND (CategoryID = '" + EscapeSqlLiteral(Categoryid) + "' OR CHARINDEX(',"+ EscapeSqlLiteral(Categoryid) + ",', CategoryFamily) > 0)";
               }
               
               if (StartPrice != "") SQLSelect = SQLSelect + " AND MemberPrice > " + SqlDecimal(StartPrice) + "";
