@@ -418,7 +418,7 @@ WHERE
         public virtual string GetIndexcategorycount(string id)
         {
             id = ToSqlNumber(id);
-            string sql = @" SELECT COUNT(*) FROM Web_Product  WHERE CategoryID = " + id + @"  OR CHARINDEX('" + id + @"', CategoryFamily) > 0  OR CHARINDEX('" + id + @"', CategoryExtend) > 0  AND IsOnSale = 1";
+            string sql = @" SELECT COUNT(*) FROM Web_Product  WHERE (CategoryID = " + id + @"  OR CHARINDEX('," + id + @",', CategoryFamily) > 0  OR CHARINDEX('," + id + @",', CategoryExtend) > 0)  AND IsOnSale = 1";
             if (id == "0")
             {
                 sql = "SELECT COUNT(*) FROM Web_Product WHERE IsOnSale = 1";
