@@ -3,6 +3,7 @@ using System.Data;
 using System.Web;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Text.RegularExpressions;
 
 using BrineRio.Common;
 using BrineRio.Data;
@@ -167,7 +168,7 @@ namespace BrineRio.Data.MsSql
         public virtual DataTable GetIndexorderproduct(string OrderNumber, string FieldList)
         {
             OrderNumber = OrderNumber.Replace("[", "").Replace("]", "");
-            FieldList = FieldList.Replace("$", ",");
+            FieldList = SqlFieldList(FieldList.Replace("$", ","));
             string strSql = " SELECT " + FieldList + ", (Count * OrderPrice) AS TotalPrice " +
                             " FROM Web_OrderProduct WHERE OrderNumber = '" + SqlText(OrderNumber) + "' ";
 
@@ -183,7 +184,7 @@ namespace BrineRio.Data.MsSql
         public virtual DataTable GetIndexorderdetail(string OrderNumber, string FieldList)
         {
             OrderNumber = OrderNumber.Replace("[", "").Replace("]", "");
-            FieldList = FieldList.Replace("$", ",");
+            FieldList = SqlFieldList(FieldList.Replace("$", ","));
             string strSql = " SELECT " + FieldList +
                             " FROM Web_OrderView WHERE Number = '" + SqlText(OrderNumber) + "' ";
             return DbHelper.ExecuteDataTable(strSql);
@@ -621,8 +622,8 @@ namespace BrineRio.Data.MsSql
                             ", ProductPackagePrice=" + decProductPackagePrice +
                             ", GreetingCardPrice =" + decGreetingCardPrice +
                             ",NewProductPrice=" + NewProductPrice +
-                            ",Price =" + InovicePrice + "+" + NewProductPrice + "+" + Fee + "+" + 
-                                        decProductPackagePrice + " +" + decGreetingCardPrice + 
+                            ",Price = InvoicePrice+" + InovicePrice + "+" + NewProductPrice + "+" + Fee + "+" + 
+                                        decProductPackagePrice + " +" + decGreetingCardPrice + " + PriceModify+" + PriceModify + 
                             " WHERE  Number='" + SqlText(OrderNumber) + "' ";
 
             strSql+="DELETE FROM Web_Order WHERE Number='" + SqlText(FromOrderNumber) + "' ";
