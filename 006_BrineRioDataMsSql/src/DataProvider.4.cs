@@ -29,23 +29,23 @@ namespace BrineRio.Data.MsSql
         }
 
         /// <summary>
-        /// The number is "2" + yyyyMMddHHmmss + four digits taken from today's highest RefundNumber
-        /// suffix, 19 characters in all. For example, suffix "0" at 10:05:30 gives "2" + the
-        /// 14-digit timestamp + "0000".
+        /// The number is "2" + yyyyMMddHHmmss + four digits, today's highest RefundNumber suffix
+        /// plus one, 19 characters in all. For example, suffix "0" at 10:05:30 gives "2" + the
+        /// 14-digit timestamp + "0001".
         /// </summary>
         private string GetRefundOrderNumber()
         {
             //退换货单号 =2年月日时分秒+0001 (4位流水号)
             string sql = "SELECT MAX(RIGHT(RefundNumber, 4)) FROM Web_OrderRefund WHERE DATEDIFF(d,GETDATE(),CreationDate) = 0";
             string maxRefundOrderNumber = DbHelper.ExecuteString(sql);
-            // An empty result is treated as no refund so far today, which gives a "0000" suffix.
+            // An empty result is treated as no refund so far today, which gives a "0001" suffix.
             if ("" == maxRefundOrderNumber)
             {
                 maxRefundOrderNumber = "0";
             }
             // DateTime.Now is local server time, while the day filter above uses the database's
             // GETDATE().
-            return ("2" + DateTime.Now.ToString("yyyyMMddHHmmss") + maxRefundOrderNumber.PadLeft(4, '0'));
+            return ("2" + DateTime.Now.ToString("yyyyMMddHHmmss") + (Convert.ToInt32(maxRefundOrderNumber) + 1).ToString().PadLeft(4, '0'));
         }
 
         /// <summary>
