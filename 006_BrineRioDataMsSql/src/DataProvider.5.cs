@@ -31,7 +31,7 @@ namespace BrineRio.Data.MsSql
         //利用多个优惠码ID返回所有的优惠码
         public virtual DataTable GetCouponAll(string ids, string username)
         {
-            string strSql="select c.*, u.[Number], u.UserName, u.IsActive, u.IsDistribution, u.IsDel from Web_Coupon c inner join Web_UserCoupon u on c.id=u.couponid where u.id="+FormatIdList(ids)+" AND UserName = '"+utils.CheckStr(username)+"'";
+            string strSql="select c.*, u.[Number], u.UserName, u.IsActive, u.IsDistribution, u.IsDel from Web_Coupon c inner join Web_UserCoupon u on c.id=u.couponid where u.id IN ("+FormatIdList(ids)+") AND UserName = '"+utils.CheckStr(username)+"'";
             return DbHelper.ExecuteDataTable(strSql);
         }
         //返回优惠码中的组别详细
@@ -504,7 +504,7 @@ namespace BrineRio.Data.MsSql
             if (ActivityID != "")
                 strSql += " AND ActivityID = " + FormatIdList(ActivityID) + " ";
             if (GroupID != "")
-                strSql += " AND GroupID = " + FormatIdList(GroupID) + " ";
+                strSql += " AND UserGroupID = " + FormatIdList(GroupID) + " ";
             return DbHelper.ExecuteDataTable(strSql);
         }
         /// <summary>
