@@ -41,7 +41,7 @@ namespace BrineRio.Data.MsSql
                 }
                 else
                 {
-                    src.Family = src.HeadID.ToString().Trim() + dtFamily.Rows[0]["ID"].ToString().Trim() + ",";
+                    src.Family = familyStr.Trim() + dtFamily.Rows[0]["ID"].ToString().Trim() + ",";
                     src.Level = Convert.ToInt32(dtFamily.Rows[0]["Level"]) + 1;
                 }
             }
@@ -85,7 +85,7 @@ namespace BrineRio.Data.MsSql
             {
                 if (str.Trim().Length != 0)
                 {
-                    strSQL = strSQL + " OR (',"+str.Trim()+",' IN (Family)) ";
+                    strSQL = strSQL + " OR (CHARINDEX(',"+str.Trim()+",', Family) > 0) ";
                 }
             }
             lt.Add(strSQL);
@@ -304,6 +304,7 @@ namespace BrineRio.Data.MsSql
                         foreach (string tmp in AttachmentIDs.Split(','))
                         {
                             tmpStr = tmp;
+                            if (tmpStr.Trim().Length == 0) continue;
                             strSQL = "INSERT INTO Web_ArticleAttachment ( ArticleID, AttachmentID  ) VALUES (  " + iReturn + ", " + ToIdList(tmpStr) + "  )";
                             dbConn.ExecSql(strSQL);
                         }
@@ -318,6 +319,7 @@ namespace BrineRio.Data.MsSql
                         foreach (string tmp in ProductIDs.Split(','))
                         {
                             tmpStr = tmp;
+                            if (tmpStr.Trim().Length == 0) continue;
                             strSQL = "INSERT INTO Web_ArticleProduct ( ArticleID, ProductID  ) VALUES (  " + iReturn + ", " + ToIdList(tmpStr) + "  )";
                             dbConn.ExecSql(strSQL);
                         }
@@ -332,6 +334,7 @@ namespace BrineRio.Data.MsSql
                         foreach (string tmp in ArticleIDs.Split(','))
                         {
                             tmpStr = tmp;
+                            if (tmpStr.Trim().Length == 0) continue;
                             strSQL = "INSERT INTO Web_ArticleLink ( ArticleID, LinkTo, IsSingle  ) VALUES (  " + iReturn + ", " + ToIdList(tmpStr) + ", "+ToIdList(IsSingle)+" )";
                             dbConn.ExecSql(strSQL);
                         }
