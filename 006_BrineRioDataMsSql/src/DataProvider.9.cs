@@ -22,9 +22,14 @@ namespace BrineRio.Data.MsSql
             return long.Parse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
         }
 
+        private static string ToIntegerListLiteral(string values)
+        {
+            return string.Join(",", Array.ConvertAll(values.Split(','), ToIntegerLiteral));
+        }
+
         public string GetExsistAreaIdInDeliveryAreaList(string AreaId)
         {
-            string query = "SELECT COUNT(*) AS NUM FROM [Web_DeliveryAreaList] WHERE AreaID = " + AreaId;
+            string query = "SELECT COUNT(*) AS NUM FROM [Web_DeliveryAreaList] WHERE AreaID = " + ToIntegerLiteral(AreaId);
             int num = Convert.ToInt32(DbHelper.ExecuteString(query));
             if (num > 0)
             {
@@ -32,7 +37,7 @@ namespace BrineRio.Data.MsSql
             }
             else
             {
-                DataTable AreaTable = DbHelper.ExecuteDataTable("SELECT [ID],[HeadID] FROM [Web_Area] WHERE ID =" + AreaId);
+                DataTable AreaTable = DbHelper.ExecuteDataTable("SELECT [ID],[HeadID] FROM [Web_Area] WHERE ID =" + ToIntegerLiteral(AreaId));
                 if (AreaTable != null && AreaTable.Rows.Count > 0)
                 {
                     try
@@ -464,7 +469,7 @@ namespace BrineRio.Data.MsSql
         /// <returns></returns>
         public virtual DataTable GetOnlineToolById(string id)
         {
-            string sqlCommand = string.Format("SELECT * FROM Web_OnlineTool WHERE id={0}", id);
+            string sqlCommand = string.Format("SELECT * FROM Web_OnlineTool WHERE id={0}", ToIntegerLiteral(id));
             return DbHelper.ExecuteDataTable(sqlCommand);
         }
 
@@ -496,7 +501,7 @@ namespace BrineRio.Data.MsSql
                 + "',ToolType = '" + info.ToolType
                 + "', IsAct = '" + info.IsAct
                 + "',OrderID = '" + info.OrderID
-                + "' WHERE id = " + id;
+                + "' WHERE id = " + ToIntegerLiteral(id);
             return DbHelper.ExecuteNonQuery(cmdText);
         }
 
@@ -506,7 +511,7 @@ namespace BrineRio.Data.MsSql
         /// <param name="ids">ids</param>
         public virtual int DeleteOnlineTool(string ids)
         {
-            string cmdText = "DELETE FROM Web_OnlineTool WHERE id in(" + ids + ")";
+            string cmdText = "DELETE FROM Web_OnlineTool WHERE id in(" + ToIntegerListLiteral(ids) + ")";
             return DbHelper.ExecuteNonQuery(cmdText);
         }
 
@@ -554,13 +559,13 @@ namespace BrineRio.Data.MsSql
 
         public virtual int DeleteHelpCategory(string ids)
         {
-            string sqlCommand = "DELETE FROM Web_HelpCategory WHERE id IN (" + ids + ")";
+            string sqlCommand = "DELETE FROM Web_HelpCategory WHERE id IN (" + ToIntegerListLiteral(ids) + ")";
             return DbHelper.ExecuteNonQuery(sqlCommand);
         }
 
         public virtual DataTable GetHelpCategoryById(string id)
         {
-            string sqlCommand = "SELECT * FROM Web_HelpCategory WHERE 1=1 AND id=" + id;
+            string sqlCommand = "SELECT * FROM Web_HelpCategory WHERE 1=1 AND id=" + ToIntegerLiteral(id);
             return DbHelper.ExecuteDataTable(sqlCommand);
         }
 
@@ -615,7 +620,7 @@ namespace BrineRio.Data.MsSql
             if (txtTitle != "") sqlCommand = sqlCommand + " AND EmailTitle LIKE '%" + EscapeSqlQuotes(txtTitle) + "%'";
             if (txtName != "") sqlCommand = sqlCommand + " AND SendObject LIKE '%" + EscapeSqlQuotes(txtName) + "%'";
             if (txtEmail != "") sqlCommand = sqlCommand + " AND SendObjectEmail LIKE '%" + EscapeSqlQuotes(txtEmail) + "%'";
-            if (ddlSendStatus != "4") sqlCommand = sqlCommand + " AND SendStatus = " + ddlSendStatus;
+            if (ddlSendStatus != "4") sqlCommand = sqlCommand + " AND SendStatus = " + ToIntegerLiteral(ddlSendStatus);
             if (ddlSendType != "4") sqlCommand = sqlCommand + " AND SendType LIKE '%" + EscapeSqlQuotes(ddlSendType) + "%'";
             if (txtStartDate != "") sqlCommand = sqlCommand + " AND DATEDIFF(d,date,'" + EscapeSqlQuotes(txtStartDate) + "') <= 0";
             if (txtEndDate != "") sqlCommand = sqlCommand + " AND DATEDIFF(d,date,'" + EscapeSqlQuotes(txtEndDate) + "') >= 0";
@@ -680,7 +685,7 @@ namespace BrineRio.Data.MsSql
         {
             string strSql = "insert into dbo.Web_BindingSale (BindingName,[Content],ContentDetail,MarketPrice,MemberPrice,IsOnSale,OrderID,Unit,Score) values ('{0}','{1}','{7}',{2},{3},{4},{8},'{5}',{6})  select @@IDENTITY as lastInsert";
             string strCurrentSql = string.Format(strSql, EscapeSqlQuotes(bindingName), EscapeSqlQuotes(content), marketPrice,
-                memberPrice, isSale ? 1 : 0, EscapeSqlQuotes(unit), score, EscapeSqlQuotes(contentDetail), orderId);
+                memberPrice, isSale ? 1 : 0, EscapeSqlQuotes(unit), score, EscapeSqlQuotes(contentDetail), ToIntegerLiteral(orderId));
             DataTable dt = DbHelper.ExecuteDataTable(strCurrentSql);
             return (dt != null && dt.Rows.Count > 0) ? Convert.ToInt32(dt.Rows[0][0]) : 0;
         }
@@ -788,7 +793,7 @@ namespace BrineRio.Data.MsSql
         {
             string strSql = "update dbo.Web_BindingSale set BindingName='{0}',[Content]='{1}',MarketPrice='{2}',MemberPrice='{3}',IsOnSale={4},Unit='{5}',Score={6}, ContentDetail='{8}', OrderID={9} where id={7}";
             string strCurrentSql = string.Format(strSql, EscapeSqlQuotes(bindingName), EscapeSqlQuotes(content), marketPrice, memberPrice,
-            isSale ? 1 : 0, EscapeSqlQuotes(unit), score, bindingId, EscapeSqlQuotes(contentDetail), orderId);
+            isSale ? 1 : 0, EscapeSqlQuotes(unit), score, bindingId, EscapeSqlQuotes(contentDetail), ToIntegerLiteral(orderId));
             return DbHelper.ExecuteNonQuery(strCurrentSql);
         }
         #endregion
