@@ -196,6 +196,7 @@ namespace BrineRio.Install
         #region (方法)获取数据库导入状态
         private void GetDataBaseStatus()
         {
+            CheckIsInstall();
             string start = string.Empty;
             start = utils.BrineRioRequest("str5", DateTime.Now.ToString());
 
@@ -845,6 +846,7 @@ namespace BrineRio.Install
             catch (Exception excep)
             {
                 Response.Write(sql + "<br>**********************************************<br>" + excep.Message + "<br>************************************************************<br>");
+                throw;
             }
         }
         #endregion
