@@ -105,6 +105,26 @@ public partial class AjaxRequest : BrineRio.Web.UI.TplPage
         string content = utils.BrineRioRequest("Content");
         string star = utils.BrineRioRequest("Star");
         string id = utils.BrineRioRequest("proID");
+        string buyState = BrineRio.Data.DatabaseProvider.GetInstance().ReadBaseConfig().BuyState.Value;
+        if (buyState != "0" && !IsLogin())
+        {
+            sb = new StringBuilder("0");
+            return;
+        }
+        if (buyState == "2" && !DatabaseProvider.GetInstance().CheckUserOrder(LoginID))
+        {
+            sb = new StringBuilder("0");
+            return;
+        }
+        if (buyState == "3")
+        {
+            DataTable dt = DatabaseProvider.GetInstance().UserProductReview(Convert.ToInt32(id).ToString(), LoginID);
+            if (!(dt.Rows.Count > 0 && Convert.ToInt32(dt.Rows[0][0]) > 0))
+            {
+                sb = new StringBuilder("0");
+                return;
+            }
+        }
         BrineRio.Entity.ProductReview review = new BrineRio.Entity.ProductReview(content, System.DateTime.Now, 0, utils.GetTrueIp(), 0, 0, 0, Convert.ToInt32(id), string.Empty, System.DateTime.Now, 0, Convert.ToInt32(star), title, LoginID);
         sb = new StringBuilder();
         int i = DatabaseProvider.GetInstance().AddProductReview(review);
@@ -119,8 +139,10 @@ public partial class AjaxRequest : BrineRio.Web.UI.TplPage
         BrineRio.Entity.BaseConfig baseConfig = BrineRio.Data.DatabaseProvider.GetInstance().ReadBaseConfig();
         string buyState = baseConfig.BuyState.Value;
         string id = utils.BrineRioRequest("proID");
+        int proId;
+        int.TryParse(id, out proId);
         sb = new StringBuilder();
-        string returnValue = "标题：<input type=\"text\" id=\"txttitle\"><input style=\"margin-left:15px;\" type=\"radio\" name=\"star\" value=\"5\" checked=\"checked\">5分<input style=\"margin-left:15px;\" type=\"radio\" name=\"star\" value=\"4\">4分<input style=\"margin-left:15px;\" type=\"radio\" name=\"star\" value=\"3\">3分<input style=\"margin-left:15px;\" type=\"radio\" name=\"star\" value=\"2\">2分<input style=\"margin-left:15px;\" type=\"radio\" name=\"star\" value=\"1\">1分<br/>内容：<textarea id=\"txtproductreview\" cols=\"50\" rows=\"5\"></textarea><br /><input type=\"button\" id=\"subreview\" class=\"btn1\" onclick=\"javascript:SendProductReview(" + id + ")\" value=\"提交评论\" />";
+        string returnValue = "标题：<input type=\"text\" id=\"txttitle\"><input style=\"margin-left:15px;\" type=\"radio\" name=\"star\" value=\"5\" checked=\"checked\">5分<input style=\"margin-left:15px;\" type=\"radio\" name=\"star\" value=\"4\">4分<input style=\"margin-left:15px;\" type=\"radio\" name=\"star\" value=\"3\">3分<input style=\"margin-left:15px;\" type=\"radio\" name=\"star\" value=\"2\">2分<input style=\"margin-left:15px;\" type=\"radio\" name=\"star\" value=\"1\">1分<br/>内容：<textarea id=\"txtproductreview\" cols=\"50\" rows=\"5\"></textarea><br /><input type=\"button\" id=\"subreview\" class=\"btn1\" onclick=\"javascript:SendProductReview(" + proId.ToString() + ")\" value=\"提交评论\" />";
         switch (buyState)
         {
             case "0":
