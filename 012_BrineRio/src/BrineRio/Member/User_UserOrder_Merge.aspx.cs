@@ -70,6 +70,17 @@ namespace BrineRio.Member
             if (ddlFromOrder.SelectedValue != "") txtFromOrder.Text = ddlFromOrder.SelectedValue;
         }
 
+        private bool IsOwnOrder(string orderId)
+        {
+            DataTable dt = DatabaseProvider.GetInstance().GetNonPayOrderByUserName(username);
+            if (dt == null || username == "") return false;
+            foreach (DataRow row in dt.Rows)
+            {
+                if (row["Number"].ToString() == orderId) return true;
+            }
+            return false;
+        }
+
 
         #region 订单的合并
         protected void btnMerge_Click(object sender, EventArgs e)
@@ -88,6 +99,8 @@ namespace BrineRio.Member
                 DataTable fromDT = DatabaseProvider.GetInstance().GetOrderByNumber(fromOrderId);
                 if (toDT == null || toDT.Rows.Count == 0) msgText = "主订单号不存在";
                 else if (fromDT == null || fromDT.Rows.Count == 0) msgText = "从订单号不存在";
+                else if (!IsOwnOrder(toOrderId)) msgText = "主订单号不存在";
+                else if (!IsOwnOrder(fromOrderId)) msgText = "从订单号不存在";
 
                 if (msgText == "" && (toDT.Rows[0]["StatusID"].ToString() != "0" || fromDT.Rows[0]["StatusID"].ToString() != "0"))
                 {
