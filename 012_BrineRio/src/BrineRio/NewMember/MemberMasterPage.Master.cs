@@ -60,7 +60,7 @@ namespace BrineRio.NewMember
             }
             else
             {
-                if (strPage.Contains("User_UserOrder_Manage"))
+                if (strPage != null && strPage.Contains("User_UserOrder_Manage"))
                 {
                     OrderStatus = "ALL";
                 }
