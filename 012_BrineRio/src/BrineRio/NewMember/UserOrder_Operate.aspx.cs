@@ -109,10 +109,10 @@ namespace BrineRio.NewMember
             string isCOD = "";
             string payMent = "";
             string price = "";
-            this.lblNumber.Text = this.OrderNumber;
+            this.lblNumber.Text = HttpUtility.HtmlEncode(this.OrderNumber);
 
             orderInfo = DatabaseProvider.GetInstance().GetOrderByNumber("'" + this.OrderNumber + "'");
-            if ((orderInfo != null) && (orderInfo.Rows.Count > 0))
+            if ((orderInfo != null) && (orderInfo.Rows.Count > 0) && string.Equals(orderInfo.Rows[0]["UserName"].ToString(), LoginID, StringComparison.OrdinalIgnoreCase))
             {
                 orderRow = orderInfo.Rows[0];
                 statusid = orderRow["StatusID"].ToString();
@@ -279,7 +279,14 @@ namespace BrineRio.NewMember
             }
             else
             {
-                return true;
+                try
+                {
+                    return !String.IsNullOrEmpty(LoginID);
+                }
+                catch
+                {
+                    return false;
+                }
             }
         }
 
