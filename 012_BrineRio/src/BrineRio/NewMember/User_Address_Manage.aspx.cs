@@ -63,7 +63,8 @@ namespace BrineRio.NewMember
         {
             try
             {
-                if (!string.IsNullOrEmpty(Request.QueryString["DelId"]) && utils.IsInt32(Request.QueryString["DelId"]))
+                if (!string.IsNullOrEmpty(Request.QueryString["DelId"]) && utils.IsInt32(Request.QueryString["DelId"])
+                    && GetOwnAddressIds().Contains(Request.QueryString["DelId"]))
                 {
                     DatabaseProvider.GetInstance().DelForID("Web_UserAddress", Request.QueryString["DelId"].ToString());
                 }
@@ -154,9 +155,13 @@ namespace BrineRio.NewMember
         protected void BtnDelete_Click(object sender, EventArgs e)
         {
             string ids = string.Empty;
+            List<string> ownIds = GetOwnAddressIds();
             foreach (string str in Selected)
             {
-                ids += str + ",";
+                if (ownIds.Contains(str))
+                {
+                    ids += str + ",";
+                }
             }
             ids = ids.TrimEnd(',');
 
@@ -165,6 +170,25 @@ namespace BrineRio.NewMember
                 DatabaseProvider.GetInstance().DelForID("Web_UserAddress", ids);
                 Response.Redirect(Request.Url.AbsoluteUri);
             }
+        }
+
+        private List<string> GetOwnAddressIds()
+        {
+            List<string> ownIds = new List<string>();
+            int count = DatabaseProvider.GetInstance().GetUserAddressCountByUserName(this.LoginID);
+            if (count <= 0)
+            {
+                return ownIds;
+            }
+            DataTable dt = DatabaseProvider.GetInstance().GetUserAddressPageByUserName(this.LoginID, 1, count);
+            if (dt != null)
+            {
+                foreach (DataRow row in dt.Rows)
+                {
+                    ownIds.Add(Convert.ToString(row["Id"]));
+                }
+            }
+            return ownIds;
         }
 
         /// <summary>
