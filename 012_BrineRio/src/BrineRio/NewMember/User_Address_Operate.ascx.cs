@@ -175,8 +175,13 @@ namespace BrineRio.NewMember
                 }
                 Response.Redirect("User_Address_Manage.aspx");
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
+                utils.JsAlert("保存失败，请重试！");
             }
         }
         #endregion
