@@ -63,12 +63,12 @@ namespace BrineRio.NewMember
                     {
                         DataRow dr = dt.Rows[0];
                         this.lblUserName.Text = dr["UserName"].ToString();
-                        this.lblTitle.Text = dr["Title"].ToString();
+                        this.lblTitle.Text = Server.HtmlEncode(dr["Title"].ToString());
 
                         if (utils.IsInt32(dr["Star"].ToString())) this.lcStar.Value = Convert.ToInt32(dr["Star"].ToString()); else this.lcStar.Value = 0;
 
                         this.lblDate.Text = dr["Date"].ToString();
-                        this.lblContent.Text = dr["Content"].ToString();
+                        this.lblContent.Text = Server.HtmlEncode(dr["Content"].ToString());
 
                         if (dr["IsPass"].ToString() == "1") this.lblIsPass.Text = base.transJsContent(lblPass.Text); else this.lblIsPass.Text = base.transJsContent(lblNoPass.Text);
                         if (dr["IsRemark"].ToString() == "1") this.lblIsRemark.Text = base.transJsContent(lblReview.Text); else this.lblIsRemark.Text = base.transJsContent(lblNoReview.Text);
