@@ -107,6 +107,16 @@ public class User_Gbook_Manage : BrineRio.Web.UI.MemberPage
         {
             rpGbookList.DataSource = dtGbookList.DefaultView;
             rpGbookList.DataBind();
+            List<string> ownIds = new List<string>();
+            foreach (RepeaterItem ri in rpGbookList.Items)
+            {
+                HiddenField hide = ri.FindControl("CheckBoxID") as HiddenField;
+                if (hide != null)
+                {
+                    ownIds.Add(Convert.ToString(hide.Value));
+                }
+            }
+            ViewState["OwnGbookIDs"] = ownIds;
         }
     }
 
@@ -140,6 +150,7 @@ public class User_Gbook_Manage : BrineRio.Web.UI.MemberPage
         get
         {
             List<string> list = new List<string>();
+            List<string> ownIds = ViewState["OwnGbookIDs"] as List<string>;
             foreach (RepeaterItem ri in rpGbookList.Items)
             {
                 CheckBox cb = ri.FindControl("chkChoose") as CheckBox;
@@ -147,7 +158,7 @@ public class User_Gbook_Manage : BrineRio.Web.UI.MemberPage
                 {
                     HiddenField hide = ri.FindControl("CheckBoxID") as HiddenField;
 
-                    if (hide != null)
+                    if (hide != null && ownIds != null && ownIds.Contains(Convert.ToString(hide.Value)))
                     {
                         string ss = Convert.ToString(hide.Value);
                         list.Add(ss);
