@@ -63,7 +63,7 @@ public class User_Gbook_View : BrineRio.Web.UI.MemberPage
                 txtTelphone.Text = dtGbook.Rows[0]["Telephone"].ToString();
                 txtEmail.Text = dtGbook.Rows[0]["Email"].ToString();
                 lblRemark.Text = dtGbook.Rows[0]["Remark"].ToString();
-                lblRemarkDate.Text = Convert.ToDateTime(dtGbook.Rows[0]["RemarkDate"]).ToString("yyyy-MM-dd");
+                lblRemarkDate.Text = Convert.IsDBNull(dtGbook.Rows[0]["RemarkDate"]) ? "" : Convert.ToDateTime(dtGbook.Rows[0]["RemarkDate"]).ToString("yyyy-MM-dd");
             }
             else
             {
