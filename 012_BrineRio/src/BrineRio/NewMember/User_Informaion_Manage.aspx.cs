@@ -105,11 +105,14 @@ namespace BrineRio.NewMember
                     DataRow row = dt.Rows[0];
                     lblName.Text = row["Name"].ToString();
                     txtEmail.Text = row["Email"].ToString();
-                    rblSex.SelectedValue = row["Sex"].ToString();
+                    if (rblSex.Items.FindByValue(row["Sex"].ToString()) != null)
+                        rblSex.SelectedValue = row["Sex"].ToString();
                     txtBirthDay.Text = row["BirthDay"].ToString();
                     txtIdentityCard.Text = row["IdentityCard"].ToString();
                     txtTrueName.Text = row["TrueName"].ToString();
-                    ddlAreaID.AreaID = Convert.ToInt32(row["AreaID"].ToString());
+                    int storedAreaID;
+                    if (int.TryParse(row["AreaID"].ToString(), out storedAreaID))
+                        ddlAreaID.AreaID = storedAreaID;
                     txtAddress.Text = row["Address"].ToString();
                     txtPostCode.Text = row["PostCode"].ToString();
                     txtTelephone.Text = row["Telephone"].ToString();
@@ -331,13 +334,14 @@ namespace BrineRio.NewMember
                 user.TrueName = txtTrueName.Text.Trim();
                 user.AreaID = int.Parse(areaID);
                 user.Address = txtAddress.Text.Trim();
-                user.PostCode = Convert.ToInt32(txtPostCode.Text);
+                user.PostCode = txtPostCode.Text.Trim() == "" ? 0 : Convert.ToInt32(txtPostCode.Text);
                 user.Telephone = txtTelephone.Text;
                 user.Phone = txtPhone.Text;
                 user.QQ = txtQQ.Text;
             }
             catch
             {
+                throw;
             }
             return user;
         }
