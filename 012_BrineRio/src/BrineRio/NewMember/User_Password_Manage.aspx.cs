@@ -40,7 +40,7 @@ namespace BrineRio.NewMember
                 if (dt != null || dt.Rows.Count >= 0)
                 {
                     DataRow dr = dt.Rows[0];
-                    this.ViewState["OldPass"] = dr["Password"].ToString();
+                    this.ViewState["OldPass"] = "";
                 }
 
             }
@@ -64,7 +64,8 @@ namespace BrineRio.NewMember
                 }
                 else
                 {
-                    OldPass = this.ViewState["OldPass"].ToString();
+                    DataTable dtUser = DatabaseProvider.GetInstance().GetUserByName(this.LoginID);
+                    OldPass = dtUser.Rows[0]["Password"].ToString();
                 }
                 OldPassTemp = utils.MD5(this.txtOldPass.Text.Trim());
                 newPass = utils.MD5(this.txtPass01.Text.Trim());
@@ -151,7 +152,7 @@ namespace BrineRio.NewMember
                 //api连接时用于验证api信息的验证码，管控api生成这个url的加密字符串，以验证数据的合法性
                 string erpsecretCode = utils.MD5("YOUR_API_SECRET");
                 //组合管控admin登陆界面连接
-                string posturl = utils.GetTrueUrl() + BaseConfig.VirtualPath + "member/InfoCenter/InfoCenterApi.aspx?action=updatepwd&ic_app=BrineRio&ic_key=User&username=" + LoginID + "&password=" + utils.MD5(txtPass01.Text.Trim()) + "&ic_code=" + erpsecretCode + "&ic_url=" + HttpUtility.UrlEncode(backurl);
+                string posturl = utils.GetTrueUrl() + BaseConfig.VirtualPath + "member/InfoCenter/InfoCenterApi.aspx?action=updatepwd&ic_app=BrineRio&ic_key=User&username=" + HttpUtility.UrlEncode(LoginID) + "&password=" + utils.MD5(txtPass01.Text.Trim()) + "&ic_code=" + erpsecretCode + "&ic_url=" + HttpUtility.UrlEncode(backurl);
                 HttpContext.Current.Response.Redirect(posturl);
                 HttpContext.Current.Response.End();
             }
