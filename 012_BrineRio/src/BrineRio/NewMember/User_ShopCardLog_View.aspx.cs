@@ -70,7 +70,7 @@ namespace BrineRio.NewMember
                 List<string> pageLinkList = new List<string>();
                 for (int i = 0; i < intPageCount; i++)
                 {
-                    pageLinkList.Add("User_ShopCardLog_View.aspx?pageIndex=" + Convert.ToString(i + 1));
+                    pageLinkList.Add("User_ShopCardLog_View.aspx?pageIndex=" + Convert.ToString(i + 1) + "&Number=" + Server.UrlEncode(Convert.ToString(Request.QueryString["Number"])));
                 }
 
                 PageList1.PageLinkList = pageLinkList;
