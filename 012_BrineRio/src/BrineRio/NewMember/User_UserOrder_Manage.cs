@@ -166,6 +166,10 @@ namespace BrineRio.NewMember
             DataView dv;
             if (!string.IsNullOrEmpty(search))
             {
+                txtOrder.Text = Request.QueryString["o"] ?? "";
+                txtProduct.Text = Request.QueryString["p"] ?? "";
+                txtStart.Text = Request.QueryString["st"] ?? "";
+                txtEnd.Text = Request.QueryString["et"] ?? "";
                 dv = DatabaseProvider.GetInstance().GetOrderStatesAll("").DefaultView;
                 utils.BindSelect(ddlOrderStatus, dv, Resources.Resource.SelectAll, "");
                 if (string.IsNullOrEmpty(strOrderStatus))
@@ -239,15 +243,16 @@ namespace BrineRio.NewMember
                 }
             }
             List<string> lstUrl = new List<string>();
+            string strCriteria = "&o=" + HttpUtility.UrlEncode(txtOrder.Text.Trim()) + "&p=" + HttpUtility.UrlEncode(txtProduct.Text.Trim()) + "&st=" + HttpUtility.UrlEncode(txtStart.Text.Trim()) + "&et=" + HttpUtility.UrlEncode(txtEnd.Text.Trim());
             for (int i = 0; i < pageCount; i++)
             {
                 if (string.IsNullOrEmpty(strOrderStatus))
                 {
-                    lstUrl.Add("User_UserOrder_Manage.aspx?s=0&pageIndex=" + Convert.ToString(i + 1));
+                    lstUrl.Add("User_UserOrder_Manage.aspx?s=0&pageIndex=" + Convert.ToString(i + 1) + strCriteria);
                 }
                 else
                 {
-                    lstUrl.Add("User_UserOrder_Manage.aspx?s=0&OrderStatus=" + strOrderStatus + "&pageIndex=" + Convert.ToString(i + 1));
+                    lstUrl.Add("User_UserOrder_Manage.aspx?s=0&OrderStatus=" + strOrderStatus + "&pageIndex=" + Convert.ToString(i + 1) + strCriteria);
                 }
             }
             PageList1.PageLinkList = lstUrl;
@@ -317,6 +322,7 @@ namespace BrineRio.NewMember
                     if (Convert.ToInt32(dt.Rows[0]["StatusID"]) > 0)
                     {
                         strerr = strerr + id + ",";
+                        continue;
                     }
                 }
                 DatabaseProvider.GetInstance().DeleteOrderByNumber2(id); 
