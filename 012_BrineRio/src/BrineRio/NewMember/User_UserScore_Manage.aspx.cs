@@ -85,7 +85,8 @@ namespace BrineRio.NewMember
                 utils.JsAlert("会员卡已被锁定，无法进行兑换操作！");
                 return;
             }
-            if (Convert.ToInt32(this.txtScore.Text) <= 0)
+            int score;
+            if (!int.TryParse(this.txtScore.Text, out score) || score <= 0)
             {
                 utils.JsAlert("输入积分的必须大于0的！");
                 return;
