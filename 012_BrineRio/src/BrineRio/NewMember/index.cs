@@ -41,7 +41,7 @@ namespace BrineRio.NewMember
         {
             vPath = BrineRio.Common.utils.vPath;
             string url=BrineRio.Common.utils.BrineRioRequest("main");
-            if (url!="")
+            if (url!="" && IsLocalUrl(url))
             {
                 if (url == "User_Message_Manage.aspx?s=1")
                 {
@@ -54,6 +54,18 @@ namespace BrineRio.NewMember
                 Response.End();
             }
             InitPage();
+        }
+        private static bool IsLocalUrl(string url)
+        {
+            string u = url.Replace("\t", "").Replace("\r", "").Replace("\n", "").Trim();
+            if (u.StartsWith("/") || u.StartsWith("\\"))
+            {
+                return u.Length == 1 || (u[1] != '/' && u[1] != '\\');
+            }
+            int colon = u.IndexOf(':');
+            if (colon < 0) return true;
+            int end = u.IndexOfAny(new char[] { '/', '\\', '?', '#' });
+            return end >= 0 && end < colon;
         }
         /// <summary>
         /// 初始化页面
