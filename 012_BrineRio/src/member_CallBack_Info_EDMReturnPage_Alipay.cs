@@ -117,14 +117,14 @@ public partial class member_CallBack_Info_EDMReturnPage_Alipay : System.Web.UI.P
         {
             if ((Request.Form[Sortedstr[i]] != "") && (Sortedstr[i] != "sign") && (Sortedstr[i] != "sign_type")) //这里为了加密后sign值在最后，所有先对参数排序
             {
-                if (i == Sortedstr.Length - 1)
+                if (PreSignStr == "")
                 {
-                    PreSignStr = PreSignStr + Sortedstr[i] + "=" + Request.Form[Sortedstr[i]];
+                    PreSignStr = Sortedstr[i] + "=" + Request.Form[Sortedstr[i]];
                 }
                 else
                 {
 
-                    PreSignStr = PreSignStr + Sortedstr[i] + "=" + Request.Form[Sortedstr[i]] + "&";
+                    PreSignStr = PreSignStr + "&" + Sortedstr[i] + "=" + Request.Form[Sortedstr[i]];
                 }
             }
         }
