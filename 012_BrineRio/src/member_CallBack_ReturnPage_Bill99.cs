@@ -29,6 +29,7 @@ public partial class member_CallBack_ReturnPage_Bill99 : System.Web.UI.Page
         else
         {
             Response.Write("支付方式不存在！");
+            return;
         }
 
         //相应报文版本号固定为1
