@@ -66,7 +66,7 @@ public partial class member_CallBack_ReturnPage_TenpayNew : System.Web.UI.Page
                     catch
                     {
                     }
-                    Response.Redirect("../../orderdetail.aspx?id=" + out_trade_no);
+                    Response.Redirect("../../orderdetail.aspx?id=" + out_trade_no, false);
                 }
                 else
                 {
