@@ -21,6 +21,8 @@ public sealed class Site : IDisposable
 		Web = Path.Combine(dir, "web");
 		Run = Path.Combine(dir, "run");
 		Sh($"cp -a '{Top}/web' '{Web}'");
+		// the login page's debug captcha (0000) answers only on a site compiled for debugging
+		Sh($"sed -i 's/compilation debug=\"false\"/compilation debug=\"true\"/' '{Web}/config/WebSite.config'");
 		SqlPort = FreePort();
 		var psi = new ProcessStartInfo("setsid", new[] { "bash", Path.Combine(Top, "start.sh") }) { RedirectStandardOutput = true };
 		psi.Environment["BRINERIO_WEB"] = Web;
@@ -60,7 +62,7 @@ public sealed class Site : IDisposable
 		return pages;
 	}
 
-	/// <summary>A browser signed in to the back office (the login page's debug captcha is 0000).</summary>
+	/// <summary>A browser signed in to the back office (the login page's debug captcha is 0000 on a debug site).</summary>
 	public Browser Admin(string name = AdminName, string pass = AdminPass)
 	{
 		_ = Installed;

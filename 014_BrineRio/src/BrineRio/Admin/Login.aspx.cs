@@ -145,7 +145,7 @@ namespace BrineRio.Admin
             string rndstr = RandKey.ToString();
 
             string debugId = utils.BrineRioRequest("isdebug");
-            if (debugId == "1")
+            if (debugId == "1" && this.Context.IsDebuggingEnabled)
             {
                 rndstr = "0000";
             }
@@ -433,12 +433,13 @@ namespace BrineRio.Admin
                 else
                 {                    
                     //文字
-                    for (int i = 0; i < infos.Length; i = i + 3)
+                    for (int i = 0; i + 1 < infos.Length; i = i + 3)
                     {                      
                         uri = BaseConfigs.GetVirtualPath;
                         uri = uri + PageFlow.Advertisement_Ads_ClickCount;
-                        uri = uri.Replace("{1}", utils.EncodeBase64(infos[1]));
+                        uri = uri.Replace("{1}", utils.EncodeBase64(infos[i + 1]));
                         uri = uri.Replace("{0}", mark);                       
+                        infos[i + 1] = uri;
                     }
                 }
 
