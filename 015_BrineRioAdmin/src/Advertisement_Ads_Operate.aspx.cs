@@ -379,8 +379,8 @@ namespace BrineRio.Admin
                 // Rows are inserted from table position 9 so they appear after the fixed form
                 // rows.
                 OperateTable.Controls.AddAt(9 + p, tr);
-                // ijk keeps the offset of the last image row's group, and the extra fields are
-                // read relative to it.
+                // ijk keeps the offset of the last image row's group. The extra fields come
+                // first in the stored list.
                 ijk = p * 3;
             }
             if (gSpec.Length > 1)
@@ -398,7 +398,7 @@ namespace BrineRio.Admin
                         td = new HtmlTableCell();
                         if (id != "0")
                         {
-                            td.InnerHtml = "<input type='input' name='query' value='" + value[p+ijk] + "'>";
+                            td.InnerHtml = "<input type='input' name='query' value='" + value[p] + "'>";
                         }
                         else
                         {
@@ -421,7 +421,8 @@ namespace BrineRio.Admin
 		        newstr=BrineRio.Config.BaseConfigs.GetVirtualPath;
 		        
 		        // Four values are read as one image group plus one extra field, and index 2 is the
-		        // link. For longer lists, every third value from index 1 is treated as a link.
+		        // link. For longer lists, every third value after the leading extra fields is
+		        // treated as a link.
 		        if (value.Length == 4)
 		        {
 		            newstr += Resources.PageFlow.Advertisement_Ads_ClickCount;
@@ -431,9 +432,9 @@ namespace BrineRio.Admin
                     newstr = newstr.Replace("{0}",mark);
                     value[2] = newstr;
 		        }
-		        else if(value.Length > 12)
+		        else if(value.Length > 4)
 		        {
-		            for(int p=0;p<value.Length;p+=3)
+		            for(int p=value.Length%3;p+1<value.Length;p+=3)
 		            {
 		                newstr=BrineRio.Config.BaseConfigs.GetVirtualPath;
 	                    newstr += Resources.PageFlow.Advertisement_Ads_ClickCount;
