@@ -261,6 +261,7 @@ namespace BrineRio.Admin
                     if (DatabaseProvider.GetInstance().CheckNameExits("Web_Article", "OrderID", txtOrderID.Value) == true)//判断该排序是否已经存在
                     {
                         utils.JsAlert(Resources.Resource.OrderIDIsExist);
+                        return;
                     }
                     DatabaseProvider.GetInstance().InsertArticle(GetSource());
                     // Must be called right after InsertArticle so that it reads the id of the row
@@ -280,6 +281,7 @@ namespace BrineRio.Admin
                         if (DatabaseProvider.GetInstance().CheckNameExits("Web_Article", "OrderID", txtOrderID.Value) == true) //判断该排序是否已经存在
                         {
                             utils.JsAlert(Resources.Resource.OrderIDIsExist);
+                            return;
                         }
                     }
                     // Protects the update from a missing or tampered hidden id. The page returns
