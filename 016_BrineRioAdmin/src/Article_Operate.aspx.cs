@@ -474,6 +474,7 @@ namespace BrineRio.Admin
                     this.chkIsShow.Checked = (drArticle["IsShow"].ToString() == "1");
                     this.chkIsTop.Checked = (drArticle["IsTop"].ToString() == "1");
                     this.chkIsImageArticle.Checked = (drArticle["IsImageArticle"].ToString() == "1");
+                    this.cbkIsCommet.Checked = (drArticle["IsComments"].ToString() == "1");
                     ////////////////////////////
                     //绑定关联商品
                     ///////////////////////////
