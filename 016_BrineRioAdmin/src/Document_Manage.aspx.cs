@@ -133,7 +133,9 @@ namespace BrineRio.Admin
         //添加submit
         protected void btnAddSubmit_Click(object sender, EventArgs e)
         {
-            DatabaseProvider.GetInstance().InsertDocument(GetInfo());
+            BrineRio.Entity.Attachment entry = GetInfo();
+            if (entry.Src == "0XERROR") return;
+            DatabaseProvider.GetInstance().InsertDocument(entry);
             RecordAdminLog("Add", "ID={" + DatabaseProvider.GetInstance().GetInsertID("Web_Attachment") + "}");
             Response.Redirect("Document_Document_Manage.aspx");
         }
@@ -141,7 +143,9 @@ namespace BrineRio.Admin
         //编辑submit
         protected void btnEditSubmit_Click(object sender, EventArgs e)
         {
-            DatabaseProvider.GetInstance().UpdateDocument(CheckedIDS.Value, GetInfo());
+            BrineRio.Entity.Attachment entry = GetInfo();
+            if (entry.Src == "0XERROR") return;
+            DatabaseProvider.GetInstance().UpdateDocument(CheckedIDS.Value, entry);
             RecordAdminLog("Edit", "ID={" + CheckedIDS.Value + "}");
             Response.Redirect("Document_Document_Manage.aspx");
         }
