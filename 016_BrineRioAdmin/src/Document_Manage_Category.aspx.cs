@@ -112,7 +112,9 @@ namespace BrineRio.Admin
         //添加submit
         protected void btnAddSubmit_Click(object sender, EventArgs e)
         {
-            DatabaseProvider.GetInstance().InsertDocument(GetInfo());
+            BrineRio.Entity.Attachment entry = GetInfo();
+            if (entry.Src == "0XERROR") return;
+            DatabaseProvider.GetInstance().InsertDocument(entry);
             RecordAdminLog("Add", "ID={" + DatabaseProvider.GetInstance().GetInsertID("Web_Attachment") + "}");
             Response.Redirect("Document_Document_Manage_Category.aspx");
         }
