@@ -62,7 +62,7 @@ namespace BrineRio.Admin
         /// </summary>
         private void BindData()
         {
-            bool isAscend = !IsPostBack;
+            bool isAscend = true;
             DataView dvSource = utils.OrderData(DatabaseProvider.GetInstance().GetArticleCategoryAll(-1), isAscend, isAscend).DefaultView;
             GridViewShow.DataSource = dvSource;
             GridViewShow.PageSize = dvSource.Table.Rows.Count + 1;
