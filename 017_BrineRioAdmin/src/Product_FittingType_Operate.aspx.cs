@@ -29,7 +29,8 @@ namespace BrineRio.Admin
         protected void Page_Load(object sender, EventArgs e)
         {
             this.IsLogin();
-            this.id = Request.QueryString["id"] == null ? "0" : Request.QueryString["id"];
+            int idValue;
+            this.id = int.TryParse(Request.QueryString["id"], out idValue) ? idValue.ToString() : "0";
             this.typeid = Request.QueryString["typeid"] == null ? "0" : Request.QueryString["typeid"];
             if (!IsPostBack)
             {
