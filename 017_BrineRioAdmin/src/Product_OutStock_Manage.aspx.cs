@@ -70,7 +70,10 @@ namespace BrineRio.Admin
             DataTable dt = new DataTable();
             // Only the first row returned is used. With several checked IDs, the restock form gets
             // that row's product and count.
-            dt = DatabaseProvider.GetInstance().GetOutStockByID(FilterIdList(CheckedIDS.Value));
+            string ids = FilterIdList(CheckedIDS.Value);
+            if (ids == "") return;
+            dt = DatabaseProvider.GetInstance().GetOutStockByID(ids);
+            if (dt.Rows.Count == 0) return;
             Response.Redirect("Product_StockLog_Operate.aspx?productid=" + dt.Rows[0]["productid"].ToString() + "&count=" + dt.Rows[0]["Count"].ToString());
         }
         protected void btnSearch_Click(object sender, EventArgs e)
