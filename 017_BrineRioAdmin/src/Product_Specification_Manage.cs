@@ -81,7 +81,7 @@ namespace BrineRio.Admin
         protected void btnToProductTypeList_Click(object sender, EventArgs e)
         {
             string id = CheckedIDS.Value;
-            Response.Redirect("Product_Specification_Add.aspx.aspx?id=" + id);
+            Response.Redirect("Product_Specification_Add.aspx?id=" + id);
         }
 
         //删除
