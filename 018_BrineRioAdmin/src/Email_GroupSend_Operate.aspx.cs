@@ -90,8 +90,8 @@ namespace BrineRio.Admin
         {
             //email内容
             DataView dv = DatabaseProvider.GetInstance().GetEmailContent().DefaultView;
-            // The placeholder has the value "0". The content handler ignores "0", but the subject
-            // line still takes the selected item's text.
+            // The placeholder has the value "0". The content handler ignores "0", and the subject
+            // line is left empty for it.
             utils.BindSelect(this.ddlSelectContent, dv, Resources.Resource.PleaseSelect, "0", "title", "id");
 
 
@@ -214,12 +214,11 @@ namespace BrineRio.Admin
             if (this.cbIsTimeSend.Checked)
             {
 
-                // A past time only raises an alert. The handler still goes on, sending and logging
-                // with that time.
+                // A past time raises an alert and stops the handler, so nothing is sent or logged.
                 if (DateTime.Parse(this.txtSendTime.Text) <= System.DateTime.Now)
                 {
                     utils.JsAlert(Resources.Resource.NotExpTime);
-
+                    return;
                 }
             }
             if (this.rblSendObject.SelectedValue == "0")
@@ -317,7 +316,7 @@ namespace BrineRio.Admin
         /// </summary>
         private void ProcessUserList(string susernname, string sname, string semail)
         {
-            string memailtitle =this.ddlSelectContent.SelectedItem.Text;
+            string memailtitle =(this.ddlSelectContent.SelectedValue == "0" ? "" : this.ddlSelectContent.SelectedItem.Text);
             string memailcontent =this.FCKContent.Text;
 
             string returnflag = "";
