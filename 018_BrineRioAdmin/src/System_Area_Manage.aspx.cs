@@ -179,6 +179,17 @@ namespace BrineRio.Admin
             IsFirst.Visible = true;
         }
 
+        private void SelectArea(int level)
+        {
+            switch (level)
+            {
+                case 1: Area_1_SelectedIndexChanged(Area_1, EventArgs.Empty); break;
+                case 2: Area_2_SelectedIndexChanged(Area_2, EventArgs.Empty); break;
+                case 3: Area_3_SelectedIndexChanged(Area_3, EventArgs.Empty); break;
+                case 4: Area_4_SelectedIndexChanged(Area_4, EventArgs.Empty); break;
+            }
+        }
+
         private Area GetInfo()
         {
             Area entity = new Area();
@@ -228,9 +239,19 @@ namespace BrineRio.Admin
                     {
                         ObjParent.Items[index - 1].Selected = true;
                     }
+                    SelectArea(int.Parse(NowLevelID.Value) - 1);
+                }
+                else if (int.Parse(NowLevelID.Value) - 1 > 1)
+                {
+                    SelectArea(int.Parse(NowLevelID.Value) - 2);
                 }
                 else
                 {
+                    BindListData("2", new DataView());
+                    BindListData("3", new DataView());
+                    BindListData("4", new DataView());
+                    LevelID.Text = "1";
+                    HeadID.Text = "0";
                     ChangeButtonStatus(false);
                 }
             }
