@@ -243,7 +243,7 @@ namespace BrineRio.Admin
             txtWatermarkwidth.Text = src.ImageWatermarkWidth;
             txtWatermarkheith.Text = src.ImageWatermarkheight;
             TextBox4.Text = src.ImageColor;
-            InitListControl(drpPosition, src.WritingType);
+            InitListControl(drpPosition, src.ImageType);
 
             HiddenField1.Value = src.ImageName;
 
@@ -254,6 +254,13 @@ namespace BrineRio.Admin
             TextBox2.Text = src.WritingImageColor;
             TextBox3.Text = src.WritingFontSize;
             InitListControl(DropDownList1, src.WritingType);
+
+            ListItem fontItem = DropDownList2.Items.FindByText(src.Writingfont);
+            if (fontItem != null)
+            {
+                DropDownList2.ClearSelection();
+                fontItem.Selected = true;
+            }
 
         }
 
@@ -576,7 +583,7 @@ namespace BrineRio.Admin
                 txtWatermarkwidth.Text = src.ImageWatermarkWidth;
                 txtWatermarkheith.Text = src.ImageWatermarkheight;
                 TextBox4.Text = src.ImageColor;
-                InitListControl(drpPosition, src.WritingType);//drpPosition
+                InitListControl(drpPosition, src.ImageType);//drpPosition
                 ClientScript.RegisterStartupScript(GetType(), "", "<script>change_option(5)</script>");
 
             }
@@ -636,7 +643,7 @@ namespace BrineRio.Admin
             {
                 throw new ArgumentException("非法的颜色代码", "colorstring", ex);
             }
-            return Color.FromArgb(color);
+            return Color.FromArgb(255, Color.FromArgb(color));
         }
 
         public ArrayList getfont()
