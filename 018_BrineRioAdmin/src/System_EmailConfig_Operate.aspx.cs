@@ -75,10 +75,8 @@ namespace BrineRio.Admin
                 txtPort.Text = dt.Rows[0]["Port"].ToString();
                 txtName.Text = dt.Rows[0]["Name"].ToString();
                 txtLoginId.Text = dt.Rows[0]["LoginId"].ToString();
-                // A password TextBox does not echo its Text back after a postback, so the stored
-                // password is written as the raw value attribute. Then the field shows as filled
-                // and posts back unchanged when the user leaves it alone.
-                txtLoginPass.Attributes.Add("value", dt.Rows[0]["LoginPass"].ToString());
+                // The stored password is not written to the page. When the field is left blank
+                // on edit, GetLoginPass falls back to the stored password.
                 txtRevertEmail.Text = dt.Rows[0]["RevertEmail"].ToString();
 
                 //Point to show this Email send method
@@ -184,7 +182,7 @@ namespace BrineRio.Admin
             info.Port = int.Parse(txtPort.Text.ToString());
             info.Name = utils.CheckStr(txtName.Text);
             info.LoginID = utils.CheckStr(txtLoginId.Text);
-            info.LoginPass = utils.CheckStr(txtLoginPass.Text.ToString());
+            info.LoginPass = utils.CheckStr(GetLoginPass().ToString());
             info.RevertEmail = utils.CheckStr(txtRevertEmail.Text);
             info.Code = rblCode.SelectedValue.ToString();
 
@@ -195,6 +193,20 @@ namespace BrineRio.Admin
             // Every save, edits included, writes IsDel as 0.
             info.IsDel = 0;
             return info;
+        }
+
+        /// <summary>
+        /// entered password, or the stored one when left blank while editing
+        /// </summary>
+        private string GetLoginPass()
+        {
+            if (txtLoginPass.Text == "" && id != "0")
+            {
+                DataTable dt = DatabaseProvider.GetInstance().GetEmailConfigById(id);
+                if (dt.Rows.Count != 0)
+                    return dt.Rows[0]["LoginPass"].ToString();
+            }
+            return txtLoginPass.Text;
         }
 
         /// <summary>
@@ -244,7 +256,7 @@ namespace BrineRio.Admin
                 // of an unhandled error.
                 oMail.Port = Convert.ToInt32(txtPort.Text.Trim());
                 oMail.Username = txtLoginId.Text.Trim();
-                oMail.Password = txtLoginPass.Text.Trim();
+                oMail.Password = GetLoginPass().Trim();
 
                 oMail.SendMail(txtRevertEmail.Text.Trim(), txtName.Text.Trim(), txtEmail.Text.Trim(),
                                     txtLoginId.Text.Trim(), SckMail.Prioritys.High, false, "", "主题：测试发送邮件",
