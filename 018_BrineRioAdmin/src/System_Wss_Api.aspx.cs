@@ -58,7 +58,7 @@ namespace BrineRio.Admin
 
             configpaths = Server.MapPath("../config/cnzz.config");
 
-            string domain = Request.UserHostName;
+            string domain = Request.Url.Host;
             Response.Write(HttpUtility.HtmlEncode(domain) + "<br>");
             string key = utils.MD5(domain + "PARTNER_SECRET_PLACEHOLDER").ToLower();
             string url = "http://wss.cnzz.com/user/companion/brinerio.php?domain=" + HttpUtility.UrlEncode(domain) + "&key=" + key;
