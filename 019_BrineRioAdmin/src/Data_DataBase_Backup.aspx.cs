@@ -94,10 +94,11 @@ namespace BrineRio.Admin
                             createTmpTable.Append("[" + field["name"] + "] [" + field["type"] + "] (" + int.Parse(field["length"].ToString()) / 2 + ") ");
                         }
                     }
-                    else if (field["type"].ToString() == "varchar" || field["type"].ToString() == "char")
+                    else if (field["type"].ToString() == "varchar" || field["type"].ToString() == "char" || field["type"].ToString() == "varbinary" || field["type"].ToString() == "binary")
                     {
-                        createTable.Append("[" + field["name"] + "] [" + field["type"] + "] (" + field["length"] + ")");
-                        createTmpTable.Append("[" + field["name"] + "] [" + field["type"] + "] (" + field["length"] + ")");
+                        string len = int.Parse(field["length"].ToString()) == -1 ? "MAX" : field["length"].ToString();
+                        createTable.Append("[" + field["name"] + "] [" + field["type"] + "] (" + len + ")");
+                        createTmpTable.Append("[" + field["name"] + "] [" + field["type"] + "] (" + len + ")");
                     }
                     else
                     {
@@ -174,8 +175,9 @@ namespace BrineRio.Admin
                             else
                             {
                                 // Every non-null value is written as a quoted string with embedded
-                                // quotes doubled, for example O'Neil becomes 'O''Neil'.
-                                createTable.Append("'" + value[field["name"].ToString()].ToString().Replace("'", "''") + "',");
+                                // quotes doubled, for example O'Neil becomes 'O''Neil'; byte arrays
+                                // are written as hex literals.
+                                createTable.Append(SqlValue(value[field["name"].ToString()]) + ",");
                             }
                         }
                         else
@@ -186,7 +188,7 @@ namespace BrineRio.Admin
                             }
                             else
                             {
-                                createTable.Append("'" + value[field["name"].ToString()].ToString().Replace("'", "''") + "'");
+                                createTable.Append(SqlValue(value[field["name"].ToString()]));
                             }
                         }
                     }
@@ -344,6 +346,16 @@ namespace BrineRio.Admin
             // A closing bracket is doubled so the name stays inside one bracketed identifier.
             string sql = "SELECT * FROM [" + tablename.Replace("]", "]]") + "]";
             return DbHelper.ExecuteDataTable(sql);
+        }
+
+        private static string SqlValue(object v)
+        {
+            byte[] bytes = v as byte[];
+            if (bytes != null)
+            {
+                return "0x" + BitConverter.ToString(bytes).Replace("-", "");
+            }
+            return "'" + v.ToString().Replace("'", "''") + "'";
         }
         #endregion
         #region 复制Acess备份文件
