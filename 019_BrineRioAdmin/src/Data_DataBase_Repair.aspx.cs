@@ -150,10 +150,8 @@ namespace BrineRio.Admin
                     if (getSqlVersion().IndexOf("2005") != -1)
                     {
 
-                        // This branch looks for the key by the name PK_<table>, so a key under
-                        // another name is not found. The other branch accepts any primary key on
-                        // the table.
-                        sSql = @" SELECT COUNT(*) FROM sys.all_objects WHERE type='pk' AND [name] = N'PK_" + name + "'";
+                        // Both branches accept any primary key on the table, whatever its name.
+                        sSql = @" SELECT COUNT(*) FROM sys.all_objects WHERE type='pk' AND parent_object_id = object_id(N'" + name + "')";
                     }
                     else
                         sSql = @"select count(*) from sysobjects where xtype='PK' and parent_obj=object_id(N'" + name + @"')";
@@ -218,8 +216,7 @@ namespace BrineRio.Admin
         {
             string sSql = string.Empty;
 
-            // The constraint is named PK_<table>; for example, table Orders gives PK_Orders, the
-            // name the 2005 check looks for.
+            // The constraint is named PK_<table>; for example, table Orders gives PK_Orders.
             sSql = "ALTER TABLE " + name + " ADD CONSTRAINT PK_" + name + " PRIMARY KEY (" + column + ")";
             DbHelper.ExecuteNonQuery(sSql);
 
@@ -266,9 +263,9 @@ namespace BrineRio.Admin
             foreach (DataRow dr in tbColumn.Rows)
             {
 
-                // Only char, varchar, nchar and nvarchar get a length. Every other type is written
-                // by name alone.
-                if (dr["type"].ToString() != "char" && dr["type"].ToString() != "varchar" && dr["type"].ToString() != "nvarchar" && dr["type"].ToString() != "nchar")
+                // Only char, varchar, nchar, nvarchar, binary and varbinary get a length. Every
+                // other type is written by name alone.
+                if (dr["type"].ToString() != "char" && dr["type"].ToString() != "varchar" && dr["type"].ToString() != "nvarchar" && dr["type"].ToString() != "nchar" && dr["type"].ToString() != "binary" && dr["type"].ToString() != "varbinary")
                 {
 
                     str.Append("[" + dr["name"] + "] [" + dr["type"] + "]");
@@ -288,8 +285,8 @@ namespace BrineRio.Admin
                     {
                         // The catalog length is in bytes, and nchar and nvarchar use two bytes per
                         // character. For example, nvarchar(50) reports 100 and is written as (50).
-                        str.Append("[" + dr["name"] + "] [" + dr["type"] + "] (" + int.Parse(dr["length"].ToString()) / 2 + ") ");
-                        Tmpstr.Append("[" + dr["name"] + "] [" + dr["type"] + "] (" + int.Parse(dr["length"].ToString()) / 2 + ") ");
+                        str.Append("[" + dr["name"] + "] [" + dr["type"] + "] (" + (dr["type"].ToString() == "nchar" || dr["type"].ToString() == "nvarchar" ? int.Parse(dr["length"].ToString()) / 2 : int.Parse(dr["length"].ToString())) + ") ");
+                        Tmpstr.Append("[" + dr["name"] + "] [" + dr["type"] + "] (" + (dr["type"].ToString() == "nchar" || dr["type"].ToString() == "nvarchar" ? int.Parse(dr["length"].ToString()) / 2 : int.Parse(dr["length"].ToString())) + ") ");
                     }
                 }
                 // ConverColumn lists the columns in catalog order for the copy, e.g. [ID],[Name].
@@ -299,7 +296,7 @@ namespace BrineRio.Admin
 
 
                 // Decimal columns need precision and scale after the type, e.g. decimal (18,2).
-                if (dr["type"].ToString() == "decimal")
+                if (dr["type"].ToString() == "decimal" || dr["type"].ToString() == "numeric")
                 {
 
                     str.Append(" (" + dr["precision"].ToString() + "," + dr["scale"].ToString() + ")");
@@ -308,8 +305,9 @@ namespace BrineRio.Admin
 
                 }
 
-                // The value is compared with the text form of a bit value, "True".
-                if (dr["is_nullable"].ToString() == "True")
+                // The value is compared with the text forms of a bit value, "True", and of an
+                // integer, "1".
+                if (dr["is_nullable"].ToString() == "True" || dr["is_nullable"].ToString() == "1")
                 {
                     str.Append(" NULL");
                     Tmpstr.Append(" NULL");
@@ -403,6 +401,7 @@ namespace BrineRio.Admin
 
             str.Append(Tmpstr.ToString());
             str.Append(Tmp_DeaultStr.ToString());
+            Tmpstr.Append(Tmp_DeaultStr.ToString());
             // With IDENTITY_INSERT on, the copy keeps the existing key values instead of numbering
             // rows anew. SQL Server then requires the explicit column list used in the INSERT.
             Tmpstr.Append("SET IDENTITY_INSERT dbo.Tmp_" + name + " ON ");
@@ -475,9 +474,7 @@ namespace BrineRio.Admin
                           +
                           "left   join   syscomments   e   on   a.cdefault=e.id   "
                           +
-                          "left   join   sysproperties   g   on   a.id=g.id   and   a.colid=g.smallid       "
-                          +
-                          "left   join   sysproperties   f   on   d.id=f.id   and   f.smallid=0   where   d.name='" + tablename + "' "
+                          "where   d.name='" + tablename + "' "
                           +
 
                           "order by a.colorder";
