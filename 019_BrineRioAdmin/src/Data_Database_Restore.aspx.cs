@@ -105,13 +105,14 @@ namespace BrineRio.Admin
                     dr["Name"] = Path.GetFileName(file);
 
                     // The first line marks the volume as head, tail or a numbered volume.
-                    // ReadAllLines on an empty file returns no lines, so [0] throws.
-                    string ss = File.ReadAllLines(Path.GetFullPath(file))[0].ToString().Trim();
+                    // ReadAllLines on an empty file returns no lines; such a file gets no notice.
+                    string[] lines = File.ReadAllLines(Path.GetFullPath(file));
+                    string ss = lines.Length > 0 ? lines[0].ToString().Trim() : null;
                     if (ss == "--@Begin BackUp Data")
                         dr["Notice"] = "卷头";
                     else if (ss == "--@End BackUp Data")
                         dr["Notice"] = "卷尾";
-                    else
+                    else if (ss != null)
                     {
                         if (load == "Access")
                         {
