@@ -90,6 +90,10 @@ namespace BrineRio.Admin
                     return;
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 RetrunManage();
@@ -115,6 +119,10 @@ namespace BrineRio.Admin
                 }
                 catch { }
                 Response.Redirect(Resources.PageFlow.Order_Order_Add_Delivery_ManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception err)
             {
