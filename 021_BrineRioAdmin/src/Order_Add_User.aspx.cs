@@ -73,6 +73,10 @@ namespace BrineRio.Admin
                     return;
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 RetrunManage();
@@ -98,6 +102,10 @@ namespace BrineRio.Admin
                 }
                 catch { }
                 Response.Redirect(Resources.PageFlow.Order_Order_Add_User_ManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception err)
             {
@@ -170,7 +178,7 @@ namespace BrineRio.Admin
                                 {
                                     //替换对应项
                                     string columnName = Column.ColumnName;
-                                    finalDataRow = finalDataRow.Replace( "{" + Column.ColumnName + "}", Row[columnName].ToString());
+                                    finalDataRow = finalDataRow.Replace( "{" + Column.ColumnName + "}", HttpUtility.HtmlEncode(Row[columnName].ToString()));
                                 }
                                 finalRow += finalDataRow;
                             }
@@ -194,7 +202,7 @@ namespace BrineRio.Admin
             }
             catch (Exception err)
             {
-                result = err.Message;
+                result = HttpUtility.HtmlEncode(err.Message);
             }
             Response.Write("<div>" + result + "</div>");
             Response.End();
