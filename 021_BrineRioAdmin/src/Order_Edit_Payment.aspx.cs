@@ -57,7 +57,7 @@ namespace BrineRio.Admin
                     RE = DatabaseProvider.GetInstance().UpdatePaymentByUser(OrderNumber, CheckedIDS.Value);
 
                     Response.Write("<script >\n");
-                    Response.Write("    opener.location = '" + OpenerName + ".aspx?id=" + OrderNumber + "';\n");
+                    Response.Write("    opener.location = '" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(OpenerName)) + ".aspx?id=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(OrderNumber)) + "';\n");
                     Response.Write("    window.close();\n");
                     Response.Write("</script>\n");
                 }
