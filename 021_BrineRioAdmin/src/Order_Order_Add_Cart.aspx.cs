@@ -117,6 +117,10 @@ namespace BrineRio.Admin
                     this.RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 this.RetrunManage();
@@ -141,6 +145,10 @@ namespace BrineRio.Admin
                 }
                 catch { }                
                 Response.Redirect(Resources.PageFlow.Order_Order_Add_Cart_ManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch(Exception exp)
             {
