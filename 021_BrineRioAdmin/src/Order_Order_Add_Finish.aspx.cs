@@ -114,6 +114,8 @@ namespace BrineRio.Admin
 
             lblPrice.Text = order.ToString();
 
+            Price = Price + Convert.ToDecimal(txtInvoicePrice.Value);
+
             lblTotlePrice.Text = Price.ToString();
 
             if (src.Payment == "UserCard")
@@ -185,6 +187,10 @@ namespace BrineRio.Admin
                     RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 RetrunManage();
@@ -207,6 +213,10 @@ namespace BrineRio.Admin
                 }
                 catch { }
                 Response.Redirect(Resources.PageFlow.Order_Order_Add_Finish_ManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception err)
             {
@@ -265,7 +275,7 @@ namespace BrineRio.Admin
                 IsTrue = false;
             }
 
-            if (chkIsInvoice.Checked)
+            if (IsTrue && chkIsInvoice.Checked)
             {
                 if (src.Payment == "UserCard")
                 {
