@@ -85,6 +85,10 @@ namespace BrineRio.Admin
                     RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 RetrunManage();
@@ -115,6 +119,10 @@ namespace BrineRio.Admin
                 }
 
                 Response.Redirect(Resources.PageFlow.Order_Order_Add_Payment_ManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception ex2)
             {
