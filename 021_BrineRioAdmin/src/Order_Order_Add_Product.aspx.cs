@@ -141,6 +141,10 @@ namespace BrineRio.Admin
                     RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 RetrunManage();
@@ -165,6 +169,10 @@ namespace BrineRio.Admin
                 {
                 }
                 Response.Redirect(Resources.PageFlow.Order_Order_Add_Product_ManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
