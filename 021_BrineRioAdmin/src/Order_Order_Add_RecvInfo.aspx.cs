@@ -129,6 +129,10 @@ namespace BrineRio.Admin
                     this.RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 this.RetrunManage();
@@ -153,6 +157,10 @@ namespace BrineRio.Admin
                 }
                 catch { }
                 Response.Redirect(Resources.PageFlow.Order_Order_Add_RecvInfo_Manage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch(Exception exp)
             {
