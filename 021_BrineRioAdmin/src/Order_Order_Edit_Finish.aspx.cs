@@ -69,8 +69,6 @@ namespace BrineRio.Admin
                 DataTable dt = ip.GetIndexdeliverybyid(areaid.ToString(), src.Delivery.ToString());
 
                 txtFee.Value = BrineRio.Delivery.DeliveryFactory.GetInstance(src.Delivery).GetFreight("", ProductCount.ToString(), Price.ToString(), dt.Rows[0]["QueryArray"].ToString());
-
-                txtFee.Value = "0";
             }
             catch
             {
@@ -97,6 +95,10 @@ namespace BrineRio.Admin
                     RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 RetrunManage();
@@ -120,6 +122,10 @@ namespace BrineRio.Admin
                 catch { }
 
                 Response.Redirect(strManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception err)
             {
@@ -171,8 +177,13 @@ namespace BrineRio.Admin
 
                 RetrunManage();
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception err)
+            {
+                utils.ShowErrorPage(err);
             }
         }
         #endregion
