@@ -24,7 +24,7 @@ namespace BrineRio.Admin
             {
                 try{
                     OrderNumber = this.Page.Request["id"].Replace("'", "");
-                    s = s.Replace("{$OrderNumber}", OrderNumber);
+                    s = s.Replace("{$OrderNumber}", HttpUtility.HtmlEncode(OrderNumber));
                     DataView();
                     Response.Write(s);
                 }
@@ -44,7 +44,7 @@ namespace BrineRio.Admin
             {
                 DataRow dr = dt.Rows[0];
                 s = s.Replace("{$OrderNumber}", OrderNumber);
-                s = s.Replace("{$UserName}", dr["UserName"].ToString());
+                s = s.Replace("{$UserName}", HttpUtility.HtmlEncode(dr["UserName"].ToString()));
 
                 #region 订单状态
                 try
@@ -66,12 +66,12 @@ namespace BrineRio.Admin
                 catch { }
                 #endregion
 
-                s = s.Replace("{$ReceivePostCode}", dr["ReceivePostCode"].ToString());
-                s = s.Replace("{$ReceiveName}", dr["ReceiveName"].ToString());
-                s = s.Replace("{$ReceiveTel}", dr["ReceiveTel"].ToString());
-                s = s.Replace("{$ReceiveMobile}", dr["ReceiveMobile"].ToString());
-                s = s.Replace("{$ReceiveAddress}", dr["ReceiveAddress"].ToString());
-                s = s.Replace("{$Building}", dr["Building"].ToString());
+                s = s.Replace("{$ReceivePostCode}", HttpUtility.HtmlEncode(dr["ReceivePostCode"].ToString()));
+                s = s.Replace("{$ReceiveName}", HttpUtility.HtmlEncode(dr["ReceiveName"].ToString()));
+                s = s.Replace("{$ReceiveTel}", HttpUtility.HtmlEncode(dr["ReceiveTel"].ToString()));
+                s = s.Replace("{$ReceiveMobile}", HttpUtility.HtmlEncode(dr["ReceiveMobile"].ToString()));
+                s = s.Replace("{$ReceiveAddress}", HttpUtility.HtmlEncode(dr["ReceiveAddress"].ToString()));
+                s = s.Replace("{$Building}", HttpUtility.HtmlEncode(dr["Building"].ToString()));
 
 
                 #region 绑定订单包装
@@ -153,7 +153,7 @@ namespace BrineRio.Admin
                 s = s.Replace("{$ProductPackagePrice}", dr["ProductPackagePrice"].ToString());
                 s = s.Replace("{$GreetingCardPrice}", dr["GreetingCardPrice"].ToString());
                 s = s.Replace("{$Price}", dr["Price"].ToString());
-                s = s.Replace("{$Remark}", dr["Remark"].ToString());
+                s = s.Replace("{$Remark}", HttpUtility.HtmlEncode(dr["Remark"].ToString()));
                 #endregion
 
                 #region 管理员备注
