@@ -120,7 +120,7 @@ namespace BrineRio.Admin
             {
                 if (Convert.ToBoolean(dr["isact"]))
                 {
-                    str += "<input type=\"button\" class=button value=\"" + dr["name"] + "\" onclick=\"location.href='?id="+OrderNumber+"&tempid=" + dr["id"] + "&sendId="+this.hidID.Value+"'\"/>&nbsp;";
+                    str += "<input type=\"button\" class=button value=\"" + dr["name"] + "\" onclick=\"location.href='?id="+HttpUtility.UrlEncode(OrderNumber)+"&tempid=" + dr["id"] + "&sendId="+this.hidID.Value+"'\"/>&nbsp;";
                 }
             }
             PrintButton.Text = str;
