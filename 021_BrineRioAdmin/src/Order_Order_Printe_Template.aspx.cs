@@ -74,12 +74,14 @@ namespace BrineRio.Admin
         {
             string xmlPath = BrineRio.Config.Provider.BaseConfigInfoProvider.GetRealBaseConfig().VirtualPath + "BaseConfig.xml";
             string systemPath = System.Web.HttpContext.Current.Server.MapPath(xmlPath);
+            bool saved = false;
             try
             {
                 System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
                 doc.Load(systemPath);
                 BrineRio.Data.DatabaseProvider.GetInstance().WriteSingleNode(doc, "PrintTemplate", this.txtContent.Text);
                 doc.Save(systemPath);
+                saved = true;
             }
             catch (Exception ex)
             {
@@ -87,7 +89,8 @@ namespace BrineRio.Admin
             }
             finally
             {
-                Response.Write("<script>alert('模板保存成功');location.href='Order_Order_Printe_Template.aspx';</script>");
+                if (saved)
+                    Response.Write("<script>alert('模板保存成功');location.href='Order_Order_Printe_Template.aspx';</script>");
             }
         }
 
