@@ -108,7 +108,7 @@ namespace BrineRio.Admin
 
             if (OrderTable != null && OrderTable.Rows.Count > 0)
             {
-                lblDisplayUsername.Text = OrderTable.Rows[0]["UserName"].ToString();
+                lblDisplayUsername.Text = HttpUtility.HtmlEncode(OrderTable.Rows[0]["UserName"].ToString());
             }
 
             if (InvoiceOrderTable.Rows.Count > 0)
@@ -137,14 +137,14 @@ namespace BrineRio.Admin
 
             if (OrderTable != null && OrderTable.Rows.Count > 0)
             {
-                lblDisplayRefundUsername.Text = OrderTable.Rows[0]["UserName"].ToString();
+                lblDisplayRefundUsername.Text = HttpUtility.HtmlEncode(OrderTable.Rows[0]["UserName"].ToString());
             }
 
             DataTable refundOrderTable = DatabaseProvider.GetInstance().GetRefundOrderByOrderID(OrderNumber);
 
             if (refundOrderTable.Rows.Count > 0)
             {
-                lblDisplayRefundReceiveName.Text = refundOrderTable.Rows[0]["RefundUserName"].ToString();
+                lblDisplayRefundReceiveName.Text = HttpUtility.HtmlEncode(refundOrderTable.Rows[0]["RefundUserName"].ToString());
                 lblDisplayRefundCreationDate.Text = refundOrderTable.Rows[0]["CreationDate"].ToString();
                 lblDisplayRefundTransferOrderNumber.Text = refundOrderTable.Rows[0]["TransferOrderNumber"].ToString();
                 lblDisplayRefundReson.Text = refundOrderTable.Rows[0]["RefundDescription"].ToString();
@@ -272,7 +272,7 @@ namespace BrineRio.Admin
                     txtTransferOrderNumber.Text = InvoiceOrderTable.Rows[0]["TransferOrderNumber"].ToString();
                 }
 
-                lblReceiveName.Text = OrderTable.Rows[0]["ReceiveName"].ToString();
+                lblReceiveName.Text = HttpUtility.HtmlEncode(OrderTable.Rows[0]["ReceiveName"].ToString());
 
                 if (OrderTable.Rows[0]["ReceiveSex"].ToString() == "1")
                     lblReceiveSex.Text = Resources.Resource.Sex_1;
@@ -284,11 +284,11 @@ namespace BrineRio.Admin
 
                 lblOrderCreatedDate.Text = OrderTable.Rows[0]["Date"].ToString();
 
-                lblSendTel.Text = OrderTable.Rows[0]["ReceiveTel"].ToString();
+                lblSendTel.Text = HttpUtility.HtmlEncode(OrderTable.Rows[0]["ReceiveTel"].ToString());
 
-                lblSendMobile.Text = OrderTable.Rows[0]["ReceiveMobile"].ToString();
+                lblSendMobile.Text = HttpUtility.HtmlEncode(OrderTable.Rows[0]["ReceiveMobile"].ToString());
 
-                lblSendEmail.Text = OrderTable.Rows[0]["SendEmail"].ToString();
+                lblSendEmail.Text = HttpUtility.HtmlEncode(OrderTable.Rows[0]["SendEmail"].ToString());
 
                 // 获取用户所在的地区
                 string strReceiveArea = "";
@@ -310,9 +310,9 @@ namespace BrineRio.Admin
 
                 lblReceiveArea.Text = strReceiveArea;
 
-                lblReceiveAddress.Text = OrderTable.Rows[0]["ReceiveAddress"].ToString();
+                lblReceiveAddress.Text = HttpUtility.HtmlEncode(OrderTable.Rows[0]["ReceiveAddress"].ToString());
 
-                lblReceivePostCode.Text = OrderTable.Rows[0]["ReceivePostCode"].ToString();
+                lblReceivePostCode.Text = HttpUtility.HtmlEncode(OrderTable.Rows[0]["ReceivePostCode"].ToString());
 
                 DataTable tbDelivery = DatabaseProvider.GetInstance().GetDeliveryByDllName(OrderTable.Rows[0]["Delivery"].ToString());
                 if (tbDelivery != null && tbDelivery.Rows.Count > 0)
@@ -474,6 +474,8 @@ namespace BrineRio.Admin
                             //防止传输错误的Url
                             string[] Configdata = fileData.Split(new char[] { '$' });
 
+                            if (Configdata[0].Trim().Length > 0)
+                            {
                             string StrStartRequest = "key=" + Configdata[1] + "&unionid=" + TheUnionID.Value + "&date=" + TheDate.Value + "&number=" + OrderNumber
                                                     + "&price=" + lblPrice.Text.Replace("￥", "") + "&newprice=" + lblNewProductPrice.Text.Replace("￥", "");
                             string StrTheUrl = Configdata[0] + "?" + StrStartRequest + "&code=" + utils.MD5(StrStartRequest);
@@ -481,6 +483,7 @@ namespace BrineRio.Admin
                             WebRequest wReq = WebRequest.Create(StrTheUrl);
                             wReq.Credentials = CredentialCache.DefaultCredentials;
                             HttpWebResponse wResp = (HttpWebResponse)wReq.GetResponse();
+                            }
                             #endregion
                         }
 
@@ -544,6 +547,7 @@ namespace BrineRio.Admin
             }
             catch
             {
+                utils.JsAlert(Resources.Resource.SystemError);
             }
 
             DataView();
@@ -727,7 +731,7 @@ namespace BrineRio.Admin
 
             if (invoiceOrderTable.Rows.Count > 0)
             {
-                txtRefundUserName.Text = lblReceiveName.Text;
+                txtRefundUserName.Text = HttpUtility.HtmlDecode(lblReceiveName.Text);
                 txtTransferBackOrderNumber.Text = invoiceOrderTable.Rows[0]["TransferOrderNumber"].ToString();
             }
         }
@@ -740,6 +744,12 @@ namespace BrineRio.Admin
             string orderNumbers = CheckedIDS.Value;
 
             int result = DatabaseProvider.GetInstance().UpdateOrderState(orderNumbers, "-4", txtAdminRemark.Text);
+
+            if (result <= 0)
+            {
+                utils.JsAlert(Resources.Resource.SystemError);
+                return;
+            }
 
             DatabaseProvider.GetInstance().CreateRefundOrder(OrderNumber, txtRefundUserName.Text, txtTransferBackOrderNumber.Text
                                                                 , string.Format("{0}[{1}]", ddlReason.SelectedItem.Text, txtRefundDescription.Text));
