@@ -96,7 +96,12 @@ namespace BrineRio.Admin
         {
             string IDS = CheckedIDS.Value;
 
-            string DelID = IDS.Split('|')[1];
+            string[] IDParts = IDS.Split('|');
+            if (IDParts.Length < 2)
+            {
+                return;
+            }
+            string DelID = IDParts[1];
             Response.Redirect(string.Format("Order_Order_View.aspx?id='{0}'", DelID));
         }
 
