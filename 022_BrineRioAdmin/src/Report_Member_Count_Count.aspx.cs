@@ -48,7 +48,7 @@ namespace BrineRio.Admin
             if (txtEndDate.Text != string.Empty)
             {
                 DateTime d = Convert.ToDateTime(txtEndDate.Text);
-                d = d.AddHours(23);
+                d = d.AddDays(1).AddSeconds(-1);
                 end = d.ToString("G");
             }
             else
@@ -88,7 +88,7 @@ namespace BrineRio.Admin
                 if (long.TryParse(id.Trim(), out n))
                     idList.Add(n.ToString());
             }
-            dv.RowFilter = " ID IN(" + string.Join(",", idList.ToArray()) + ")";
+            dv.RowFilter = idList.Count > 0 ? " ID IN(" + string.Join(",", idList.ToArray()) + ")" : "1 = 0";
             this.BrineRioGridView1.DataSource = dv;
             this.BrineRioGridView1.DataBind();
             this.middle.Visible = true;
