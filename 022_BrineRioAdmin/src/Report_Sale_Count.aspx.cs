@@ -67,7 +67,7 @@ namespace BrineRio.Admin
         {
             DataTable dt = (DataTable)ViewState["Result"];
             DataView dv = dt.DefaultView;
-            dv.RowFilter = " ID IN("+this.CheckedIDS.Value+")";
+            dv.RowFilter = string.IsNullOrEmpty(this.CheckedIDS.Value.Trim()) ? "1 = 0" : " ID IN("+this.CheckedIDS.Value+")";
             decimal decaa = 0;
             for (int i = 0; i < dv.Count; i++)
             {
