@@ -77,9 +77,12 @@ namespace BrineRio.Admin
             chart.X_Axis = xAxis;
             DataTable tb = DatabaseProvider.GetInstance().GetOrderProductTime(year);
             // The top of the Y axis is the row's Price times 4/3 with a step of a quarter of that,
-            // e.g. 900 gives a range of 0 to 1200 in steps of 300. An empty result table throws
-            // here.
-            chart.Y_Axis.SetRange(0, Convert.ToDouble(Convert.ToDouble(tb.Rows[0]["Price"].ToString())) * 4.0 / 3.0, Convert.ToInt32(Convert.ToDouble(Convert.ToDouble(tb.Rows[0]["Price"].ToString())) * 4.0 / 3.0) / 4);
+            // e.g. 900 gives a range of 0 to 1200 in steps of 300. An empty result table or Price
+            // leaves the default range.
+            if (tb.Rows.Count > 0 && tb.Rows[0]["Price"].ToString().Trim() != "")
+            {
+                chart.Y_Axis.SetRange(0, Convert.ToDouble(Convert.ToDouble(tb.Rows[0]["Price"].ToString())) * 4.0 / 3.0, Convert.ToInt32(Convert.ToDouble(Convert.ToDouble(tb.Rows[0]["Price"].ToString())) * 4.0 / 3.0) / 4);
+            }
             dicBar.Tooltip = year + "年#x_label#销售总额<br>订单总金额：#top#元<br>点击查看详细";
             string chartString = chart.ToPrettyString();
             // The response body is only the chart JSON, so any page output is cleared and the
