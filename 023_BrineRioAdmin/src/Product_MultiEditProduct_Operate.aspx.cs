@@ -59,6 +59,11 @@ namespace BrineRio.Admin
             if (!IsPostBack)
             {
                 string datafield = "id,name AS " + Resources.Resource.ProductName + ",number AS " + Resources.Resource.ProductNumber + ",srcdetail AS " + Resources.Resource.ProductSrcDetail + ",";
+                if (!Regex.IsMatch(dataFileds, @"^([A-Za-z_]\w*( AS \w+)?(,|$))*$"))
+                {
+                    utils.JsAlert("输入了不合法的数据");
+                    return;
+                }
                 DataTable dt = DatabaseProvider.GetInstance().GetProductByMultiEdit(datafield + dataFileds, ids, numbers, edittype);
                 if (dt.Rows.Count != 0)
                 {
