@@ -236,7 +236,7 @@ namespace BrineRio.Admin
                 product.VideoUrl = utils.CheckStr(GetValue(dt2, i, "VideoUrl"));
                 product.VideoName = utils.CheckStr(GetValue(dt2, i, "VideoName"));
                 // The first value that fails to parse skips all later numeric fields and
-                // CategoryID, leaving their defaults. The row is still inserted.
+                // CategoryID. The row is then not inserted and is marked ×.
                 try
                 {
                     //数字列
@@ -268,7 +268,10 @@ namespace BrineRio.Admin
                     product.CategoryID = int.Parse(ddlCategory.SelectedValue);
                 }
                 catch
-                { }
+                {
+                    if (lblID != null) lblID.Text = "×";
+                    continue;
+                }
                 //产品栏目
                 product.CategoryFamily = (DatabaseProvider.GetInstance().GetCategoryById(ddlCategory.SelectedValue).Rows[0]["Family"].ToString() + "," + ddlCategory.SelectedValue + ",").Replace(",,", ",");
                 product.CategoryName = utils.CheckStr(ddlCategory.SelectedItem.Text.ToString());
