@@ -155,12 +155,12 @@ namespace BrineRio.Admin
                             {
                                 filecontent = reader.ReadToEnd();
                             }
-                            // Lines are split on '\n' alone, so a file with CRLF endings keeps a
-                            // trailing '\r' on the last field of each line, which is the password.
-                            // A line without a comma, such as an empty last line, makes str[1]
+                            // Lines are split on both '\r' and '\n' and empty lines are dropped,
+                            // so CRLF endings and a trailing newline leave no stray characters.
+                            // A line without a comma makes str[1]
                             // throw. The catch then shows the format alert, and lines already
                             // inserted stay in the database.
-                            string[] strallCard = filecontent.Split('\n');
+                            string[] strallCard = filecontent.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                             // This first pass checks every line before anything is inserted. Any
                             // duplicate sets exists, so the second loop inserts nothing. Each
                             // duplicate raises its own alert, numbered from 1.
