@@ -155,7 +155,7 @@ namespace BrineRio.Admin
                     }
                     else
                     {
-                        td.InnerHtml = "" + HttpUtility.HtmlEncode(value[7 - count]) + "<input type='hidden' name='query' value='" + HttpUtility.HtmlEncode(count > 7 ? "0" : value[7 - count]) + "'>";
+                        td.InnerHtml = "" + HttpUtility.HtmlEncode(count > 7 ? "0" : value[7 - count]) + "<input type='hidden' name='query' value='" + HttpUtility.HtmlEncode(count > 7 ? "0" : value[7 - count]) + "'>";
                     }
                 }
                 else
