@@ -154,10 +154,11 @@ namespace BrineRio.Admin
         protected void btn_Edit_Click(object sender, EventArgs e)
         {
             Entity.Delivery d = GetInfo();
-            DataTable dt = DbHelper.ExecuteDataTable("select  * from web_delivery where Name='" + tb_Name.Text.Replace("'", "''") + "'");
+            DataTable dt = DbHelper.ExecuteDataTable("select  * from web_delivery where Name='" + tb_Name.Text.Replace("'", "''") + "' and DllName<>'" + d.DllName.Replace("'", "''") + "'");
             if (dt != null && dt.Rows.Count > 0)
             {
                 utils.JsAlert("该配送方式名称已存在!");
+                return;
             }
             int r = DatabaseProvider.GetInstance().UpdateDelivery("CUSTOM_" + tb_DllName.Text, d);
             string strQuery = string.Empty;
