@@ -96,7 +96,7 @@ namespace BrineRio.Admin
                 //判断是否是修改
                 if (QueryArray != "")
                 {
-                    cell.InnerHtml = "<input type='input' name='query' id='input_"+i.ToString()+"' value='" + inputValue[inputValue.Length-1-i] + "'>";
+                    cell.InnerHtml = "<input type='input' name='query' id='input_"+i.ToString()+"' value='" + HttpUtility.HtmlEncode(inputValue[inputValue.Length-1-i]).Replace("'", "&#39;") + "'>";
                 }
                 else
                 {
