@@ -125,6 +125,7 @@ namespace BrineRio.Admin
             lbtnNext.Enabled = true;
             dv = DatabaseProvider.GetInstance().GetPictureSearch(name, cateID).DefaultView;
             BindData(pageid);
+            lbpage.Text = pageid;
             if (dv.Count <= pagesize)
             {
                 lbtnNext.Enabled = false;
@@ -138,7 +139,7 @@ namespace BrineRio.Admin
             lbtnLast.Enabled = false;
             lbtnNext.Enabled = true;
             lbpage.Text = "1";
-            if (pageid.Equals("1"))
+            if (lbmaxpage.Text.Equals("1"))
             {
                 lbtnNext.Enabled = false;
             }
@@ -176,7 +177,7 @@ namespace BrineRio.Admin
             BindData(lbmaxpage.Text);
             lbtnLast.Enabled = true;
             lbtnNext.Enabled = false;
-            if (pageid.Equals("1"))
+            if (lbmaxpage.Text.Equals("1"))
             {
                 lbtnLast.Enabled = false;
             }
