@@ -30,9 +30,9 @@ namespace BrineRio.Admin
             string ActivityID = string.Empty;
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                // Both sides go through a string, so the comparison is at the precision of that
-                // text; any Enddate that can't be parsed throws.
-                if (Convert.ToDateTime(dt.Rows[i]["Enddate"].ToString()) < Convert.ToDateTime(DateTime.Now.ToString()))
+                // The comparison is by calendar day, so an activity runs through its end day;
+                // any Enddate that can't be parsed throws.
+                if (Convert.ToDateTime(dt.Rows[i]["Enddate"].ToString()).Date < DateTime.Now.Date)
                 {
                     ActivityID += dt.Rows[i]["ID"].ToString() + ",";
                 }
