@@ -184,8 +184,8 @@ namespace BrineRio.Admin
         }
 
         /// <summary>
-        /// Any exception, including unparsable dates or numbers, is swallowed here, and the user
-        /// gets no message.
+        /// Unparsable dates or numbers show an alert; any other exception is swallowed here, and
+        /// the user gets no message.
         /// </summary>
         protected void btnAddSubmit_Click(object sender, EventArgs e)
         {
@@ -216,12 +216,16 @@ namespace BrineRio.Admin
                 else
                 {
                     // CheckedIDS holds the id set by BindData on first load; if it is empty,
-                    // Convert throws and the catch swallows it.
+                    // Convert throws and the catch shows an alert.
                     x = DatabaseProvider.GetInstance().UpdateActivity(objSource, Convert.ToInt64(CheckedIDS.Value), strGroup, strGift, strProduct, strCoupon);
                     RecordAdminLog("Edit", "ID={" + CheckedIDS.Value + "}");
                     BrineRio.Common.utils.ShowSuccess(Resources.Resource.GoOnEdit, Resources.PageFlow.Promotions_Activity_Operate_EditPage.Replace("{0}", CheckedIDS.Value), Resources.Resource.ReturnList, Resources.PageFlow.Promotions_Activity_Operate_Return);
                 }
 
+            }
+            catch (FormatException)
+            {
+                BrineRio.Common.utils.JsAlert("输入格式不正确！");
             }
             catch
             {
