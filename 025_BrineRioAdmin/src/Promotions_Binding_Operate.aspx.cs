@@ -941,6 +941,7 @@ namespace BrineRio.Admin
             catch (Exception ee)
             {
                 ShowMessage(ee.Message);
+                return;
             }
             BrineRio.Common.utils.ShowSuccess("继续添加", "javascript:history.go(-1);", "返回列表", "Promotions_Binding_Manage.aspx");
         }
