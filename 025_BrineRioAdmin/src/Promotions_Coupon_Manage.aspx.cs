@@ -44,7 +44,7 @@ namespace BrineRio.Admin
                         LockThis(true);
                         lblUserName.Text = dtRequest.Rows[0]["Name"].ToString().Trim();
                         dt = DatabaseProvider.GetInstance().GetCouponViewByUserName(lblUserName.Text);
-                        dtAll = DatabaseProvider.GetInstance().GetCouponViewByUserName("");
+                        dtAll = DatabaseProvider.GetInstance().GetCouponViewSearch("", "", "", "", "", "", "", 0, -1, -1);
                         dt.Merge(dtAll);
                     }
                     else
@@ -62,6 +62,12 @@ namespace BrineRio.Admin
                 if (RequestID.Value == "")
                 {
                     dt = DatabaseProvider.GetInstance().GetCouponViewSearch("", "", "", "", "", "", "", -1, -1, -1);
+                }
+                else
+                {
+                    GridViewShow.DataSource = dt.DefaultView;
+                    GridViewShow.DataBind();
+                    return;
                 }
                 string strSearch = string.Empty;
                 string strFld = "*,ID AS OrderID";
