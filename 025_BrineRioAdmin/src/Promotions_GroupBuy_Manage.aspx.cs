@@ -72,9 +72,15 @@ namespace BrineRio.Admin
         protected void btnEdit_Click(object sender, EventArgs e)
         {
             string strGroupBuyID = CheckedIDS.Value;
-            // CheckedIDS must hold one numeric ID here; an empty or comma-joined value makes
-            // Convert.ToInt64 throw, and this handler has no catch.
-            DataTable dtGroup = DatabaseProvider.GetInstance().GetGroupBuySearch(Convert.ToInt64(strGroupBuyID), "", "", "", "", "", "");
+            // CheckedIDS must hold one numeric ID here; an empty or comma-joined value shows an
+            // alert and stops.
+            long lngGroupBuyID;
+            if (!long.TryParse(strGroupBuyID, out lngGroupBuyID))
+            {
+                utils.JsAlert(Resources.Resource.MsgErrOperateFail);
+                return;
+            }
+            DataTable dtGroup = DatabaseProvider.GetInstance().GetGroupBuySearch(lngGroupBuyID, "", "", "", "", "", "");
             //已有订单不允许修改
             if(dtGroup!=null&&(dtGroup.Rows.Count>0))
             {
