@@ -348,9 +348,9 @@ namespace BrineRio.Admin
 
             theSource = (DataTable)(this.ViewState["PanelView"]);
             if (theSource == null) return;
-            // This parse is outside the try, so a blank or non-numeric count or storage value
-            // throws here instead of being caught.
-            if (Convert.ToInt32(this.txtBuyCount.Value) > Convert.ToInt32(this.txtStorage.Value))
+            // A blank or non-numeric count or storage value is rejected with the same message.
+            int buyCount, storage;
+            if (!int.TryParse(this.txtBuyCount.Value, out buyCount) || !int.TryParse(this.txtStorage.Value, out storage) || buyCount > storage)
             {
                 utils.JsAlert(Resources.Resource.MsgErr_Promotions_GroupBuy_Operate_04);
             }
