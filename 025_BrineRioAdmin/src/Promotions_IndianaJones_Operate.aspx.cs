@@ -195,16 +195,26 @@ namespace BrineRio.Admin
             objSource.MinPrice = Convert.ToDecimal(Math.Round(Convert.ToDouble(txtMinPrice.Value), 2));
             objSource.MaxPrice = Convert.ToDecimal(Math.Round(Convert.ToDouble(txtMaxPrice.Value), 2));
             string _ProductName = txtProductName.Text;
-            // The market price comes from the first product that matches the search text, which is
-            // not necessarily the product selected in ddlProduct. When there is no match, the
-            // price is 0.
+            // The market price belongs to the product selected in ddlProduct. When that product
+            // is not found, the price is 0.
             DataTable dtPro = DatabaseProvider.GetInstance().GetProductSearch(_ProductName, "", "", "", "", "", "", "", "", "", "", "");
-            if (dtPro.Rows.Count == 0)
+            System.Collections.Hashtable htlPrice = ProductMarketPrice;
+            objSource.MaxketPrice = new Decimal(0);
+            if (htlPrice.ContainsKey(ddlProduct.SelectedValue))
             {
-                objSource.MaxketPrice = new Decimal(0);
+                objSource.MaxketPrice = Convert.ToDecimal(htlPrice[ddlProduct.SelectedValue].ToString());
             }
             else
-                objSource.MaxketPrice = Convert.ToDecimal(dtPro.Rows[0]["MarketPrice"].ToString());
+            {
+                foreach (DataRow drPro in dtPro.Rows)
+                {
+                    if (drPro["ID"].ToString() == ddlProduct.SelectedValue)
+                    {
+                        objSource.MaxketPrice = Convert.ToDecimal(drPro["MarketPrice"].ToString());
+                        break;
+                    }
+                }
+            }
             objSource.FinalMaxPrice = Convert.ToDecimal(Math.Round(Convert.ToDouble(txtFinalMaxPrice.Value), 2));
             // Everything after the first '.' is dropped, so "12.9" becomes 12. A blank value
             // throws.
