@@ -181,14 +181,15 @@ namespace BrineRio.Admin
         {
             string ids = CheckedIDS.Value; //页面选择要删除的档案编号
             string[] names = ids.Split(',');
-            DirectoryInfo dir = new DirectoryInfo(Server.MapPath("../template/" + path + "/Css"));
+            string templatePath = ddlCategory.SelectedValue != "" ? ddlCategory.SelectedValue : path;
+            DirectoryInfo dir = new DirectoryInfo(Server.MapPath("../template/" + templatePath + "/Css"));
             if (dir.Exists)
             {
                 string err = string.Empty;
                 foreach (string name in names)
                 {
                     string fileName = name + ".css";
-                    FileInfo fileInfo = new FileInfo(Server.MapPath("../template/" + path + "/Css/" + fileName));
+                    FileInfo fileInfo = new FileInfo(Server.MapPath("../template/" + templatePath + "/Css/" + fileName));
                     if (fileInfo.Exists)
                     {
                         // 删除文件
