@@ -53,13 +53,13 @@ namespace BrineRio.Admin
         {
             DirectoryInfo Dir = new DirectoryInfo(Server.MapPath("../template/" + path + "/Label"));
             DataTable Tpl = new DataTable("TplTable");
+            Tpl.Columns.Add("Name", typeof(string));
+            Tpl.Columns.Add("Size", typeof(int));
+            Tpl.Columns.Add("ModifyDate", typeof(DateTime));
+            Tpl.Columns.Add("Category", typeof(string));
             if (Dir.Exists)
             {
                 FileSystemInfo[] Fs = Dir.GetFileSystemInfos();
-                Tpl.Columns.Add("Name", typeof(string));
-                Tpl.Columns.Add("Size", typeof(int));
-                Tpl.Columns.Add("ModifyDate", typeof(DateTime));
-                Tpl.Columns.Add("Category", typeof(string));
                 for (int i = 0; i < Fs.Length; i++)
                 {
                     if (Fs[i] as FileInfo != null)
@@ -86,8 +86,8 @@ namespace BrineRio.Admin
                 }
             }
             DataView dv = Tpl.DefaultView;
-            // Newest files come first. When the folder is missing the table has no ModifyDate
-            // column, and setting this sort throws.
+            // Newest files come first. When the folder is missing the table has its columns but
+            // no rows.
             dv.Sort = " ModifyDate DESC";
             GridViewShow.DataSource = dv;
             GridViewShow.DataBind();
@@ -107,6 +107,8 @@ namespace BrineRio.Admin
             DataTable Tpl = new DataTable("TplTable");
             Tpl.Columns.Add("Name", typeof(string));
             string xmlFilePath = Server.MapPath("../template/" + path + "/Label/sort.xml");
+            if (!System.IO.File.Exists(xmlFilePath))
+                return Tpl.DefaultView;
             //实例化对象
             XmlDocument File = new XmlDocument();
             string XPath = "info";
@@ -261,13 +263,13 @@ namespace BrineRio.Admin
             // categories are still read from the current template's label.xml.
             DirectoryInfo Dir = new DirectoryInfo(Server.MapPath("../template/" + SelectedDir + "/label"));
             DataTable Tpl = new DataTable("TplTable");
+            Tpl.Columns.Add("Name", typeof(string));
+            Tpl.Columns.Add("Size", typeof(int));
+            Tpl.Columns.Add("ModifyDate", typeof(DateTime));
+            Tpl.Columns.Add("Category", typeof(string));
             if (Dir.Exists)
             {
                 FileSystemInfo[] Fs = Dir.GetFileSystemInfos();
-                Tpl.Columns.Add("Name", typeof(string));
-                Tpl.Columns.Add("Size", typeof(int));
-                Tpl.Columns.Add("ModifyDate", typeof(DateTime));
-                Tpl.Columns.Add("Category", typeof(string));
                 for (int i = 0; i < Fs.Length; i++)
                 {
                     if (Fs[i] as FileInfo != null)
