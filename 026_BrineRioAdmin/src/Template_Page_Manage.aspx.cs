@@ -148,14 +148,15 @@ namespace BrineRio.Admin
         {
             string checkIDS = this.CheckedIDS.Value;
             string[] idss = checkIDS.Split(',');
-            var DI = new DirectoryInfo(Server.MapPath("../template/" + path + "/Page"));
+            string tplPath = string.IsNullOrEmpty(ddlCategory.SelectedValue) ? path : ddlCategory.SelectedValue;
+            var DI = new DirectoryInfo(Server.MapPath("../template/" + tplPath + "/Page"));
             if (DI.Exists)
             {
                 string delError = string.Empty;
                 foreach (string id in idss)
                 {
                     string fname = id + ".html";
-                    var DelFile = new FileInfo(Server.MapPath("../template/" + path + "/Page/" + fname));
+                    var DelFile = new FileInfo(Server.MapPath("../template/" + tplPath + "/Page/" + fname));
                     if (!IsInsideFolder(DI.FullName, DelFile.FullName))
                     {
                         continue;
