@@ -151,7 +151,7 @@ namespace BrineRio.Admin
 
             foreach (XmlNode xn in root)
             {
-                if (CheckedIDS.Value.IndexOf(xn.SelectSingleNode("@value").Value) != -1)
+                if (Array.IndexOf(CheckedIDS.Value.Split(','), xn.SelectSingleNode("@value").Value) != -1)
                 {
                     cids += xn.SelectSingleNode("@value").Value + "|";
                 }
