@@ -161,7 +161,7 @@ namespace BrineRio.Admin
         protected void btnDel_Click(object sender, EventArgs e)
         {
             string ids = CheckedIDS.Value;
-            string[] id = ids.Split(',');
+            string[] id = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             string folder = Server.MapPath("../Template/" + path + "/Images/" + listCategory.SelectedValue);
             for (int i = 0; i < id.Length; i++)
             {
