@@ -190,11 +190,12 @@ namespace BrineRio.Admin
         {
             string checkIDS = this.CheckedIDS.Value;
             string[] idss = checkIDS.Split(',');
-            string styleRoot = Server.MapPath("../Template/" + path + "/style");
+            string tplPath = ddlCategory.SelectedValue;
+            string styleRoot = Server.MapPath("../Template/" + tplPath + "/style");
             for (int i = 0; i < idss.Length; i++)
             {
                 string[] idt = idss[i].Split('|');
-                string target = Server.MapPath("../Template/" + path + "/style/" + idt[0] + "/" + idt[1] + ".html");
+                string target = Server.MapPath("../Template/" + tplPath + "/style/" + idt[0] + "/" + idt[1] + ".html");
                 if (IsInsideFolder(styleRoot, target))
                 {
                     File.Delete(target);
