@@ -140,8 +140,14 @@ namespace BrineRio.Admin
         protected void btnAdd_Click(object sender, EventArgs e)
         {
              // Dots are stripped from the title before it becomes a file name, so "a.b" is saved
-             // as "ab.html"; an existing file of that name is overwritten without warning.
-             System.IO.File.WriteAllText(GetStyleFile(ddlStyleCategory.SelectedValue, txtTitle.Text.Replace(".", "")), ChangeStr(fckcontent.Text));
+             // as "ab.html"; an existing file of that name is refused.
+             string path_file = GetStyleFile(ddlStyleCategory.SelectedValue, txtTitle.Text.Replace(".", ""));
+             if (File.Exists(path_file))
+             {
+                 utils.JsAlert("该名称已存在，请使用其他的名字");
+                 return;
+             }
+             System.IO.File.WriteAllText(path_file, ChangeStr(fckcontent.Text));
                  utils.ShowSuccess(Resource.GoOnADD, "Template_Style_Operate.aspx?path=" + path + "&name=" + tplname + "&folder=" + ddlStyleCategory.SelectedValue, Resource.ReturnList, "Template_Style_Manage.aspx?folder=" + ddlStyleCategory.SelectedValue);
         }
 
@@ -172,7 +178,7 @@ namespace BrineRio.Admin
             }
 
 
-            utils.ShowSuccess(Resource.GoOnEdit, "Template_Style_Operate.aspx?path=" + path + "&name=" + System.Web.HttpUtility.UrlEncode(tplname) + "&id=" + System.Web.HttpUtility.UrlEncode(id) + "&folder=" + ddlStyleCategory.SelectedValue , Resource.ReturnList, "Template_Style_Manage.aspx?folder=" + ddlStyleCategory.SelectedValue);
+            utils.ShowSuccess(Resource.GoOnEdit, "Template_Style_Operate.aspx?path=" + path + "&name=" + System.Web.HttpUtility.UrlEncode(tplname) + "&id=" + System.Web.HttpUtility.UrlEncode(txtTitle.Text.Replace(".", "")) + "&folder=" + ddlStyleCategory.SelectedValue , Resource.ReturnList, "Template_Style_Manage.aspx?folder=" + ddlStyleCategory.SelectedValue);
 
         }
 
