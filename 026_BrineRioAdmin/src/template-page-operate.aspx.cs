@@ -34,8 +34,8 @@ namespace BrineRio.Admin
             BaseConfigPath = configInfo.VirtualPath;
             TrueUrl = utils.GetTrueUrl();
 
-            id = Request.QueryString["id"] == null ? "0" : Request.QueryString["id"];
-            path = Request.QueryString["path"] == null ? "" : Request.QueryString["path"];
+            id = Request.QueryString["id"] == null ? "0" : SafeName(Request.QueryString["id"]);
+            path = Request.QueryString["path"] == null ? "" : SafeName(Request.QueryString["path"]);
             tplname = Request.QueryString["name"] == null ? "" : Request.QueryString["name"];
 
             if (!IsPostBack)
@@ -84,7 +84,7 @@ namespace BrineRio.Admin
 
         protected void btnAdd_Click(object sender, EventArgs e)
         {
-            string fileName = Server.MapPath("../template/" + path + "/Page/" + Request.Form["ddlPage"] + ".html");
+            string fileName = Server.MapPath("../template/" + path + "/Page/" + SafeName(Request.Form["ddlPage"]) + ".html");
             if (Request.Form["PageType"] == "0")
             {
                 if (ddlPage.SelectedValue.Trim() == "" && string.IsNullOrEmpty(Request.Form["ddlPage"]))
@@ -104,7 +104,7 @@ namespace BrineRio.Admin
             if (Request.Form["PageType"] == "1")
             {
                 //判断自动输入页面的后缀名
-                fileName = Server.MapPath("../template/" + path + "/Page/" + txtTitle.Text.Replace(".", "") + ".html");
+                fileName = Server.MapPath("../template/" + path + "/Page/" + SafeName(txtTitle.Text).Replace(".", "") + ".html");
             }
             if (System.IO.File.Exists(fileName))
                 { utils.JsAlert("该页面已经存在"); return; }
@@ -139,6 +139,13 @@ namespace BrineRio.Admin
             NoticeInfo info = new NoticeInfo();
 
             return info;
+        }
+
+        private static string SafeName(string name)
+        {
+            if (name == null)
+                return "";
+            return name.Replace("/", "").Replace("\\", "").Replace("..", "");
         }
 
         private string ChangeStr(string content)
