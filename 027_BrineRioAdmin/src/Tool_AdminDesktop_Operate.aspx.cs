@@ -146,8 +146,8 @@ namespace BrineRio.Admin
             {
                 // Saving replaces the whole set: first every row for this login is deleted, then
                 // one row is inserted per ticked item. With nothing ticked, the desktop ends up
-                // empty. If an insert throws, the rows written before it remain and the exception
-                // stops here.
+                // empty. If an insert throws, the rows written before it remain and a failure
+                // alert is shown.
                 BrineRio.Data.DatabaseProvider.GetInstance().DeleteAdminDesktop(LoginID);
                 foreach (ListItem lst in this.chkPageAdd.Items)
                 {
@@ -161,6 +161,7 @@ namespace BrineRio.Admin
             }
             catch
             {
+                Common.utils.JsAlert(Resources.Resource.MsgErrOperateFail);
             }
         }
         /// <summary>
