@@ -112,6 +112,7 @@ namespace BrineRio.Admin
                 // In the add/edit list, "0" means the page is itself a first-level menu. The
                 // second-level row is then hidden and GetSource skips SecondID.
                 li.Value = "0";
+                ddlFirstIDAdd.Items.Clear();
                 ddlFirstIDAdd.Items.Add(li);
                 // Each first-level row feeds both lists, so their values stay the same FirstID
                 // numbers.
@@ -486,29 +487,36 @@ namespace BrineRio.Admin
         {
             string strID = CheckedIDS.Value;
 
-            //检测名称唯一性
-            string msg = IsExistName(txtNameAdd.Text.Trim(), strID);
-            if (!string.IsNullOrEmpty(msg))
-            {
-                utils.JsAlert(msg);
+            if (!ValidateSubmit())
                 return;
-            }
 
-            //检测OrderID唯一性
-            msg = IsExistOrderID(txtOrderIDAdd.Value.Trim(), strID);
-            if (!string.IsNullOrEmpty(msg))
+            try
             {
-                utils.JsAlert(msg);
-                return;
+                //检测名称唯一性
+                string msg = IsExistName(txtNameAdd.Text.Trim(), strID);
+                if (!string.IsNullOrEmpty(msg))
+                {
+                    utils.JsAlert(msg);
+                    return;
+                }
+
+                //检测OrderID唯一性
+                msg = IsExistOrderID(txtOrderIDAdd.Value.Trim(), strID);
+                if (!string.IsNullOrEmpty(msg))
+                {
+                    utils.JsAlert(msg);
+                    return;
+                }
+
+                DatabaseProvider.GetInstance().UpdatePage(strID, this.GetSource());
+                PanelShow.Visible = false;
+
+                InitDropDownList();
+                BindData();
+
+                RecordAdminLog("Edit", "ID={" + strID + "}");
             }
-
-            DatabaseProvider.GetInstance().UpdatePage(strID, this.GetSource());
-            PanelShow.Visible = false;
-
-            InitDropDownList();
-            BindData();
-
-            RecordAdminLog("Edit", "ID={" + strID + "}");
+            catch { utils.JsAlert(Resources.Resource.MsgErrUpdateFail); }
         }
 
         /// <summary>
