@@ -102,6 +102,8 @@ namespace BrineRio.Admin
             }
             catch
             {
+                PanelShow.Visible = false;
+                BrineRio.Common.utils.JsAlert("请选择一条有效的权限组记录！");
             }
 
         }
@@ -136,7 +138,10 @@ namespace BrineRio.Admin
                 BindData();
                 RecordAdminLog("Disp", "ID={" + strIDs + "}");
             }
-            catch { }
+            catch
+            {
+                BrineRio.Common.utils.JsAlert(Resources.Resource.MsgErrDeleteFail);
+            }
 
         }
         /// <summary>
@@ -194,7 +199,10 @@ namespace BrineRio.Admin
                 PanelShow.Visible = false;
                 RecordAdminLog("Edit", "ID={" + strIDs + "}");
             }
-            catch { }
+            catch
+            {
+                BrineRio.Common.utils.JsAlert(Resources.Resource.MsgErrUpdateFail);
+            }
 
         }
         /// <summary>
