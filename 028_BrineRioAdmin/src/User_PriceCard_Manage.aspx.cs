@@ -165,18 +165,21 @@ namespace BrineRio.Admin
                     msg.SendName = LoginID;
                     msg.MsgTo = lblUserName.Text;
                     msg.Title = Resources.Resource.UserMsgPriceCardTitle;
-                    // The selected ids are read back as one Int64 to fetch the card details for
+                    // Each selected id is read back as an Int64 to fetch the card details for
                     // the message.
-                    DataTable dtt = DatabaseProvider.GetInstance().GetCardSearch(Convert.ToInt64(ids), "", "", "",-1,-1,-1,-1,-1, "", "");
-                    dtt = utils.DeCodeCardPassword(dtt);//解密造口
-                    foreach (DataRow rr in dtt.Rows)
+                    foreach (string sid in ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
-                        // The template is reloaded for each row because the Replace calls consume
-                        // its placeholders.
-                        msg.Content = Resources.Resource.UserMsgPriceCardContent;
-                        msg.Content = msg.Content.Replace("{Number}", rr["Number"].ToString());
-                        msg.Content = msg.Content.Replace("{Password}", rr["Password"].ToString());
-                        number += DatabaseProvider.GetInstance().InsertUserMsg(msg);
+                        DataTable dtt = DatabaseProvider.GetInstance().GetCardSearch(Convert.ToInt64(sid.Trim()), "", "", "",-1,-1,-1,-1,-1, "", "");
+                        dtt = utils.DeCodeCardPassword(dtt);//解密造口
+                        foreach (DataRow rr in dtt.Rows)
+                        {
+                            // The template is reloaded for each row because the Replace calls consume
+                            // its placeholders.
+                            msg.Content = Resources.Resource.UserMsgPriceCardContent;
+                            msg.Content = msg.Content.Replace("{Number}", rr["Number"].ToString());
+                            msg.Content = msg.Content.Replace("{Password}", rr["Password"].ToString());
+                            number += DatabaseProvider.GetInstance().InsertUserMsg(msg);
+                        }
                     }
                 }
                 // Rebinding re-reads the request id, so the page stays in assignment mode for the
