@@ -246,18 +246,20 @@ namespace BrineRio.Admin
                     objItem.SendName=base.LoginID;
                     objItem.MsgTo=lblUserName.Text;
                     objItem.Title=Resources.Resource.UserMsgShopCardTitle;
-                    // Needs a single numeric id; anything else throws after the cards are already
-                    // assigned, and the user sees the distribute-failure alert.
-                    dt = DatabaseProvider.GetInstance().GetShopCardSearch(Convert.ToInt64(strID),"");
-                    dt = utils.DeCodeCardPassword(dt);
-                    foreach (DataRow dr in dt.Rows)
+                    // Each selected card id is looked up on its own.
+                    foreach (string strOneID in strID.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
-                        // The template is reloaded on each row, so each card's number and password
-                        // replace fresh placeholders.
-                        objItem.Content = Resources.Resource.UserMsgShopCardContent;
-                        objItem.Content = objItem.Content.Replace("{Number}", dr["Number"].ToString());
-                        objItem.Content = objItem.Content.Replace("{Password}", dr["Password"].ToString());
-                        n += DatabaseProvider.GetInstance().InsertUserMsg(objItem);
+                        dt = DatabaseProvider.GetInstance().GetShopCardSearch(Convert.ToInt64(strOneID.Trim()),"");
+                        dt = utils.DeCodeCardPassword(dt);
+                        foreach (DataRow dr in dt.Rows)
+                        {
+                            // The template is reloaded on each row, so each card's number and password
+                            // replace fresh placeholders.
+                            objItem.Content = Resources.Resource.UserMsgShopCardContent;
+                            objItem.Content = objItem.Content.Replace("{Number}", dr["Number"].ToString());
+                            objItem.Content = objItem.Content.Replace("{Password}", dr["Password"].ToString());
+                            n += DatabaseProvider.GetInstance().InsertUserMsg(objItem);
+                        }
                     }
                 }
                 // BindData rereads the query id, so the page stays in distribute mode for the same
@@ -343,7 +345,7 @@ namespace BrineRio.Admin
             {
                 string strID = CheckedIDS.Value;
                 // Carries the selected card id to the log page.
-                Response.Redirect("User_ShopCardLog_View.aspx?id=" + strID);
+                Response.Redirect("User_ShopCardLog_View.aspx?id=" + strID, false);
             }
             catch (Exception ex)
             {
