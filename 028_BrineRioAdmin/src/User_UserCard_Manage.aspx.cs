@@ -177,16 +177,19 @@ namespace BrineRio.Admin
                     msg.SendName =LoginID;
                     msg.MsgTo = lblUserName.Text;
                     msg.Title = Resources.Resource.UserMsgUserCardTitle;
-                    dtt = DatabaseProvider.GetInstance().GetUserCardSearch(Convert.ToInt64(ids), "", "");
-                    dtt = utils.DeCodeCardPassword(dtt);//解密造口
-                    foreach (DataRow rr in dtt.Rows)
+                    foreach (string strID in ids.Split(','))
                     {
-                        // The template is reloaded for each row because Replace consumes its
-                        // placeholders.
-                        msg.Content = Resources.Resource.UserMsgUserCardContent;
-                        msg.Content = msg.Content.Replace("{Number}", rr["Number"].ToString());
-                        msg.Content = msg.Content.Replace("{Password}", rr["Password"].ToString());
-                        number += DatabaseProvider.GetInstance().InsertUserMsg(msg);
+                        dtt = DatabaseProvider.GetInstance().GetUserCardSearch(Convert.ToInt64(strID), "", "");
+                        dtt = utils.DeCodeCardPassword(dtt);//解密造口
+                        foreach (DataRow rr in dtt.Rows)
+                        {
+                            // The template is reloaded for each row because Replace consumes its
+                            // placeholders.
+                            msg.Content = Resources.Resource.UserMsgUserCardContent;
+                            msg.Content = msg.Content.Replace("{Number}", rr["Number"].ToString());
+                            msg.Content = msg.Content.Replace("{Password}", rr["Password"].ToString());
+                            number += DatabaseProvider.GetInstance().InsertUserMsg(msg);
+                        }
                     }
                 }
                 BindData();
