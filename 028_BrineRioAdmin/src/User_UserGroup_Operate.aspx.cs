@@ -127,6 +127,7 @@ namespace BrineRio.Admin
             if ((Convert.ToInt32(txtDiscount.Value.ToString()) < 0) || (Convert.ToInt32(txtDiscount.Value.ToString()) > 100))
             {
                 utils.JsAlert("注意！等级折扣应在1到100之间");
+                return;
             }
             //如果是添加条目，检查ID是否重复
             if (IsEdit.Value.Length == 0)
@@ -151,6 +152,7 @@ namespace BrineRio.Admin
                     if (Data.DatabaseProvider.GetInstance().CheckNameExits("Web_UserGroup", "[Name]", txtName.Text))
                     {
                         utils.JsAlert("会员等级名称已存在！");
+                        return;
                     }
 
                    
