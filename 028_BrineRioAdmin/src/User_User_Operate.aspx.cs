@@ -160,7 +160,7 @@ namespace BrineRio.Admin
                 txtPhone.Text = dtUser.Rows[0]["Phone"].ToString();
                 txtQQ.Text = dtUser.Rows[0]["QQ"].ToString();
                 ddlIsLock.SelectedValue = dtUser.Rows[0]["IsLock"].ToString();
-                if (Convert.ToInt32(dt.Rows[0]["MinScore"].ToString()) >= 0)
+                if (dt != null && dt.Rows.Count > 0 && Convert.ToInt32(dt.Rows[0]["MinScore"].ToString()) >= 0)
                 {
                     string sum = DatabaseProvider.GetInstance().GetOrderTotalByUserName(txtName.Text);
                     if (sum == null || sum == "")
@@ -237,7 +237,7 @@ namespace BrineRio.Admin
                         {
                             if (dtFields.Rows[i]["FieldName"].ToString() == mc[j].Groups[1].ToString())
                             {
-                                row["Value"] = "<input name=\"" + dtFields.Rows[i]["keyword"].ToString() + "\" type=\"text\" value='" + mc[j].Groups[2].ToString() + "' style=\"width:250px;\" />";
+                                row["Value"] = "<input name=\"" + dtFields.Rows[i]["keyword"].ToString() + "\" type=\"text\" value='" + System.Web.HttpUtility.HtmlEncode(mc[j].Groups[2].ToString()) + "' style=\"width:250px;\" />";
                                 isRet = true;
                             }
                         }
