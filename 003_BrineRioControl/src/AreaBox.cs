@@ -163,8 +163,11 @@ namespace BrineRio.Control
                     
                     if (Page.IsPostBack)
                     {
-                        sData = HttpContext.Current.Request.Form[this.UniqueID + "_hid01"].ToString();
-                        _ThisHidden01.Value = sData;
+                        sData = HttpContext.Current.Request.Form[this.UniqueID + "_hid01"];
+                        if (sData != null)
+                            _ThisHidden01.Value = sData;
+                        else
+                            sData = _ThisHidden01.Value;
                     }
                     else
                         sData = _ThisHidden01.Value;
