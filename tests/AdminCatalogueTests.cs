@@ -60,6 +60,10 @@ public class AdminCatalogueTests(Site site)
 		var second = AddProduct(b, "categoryid=4", "测试机乙", "TJ002");
 		Assert.Contains("测试机乙", b.Get("weblogin/Product_Product_Manage.aspx"));
 		Assert.DoesNotContain("P0001", b.Post("Button1", ("txtName", "测试机")));
+		// another admin opening the full list meanwhile does not swap the searched list under this one
+		site.Admin().Get("weblogin/Product_Product_Manage.aspx");
+		Assert.DoesNotContain("P0001", Click(b, "btnUp", ("CheckedIDS", id)));
+		Assert.Matches("(?s)测试机甲.*测试机乙", b.Html);
 		b.Get("weblogin/Product_Product_Operate.aspx?id=" + id);
 		Assert.Contains("配件的价格不能为空", b.Post("btnADDFitting", ("ddlFitType", "0"), ("txtFittingPrice", "")));
 		Click(b, "btnEdit", ("txtMemberPrice", "888"));
@@ -137,6 +141,16 @@ public class AdminCatalogueTests(Site site)
 		b.Get("weblogin/Product_Specification_Manage.aspx");
 		Click(b, "btnDel", ("CheckedIDS", id));
 		Assert.Empty(site.Sql($"SELECT ID FROM Web_SpecValue WHERE SpecID = {id}"));
+		// a list of two pages keeps its order when paged, and after a sort by name the second page goes on with that sort
+		site.Sql(string.Join("; ", Enumerable.Range(0, 20).Select(k => $"INSERT INTO Web_Specification (Name, OrderID) VALUES ('SP{k:00}', {200 - k})")));
+		string Next() => Click(b, Regex.Match(b.Html, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\"[^>]*>下一页<").Groups[1].Value);
+		b.Get("weblogin/Product_Specification_Manage.aspx");
+		Assert.Contains("SP00", Next());
+		b.Get("weblogin/Product_Specification_Manage.aspx");
+		Click(b, "GridViewShow", ("__EVENTARGUMENT", "Sort$Name"));
+		Assert.Matches("(?s)SP15.*SP19", Next());
+		Assert.DoesNotContain("SP00", b.Html);
+		site.Sql("DELETE FROM Web_Specification WHERE Name LIKE 'SP__'");
 	}
 
 	[Fact]
