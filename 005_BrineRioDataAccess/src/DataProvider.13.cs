@@ -662,7 +662,7 @@ namespace BrineRio.Data.Access
             StartNumber = StartNumber.Replace("[", "").Replace("]", "");
             if (SortField.Trim() == "0") SortField = "OrderID";
             if (SortDirection.Trim() == "0") SortDirection = "DESC";
-            if (SortDirection.Trim() == "DESC") orderby = "";
+            if (string.Equals(SortDirection.Trim(), "DESC", StringComparison.OrdinalIgnoreCase)) orderby = "";
             else orderby = "DESC";
             if (StartNumber == "0") StartNumber = "0";
             if (Count.Trim() == "" || Count.Trim() == "0")
