@@ -662,7 +662,7 @@ namespace BrineRio.Data.Access
             StartNumber = StartNumber.Replace("[", "").Replace("]", "");
             if (SortField.Trim() == "0") SortField = "OrderID";
             if (SortDirection.Trim() == "0") SortDirection = "DESC";
-            if (SortDirection.Trim() == "DESC") tmp = ""; else tmp = "DESC";
+            if (string.Equals(SortDirection.Trim(), "DESC", StringComparison.OrdinalIgnoreCase)) tmp = ""; else tmp = "DESC";
             if (StartNumber == "0") StartNumber = "0";
             if (Count.Trim() == "" || Count.Trim() == "0") builder.Append("SELECT " + FieldList + " FROM Web_Activity");
             else builder.Append("SELECT TOP " + Count + " " + FieldList + " FROM Web_Activity");
