@@ -44,7 +44,7 @@ namespace BrineRio.Data.Access
                 SortField = "OrderID";
             if (SortDirection.Trim() == "0")
                 SortDirection = "DESC";
-            if (SortDirection.Trim()=="DESC")
+            if (string.Equals(SortDirection.Trim(), "DESC", StringComparison.OrdinalIgnoreCase))
                 strSortDirection = "";
             else
                 strSortDirection = "DESC";
@@ -140,7 +140,7 @@ namespace BrineRio.Data.Access
                 SortField = "OrderID";
             if (SortDirection.Trim() == "")
                 SortDirection = "DESC";
-            if (SortDirection.Trim() == "DESC")
+            if (string.Equals(SortDirection.Trim(), "DESC", StringComparison.OrdinalIgnoreCase))
                 strSortDirection = "";
             else
                 strSortDirection = "DESC";
@@ -220,7 +220,7 @@ namespace BrineRio.Data.Access
             }
             if (SortDirection.Trim() == "")
                 SortDirection = "DESC";
-            if (SortDirection.Trim() == "DESC")
+            if (string.Equals(SortDirection.Trim(), "DESC", StringComparison.OrdinalIgnoreCase))
                 strSortDirection = "";
             else
                 strSortDirection = "DESC";
