@@ -712,7 +712,7 @@ namespace BrineRio.Data.Access
 
             if (SortField.Trim() == "0") SortField = "OrderID";
             if (SortDirection.Trim() == "0") SortDirection = "DESC";
-            if (SortDirection.Trim() == "DESC") SortDU = ""; else SortDU = "DESC";
+            if (string.Equals(SortDirection.Trim(), "DESC", StringComparison.OrdinalIgnoreCase)) SortDU = ""; else SortDU = "DESC";
             if (StartNumber == "0") StartNumber = "0";
 
             if (Count.Trim() == "" || Count.Trim() == "0")
