@@ -262,10 +262,9 @@ namespace BrineRio.Data.MsSql
         /// </summary>
         public virtual DataTable GetProductIDByCategoryID(string categoryid)
         {
-            // The id is wrapped in commas when searching categoryfamily, so id 3 matches ",3," but
-            // not ",13,". CategoryExtend is searched without commas, so any substring match counts
-            // there.
-            string query = @"SELECT id FROM web_product  WHERE CHARINDEX('," + SqlText(categoryid) + @",',categoryfamily)>0 OR CHARINDEX('" + SqlText(categoryid) + @"',CategoryExtend) > 0";
+            // The id is wrapped in commas when searching categoryfamily and CategoryExtend, so id 3
+            // matches ",3," but not ",13,".
+            string query = @"SELECT id FROM web_product  WHERE CHARINDEX('," + SqlText(categoryid) + @",',categoryfamily)>0 OR CHARINDEX('," + SqlText(categoryid) + @",',CategoryExtend) > 0";
             return DbHelper.ExecuteDataTable(query);
         }
 
