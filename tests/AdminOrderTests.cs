@@ -84,6 +84,11 @@ public class AdminOrderTests(Site site)
 		b.Get("weblogin/Order_Order_Manage.aspx");
 		Click(b, "btnDel", ("CheckedIDS", g));
 		Assert.Empty(site.Sql($"SELECT Number FROM Web_Order WHERE Number = '{g}'"));
+		string g2 = PhoneOrder(null, "丙三九", (4, 1));	// two chosen at once: the void one goes, the unpaid one stays
+		Move(b, g2, "-2");
+		b.Get("weblogin/Order_Order_Manage.aspx");
+		Click(b, "btnDel", ("CheckedIDS", g2 + "," + p));
+		Assert.Equal(new[] { p }, site.Sql($"SELECT Number FROM Web_Order WHERE Number IN ('{g2}', '{p}')"));
 		string xls = Click(b, "btnOutput", ("CheckedIDS", s + "," + p));
 		Assert.Contains("'" + s, xls);
 		Assert.Contains("甲三九路1号", xls);
@@ -119,7 +124,9 @@ public class AdminOrderTests(Site site)
 		Assert.Equal("2888.50", Q($"SELECT Price FROM Web_Order WHERE Number = '{n}'"));
 		Assert.Contains("老客户3000", b.Post("btnViewLog"));
 		Assert.Contains("老客户2888.5", b.Html);
+		site.Sql($"UPDATE Web_Order SET UserRemark = '买家留言' WHERE Number = '{n}'");
 		Move(b, n, "1", "2", "3");
+		Assert.Equal("买家留言|周末送货", Q($"SELECT UserRemark + '|' + AdminRemark FROM Web_Order WHERE Number = '{n}'"));	// the status changes keep both remarks
 		Assert.Equal("1", Q($"SELECT IsOut FROM Web_Order WHERE Number = '{n}'"));
 		Assert.Equal(int.Parse(store) - 1 + "", Q("SELECT Store FROM Web_TrueProduct WHERE ID = 3"));
 		Assert.Equal("SF" + n[^4..], Q($"SELECT TransferOrderNumber FROM Web_OrderInvoice WHERE OrderNumber = '{n}'"));
