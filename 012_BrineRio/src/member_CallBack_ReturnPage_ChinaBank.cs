@@ -46,6 +46,7 @@ public partial class member_CallBack_ReturnPage_ChinaBank : System.Web.UI.Page
         else
         {
             Response.Write("支付方式不存在！");
+            return;
         }
         v_oid = Request.Form["v_oid"];
         v_pstatus = Request.Form["v_pstatus"];
