@@ -124,9 +124,11 @@ namespace BrineRio.NewMember
         protected void BtnDelete_Click(object sender, EventArgs e)
         {
             string ids = string.Empty;
+            int ownCount = DatabaseProvider.GetInstance().GetUserCouponCountByUserName(this.LoginID);
+            DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetUserCouponPageByUserName(this.LoginID, 1, ownCount) : null;
             foreach (string str in Selected)
             {
-                ids += str + ",";
+                if (utils.IsInt32(str) && dtOwn != null && dtOwn.Select("ID = " + str).Length > 0) ids += str + ",";
             }
             ids = ids.TrimEnd(',');
 
