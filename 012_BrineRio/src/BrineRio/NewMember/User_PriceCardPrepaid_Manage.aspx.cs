@@ -129,9 +129,11 @@ namespace BrineRio.NewMember
         protected void BtnDelete_Click(object sender, EventArgs e)
         {
             string ids = string.Empty;
+            int ownCount = DatabaseProvider.GetInstance().GetWebCardCountByUserName(this.LoginID, "");
+            DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetWebCardPageByUserName(this.LoginID, "", 1, ownCount, string.Empty) : null;
             foreach (string selected in Selected)
             {
-                ids = ids + selected + ",";
+                if (utils.IsInt32(selected) && dtOwn != null && dtOwn.Select("ID = " + selected).Length > 0) ids = ids + selected + ",";
             }
             ids = ids.TrimEnd(',');
             if (!string.IsNullOrEmpty(ids))
