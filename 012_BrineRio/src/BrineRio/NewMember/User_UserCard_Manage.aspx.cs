@@ -147,10 +147,12 @@ namespace BrineRio.NewMember
         protected void BtnDelete_Click(object sender, EventArgs e)
         {
             string sqlWhere = string.Empty;
+            int ownCount = DatabaseProvider.GetInstance().GetWebCardCountByUserName(this.LoginID, "");
+            DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetWebCardPageByUserName(this.LoginID, "", 1, ownCount, string.Empty) : null;
 
             foreach (string itemID in Selected)
             {
-                sqlWhere = sqlWhere + itemID + ",";
+                if (utils.IsInt32(itemID) && dtOwn != null && dtOwn.Select("ID = " + itemID).Length > 0) sqlWhere = sqlWhere + itemID + ",";
             }
 
             sqlWhere = sqlWhere.TrimEnd(',');
