@@ -97,7 +97,7 @@ namespace BrineRio.NewMember
             }
             else
             {
-                return true;
+                return LoginID != "";
             }
         }
 
