@@ -379,7 +379,7 @@ namespace BrineRio.NewMember
             if (CookieLoginID == "")
                 return false;
             else
-                return true;
+                return LoginID != "";
         }
 
         public string CookieLoginID
