@@ -215,7 +215,7 @@ namespace BrineRio.NewMember
                 return false;
             }
 
-            return true;
+            return LoginID != "";
         }
 
 
