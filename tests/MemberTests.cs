@@ -85,6 +85,9 @@ public class MemberTests(Site site)
 		b.Post("btnEdit");	// saved again as shown
 		Assert.Equal(new[] { "李八十", "南京路8号", "808080", "13" }, Sql("SELECT TrueName FROM Web_User WHERE Name = 'm80' UNION ALL SELECT Address FROM Web_User WHERE Name = 'm80' " +
 			"UNION ALL SELECT QQ FROM Web_User WHERE Name = 'm80' UNION ALL SELECT AreaID FROM Web_User WHERE Name = 'm80'"));
+		b.Get("member/User_Informaion_Manage.aspx");
+		Assert.Contains("修改成功", b.Post("btnEdit", ("txtPostCode", "")));	// no post code: the fields after it are saved too
+		Assert.Equal("808080", One("SELECT QQ FROM Web_User WHERE Name = 'm80'"));
 		b.Get("member/User_Password_Manage.aspx");
 		Assert.Equal("旧密码不正确", Alert(b.Post("btnChgPsw", ("txtOldPass", "bad"), ("txtPass01", "new80"), ("txtPass02", "new80"))));
 		Sql("UPDATE Web_InfoUrTyle SET IsOk = 1 WHERE Tyle = 2");
@@ -266,6 +269,8 @@ public class MemberTests(Site site)
 		Sql("INSERT INTO Web_UserCard (Number, UserName, CardPrise, IsLock, IsDel) VALUES ('8700000087', 'm87', 0, 0, 0)");
 		b.Get("member/User_UserScore_Manage.aspx");
 		Assert.Equal("转换的积分必须是100的整数倍。", Alert(b.Post("btnChange", ("txtScore", "150"))));
+		b.Get("member/User_UserScore_Manage.aspx");
+		Assert.Equal("输入积分的必须大于0的！", Alert(b.Post("btnChange", ("txtScore", ""))));
 		foreach (var s in new[] { "200", "100" })
 		{
 			b.Get("member/User_UserScore_Manage.aspx");
