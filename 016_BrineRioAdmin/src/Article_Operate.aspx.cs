@@ -628,6 +628,7 @@ namespace BrineRio.Admin
                     if (DatabaseProvider.GetInstance().CheckNameExits("Web_Article", "OrderID", this.txtOrderID.Value)) //查重
                     {
                         utils.JsAlert(Resources.Resource.OrderIDIsExist);
+                        return;
                     }
 
 
@@ -659,6 +660,7 @@ namespace BrineRio.Admin
                         if (DatabaseProvider.GetInstance().CheckNameExits("Web_Article", "OrderID", this.txtOrderID.Value)) //查重
                         {
                             utils.JsAlert(Resources.Resource.OrderIDIsExist);
+                            return;
                         }
                     }
 
