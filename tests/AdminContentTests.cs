@@ -84,6 +84,10 @@ public class AdminContentTests(Site site)
 		b.Post("btnAdd", ("txtTitle", "测试文章甲改"), ("fckContent", "<p>改过的内容</p>"));
 		Assert.Equal(new[] { "1", "2" }, site.Sql($"SELECT ProductID FROM Web_ArticleProduct WHERE ArticleID = {id} ORDER BY ProductID"));
 		Assert.Equal("UploadFile/default.jpg|1", Q($"SELECT A.SrcList + '|' + CAST(L.LinkTo AS varchar) FROM Web_Article A INNER JOIN Web_ArticleLink L ON L.ArticleID = A.ID WHERE A.ID = {id}"));
+		site.Sql($"UPDATE Web_Article SET IsComments = 0 WHERE ID = {id}");
+		b.Get("weblogin/Article_Article_Operate.aspx?id=" + id);
+		b.Post("btnAdd", ("fckContent", "<p>改过的内容</p>"));
+		Assert.Equal("0", Q($"SELECT IsComments FROM Web_Article WHERE ID = {id}"));	// an edit keeps the stored comment permission
 		Assert.Contains("改过的内容", site.NewBrowser().Get("article.aspx?id=" + id));
 		b.Get("weblogin/Article_Article_Manage.aspx");
 		Click(b, "btnDel", link);

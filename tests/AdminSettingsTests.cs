@@ -88,6 +88,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Contains("真grpuser1，新品上市", sink.Body("grpuser1@example.com"));
 		Assert.Contains("真grpuser2，新品上市", sink.Body("grpuser2@example.com"));
 		Assert.Equal("1", Q("SELECT SendStatus FROM Web_EmailLog WHERE SendObjectEmail = 'grpuser2@example.com'"));
+		Assert.Equal("", Q("SELECT EmailTitle FROM Web_EmailLog WHERE SendObjectEmail = 'grpuser2@example.com'"));	// no stored content chosen: no prompt text as the subject
 		Assert.Matches("grpuser2@example.com</td><td>[^<]*</td><td>\\s*成功", b.Get("weblogin/Email_EmailLog_Manage.aspx"));
 		Click(b, "btnDel", Q("SELECT id FROM Web_EmailLog WHERE SendObjectEmail = 'grpuser1@example.com'"));
 		Assert.Equal(new[] { "grpuser2@example.com" }, site.Sql("SELECT SendObjectEmail FROM Web_EmailLog WHERE SendObjectEmail LIKE 'grpuser%'"));
@@ -165,6 +166,8 @@ public class AdminSettingsTests(Site site)
 		b.Post(null, ("__EVENTTARGET", "Area_2"), ("Area_2", c2), ("Area_3", ""));
 		b.Post("btnDelete", ("Area_3", ""));
 		Assert.Equal(new[] { "测试市甲改" }, site.Sql($"SELECT Name FROM Web_Area WHERE HeadID = {p}"));
+		b.Post("btnAddSubmit", ("txtName", "测试区"), ("Area_3", ""));
+		Assert.Equal(a, Q("SELECT HeadID FROM Web_Area WHERE Name = '测试区'"));	// under the city left selected, not the deleted one
 		site.Sql($"INSERT INTO Web_User (Name, Email, Password, GroupID, IsLock, Score, AreaID) VALUES ('u28', 'u28@x.com', '', 1, 0, 0, {a})");
 		var member = b.Get("weblogin/User_User_Operate.aspx?id=" + Q("SELECT ID FROM Web_User WHERE Name = 'u28'"));
 		Assert.Matches($"(?s)<option selected=\"selected\" value=\"{p}\">测试省</option>.*<option selected=\"selected\" value=\"{a}\">", member);	// shown again
