@@ -113,6 +113,10 @@ namespace BrineRio.Admin
                     RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 RetrunManage();
@@ -137,6 +141,10 @@ namespace BrineRio.Admin
                 {
                 }
                 Response.Redirect(Resources.PageFlow.Order_Order_Add_GreetingCard_ManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
