@@ -115,6 +115,10 @@ namespace BrineRio.Admin
                     RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 RetrunManage();
@@ -139,6 +143,10 @@ namespace BrineRio.Admin
                 {
                 }
                 Response.Redirect(Resources.PageFlow.Order_Order_Add_Others_ManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
