@@ -83,6 +83,10 @@ namespace BrineRio.Admin
                     RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 RetrunManage();
@@ -113,6 +117,10 @@ namespace BrineRio.Admin
                 }
 
                 Response.Redirect(Resources.PageFlow.Order_Order_Add_Package_ManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception ex2)
             {
