@@ -112,6 +112,10 @@ namespace BrineRio.Admin
                     this.RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 this.RetrunManage();
@@ -136,6 +140,10 @@ namespace BrineRio.Admin
                 }
                 catch { }
                 Response.Redirect(strManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch(Exception exp)
             {
