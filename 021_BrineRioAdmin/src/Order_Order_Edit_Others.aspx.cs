@@ -130,6 +130,10 @@ namespace BrineRio.Admin
                     RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 RetrunManage();
@@ -154,6 +158,10 @@ namespace BrineRio.Admin
                 {
                 }
                 Response.Redirect(strManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
