@@ -75,6 +75,10 @@ namespace BrineRio.Admin
                     this.RetrunManage();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
                 this.RetrunManage();
@@ -100,6 +104,10 @@ namespace BrineRio.Admin
                 catch { }
 
                 Response.Redirect(strManagePage);
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception exc)
             {
