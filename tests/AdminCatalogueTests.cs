@@ -279,6 +279,12 @@ public class AdminCatalogueTests(Site site)
 		Assert.Contains("操作成功", b.Post("btnEdit", ("GridViewProduct$ctl02$销售价", "77"), ("GridViewProduct$ctl03$销售价", "77")));
 		Assert.Equal("77,77", string.Join(",", site.Sql($"SELECT CAST(MemberPrice AS int) FROM Web_Product WHERE ID IN ({ids[0]}, {ids[1]})")));
 		Assert.Equal("77,77", string.Join(",", site.Sql($"SELECT CAST(Price AS int) FROM Web_TrueProduct WHERE ProductID IN ({ids[0]}, {ids[1]})")));
+		// a bulk upload: a row whose price is no number is not added (under no category, with its numbers lost)
+		b.Get("weblogin/Product_MultiUpLoad_Operate.aspx");
+		var csv = "Name,Number,MemberPrice,Storage\n名称,编号,价格,库存\nBulkOne,PLU001,12,5\nBulkTwo,PLU002,12元,5\n";
+		b.Attach(("fuProduct", "products.csv", System.Text.Encoding.UTF8.GetBytes(csv))).Post("btnAdd", ("ddlCategory", "5"));
+		b.Post("btnInputRecord");
+		Assert.Equal("PLU001:5:12", string.Join(",", site.Sql("SELECT Number + ':' + LTRIM(STR(CategoryID)) + ':' + LTRIM(STR(MemberPrice)) FROM Web_Product WHERE Number LIKE 'PLU%'")));
 	}
 
 	[Fact]

@@ -149,6 +149,27 @@ public class AdminOrderTests(Site site)
 		Assert.Equal(new[] { "2386.00", "5499.00" }, new[] { g, m }.Select(n => Q($"SELECT Price FROM Web_Order WHERE Number = '{n}'")));	// 1999 + 3 × 129
 		Assert.Equal(new[] { "1", "3" }, site.Sql($"SELECT Count FROM Web_OrderProduct WHERE OrderNumber = '{g}' ORDER BY ProductID"));
 		Assert.Equal("j41user|真j41user|丁四一路1号|电话丁四一", Q($"SELECT UserName + '|' + SendName + '|' + ReceiveAddress + '|' + AdminRemark FROM Web_Order WHERE Number = '{m}'"));
+		// with an invoice at a 10% tax: the total the finish page shows (and takes from a card) is the price saved
+		var b = site.Admin();
+		b.Get("weblogin/System_Config_Operate.aspx");
+		b.Post("btnSubmit", ("txtOrderTax", "10"));
+		b.Get("weblogin/Order_Order_Manage.aspx");
+		Click(b, "btnAdd");
+		b.Post("btnNext", ("CheckedIDS", "j41user"));
+		b.Post("btnSearch");
+		Click(b, "btnAddToCart", ("CheckedIDS", "3"));
+		Click(b, "btnViewCart");
+		Click(b, "btnNextPage");
+		b.Post("btnNextPage", ("txtName", "戊四一"), ("txtAddress", "戊四一路1号"), ("txtEmail", "j41user@example.com"));
+		b.Post("btnNextPage", ("CheckedIDS", "Self"), ("DeliveryID", "1"));
+		b.Post("btnNextPage", ("CheckedIDS", "TenpayNew"));
+		for (int i = 0; i < 2; i++) b.Post("btnNextPage");
+		string total = Regex.Match(b.Post("btnNextPage", ("chkIsInvoice", "on"), ("txtInvoiceHead", "某公司")), "id=\"lblTotlePrice\">([^<]*)<").Groups[1].Value;
+		string t = Regex.Match(b.Post("btnNextPage"), @"Order_Order_View.aspx\?id=(\d+)").Groups[1].Value;
+		b.Get("weblogin/System_Config_Operate.aspx");
+		b.Post("btnSubmit", ("txtOrderTax", "0"));
+		Assert.Equal(6048.9m, decimal.Parse(Q($"SELECT Price FROM Web_Order WHERE Number = '{t}'")));	// 5499 + 549.9
+		Assert.Equal(6048.9m, decimal.Parse(total));
 	}
 
 	/// <summary>J42: an order's products edited (a count that is no number once), one added, one removed, its payment and receiver changed;

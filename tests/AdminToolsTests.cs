@@ -203,6 +203,9 @@ public class AdminToolsTests(Site site)
 		var b = Page("Report_MemberCount_Count.aspx");
 		html = b.Post("btnConfirm", ("txtStartDate", "2019-02-01"), ("txtEndDate", "2019-02-02"));
 		Assert.Contains("广东省</td><td>2</td>", html);
+		site.Sql("INSERT INTO Web_User (Name, Password, GroupID, AreaID, Sex, RegDate) VALUES ('a6sun', 'x', 2, 3, 1, '2019-02-02 23:30')");
+		b.Get("weblogin/Report_MemberCount_Count.aspx");
+		Assert.Contains("广东省</td><td>3</td>", b.Post("btnConfirm", ("txtStartDate", "2019-02-01"), ("txtEndDate", "2019-02-02")));	// joined in the end day's last hour
 		Assert.Contains("a6zhao</td><td>3</td><td>350.50", Page("Report_Member_Manage.aspx").Html);
 	}
 
