@@ -128,6 +128,9 @@ public class AdminPromotionTests(Site site)
 		Click(b, "btnDistribute", ids[0]);
 		Assert.Equal("j58user", Q($"SELECT UserName FROM Web_UserCoupon WHERE ID = {ids[0]}"));
 		string number = Q($"SELECT Number FROM Web_UserCoupon WHERE ID = {ids[0]}");
+		Member("j58other");	// handing out to another member lists his and the free coupons, not one already handed to j58user
+		string offered = b.Get("weblogin/Promotions_Coupon_Manage.aspx?id=" + Q("SELECT ID FROM Web_User WHERE Name = 'j58other'"));
+		Assert.True(!offered.Contains(number) && offered.Contains(Q($"SELECT Number FROM Web_UserCoupon WHERE ID = {ids[1]}")), offered);
 		FillCheckout(m);
 		Assert.Equal("none", m.Get("cartstep.aspx?act=coupon&coupon=" + Q($"SELECT Number FROM Web_UserCoupon WHERE ID = {ids[1]}")));
 		Assert.Equal("10.00", m.Get("cartstep.aspx?act=coupon&coupon=" + number));

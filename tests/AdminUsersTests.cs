@@ -179,6 +179,9 @@ public class AdminUsersTests(Site site)
 		Click(b, "RadioButton2", ("GroupType", "RadioButton2"));
 		b.Post("btnAddSubmit", ("txtName", "组76b"), ("txtDiscount", "80"));
 		Assert.Equal("7600|-1", string.Join("|", Sql("SELECT MinScore FROM Web_UserGroup WHERE Name LIKE '组76%' ORDER BY Name")));
+		b.Get("weblogin/User_UserGroup_Operate.aspx");
+		Assert.Contains("会员等级名称已存在", b.Post("btnAddSubmit", ("txtName", "组76a"), ("txtMinMoney", "7700"), ("txtDiscount", "90")));
+		Assert.Equal("1", One("SELECT COUNT(*) FROM Web_UserGroup WHERE Name = '组76a'"));
 		Assert.Contains("组76b", b.Get("weblogin/User_UserGroup_Manage.aspx"));
 		b.Get("weblogin/User_RegFields_Operate.aspx");
 		Assert.Contains("请输入字段名称", b.Post("btnAddSubmit", ("txtFieldName", "")));
