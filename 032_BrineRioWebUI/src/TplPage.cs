@@ -1316,7 +1316,7 @@ namespace  BrineRio.Web.UI
 			}
 			else
 			{
-				return true;
+				return LoginID != "";
 			}
 		}
 		
