@@ -106,7 +106,7 @@ namespace BrineRio.Data.MsSql
                    .Append(" FROM	web_activity")
                    .Append(" WHERE (ID IN (SELECT ActivityID FROM Web_ActivityProduct WHERE ProductID = ").Append(id).Append(") OR IsBindProduct = 0)")
                    .Append(" AND GETDATE() > StartDate ")
-                   .Append(" AND GETDATE() < EndDate");
+                   .Append(" AND GETDATE() < DATEADD(day, 1, EndDate)");
             DataTable dt = DbHelper.ExecuteDataTable(builder.ToString());
 
 
@@ -254,7 +254,7 @@ namespace BrineRio.Data.MsSql
             //活动还要考虑会员组
 
             cmdText = "SELECT * FROM Web_Activity ";
-            cmdText += "WHERE (StartDate < GETDATE() AND EndDate > GETDATE()) ";
+            cmdText += "WHERE (StartDate < GETDATE() AND DATEADD(day, 1, EndDate) > GETDATE()) ";
             cmdText += "AND ";
             cmdText += "(isbindproduct = 0 ";
             cmdText += "OR ID IN (SELECT ActivityID FROM Web_ActivityProduct WHERE ProductID IN (SELECT productID FROM Web_Cart WHERE GUID = '" + EscapeSqlQuotes(cartguid) + "')) )";
@@ -356,7 +356,7 @@ namespace BrineRio.Data.MsSql
             //活动还要考虑会员组
 
             cmdText = "SELECT * FROM Web_Activity ";
-            cmdText += "WHERE (StartDate < GETDATE() AND EndDate > GETDATE()) ";
+            cmdText += "WHERE (StartDate < GETDATE() AND DATEADD(day, 1, EndDate) > GETDATE()) ";
             cmdText += "AND ";
             cmdText += "(isbindproduct = 0 ";
             cmdText += "OR ID IN (SELECT ActivityID FROM Web_ActivityProduct WHERE ProductID IN (SELECT productID FROM Web_OrderProduct WHERE OrderNumber = '" + EscapeSqlQuotes(id) + "')) )";
@@ -428,7 +428,7 @@ namespace BrineRio.Data.MsSql
         public virtual DataTable GetIndexactivitylow()
         {
             string sqlCommand = string.Empty;
-            sqlCommand = "SELECT TOP 1 * FROM Web_Activity WHERE BeginAmount > 0 AND (StartDate < GETDATE() AND EndDate > GETDATE()) ORDER BY BeginAmount ASC";
+            sqlCommand = "SELECT TOP 1 * FROM Web_Activity WHERE BeginAmount > 0 AND (StartDate < GETDATE() AND DATEADD(day, 1, EndDate) > GETDATE()) ORDER BY BeginAmount ASC";
             return DbHelper.ExecuteDataTable(sqlCommand);
         }
 
