@@ -173,7 +173,7 @@ namespace BrineRio.NewMember
                     {
                         if (fieldName == match.Groups[1].ToString())
                         {
-                            row["Value"] = "<input name=\"" + keyword + "\" type=\"text\" value='" + match.Groups[2].ToString() + "' style=\"width:250px;\" />";
+                            row["Value"] = "<input name=\"" + keyword + "\" type=\"text\" value='" + System.Web.HttpUtility.HtmlEncode(match.Groups[2].ToString()) + "' style=\"width:250px;\" />";
                             found = true;
                         }
                     }
