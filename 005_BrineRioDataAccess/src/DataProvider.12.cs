@@ -930,7 +930,7 @@ namespace BrineRio.Data.Access
         /// </summary>
         public DataTable GetProductIDByCategoryID(string categoryid)
         {
-            string strsql = "SELECT [id] FROM web_product  WHERE INSTR(categoryfamily,',"+ categoryid + ",')>0 OR INSTR(CategoryExtend,'" + categoryid + "') > 0";
+            string strsql = "SELECT [id] FROM web_product  WHERE INSTR(categoryfamily,',"+ categoryid + ",')>0 OR INSTR(CategoryExtend,'," + categoryid + ",') > 0";
 
             return DbHelper.ExecuteDataTable(strsql);
         }
