@@ -472,7 +472,7 @@ namespace BrineRio.Data.MsSql
             if (SortField.Trim() == "0") SortField = "OrderID";
             if (SortDirection.Trim() == "0") SortDirection = "DESC";
 
-            if (SortDirection.Trim() == "DESC")
+            if (SortDirection.Trim().ToUpper() == "DESC")
                 rowsorder1 = "";
             else
                 rowsorder1 = "DESC";
@@ -541,7 +541,7 @@ namespace BrineRio.Data.MsSql
             if(SortField.Trim()=="0") SortField = "OrderID";
             if(SortDirection.Trim()=="0") SortDirection = "DESC";
             
-            if(SortDirection.Trim()=="DESC")
+            if(SortDirection.Trim().ToUpper()=="DESC")
                 rowsorder1="";
             else
                 rowsorder1="DESC";
