@@ -156,7 +156,7 @@ namespace BrineRio.Data.MsSql
             if (SortDirection.Trim() == "0") SortDirection = "DESC";
 
             //order by 反向
-            if (SortDirection.Trim() == "DESC")
+            if (SortDirection.Trim().ToUpper() == "DESC")
                 desc = "";
             else desc = "DESC";
 
