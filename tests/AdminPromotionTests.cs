@@ -171,6 +171,10 @@ public class AdminPromotionTests(Site site)
 		Assert.EndsWith("||3011.00", m.Get("cartstep.aspx?act=getPriceInfo"));	// 2999 + 包装 12，贺卡满 1000 免费
 		string order = OrderNumber(m.PostTo("cartend.aspx", ("login", "yes")));
 		Assert.Equal(new[] { "3011.00", "12.00", "0.00", "生日快乐" }, new[] { "Price", "ProductPackagePrice", "GreetingCardPrice", "GreetingCardInfomation" }.Select(c => Q($"SELECT {c} FROM Web_Order WHERE Number = '{order}'")));
+		FillCheckout(m);
+		m.Get("cartstep.aspx");
+		order = OrderNumber(m.Submit("orderForm", ("orderRemark", "交给 O'Brien")));	// a quote in the remark
+		Assert.Equal("交给 O'Brien", Q($"SELECT Remark FROM Web_Order WHERE Number = '{order}'"));
 	}
 
 	/// <summary>J60: group buys with a price ladder (an empty start refused), members join in the shop, the buy log, ending makes the orders.</summary>

@@ -51,6 +51,12 @@ public class AdminUsersTests(Site site)
 		a71.Get("weblogin/Tool_Admin_Manage.aspx");
 		Assert.Contains("不能删除当前登录的管理员", Click(a71, "btnDel", ("CheckedIDS", id)));
 		Assert.Equal(id, One("SELECT ID FROM Web_Admin WHERE Name = 'a71'"));
+		b.Get("weblogin/Tool_DeptAdmin_Manage.aspx");
+		Click(b, "ddlOldDept", ("ddlOldDept", "1"));
+		b.Post("btnAddSubmit", (Box(b, "甲71"), "on"), ("ddlNewDept", dept));
+		b.Get("weblogin/Tool_Department_Manage.aspx");
+		Click(b, "btnDel", ("CheckedIDS", dept));
+		Assert.Equal("0", One($"SELECT DeptID FROM Web_Admin WHERE ID = {id}"));	// deleting a department takes its administrators out of it
 	}
 
 	/// <summary>J72: a role with two modules and a hidden control; its administrator is refused a page the role lacks.</summary>
