@@ -322,7 +322,7 @@ namespace BrineRio.Data.MsSql
                       "        UserName       = '" + utils.CheckStr(uid) + "', " +
                       "        DistributeName = '" + utils.CheckStr(DistributeName) + "', " +
                       "        DistributeStatus = 1 " +
-                      " WHERE ID = " + FilterIdList(ids) + " " +
+                      " WHERE ID IN (" + FilterIdList(ids) + ") " +
                       "    AND DistributeStatus = 0 " +
                       "    AND IsLock = 0 ";
 
@@ -918,7 +918,7 @@ namespace BrineRio.Data.MsSql
                        WHERE EndDate > GetDate() ";
 
             if (id.Trim() != "")
-                strSql = strSql + " AND ID = " + FilterIdList(id.Trim()) + " ";
+                strSql = strSql + " AND ID IN (" + FilterIdList(id.Trim()) + ") ";
 
             if (Number.Trim() != "")
                 strSql = strSql + " AND Number = '" + utils.CheckStr(Number.Trim()) + "' ";
