@@ -130,7 +130,7 @@ namespace BrineRio.Data.MsSql
             // Calls Trim on each argument, so a null id, Number or UserName throws
             // NullReferenceException here.
             if (id.Trim() != "")
-                sql = sql + " AND ID = " + SqlNumber(id) + " ";
+                sql = sql + " AND ID IN (" + SqlIdList(id) + ") ";
             if (Number.Trim() != "")
                 sql = sql + " AND Number = '" + SqlText(Number.Trim()) + "' ";
             if (UserName.Trim() != "")
