@@ -1019,7 +1019,7 @@ namespace BrineRio.Data.MsSql
                 SortDirection = "DESC";
 
             string tmpDirection = string.Empty;//方向
-            if (SortDirection.Trim() == "DESC")
+            if (SortDirection.Trim().ToUpper() == "DESC")
                 tmpDirection = "";
             else
                 tmpDirection = "DESC";
