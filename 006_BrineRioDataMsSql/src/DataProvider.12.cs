@@ -159,7 +159,7 @@ namespace BrineRio.Data.MsSql
             #region 排序参数
             if (SortField.Trim() == "0") SortField = "OrderID";
             if (SortDirection.Trim() == "0") SortDirection = "DESC";
-            if (SortDirection.Trim() == "DESC")
+            if (SortDirection.Trim().ToUpper() == "DESC")
                 OrderbyWay = "";
             else
                 OrderbyWay = "DESC";
@@ -681,7 +681,7 @@ namespace BrineRio.Data.MsSql
             #region 排序参数
             if (SortField.Trim() == "0") SortField = "ID";
             if (SortDirection.Trim() == "0") SortDirection = "DESC";
-            if (SortDirection.Trim() == "DESC")
+            if (SortDirection.Trim().ToUpper() == "DESC")
                 OrderbyWay = "";
             else
                 OrderbyWay = "DESC";
