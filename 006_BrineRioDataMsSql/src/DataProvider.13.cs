@@ -117,7 +117,7 @@ namespace BrineRio.Data.MsSql
             if (SortDirection.Trim() == "0")
                 SortDirection = "DESC";
 
-            if (SortDirection.Trim() == "DESC")
+            if (SortDirection.Trim().ToUpper() == "DESC")
                 setsortdirect = "";
             else
                 setsortdirect = "DESC";
@@ -239,7 +239,7 @@ namespace BrineRio.Data.MsSql
             if (SortDirection.Trim() == "")
                 SortDirection = "DESC";
 
-            if (SortDirection.Trim() == "DESC")
+            if (SortDirection.Trim().ToUpper() == "DESC")
                 setsortdirect = "";
             else
                 setsortdirect = "DESC";
