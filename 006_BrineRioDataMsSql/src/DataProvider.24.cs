@@ -621,6 +621,7 @@ namespace BrineRio.Data.MsSql
                 + " INNER JOIN\t    Web_Coupon C ON"
                 + "\t\t\t    C.ID = UC.CouponID"
                 + " WHERE\t\t    Number = '" + SqlText(number) + "' "
+                + " AND\t\t\tUC.UserName = '" + SqlText(username) + "' "
                 + " AND\t\t\tNeedPrice <= " + money
                 + " AND            IsUsed = 0 "
                 + " AND            IsActive = 1";
