@@ -311,7 +311,7 @@ namespace BrineRio.Data.Access {
             return DbHelper.ExecuteString(SQLString);
         }
         public string GetIndexcouponcount(string coupon) {
-            string SQLString = "SELECT COUNT(*) FROM Web_Coupon WHERE [ID] = (SELECT CouponID FROM (Web_UserCoupon UC INNER JOIN\tWeb_Coupon C ON C.ID = UC.CouponID) WHERE UC.Number = '" + utils.CheckStr(coupon) + "' AND C.StartDate < NOW() AND C.EndDate > NOW())";
+            string SQLString = "SELECT COUNT(*) FROM Web_Coupon WHERE [ID] = (SELECT CouponID FROM (Web_UserCoupon UC INNER JOIN\tWeb_Coupon C ON C.ID = UC.CouponID) WHERE UC.Number = '" + utils.CheckStr(coupon) + "' AND UC.IsUsed = 0 AND C.StartDate < NOW() AND C.EndDate > NOW())";
             return DbHelper.ExecuteString(SQLString);
         }
 
