@@ -1024,7 +1024,8 @@ namespace BrineRio.Data.Access
                 }
                 else
                 {
-                    return -1;
+                    tran.RollBack();
+                    return 0;
                 }
             }
             catch
