@@ -246,6 +246,14 @@ public class AdminUsersTests(Site site)
 			Assert.Equal("m78", One($"SELECT UserName FROM {table} WHERE ID = {cards[0]}"));
 		}
 		Assert.Equal("3", One("SELECT COUNT(*) FROM Web_UserMsg WHERE MsgTo = 'm78'"));
+		// two shop cards given at once (a comma list of ids): both are the member's, each with its message
+		b.Get("weblogin/User_UserCard_Operate.aspx?id=ShopCard");
+		b.Post("btnAddSubmit", ("txtPrice", "50"), ("txtDispenseCount", "2"), ("txtNum01", "7803"), ("txtNum02", "0079"));
+		var more = Sql("SELECT ID FROM Web_ShopCard WHERE Number LIKE '78030079%' ORDER BY ID");
+		b.Get($"weblogin/User_ShopCard_Manage.aspx?id={user}");
+		Click(b, "btnDistribute", ("CheckedIDS", string.Join(",", more)));
+		Assert.Equal(new[] { "m78", "m78" }, Sql("SELECT UserName FROM Web_ShopCard WHERE Number LIKE '78030079%'"));
+		Assert.Equal("5", One("SELECT COUNT(*) FROM Web_UserMsg WHERE MsgTo = 'm78'"));
 		var card = One("SELECT ID FROM Web_UserCard WHERE Number LIKE '78010078%' AND UserName IS NULL");
 		b.Get("weblogin/User_UserCard_Manage.aspx");
 		Click(b, "btnLock", ("CheckedIDS", card));
