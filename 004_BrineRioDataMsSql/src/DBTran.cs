@@ -57,11 +57,7 @@ namespace BrineRio.Data.MsSql
     {
       try
       {
-        if (dbtr == null)
-        {
-          if (conn.State != ConnectionState.Open) conn.Open();
-          dbtr = conn.BeginTransaction();
-        }
+        BeginTran();
         DbCommand dbComd = db.GetSqlStringCommand(sql);
         DataSet ds = db.ExecuteDataSet(dbComd, dbtr);
         return ds.Tables[0];
@@ -76,11 +72,7 @@ namespace BrineRio.Data.MsSql
     {
       try
       {
-        if (dbtr == null)
-        {
-          if (conn.State != ConnectionState.Open) conn.Open();
-          dbtr = conn.BeginTransaction();
-        }
+        BeginTran();
         DbCommand dbComd = db.GetSqlStringCommand(sql);
         return db.ExecuteNonQuery(dbComd, dbtr);
       }
@@ -110,11 +102,7 @@ namespace BrineRio.Data.MsSql
       string strsql = "SELECT MAX([" + QuoteField(FieldName) + "]) FROM " + QuoteTable(TableName);
       try
       {
-        if (dbtr == null)
-        {
-          if (conn.State != ConnectionState.Open) conn.Open();
-          dbtr = conn.BeginTransaction();
-        }
+        BeginTran();
         DbCommand dbComd = db.GetSqlStringCommand(strsql);
         DataSet ds = db.ExecuteDataSet(dbComd, dbtr);
         DataTable dt = ds.Tables[0];
@@ -135,11 +123,7 @@ namespace BrineRio.Data.MsSql
       string strsql = "SELECT MAX([" + QuoteField(FieldName) + "]) FROM " + QuoteTable(TableName) + " " + strWhere;
       try
       {
-        if (dbtr == null)
-        {
-          if (conn.State != ConnectionState.Open) conn.Open();
-          dbtr = conn.BeginTransaction();
-        }
+        BeginTran();
         DbCommand dbComd = db.GetSqlStringCommand(strsql);
         DataSet ds = db.ExecuteDataSet(dbComd, dbtr);
         DataTable dt = ds.Tables[0];

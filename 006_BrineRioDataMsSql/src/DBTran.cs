@@ -94,11 +94,7 @@ namespace BrineRio.Data.MsSql
         {
             try
             {
-                if (dbtr == null)
-                {
-                    if (conn.State != ConnectionState.Open) conn.Open();
-                    dbtr = conn.BeginTransaction();
-                }
+                BeginTran();
                 DbCommand dc = db.GetSqlStringCommand(sql);
                 return db.ExecuteDataSet(dc, dbtr).Tables[0];
             }
@@ -114,11 +110,7 @@ namespace BrineRio.Data.MsSql
         {
             try
             {
-                if (dbtr == null)
-                {
-                    if (conn.State != ConnectionState.Open) conn.Open();
-                    dbtr = conn.BeginTransaction();
-                }
+                BeginTran();
                 DbCommand dc = db.GetSqlStringCommand(sql);
                 return db.ExecuteNonQuery(dc, dbtr);
             }
@@ -135,11 +127,7 @@ namespace BrineRio.Data.MsSql
             string strSql = "SELECT MAX([" + FieldName + "]) FROM " + TableName;
             try
             {
-                if (dbtr == null)
-                {
-                    if (conn.State != ConnectionState.Open) conn.Open();
-                    dbtr = conn.BeginTransaction();
-                }
+                BeginTran();
                 DbCommand dc = db.GetSqlStringCommand(strSql);
                 DataTable dt = db.ExecuteDataSet(dc, dbtr).Tables[0];
                 if (dt.Rows[0][0] == DBNull.Value)
@@ -160,11 +148,7 @@ namespace BrineRio.Data.MsSql
             string strSql = "SELECT MAX([" + FieldName + "]) FROM " + TableName + " " + strWhere;
             try
             {
-                if (dbtr == null)
-                {
-                    if (conn.State != ConnectionState.Open) conn.Open();
-                    dbtr = conn.BeginTransaction();
-                }
+                BeginTran();
                 DbCommand dc = db.GetSqlStringCommand(strSql);
                 DataTable dt = db.ExecuteDataSet(dc, dbtr).Tables[0];
                 if (dt.Rows[0][0] == DBNull.Value)
