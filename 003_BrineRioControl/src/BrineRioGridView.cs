@@ -603,7 +603,7 @@ namespace BrineRio.Control
                                 {
                                     if (columnname.ToLower().IndexOf("图片预览") != -1)
                                     {
-                                        LiteralControl lt = new LiteralControl("<div style='width:60px'><img src=\"images/icon-viewpic.gif\" onMouseOver=\"javascript:ddrivetip('<img src=&quot;../" + EncodeTipPath(GetTmpImg(rowData[i].ToString())) + "&quot;>','#ffffff',100)\" onMouseOut=\"hideddrivetip()\" /></div>");
+                                        LiteralControl lt = new LiteralControl("<div style='width:60px'><img src=\"images/icon-viewpic.gif\" onMouseOver=\"javascript:ddrivetip('<img src=&quot;../" + NewBrineRioGridView.EncodeTipPath(GetTmpImg(rowData[i].ToString())) + "&quot;>','#ffffff',100)\" onMouseOut=\"hideddrivetip()\" /></div>");
                                         tc.Controls.Add(lt);
                                     }
                                     else
@@ -770,12 +770,6 @@ namespace BrineRio.Control
                 return imgsplit[0] + "_tmp." + imgsplit[1];
             else
                 return imgsplit[0];
-        }
-
-        private static string EncodeTipPath(string path)
-        {
-            string s = HttpUtility.HtmlEncode(path).Replace("\\", "\\\\").Replace("'", "\\'");
-            return HttpUtility.HtmlAttributeEncode(s);
         }
 
         public void list_SelectedIndexChanged(object sender, EventArgs e)

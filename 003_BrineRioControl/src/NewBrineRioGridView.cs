@@ -721,7 +721,7 @@ namespace BrineRio.Control
             else return arrImg[0];
         }
 
-        private static string EncodeTipPath(string path)
+        internal static string EncodeTipPath(string path)
         {
             string s = HttpUtility.HtmlEncode(path).Replace("\\", "\\\\").Replace("'", "\\'");
             return HttpUtility.HtmlAttributeEncode(s);
