@@ -49,6 +49,17 @@ namespace BrineRio.Control
         private HiddenField _ThisHidden03 = new HiddenField();
         private HiddenField _ThisHidden04 = new HiddenField();
 
+        /// <summary>
+        /// 回发时取表单中隐藏域的值并写回隐藏域；该值未回发时保留隐藏域原值
+        /// </summary>
+        private string ReadPosted(HiddenField field, string suffix)
+        {
+            string s = HttpContext.Current.Request.Form[this.ID + suffix];
+            if (s != null)
+                field.Value = s;
+            return field.Value;
+        }
+
         Label _CategoryTitle = new Label();
         HtmlSelect _ThisCategory = new HtmlSelect();
 
@@ -132,11 +143,7 @@ namespace BrineRio.Control
                     // from the HiddenField itself. It is then copied back into the field so the
                     // next render echoes what the browser sent. This key must stay in step with
                     // the ID set in RenderContents.
-                    s = HttpContext.Current.Request.Form[this.ID + "_hid01"];
-                    if (s != null)
-                        this._ThisHidden01.Value = s;
-                    else
-                        s = this._ThisHidden01.Value;
+                    s = ReadPosted(this._ThisHidden01, "_hid01");
                 }
                 else
                 {
@@ -168,13 +175,9 @@ namespace BrineRio.Control
                 string s = "";
                 if (this.Page.IsPostBack)
                 {
-                    s = HttpContext.Current.Request.Form[this.ID + "_hid02"];
                     // The posted category is copied back into the hidden field, so it is rendered
                     // again and stays selected across postbacks.
-                    if (s != null)
-                        this._ThisHidden02.Value = s;
-                    else
-                        s = this._ThisHidden02.Value;
+                    s = ReadPosted(this._ThisHidden02, "_hid02");
                 }
                 else
                 {
@@ -217,13 +220,9 @@ namespace BrineRio.Control
                 string str;
                 if (this.Page.IsPostBack)
                 {
-                    s = HttpContext.Current.Request.Form[this.ID + "_hid04"];
                     // The category data travels through the page in this hidden field instead of
                     // view state. It is read back from the post on each request.
-                    if (s != null)
-                        this._ThisHidden04.Value = s;
-                    else
-                        s = this._ThisHidden04.Value;
+                    s = ReadPosted(this._ThisHidden04, "_hid04");
                 }
                 else
                 {
@@ -308,13 +307,9 @@ namespace BrineRio.Control
                 string str;
                 if (this.Page.IsPostBack)
                 {
-                    s = HttpContext.Current.Request.Form[this.ID + "_hid03"];
                     // The item data round-trips the same way as the category data, so the client
                     // script can rebuild the left list when the category changes.
-                    if (s != null)
-                        this._ThisHidden03.Value = s;
-                    else
-                        s = this._ThisHidden03.Value;
+                    s = ReadPosted(this._ThisHidden03, "_hid03");
                 }
                 else
                 {
