@@ -37,7 +37,10 @@ public class AdminOrderTests(Site site)
 
 	/// <summary>J41's wizard for a member (or a guest when null): true products with counts, receiver, delivery (first without a choice),
 	/// payment, no package, no card, an admin remark, finish; the new order's number.</summary>
-	string PhoneOrder(string member, string receiver, params (int id, int count)[] items)
+	string PhoneOrder(string member, string receiver, params (int id, int count)[] items) => PhoneOrder(member, receiver, new[] { ("txtAdminRemark", "电话" + receiver) }, out _, items);
+
+	/// <summary>The same, with the values posted on the remarks step; finish: the finish page that step shows.</summary>
+	string PhoneOrder(string member, string receiver, (string, string)[] remarks, out string finish, params (int id, int count)[] items)
 	{
 		var b = site.Admin();
 		b.Get("weblogin/Order_Order_Manage.aspx");
@@ -53,7 +56,7 @@ public class AdminOrderTests(Site site)
 		b.Post("btnNextPage", ("CheckedIDS", "Self"), ("DeliveryID", "1"));
 		b.Post("btnNextPage", ("CheckedIDS", "TenpayNew"));
 		for (int i = 0; i < 2; i++) b.Post("btnNextPage");	// package, card
-		b.Post("btnNextPage", ("txtAdminRemark", "电话" + receiver));
+		finish = b.Post("btnNextPage", remarks);
 		return Regex.Match(b.Post("btnNextPage"), @"Order_Order_View.aspx\?id=(\d+)").Groups[1].Value;
 	}
 
@@ -153,19 +156,8 @@ public class AdminOrderTests(Site site)
 		var b = site.Admin();
 		b.Get("weblogin/System_Config_Operate.aspx");
 		b.Post("btnSubmit", ("txtOrderTax", "10"));
-		b.Get("weblogin/Order_Order_Manage.aspx");
-		Click(b, "btnAdd");
-		b.Post("btnNext", ("CheckedIDS", "j41user"));
-		b.Post("btnSearch");
-		Click(b, "btnAddToCart", ("CheckedIDS", "3"));
-		Click(b, "btnViewCart");
-		Click(b, "btnNextPage");
-		b.Post("btnNextPage", ("txtName", "戊四一"), ("txtAddress", "戊四一路1号"), ("txtEmail", "j41user@example.com"));
-		b.Post("btnNextPage", ("CheckedIDS", "Self"), ("DeliveryID", "1"));
-		b.Post("btnNextPage", ("CheckedIDS", "TenpayNew"));
-		for (int i = 0; i < 2; i++) b.Post("btnNextPage");
-		string total = Regex.Match(b.Post("btnNextPage", ("chkIsInvoice", "on"), ("txtInvoiceHead", "某公司")), "id=\"lblTotlePrice\">([^<]*)<").Groups[1].Value;
-		string t = Regex.Match(b.Post("btnNextPage"), @"Order_Order_View.aspx\?id=(\d+)").Groups[1].Value;
+		string t = PhoneOrder("j41user", "戊四一", new[] { ("chkIsInvoice", "on"), ("txtInvoiceHead", "某公司") }, out string finish, (3, 1));
+		string total = Regex.Match(finish, "id=\"lblTotlePrice\">([^<]*)<").Groups[1].Value;
 		b.Get("weblogin/System_Config_Operate.aspx");
 		b.Post("btnSubmit", ("txtOrderTax", "0"));
 		Assert.Equal(6048.9m, decimal.Parse(Q($"SELECT Price FROM Web_Order WHERE Number = '{t}'")));	// 5499 + 549.9
