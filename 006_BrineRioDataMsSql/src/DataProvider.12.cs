@@ -25,19 +25,6 @@ namespace BrineRio.Data.MsSql
         }
 
         /// <summary>
-        /// 规范化以逗号分隔的数字ID列表
-        /// </summary>
-        private static string SafeIdList(string ids)
-        {
-            string[] parts = ids.Split(',');
-            for (int i = 0; i < parts.Length; i++)
-            {
-                parts[i] = long.Parse(parts[i].Trim(), CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
-            }
-            return string.Join(",", parts);
-        }
-
-        /// <summary>
         /// 校验以逗号分隔的字段列表
         /// </summary>
         private static string SafeFieldList(string fields)

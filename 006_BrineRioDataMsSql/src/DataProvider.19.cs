@@ -304,6 +304,14 @@ namespace BrineRio.Data.MsSql
             return sNode;
         }
 
+        /// <summary>
+        /// 只保留数字、逗号和空格的编号列表
+        /// </summary>
+        private static string SafeIdList(string ids)
+        {
+            return Regex.Replace(ids ?? "", "[^0-9, ]", "");
+        }
+
         #endregion
 
                         #region DataServices 组件 - 基础框架 - 网页的权限管理
