@@ -279,14 +279,7 @@ namespace BrineRio.NewMember
             }
             else
             {
-                try
-                {
-                    return !String.IsNullOrEmpty(LoginID);
-                }
-                catch
-                {
-                    return false;
-                }
+                return LoginID != "";
             }
         }
 
