@@ -71,7 +71,7 @@ namespace BrineRio.Admin
             BaseConfigInfo baseConfigInfo = BaseConfigInfoProvider.GetRealBaseConfig();//取得配置实体
             BaseConfigPath =  baseConfigInfo.VirtualPath;
             IsLogin();
-            id = Request.QueryString["id"] == null ? "0" : SafeName(Request.QueryString["id"]);
+            id = Request.QueryString["id"] == null ? "0" : Template_Page_Operate.SafeName(Request.QueryString["id"]);
             path = (Request.QueryString["path"] == null ? "" : Request.QueryString["path"]);
             path =  BrineRio.Data.DatabaseProvider.GetInstance().GetSelectedTemplate(); 
             if (!IsPostBack) 
@@ -168,7 +168,7 @@ namespace BrineRio.Admin
         #region 添加标签数据
         protected void btnAdd_Click(object sender, EventArgs e)
         {
-            System.IO.File.WriteAllText(Server.MapPath("../template/" + path + "/Label/" + SafeName(txtTitle.Text).Replace(".", "") + ".html"), ChangeStr(fckcontent.Text), System.Text.Encoding.UTF8);
+            System.IO.File.WriteAllText(Server.MapPath("../template/" + path + "/Label/" + Template_Page_Operate.SafeName(txtTitle.Text).Replace(".", "") + ".html"), ChangeStr(fckcontent.Text), System.Text.Encoding.UTF8);
             InsertNewXml(txtTitle.Text + ".html",ddlXMLCategory.SelectedValue);
             utils.ShowSuccess(Resources.Resource.GoOnADD, "Template_Lable_Operate.aspx", Resources.Resource.ReturnList, "Template_Lable_Manage.aspx");
         }
@@ -191,7 +191,7 @@ namespace BrineRio.Admin
         #region 修改内容
         protected void btnEdit_Click(object sender, EventArgs e)
         {
-            string txt = Server.MapPath("../template/" + path + "/Label/" + SafeName(txtTitle.Text).Replace(".", "") + ".html");
+            string txt = Server.MapPath("../template/" + path + "/Label/" + Template_Page_Operate.SafeName(txtTitle.Text).Replace(".", "") + ".html");
             string id1 = Server.MapPath("../template/" + path + "/Label/" + id + ".html");
             if (System.IO.File.Exists(txt) && txt!=id1)
             {
@@ -242,13 +242,6 @@ namespace BrineRio.Admin
             utils.ShowSuccess(Resources.Resource.GoOnEdit, "Template_Lable_Operate.aspx?id=" + HttpUtility.UrlEncode(id), Resources.Resource.ReturnList, "Template_Lable_Manage.aspx");
         }
 
-
-        private static string SafeName(string name)
-        {
-            if (name == null)
-                return "";
-            return name.Replace("/", "").Replace("\\", "").Replace("..", "");
-        }
 
         private string ChangeStr(string content)
         {

@@ -141,7 +141,7 @@ namespace BrineRio.Admin
             return info;
         }
 
-        private static string SafeName(string name)
+        internal static string SafeName(string name)
         {
             if (name == null)
                 return "";
