@@ -30,7 +30,7 @@ namespace BrineRio.Template
         /// </summary>
         public void Create()
         {
-            m_weburl = System.Text.RegularExpressions.Regex.Match(System.Web.HttpContext.Current.Request.Url.ToString(), "http:\\/\\/([^\\/]*)\\/").Groups[0].ToString();
+            m_weburl = System.Text.RegularExpressions.Regex.Match(System.Web.HttpContext.Current.Request.Url.ToString(), "https?:\\/\\/([^\\/]*)\\/").Groups[0].ToString();
             m_path = System.Web.HttpContext.Current.Server.MapPath("/" + m_virtualpath+"html/");
             CreateHtml();
         }
@@ -52,7 +52,7 @@ namespace BrineRio.Template
             {
                 // Each queued page is fetched over HTTP from the running site and written under
                 // the "html/" folder of the virtual path.
-                CreateList(m_weburl+m_virtualpath + dr["url"].ToString(), filename + "html/" + dr["html"].ToString());
+                if (!CreateList(m_weburl+m_virtualpath + dr["url"].ToString(), filename + "html/" + dr["html"].ToString())) continue;
                 if (dr["url"].ToString() == ("index.aspx"))
                 {
                     // The home page is also copied to the site root so the root address serves the
@@ -107,9 +107,11 @@ namespace BrineRio.Template
             }
             catch (Exception ee)
             {
-                // A failed fetch still goes through rewriting and is written out, so the target
-                // file is replaced with an empty page.
+                // A failed fetch leaves the target file untouched and reports failure.
                 strHtml = "";
+                if (read != null) read.Close();
+                if (response != null) response.Close();
+                return false;
             }
 
             strHtml = AspxToHtml(strHtml);
@@ -144,7 +146,7 @@ namespace BrineRio.Template
         //文件替换代码段
         public string AspxToHtml(string strHtml)
         {
-            m_weburl = System.Text.RegularExpressions.Regex.Match(System.Web.HttpContext.Current.Request.Url.ToString(), "http:\\/\\/([^\\/]*)\\/").Groups[0].ToString();
+            m_weburl = System.Text.RegularExpressions.Regex.Match(System.Web.HttpContext.Current.Request.Url.ToString(), "https?:\\/\\/([^\\/]*)\\/").Groups[0].ToString();
             m_path = System.Web.HttpContext.Current.Server.MapPath("/" + m_virtualpath);
 
             XmlDocument doc = new XmlDocument() ;
@@ -164,13 +166,10 @@ namespace BrineRio.Template
                 }
                 else
                 {
-                    // Matches are collected from the text before replacing; each Replace changes
-                    // every occurrence of that match, and group 1 fills {0} in the target, for
-                    // example "list.aspx?id=5" with "list_{0}.html" gives "html/list_5.html".
-                    foreach (Match ma in new Regex(""+node.ChildNodes[j].ChildNodes[3].InnerText).Matches(strHtml))
-                    {
-                        strHtml = strHtml.Replace(ma.Groups[0].ToString(),"html/"+ string.Format(node.ChildNodes[j].ChildNodes[4].InnerText, ma.Groups[1].ToString()));
-                    }
+                    // Each match is replaced at its own position, and group 1 fills {0} in the
+                    // target, for example "list.aspx?id=5" with "list_{0}.html" gives "html/list_5.html".
+                    string target = node.ChildNodes[j].ChildNodes[4].InnerText;
+                    strHtml = new Regex(""+node.ChildNodes[j].ChildNodes[3].InnerText).Replace(strHtml, delegate(Match ma) { return "html/"+ string.Format(target, ma.Groups[1].ToString()); });
                 }
             }
 
