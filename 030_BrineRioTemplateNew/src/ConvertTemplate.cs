@@ -602,10 +602,10 @@ namespace BrineRio.Template.New
             {
                 string tempLoop = property.Loop;
                 // Paging start offset: with Loop 10 and pageindex 3 the loop starts at (3-1)*10 =
-                // 20. This is built from Loop before a zero or empty Loop is replaced by pagenum.
+                // 20. A zero or empty Loop uses the runtime pagenum for both offset and count.
                 // The changes are written into the shared property object.
                 property.StartIndex = "[\"+(pageindex-1)*" + property.Loop + "+\"]";
-                if (tempLoop == "0" || tempLoop == "") property.Loop = "[\"+pagenum+\"]";
+                if (tempLoop == "0" || tempLoop == "") { property.StartIndex = "[\"+(pageindex-1)*pagenum+\"]"; property.Loop = "[\"+pagenum+\"]"; }
             }
             result = "\r\n<#loop " + arrayName + "," + property.Loop + "," + property.SortField + "," + property.SortDirection + "," + property.StartIndex + "," + fieldList + " " + property.Loop + "#>\r\n";
             return result;
@@ -722,9 +722,9 @@ namespace BrineRio.Template.New
             {
                 string tempLoop = property.Loop;
                 // Same paging rule as GetPageHeadStr: StartIndex is (pageindex-1)*Loop, and a zero
-                // or empty Loop becomes the runtime pagenum.
+                // or empty Loop becomes the runtime pagenum for both.
                 property.StartIndex = "[\"+(pageindex-1)*" + property.Loop + "+\"]";
-                if (tempLoop == "0" || tempLoop == "") property.Loop = "[\"+pagenum+\"]";
+                if (tempLoop == "0" || tempLoop == "") { property.StartIndex = "[\"+(pageindex-1)*pagenum+\"]"; property.Loop = "[\"+pagenum+\"]"; }
             }
             headStr = "\r\n<#loop noticesearch," + property.Loop + ",0," + property.SortField + "," + property.SortDirection + "," + property.StartIndex + "," + fieldList + " " + property.Loop + "#>\r\n";
             return headStr;
@@ -764,7 +764,7 @@ namespace BrineRio.Template.New
                 // Same paging rule as GetPageHeadStr. The extra [\"+r+\"] argument at the end is
                 // passed through to the brandsearch loop.
                 property.StartIndex = "[\"+(pageindex-1)*" + property.Loop + "+\"]";
-                if (tempLoop == "0" || tempLoop == "") property.Loop = "[\"+pagenum+\"]";
+                if (tempLoop == "0" || tempLoop == "") { property.StartIndex = "[\"+(pageindex-1)*pagenum+\"]"; property.Loop = "[\"+pagenum+\"]"; }
             }
 
             headStr = "\r\n<#loop brandsearch," + property.Loop + "," + property.SortField + "," + property.SortDirection + "," + property.StartIndex + "," + fieldList + ",[\"+r+\"] " + property.Loop + "#>\r\n";
@@ -833,7 +833,7 @@ namespace BrineRio.Template.New
                 // Same paging rule as GetPageHeadStr, applied after the category id has been
                 // chosen.
                 property.StartIndex = "[\"+(pageindex-1)*" + property.Loop + "+\"]";
-                if (tempLoop == "0" || tempLoop == "") property.Loop = "[\"+pagenum+\"]";
+                if (tempLoop == "0" || tempLoop == "") { property.StartIndex = "[\"+(pageindex-1)*pagenum+\"]"; property.Loop = "[\"+pagenum+\"]"; }
             }
 
             headstr = "\r\n<#loop articlesearch," + id + "," + property.Loop + ",99999,0," + property.SortField + "," + property.SortDirection + "," + property.ChildCategoryID + ",[\"+wd+\"]," + property.StartIndex + "," + fieldList + "," + property.ArticleType + " " + property.Loop + "#>\r\n";
