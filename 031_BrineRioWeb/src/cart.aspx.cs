@@ -124,7 +124,9 @@ namespace BrineRio.Web
                     }
                     break;
                 case "delFav":
-                    DatabaseProvider.GetInstance().DeleteCollectById(favid);
+                    foreach (DataRow fr in DatabaseProvider.GetInstance().GetIndexuserfavorite(LoginID).Rows)
+                        if (fr["id"].ToString() == favid)
+                            DatabaseProvider.GetInstance().DeleteCollectById(favid);
                     showFavoriteList();
                     break;
                 case "modify"://修改
@@ -298,7 +300,8 @@ namespace BrineRio.Web
 				result.Append("<td productName=\"" + dr["name"].ToString() + "\"><div class=\"align_left\"> <img src=\"../public/images/img-1.gif\" align=\"absmiddle\" style=\"cursor:pointer;\" onMouseOver=\"ddrivetip('<img src=" + gettmpimg(dr["src"].ToString(), 280, 280) + ">','#ffffff')\" onMouseOut=\"hideddrivetip()\"/>　<a class=\"cart_size\" href=\"" + BaseConfig.VirtualPath + "product.aspx?id=" + dr["productid"].ToString() + "\" title=\"" + dr["name"].ToString() + "\" target=\"_blank\">" + dr["name"].ToString() + "</a>　\n");
 				if (dr["propertystext"].ToString() != "")
 				{
-                    result.Append("&lt;<a href=\"javascript:void(0)\" class=\"cart_size2\" onMouseOver=\"ddrivetip('" + dr["propertystext"].ToString() + "','#ffffff')\" onMouseOut=\"hideddrivetip()\">" + utils.leftincart(dr["propertystext"].ToString(), 14) + "</a>&gt;<br />\n");
+                    string ptext = System.Web.HttpUtility.HtmlEncode(dr["propertystext"].ToString()).Replace("&lt;br&gt;", "<br>");
+                    result.Append("&lt;<a href=\"javascript:void(0)\" class=\"cart_size2\" onMouseOver=\"ddrivetip('" + System.Web.HttpUtility.HtmlAttributeEncode(System.Web.HttpUtility.JavaScriptStringEncode(ptext)) + "','#ffffff')\" onMouseOut=\"hideddrivetip()\">" + System.Web.HttpUtility.HtmlEncode(utils.leftincart(dr["propertystext"].ToString(), 14)) + "</a>&gt;<br />\n");
 				}
 				result.Append("</div></td>\n");
 				result.Append("<td>￥" + dr["marketprice"].ToString() + "</td>\n");
@@ -355,6 +358,19 @@ namespace BrineRio.Web
 		private static string SqlEscape(string value)
 		{
 			return value == null ? null : value.Replace("'", "''");
+		}
+
+		private bool IsActivityGift(string id)
+		{
+			DataTable dt = DatabaseProvider.GetInstance().GetIndexactivitylow();
+			if (dt == null || dt.Rows.Count == 0)
+				return false;
+			if (decimal.Parse(totalprice == "" ? "0" : totalprice) < decimal.Parse(dt.Rows[0]["BeginAmount"].ToString()))
+				return false;
+			foreach (DataRow gr in DatabaseProvider.GetInstance().GetIndexactivitygift(dt.Rows[0]["ID"].ToString(), "*").Rows)
+				if (gr["ID"].ToString() == id)
+					return true;
+			return false;
 		}
 
 		private void DeleteChangeSaleProduct()
@@ -529,7 +545,9 @@ namespace BrineRio.Web
 			}
 			else
 			{
-				DatabaseProvider.GetInstance().DeleteCartByCartId(id);
+				foreach (DataRow cr in DatabaseProvider.GetInstance().GetIndexusercart(guid, username).Rows)
+					if (cr["id"].ToString() == id)
+						DatabaseProvider.GetInstance().DeleteCartByCartId(id);
 				DataTable dt = DatabaseProvider.GetInstance().GetIndexusercart(guid, username);
 				for (int i = 0; i < dt.Rows.Count; i++)
 					try
@@ -689,7 +707,7 @@ namespace BrineRio.Web
 					return false;
 				}
 				//inert
-				string price = Common.utils.BrineRioRequest("price");
+				string price = string.Empty;
 				if (price == "" && base.IsLogin())
 				{
 					string username2 = LoginID;
@@ -713,7 +731,7 @@ namespace BrineRio.Web
 					price = memberprice;
 				}
 				string isgift = Common.utils.BrineRioRequest("isgift", "0", "0");
-				if (isgift == "1")
+				if (isgift == "1" && IsActivityGift(id))
 				{
 					price = "0.00";
 				}
