@@ -235,7 +235,7 @@ namespace BrineRio.Web
             foreach (string s in HttpContext.Current.Request.Form)
             {
 
-                hiddenField += "<input type=hidden name='" + s + "' value='" + utils.BrineRioRequest(s, "1") + "'>";
+                hiddenField += "<input type=hidden name=\"" + HttpUtility.HtmlEncode(s) + "\" value=\"" + HttpUtility.HtmlEncode(utils.BrineRioRequest(s, "1")) + "\">";
             }
         }
 
