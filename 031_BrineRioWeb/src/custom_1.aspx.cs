@@ -191,7 +191,7 @@ namespace BrineRio.Web
                         tempStr += "</label></td>";
                         //下一步
                         tempStr += "<td><label>";
-                        tempStr += "<img src=\"images/luozuan/cart_2.gif\" style=\"cursor:pointer;\" onclick=\"window.location.href='/custom.aspx?radiobutton=" + productproperty + "&ProductID=" + propertyArray[i] + "'\" />";
+                        tempStr += "<img src=\"images/luozuan/cart_2.gif\" style=\"cursor:pointer;\" onclick=\"window.location.href='/custom.aspx?radiobutton=" + Uri.EscapeDataString(productproperty).Replace("'", "%27") + "&ProductID=" + propertyArray[i] + "'\" />";
                         tempStr += "</label></td>";
                         tempStr += "</tr>";
                         contents += tempStr;
