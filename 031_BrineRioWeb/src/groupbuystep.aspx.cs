@@ -83,7 +83,7 @@ namespace BrineRio.Web
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                HttpContext.Current.Response.Write("<input id=\"d_" + dt.Rows[i]["id"].ToString() + "\" type=\"radio\" query=\"" + dt.Rows[i]["queryarray"].ToString() + "\" onclick=\"changedelivery(this," + groupid + ")\" name=\"delivery\" value=\"" + dt.Rows[i]["dllname"].ToString() + "\" /> <label for=\"d_" + dt.Rows[i]["id"].ToString() + "\">" + dt.Rows[i]["name"].ToString() + "</label> <br />");
+                HttpContext.Current.Response.Write("<input id=\"d_" + dt.Rows[i]["id"].ToString() + "\" type=\"radio\" query=\"" + dt.Rows[i]["queryarray"].ToString() + "\" onclick=\"changedelivery(this," + JsArg(groupid) + ")\" name=\"delivery\" value=\"" + dt.Rows[i]["dllname"].ToString() + "\" /> <label for=\"d_" + dt.Rows[i]["id"].ToString() + "\">" + dt.Rows[i]["name"].ToString() + "</label> <br />");
             }
         }
         // 地区
@@ -92,7 +92,7 @@ namespace BrineRio.Web
             System.Text.StringBuilder strTemp = new System.Text.StringBuilder();
             //如果为空直接返回
             if (dt.Rows.Count == 0) return;
-            strTemp.Append("<select class=\"input7\" height=\"100\" onchange=\"changecat(this," + level + "," + groupid + ")\">");
+            strTemp.Append("<select class=\"input7\" height=\"100\" onchange=\"changecat(this," + JsArg(level) + "," + JsArg(groupid) + ")\">");
             //添加空值
             strTemp.Append("<option value=\"0\">-请选择-</option>");
             for (int i = 0; i < dt.Rows.Count; i++)
@@ -101,6 +101,15 @@ namespace BrineRio.Web
             }
             strTemp.Append("</select>");
             HttpContext.Current.Response.Write(strTemp.ToString());
+        }
+
+        // 脚本参数
+        private static string JsArg(string value)
+        {
+            long n;
+            if (string.IsNullOrEmpty(value)) return value;
+            if (long.TryParse(value, out n)) return n.ToString();
+            return HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(value, true));
         }
 
         //保存订单资料
