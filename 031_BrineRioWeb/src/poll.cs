@@ -23,7 +23,11 @@ namespace BrineRio.Web
             string vids = HttpContext.Current.Request.Cookies["vid"] == null ? "" : HttpContext.Current.Request.Cookies["vid"].Value;
             if (act == "poll")
             {
-                if ((vids + ",").IndexOf("," + vid + ",") == -1)
+                if (pid == "" || vid == "")
+                {
+                    utils.JsAlert("请选择您要投票的选项！");
+                }
+                else if ((vids + ",").IndexOf("," + vid + ",") == -1)
                 {
                     HttpContext.Current.Response.Cookies["isPoll"].Value = "1";
                     HttpContext.Current.Response.Cookies["vid"].Value = vids + "," + vid;
