@@ -280,7 +280,8 @@ namespace BrineRio.Web
                 this.shoptitle = this.shoptitle + " - Powered by BrineRio";
                 decimal memberprice = System.Convert.ToDecimal(dt.Rows[0]["memberprice"]);
                 decimal marketprice = System.Convert.ToDecimal(dt.Rows[0]["marketprice"]);
-                discount = (((marketprice - memberprice) / marketprice) * 100).ToString("F1") + "%";
+                if (marketprice != 0)
+                    discount = (((marketprice - memberprice) / marketprice) * 100).ToString("F1") + "%";
             }
             this.InitPathStr(id, "", "product.aspx");
             this.reviewcount = DatabaseProvider.GetInstance().GetIndexproductreviewcount(id);
