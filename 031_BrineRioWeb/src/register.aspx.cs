@@ -85,7 +85,10 @@ namespace BrineRio.Web
             StringBuilder ret = new StringBuilder();
             if (dt.Rows.Count == 0)
                 return;
-            ret.Append(@"<select class=""input7"" name=""txtAreaID_" + level + @""" height=""100"" onchange=""changecat(this," + level + @")"">");
+            int levelNum;
+            if (!int.TryParse(level, out levelNum))
+                return;
+            ret.Append(@"<select class=""input7"" name=""txtAreaID_" + levelNum + @""" height=""100"" onchange=""changecat(this," + levelNum + @")"">");
             ret.Append(@"<option value=""0"">-请选择-</option>");
             for (int i = 0; i < dt.Rows.Count; i++)
             {
@@ -299,7 +302,7 @@ namespace BrineRio.Web
 
 
                     url = utils.GetTrueUrl() + BaseConfig.VirtualPath + "member/InfoCenter/InfoCenterApi.aspx?action=login&ic_app=BrineRio&ic_key=User&ic_code=" + keycode
-+ "&username=" + kftusername + "&password=" + kftpassword + "&email=" + kftemail + "&ic_url=" + HttpUtility.UrlEncode(BaseConfig.VirtualPath + "index.aspx");
++ "&username=" + HttpUtility.UrlEncode(kftusername) + "&password=" + HttpUtility.UrlEncode(kftpassword) + "&email=" + HttpUtility.UrlEncode(kftemail) + "&ic_url=" + HttpUtility.UrlEncode(BaseConfig.VirtualPath + "index.aspx");
                     HttpContext.Current.Response.Redirect(url);
                     HttpContext.Current.Response.End();
                 }
