@@ -226,7 +226,9 @@ namespace BrineRio.Web
         {
             StringBuilder sb = new StringBuilder();
             if (dt.Rows.Count == 0) return;
-            sb.Append("<select class=\"input7\" height=\"100\" onchange=\"changecat(this," + level + ")\">");
+            int levelNum;
+            if (!int.TryParse(level, out levelNum)) return;
+            sb.Append("<select class=\"input7\" height=\"100\" onchange=\"changecat(this," + levelNum + ")\">");
             sb.Append("<option value=\"0\">-请选择-</option>");
             for (int i = 0; i < dt.Rows.Count; i++)
             {
