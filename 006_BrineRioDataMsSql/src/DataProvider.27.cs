@@ -24,7 +24,7 @@ namespace BrineRio.Data.MsSql
             FieldList = FieldList.Replace("$", ",");
             StartNumber = NumList(StartNumber.Replace("[", "").Replace("]", ""));
             CategoryID = NumList(CategoryID.Replace("[", "").Replace("]", ""));
-            Count = NumList(Count);
+            Count = NumList(Count.Replace("[", "").Replace("]", ""));
             if (SortField.Trim() == "" || SortField.Trim() == "0")
                 SortField = "OrderID";
             if (SortField == "HitCount")
@@ -207,7 +207,7 @@ namespace BrineRio.Data.MsSql
             StringBuilder strPage = new StringBuilder();
             FieldList = FieldList.Replace("$", ",");
             StartNumber = NumList(StartNumber.Replace("[", "").Replace("]", ""));
-            Count = NumList(Count);
+            Count = NumList(Count.Replace("[", "").Replace("]", ""));
             if (SortField.Trim() == "" || SortField.Trim() == "0")
                 SortField = "OrderID";
             SortField = SqlName(SortField.Trim());
