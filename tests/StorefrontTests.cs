@@ -72,6 +72,8 @@ public class StorefrontTests(Site site)
 		var b = Visitor();
 		var page = b.Get("product.aspx?id=" + id);
 		Assert.True(page.Contains("J97正面") && page.Contains("J97镜头") && page.Contains("￥800.00"));
+		Sql($"UPDATE Web_Product SET MarketPrice = 0 WHERE ID = {other}");	// the schema's default: no discount to work out
+		Assert.Contains("J97镜头", b.Get("product.aspx?id=" + other));
 		Assert.Equal("800.00", b.Get($"product.aspx?act=detailprice&id={id}&pstr=").Trim());
 		var m = Member("j97user");
 		Assert.Equal("777.00", m.Get($"product.aspx?act=detailprice&id={id}&pstr=").Trim());	// the price the cart charges
