@@ -223,6 +223,7 @@ public class StorefrontTests(Site site)
 		Sql($"INSERT INTO Web_VoteOption (Name, VoteId, OrderId, Count) VALUES ('J106甲', {vote}, 1, 0)");
 		string option = Q($"SELECT id FROM Web_VoteOption WHERE VoteId = {vote}");
 		Assert.Contains("J106甲", b.Get("poll.aspx"));
+		Assert.Contains("请选择您要投票的选项", Send(b, "poll.aspx", ("act", "poll"), ("vid", vote)));	// no option: refused, the vote still open
 		Assert.Contains("投票成功", Send(b, "poll.aspx", ("act", "poll"), ("vid", vote), ("pid", option)));
 		Assert.Contains("你已经投过票了", Send(b, "poll.aspx", ("act", "poll"), ("vid", vote), ("pid", option)));
 		Assert.Equal("1", Q($"SELECT Count FROM Web_VoteOption WHERE id = {option}"));
