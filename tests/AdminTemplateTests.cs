@@ -140,7 +140,7 @@ public class AdminTemplateTests(Site site)
 				Assert.Matches($"(?s)<Part Key=\"{m.Groups[1].Value}\">((?!</Part>).)*<Label Name=\"{m.Groups[2].Value}\"", convert);
 	}
 
-	/// <summary>J69: a notice style is added and edited; a label using it shows the edited style on the shop.</summary>
+	/// <summary>J69: a notice style is added and edited; a label using it shows the edited style on the shop, and paged labels with no count show the next rows on page 2.</summary>
 	[Fact]
 	public void LabelStyles()
 	{
@@ -152,8 +152,12 @@ public class AdminTemplateTests(Site site)
 		Assert.Contains("样式改:{NS:title}", b.Get("weblogin/Template_LabelView_Dialog.aspx?path=NS&txt=a8s69"));
 		Assert.Contains("{NS:title}", b.Get("weblogin/Template_Style_Notice_Dialog.aspx"));
 		AddPage(b, "a8p69", "{Web:NS=readnotice┆Loop$1┆引用样式$a8s69┆输出格式$out_None}");
+		AddPage(b, "a8q69", "{Web:NS=readnotice┆Loop$┆分页样式$1┆引用样式$a8s69┆输出格式$out_None}{Web:NS=readnotice┆Loop$0┆分页样式$1┆引用样式$a8s69┆输出格式$out_None}");
 		Reload(b);
 		Assert.Contains("<em>样式改:", site.NewBrowser().Get("a8p69.aspx"));
+		string Row(string page) => Regex.Match(site.NewBrowser().Get(page), "<em>样式改:([^<]+)").Groups[1].Value;	// paged labels with no count: num rows a page
+		Assert.NotEqual(Row("a8q69.aspx?num=1"), Row("a8q69.aspx?num=1&page=2"));
+		Assert.NotEqual("", Row("a8q69.aspx?num=1&page=2"));
 		b.Get("weblogin/Template_Style_Manage.aspx");
 		Click(b, "btnDel", ("CheckedIDS", "NS|a8s69"));
 		Assert.False(File.Exists(Tpl("style/NS/a8s69.html")));
