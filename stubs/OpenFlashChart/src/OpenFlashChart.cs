@@ -1,4 +1,4 @@
-// Stands in for the OpenFlashChart .NET library (no registry serves it). Only what the 022 Report_*
+// Stands in for the OpenFlashChart .NET library (no registry serves it). Only what the admin Report_*
 // pages call: a bar chart with title, x-axis labels and y-axis range, written by ToPrettyString() as
 // the chart's JSON data text (title, elements[type bar, colour, alpha, font-size, tip,
 // values[top, bottom, on-click]], x_axis.labels.labels, y_axis min/max/steps) that the flash chart loads.

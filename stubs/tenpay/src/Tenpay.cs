@@ -1,6 +1,6 @@
 // Stands in for the Tenpay (财付通) payment gateway's SDK classes (namespace tenpay), which no package
-// registry serves. Only the members that 002_tenpay, 012 member_CallBack_ReturnPage_TenpayNew*.cs and
-// 013 BrineRio.Payment.TenpayNew call, written from those callers.
+// registry serves. Only the members that tenpay, BrineRio's member_CallBack_ReturnPage_TenpayNew*.cs and
+// BrineRio.Payment.TenpayNew call, written from those callers.
 // Signing: the parameters with a non-empty value, "sign" left out, sorted by name (ordinal), joined as
 // name=value&name=value, then "&key=<key>" appended; sign = upper-case hex MD5 of the UTF-8 bytes.
 // The gateway address is the appSetting "TenpayGateUrl" (a stand-in gateway can be named there).
