@@ -18,7 +18,7 @@ namespace SqlServerStandIn
 		static readonly byte[] Collation = { 0x04, 0x08, 0xD0, 0x00, 0x00 }; // Chinese_PRC_CI_AS
 		readonly TcpClient client; readonly Stream ns; readonly string dataDir;
 		Engine eng; string loginDb; int packetSize = 4096;
-		MemoryStream o = new MemoryStream();
+		MemoryStream reply = new MemoryStream();
 
 		public Session(TcpClient c, string dir) { client = c; ns = c.GetStream(); dataDir = dir; }
 
@@ -71,7 +71,7 @@ namespace SqlServerStandIn
 
 		void Send()
 		{
-			byte[] d = o.ToArray(); o = new MemoryStream(); int max = packetSize - 8, id = 1;
+			byte[] d = reply.ToArray(); reply = new MemoryStream(); int max = packetSize - 8, id = 1;
 			for (int p = 0; p == 0 || p < d.Length; p += max)
 			{
 				int n = Math.Min(max, d.Length - p);
@@ -82,7 +82,7 @@ namespace SqlServerStandIn
 			ns.Flush();
 		}
 
-		void B(params byte[] b) { o.Write(b, 0, b.Length); }
+		void B(params byte[] b) { reply.Write(b, 0, b.Length); }
 		void U16(int v) { B((byte)v, (byte)(v >> 8)); }
 		void U32(long v) { B((byte)v, (byte)(v >> 8), (byte)(v >> 16), (byte)(v >> 24)); }
 		void U64(long v) { U32(v); U32(v >> 32); }
