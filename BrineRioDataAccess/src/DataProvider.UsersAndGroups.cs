@@ -42,7 +42,7 @@ namespace BrineRio.Data.Access
                 strSql = "DELETE FROM Web_GroupBuyLog " + 
                          " WHERE GroupBuyID = " + id + 
                          "   AND Username = '" + utils.CheckStr(Username) +"' ";
-                intResult = (int)tran.ExecSql(strSql);
+                intResult = tran.ExecSql(strSql);
                 
                 strSql = "UPDATE Web_GroupBuy SET " +
                         "       BuyCount = ( " +
@@ -51,7 +51,7 @@ namespace BrineRio.Data.Access
                         "            WHERE GroupBuyID = " + id +
                         "        ) " + 
                         " WHERE [ID] = " + id + " ";
-                intResult = (int)tran.ExecSql(strSql);
+                intResult = tran.ExecSql(strSql);
                 
                 strSql = "SELECT IIF(ISNULL(NeedPrice), 0,NeedPrice) AS [Price] " +
                          "  FROM Web_GroupBuy " +
@@ -62,7 +62,7 @@ namespace BrineRio.Data.Access
                 strSql = " UPDATE Web_User SET " +
                          "        FrozenDeposit = FrozenDeposit - " + decPrice.ToString() + 
                          "   WHERE [Name] = '" + utils.CheckStr(Username) + "' ";                
-                intResult = (int)tran.ExecSql(strSql);
+                intResult = tran.ExecSql(strSql);
 
                 tran.Commit();
                 intResult = 1;
