@@ -336,8 +336,7 @@ namespace BrineRio.Data.Access
         {
             string strSqlText;
             strSqlText = "INSERT INTO Web_BlackIPUser(BlackIPId, UserName, UserType) VALUES ('" + info.BlackIPId + "','" + info.UserName + "','" + info.UserType + "') ";
-            int i = DbHelper.ExecuteNonQuery(strSqlText);
-            return i;
+            return DbHelper.ExecuteNonQuery(strSqlText);
         }
         //根据黑名单IP中的ID来查询其包含的用户名（黑名单IP关联表中）
         public DataTable GetBlackIPUserByBlackIpId(string id)

@@ -629,8 +629,7 @@ namespace BrineRio.Data.Access
             {
                 newscore = "0";
             }
-            int scoreInt = int.Parse(newscore);
-            return scoreInt;
+            return int.Parse(newscore);
         }
 
         public int AddUserScore(string username, string score, string type, string content)

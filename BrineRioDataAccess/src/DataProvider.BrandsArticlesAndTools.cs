@@ -189,9 +189,7 @@ namespace BrineRio.Data.Access
 
             strName.Append(" ORDER BY " + SortField + " " + SortDirection);
 
-            DataTable dt = DbHelper.ExecuteDataTable(strName.ToString());
-
-            return dt;
+            return DbHelper.ExecuteDataTable(strName.ToString());
         }
         #endregion
 
@@ -515,9 +513,7 @@ namespace BrineRio.Data.Access
             }
             strName.Append(" ORDER BY OrderID DESC");
 
-            DataTable dt = DbHelper.ExecuteDataTable(strName.ToString());
-
-            return dt;
+            return DbHelper.ExecuteDataTable(strName.ToString());
         }
 
         /// <summary>
@@ -532,9 +528,7 @@ namespace BrineRio.Data.Access
 
             strSQL = " SELECT * FROM Web_ArticleCategory WHERE headid = " + CategoryID + " ORDER BY OrderID DESC";
 
-            DataTable dt = DbHelper.ExecuteDataTable(strSQL);
-
-            return dt;
+            return DbHelper.ExecuteDataTable(strSQL);
         }
 
         /// <summary>
@@ -549,9 +543,7 @@ namespace BrineRio.Data.Access
 
             strSQL = " SELECT * FROM Web_ArticleCategory WHERE headid = " + CategoryID + " ORDER BY OrderID DESC";
 
-            DataTable dt = DbHelper.ExecuteDataTable(strSQL);
-
-            return dt;
+            return DbHelper.ExecuteDataTable(strSQL);
         }
 
         /// <summary>
@@ -561,9 +553,7 @@ namespace BrineRio.Data.Access
         {
             string strSQL = string.Empty;
             strSQL = "SELECT TOP 1 * FROM Web_Article WHERE [id] < " + int.Parse(id) + " ORDER BY id DESC";
-            DataTable dt = DbHelper.ExecuteDataTable(strSQL);
-
-            return dt;
+            return DbHelper.ExecuteDataTable(strSQL);
         }
 
         /// <summary>
@@ -587,9 +577,7 @@ namespace BrineRio.Data.Access
             string strSQL = string.Empty;
 
             strSQL = "SELECT TOP 1 * FROM Web_Article WHERE [id] > " + id + " ORDER BY id ASC";
-            DataTable dt = DbHelper.ExecuteDataTable(strSQL);
-
-            return dt;
+            return DbHelper.ExecuteDataTable(strSQL);
         }
 
         /// <summary>

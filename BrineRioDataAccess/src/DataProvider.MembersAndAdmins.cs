@@ -610,9 +610,7 @@ namespace BrineRio.Data.Access
         {
             string sql = "UPDATE Web_Department SET IsDel = 1  WHERE [id]  IN( " + SafeNumber(utils.CheckStr(id)) + ")";
 
-            int rtn = DbHelper.ExecuteNonQuery(sql);
-
-            return rtn;
+            return DbHelper.ExecuteNonQuery(sql);
         }
 
 
@@ -663,9 +661,7 @@ namespace BrineRio.Data.Access
             "  '" + utils.CheckStr(department.Creator) + "' " +
             ")";
 
-            int status = DbHelper.ExecuteNonQuery(sql);
-
-            return status;
+            return DbHelper.ExecuteNonQuery(sql);
         }
 
         public DataTable GetDepartmentById(string id)
@@ -684,9 +680,7 @@ namespace BrineRio.Data.Access
 
             string sql = "UPDATE Web_Department SET        [Name] = '" + utils.CheckStr(department.Name) + "',        ShortName = '" + utils.CheckStr(department.ShortName) + "'" +
               "  WHERE id = " + SafeNumber(id) + "";
-            int rtn = DbHelper.ExecuteNonQuery(sql);
-
-            return rtn;
+            return DbHelper.ExecuteNonQuery(sql);
         }
 
         #region 管理员
@@ -788,9 +782,7 @@ namespace BrineRio.Data.Access
 
            ")";
 
-            int status = DbHelper.ExecuteNonQuery(sql);
-
-            return status;
+            return DbHelper.ExecuteNonQuery(sql);
 
         }
 
@@ -827,9 +819,7 @@ namespace BrineRio.Data.Access
         {
             string sql = "UPDATE Web_Admin SET IsDel = 1 WHERE [ID] IN (" + SafeNumber(ids) + ") AND [ID] > 1";
 
-            int rtn = DbHelper.ExecuteNonQuery(sql);
-
-            return rtn;
+            return DbHelper.ExecuteNonQuery(sql);
         }
 
 
@@ -847,9 +837,7 @@ namespace BrineRio.Data.Access
                 sql = sql.Replace("<_Password>", "");
             else
                 sql = sql.Replace("<_Password>", "[Pass] = '" + utils.CheckStr(admin.Pass) + "', ");
-            int rtn = DbHelper.ExecuteNonQuery(sql);
-
-            return rtn;
+            return DbHelper.ExecuteNonQuery(sql);
         }
 
 
@@ -863,9 +851,7 @@ namespace BrineRio.Data.Access
         {
 
             string sql = "UPDATE Web_Admin SET  [Pass] = '" + utils.CheckStr(Password) + "'  WHERE [Name] = '" + utils.CheckStr(Uid) + "' ";
-            int rtn = DbHelper.ExecuteNonQuery(sql);
-
-            return rtn;
+            return DbHelper.ExecuteNonQuery(sql);
         }
 
         #endregion
