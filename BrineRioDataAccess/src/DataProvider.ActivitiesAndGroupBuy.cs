@@ -673,7 +673,7 @@ namespace BrineRio.Data.Access
         {
             string strSQL = "";
             string strOP = "";
-            string newipaddr = "";
+            string rowId = "";
 
             try
             {
@@ -687,7 +687,7 @@ namespace BrineRio.Data.Access
                     // _OP they were loaded with, or any other value, are skipped, so unchanged
                     // rows cost nothing.
                     strOP = dr["_OP"].ToString();
-                    newipaddr = dr["ID"].ToString();
+                    rowId = dr["ID"].ToString();
                     strSQL = "";
 
                     switch (strOP)

@@ -721,16 +721,16 @@ namespace BrineRio.Data.Access
                 sbSql.Append("SELECT TOP " + Count + " " + FieldList + " FROM Web_Snatch");
             sbSql.Append(" WHERE 1=1");
 
-            int ZOSize;
+            int totalCount;
             //得到总数量
-            ZOSize = int.Parse(DbHelper.ExecuteString("SELECT COUNT(*) FROM Web_Snatch WHERE 1=1 " + builder.ToString()));
+            totalCount = int.Parse(DbHelper.ExecuteString("SELECT COUNT(*) FROM Web_Snatch WHERE 1=1 " + builder.ToString()));
 
             if (StartNumber != "0")
             {
                 int S = int.Parse(StartNumber) + int.Parse(Count);
-                if (S > ZOSize)
+                if (S > totalCount)
                 {
-                    Count = (int.Parse(Count) - (S - ZOSize)).ToString();
+                    Count = (int.Parse(Count) - (S - totalCount)).ToString();
                 }
 
                 if (int.Parse(Count) < 0) Count = "0";
@@ -754,7 +754,7 @@ namespace BrineRio.Data.Access
             tab.Columns.Add("TotalNum", typeof(int));
             for (int i = 0; i < tab.Rows.Count; i++)
             {
-                tab.Rows[i]["TotalNum"] = ZOSize.ToString();
+                tab.Rows[i]["TotalNum"] = totalCount.ToString();
             }
 
             return tab;

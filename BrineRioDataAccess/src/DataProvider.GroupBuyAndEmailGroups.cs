@@ -353,9 +353,9 @@ namespace BrineRio.Data.Access
         public DataTable GetGroupPayMent(string id) {
             // This returns one row per price tier joined with the group buy and product, with the
             // lowest quantity tier first. A group with no tiers returns no rows.
-            string sqlsql = string.Format("SELECT GB.Price,GB.BuyCount,GBC.[Count],GBC.Price AS ConditionPrice,P.Weight FROM Web_GroupBuy GB INNER JOIN Web_GroupBuyCondition GBC ON GB.ID=GBC.GroupBuyID INNER JOIN Web_Product P ON GB.ProductID=P.ID "
+            string sql = string.Format("SELECT GB.Price,GB.BuyCount,GBC.[Count],GBC.Price AS ConditionPrice,P.Weight FROM Web_GroupBuy GB INNER JOIN Web_GroupBuyCondition GBC ON GB.ID=GBC.GroupBuyID INNER JOIN Web_Product P ON GB.ProductID=P.ID "
                 + " WHERE GB.ID={0} ORDER By GBC.[Count] ASC", SqlInteger(id));
-            return DbHelper.ExecuteDataTable(sqlsql);
+            return DbHelper.ExecuteDataTable(sql);
         }
         #endregion
 

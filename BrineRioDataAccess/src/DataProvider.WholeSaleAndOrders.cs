@@ -438,7 +438,7 @@ namespace BrineRio.Data.Access
         {
             string SQL = "";
             string op = "";
-            string ididid = "";
+            string rowId = "";
 
             try
             {
@@ -452,7 +452,7 @@ namespace BrineRio.Data.Access
                     foreach (DataRow row in dt.Rows)
                     {
                         op = row["_OP"].ToString();
-                        ididid = row["ID"].ToString();
+                        rowId = row["ID"].ToString();
                         
                         SQL = "";
 
