@@ -21,7 +21,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J10_Categories()
+	public void Categories()
 	{
 		var b = site.Admin();
 		b.Get("weblogin/Product_Category_Operate.aspx");
@@ -41,7 +41,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J11_Products()
+	public void Products()
 	{
 		var b = site.Admin();
 		b.Get("weblogin/Product_Product_Operate.aspx");
@@ -76,7 +76,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J12_FormFields()
+	public void FormFields()
 	{
 		var b = site.Admin();
 		b.Get("weblogin/Product_Product_Operate_Config.aspx");
@@ -89,7 +89,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J13_TypesPropertiesFittings()
+	public void TypesPropertiesFittings()
 	{
 		var b = site.Admin();
 		Assert.Contains("服装", b.Get("weblogin/Product_ProductType_Manage.aspx"));
@@ -120,7 +120,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J14_Specifications()
+	public void Specifications()
 	{
 		var b = site.Admin();
 		b.Get("weblogin/Product_Specification_Add.aspx");
@@ -154,7 +154,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J15_ChangeAndScoreProducts()
+	public void ChangeAndScoreProducts()
 	{
 		var b = site.Admin();
 		var change = AddProduct(b, "act=change&categoryid=3", "换购甲", "HJ001", ("txtNeedPrice", "100"));
@@ -167,7 +167,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J16_Stock()
+	public void Stock()
 	{
 		var b = site.Admin();
 		var id = AddProduct(b, "categoryid=3", "库存甲", "KJ001", ("txtStorage", "10"));
@@ -184,7 +184,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J17_OutOfStockQuestionsShippingAdvices()
+	public void OutOfStockQuestionsShippingAdvices()
 	{
 		var b = site.Admin();
 		foreach (var n in new[] { "缺货甲", "缺货乙" })
@@ -221,7 +221,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J18_BrowsingHistory()
+	public void BrowsingHistory()
 	{
 		var v = site.NewBrowser();
 		v.Get("product.aspx?id=2");
@@ -236,7 +236,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J19_Shortcuts()
+	public void Shortcuts()
 	{
 		var b = site.Admin();
 		b.Get("weblogin/Product_Shortcut_Manage.aspx");
@@ -249,7 +249,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J20_NumberRules()
+	public void NumberRules()
 	{
 		var b = site.Admin();
 		b.Get("weblogin/Product_Rule_Manage.aspx?categoryid=1");
@@ -265,7 +265,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J21_BulkEdit()
+	public void BulkEdit()
 	{
 		var b = site.Admin();
 		var ids = new[] { AddProduct(b, "categoryid=5", "批量甲", "PL001"), AddProduct(b, "categoryid=5", "批量乙", "PL002") };
@@ -288,7 +288,7 @@ public class AdminCatalogueTests(Site site)
 	}
 
 	[Fact]
-	public void J22_VirtualCards()
+	public void VirtualCards()
 	{
 		var b = site.Admin();
 		var id = AddProduct(b, "categoryid=3", "点卡甲", "DK001", ("rblIsVirtual", "1"));
