@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>A2: the admin catalogue (J10-J22), driven through the back office pages.</summary>
+/// <summary>The admin catalogue, driven through the back office pages.</summary>
 [Collection("site")]
 public class AdminCatalogueTests(Site site)
 {

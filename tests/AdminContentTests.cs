@@ -2,7 +2,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>Back office: advertisements, articles, reviews, documents, picture library (J5-J9, J55).</summary>
+/// <summary>Back office: advertisements, articles, reviews, documents, picture library.</summary>
 [Collection("site")]
 public class AdminContentTests(Site site)
 {
@@ -10,7 +10,7 @@ public class AdminContentTests(Site site)
 	string Q(string sql) => site.Sql(sql).FirstOrDefault();
 	static string Click(Browser b, string linkButton, string ids = "") => b.Post(null, ("__EVENTTARGET", linkButton), ("CheckedIDS", ids));
 
-	/// <summary>J5: ad categories and text ads; the ad plug-in writes template/default/Show/mark.js, which the shop serves.</summary>
+	/// <summary>Ad categories and text ads; the ad plug-in writes template/default/Show/mark.js, which the shop serves.</summary>
 	[Fact]
 	public void Advertisements()
 	{
@@ -38,7 +38,7 @@ public class AdminContentTests(Site site)
 		Assert.Contains("广告甲改", b.Html);
 	}
 
-	/// <summary>J6: article categories in a tree; a taken sort number is refused; the shop lists the category.</summary>
+	/// <summary>Article categories in a tree; a taken sort number is refused; the shop lists the category.</summary>
 	[Fact]
 	public void ArticleCategories()
 	{
@@ -60,7 +60,7 @@ public class AdminContentTests(Site site)
 		Assert.Empty(site.Sql("SELECT ID FROM Web_ArticleCategory WHERE Name = '测试文章类乙'"));
 	}
 
-	/// <summary>J7: an article with content, an attachment, a title picture, related products and articles (the hidden fields as
+	/// <summary>An article with content, an attachment, a title picture, related products and articles (the hidden fields as
 	/// the controls' scripts fill them), a link article, an edit and a delete; the shop shows the article.</summary>
 	[Fact]
 	public void Articles()
@@ -94,7 +94,7 @@ public class AdminContentTests(Site site)
 		Assert.Empty(site.Sql($"SELECT ID FROM Web_Article WHERE ID = {link}"));
 	}
 
-	/// <summary>J8: two reviews left on the shop's article page; one is answered, one refused and deleted.</summary>
+	/// <summary>Two reviews left on the shop's article page; one is answered, one refused and deleted.</summary>
 	[Fact]
 	public void ArticleReviews()
 	{
@@ -115,7 +115,7 @@ public class AdminContentTests(Site site)
 		Assert.Empty(site.Sql($"SELECT ID FROM Web_ArticleReview WHERE ID = {r2}"));
 	}
 
-	/// <summary>J9: document categories and documents (a small file uploaded into UploadFile/Attachment; a page the server would run refused).</summary>
+	/// <summary>Document categories and documents (a small file uploaded into UploadFile/Attachment; a page the server would run refused).</summary>
 	[Fact]
 	public void Documents()
 	{
@@ -144,7 +144,7 @@ public class AdminContentTests(Site site)
 		Assert.Empty(Directory.GetFiles(Path.Combine(site.Web, "UploadFile"), "*.aspx", SearchOption.AllDirectories));
 	}
 
-	/// <summary>J55: picture library categories; the picture dialog lists a library picture and hands the chosen one back;
+	/// <summary>Picture library categories; the picture dialog lists a library picture and hands the chosen one back;
 	/// pictures uploaded into the library (a text file refused), listed by category, one deleted.</summary>
 	[Fact]
 	public void PictureLibrary()

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>Back office: database backup, restore and repair; view mode and cache; static publishing (J36-J38).</summary>
+/// <summary>Back office: database backup, restore and repair; view mode and cache; static publishing.</summary>
 [Collection("site")]
 public class AdminDataTests(Site site)
 {
@@ -17,7 +17,7 @@ public class AdminDataTests(Site site)
 		Assert.Contains("设置成功", b.Post("btnConfirm", ("ddlMode", mode), ("txtCacheTime", "0")));
 	}
 
-	/// <summary>J36: a backup taken after adding two products, the products deleted, a restore brings them back; repair then adds the keys.</summary>
+	/// <summary>A backup taken after adding two products, the products deleted, a restore brings them back; repair then adds the keys.</summary>
 	[Fact]
 	public void BackupRestoreRepair()
 	{
@@ -48,7 +48,7 @@ public class AdminDataTests(Site site)
 		Assert.Contains("没有检查到错误", b.Post("btnRepair"));
 	}
 
-	/// <summary>J37: the view mode (an empty choice is refused by the validator) is saved and the template pages regenerated; cached pages cleared;
+	/// <summary>The view mode (an empty choice is refused by the validator) is saved and the template pages regenerated; cached pages cleared;
 	/// in rewrite mode the shop links and answers .html addresses.</summary>
 	[Fact]
 	public void ViewModeAndCache()
@@ -77,7 +77,7 @@ public class AdminDataTests(Site site)
 		finally { SetMode(b, "aspx"); }
 	}
 
-	/// <summary>J38: in html mode one-key publishing writes the static pages (home page copied to the root), which open;
+	/// <summary>In html mode one-key publishing writes the static pages (home page copied to the root), which open;
 	/// chosen pages are published alone, and the queue from the publishing test page; outside html mode the publish page warns.</summary>
 	[Fact]
 	public void StaticPublishing()

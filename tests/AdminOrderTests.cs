@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>Back office: orders (J39-J45).</summary>
+/// <summary>Back office: orders.</summary>
 [Collection("site")]
 public class AdminOrderTests(Site site)
 {
@@ -13,7 +13,7 @@ public class AdminOrderTests(Site site)
 	static string Alert(string html) => Regex.Match(html, @"alert\('([^']*)'").Groups[1].Value;
 	static string[] Found(string html) => Regex.Matches(html, @"Order_Order_View.aspx\?id=(\d+)").Select(m => m.Groups[1].Value).Distinct().Order().ToArray();
 
-	/// <summary>An order placed on the storefront by a new shopper (as in J104): product 2 (its true product 2), self pickup, Tenpay.</summary>
+	/// <summary>An order placed on the storefront by a new shopper (as in StorefrontAccountTests.ShopperChecksOutWithSelfPickupAndTenpay): product 2 (its true product 2), self pickup, Tenpay.</summary>
 	string StoreOrder(string user)
 	{
 		_ = site.Installed;
@@ -35,7 +35,7 @@ public class AdminOrderTests(Site site)
 		site.Sql($"INSERT INTO Web_User (Name, TrueName, Email, GroupID, Score) VALUES ('{name}', '真{name}', '{name}@example.com', 1, 10)");
 	}
 
-	/// <summary>J41's wizard for a member (or a guest when null): true products with counts, receiver, delivery (first without a choice),
+	/// <summary>The phone order wizard for a member (or a guest when null): true products with counts, receiver, delivery (first without a choice),
 	/// payment, no package, no card, an admin remark, finish; the new order's number.</summary>
 	string PhoneOrder(string member, string receiver, params (int id, int count)[] items) => PhoneOrder(member, receiver, new[] { ("txtAdminRemark", "电话" + receiver) }, out _, items);
 
@@ -70,7 +70,7 @@ public class AdminOrderTests(Site site)
 		}
 	}
 
-	/// <summary>J39: orders found by number, member, receiver (once with a price that is no number); only void ones deleted; export.</summary>
+	/// <summary>Orders found by number, member, receiver (once with a price that is no number); only void ones deleted; export.</summary>
 	[Fact]
 	public void ListSearchDeleteExport()
 	{
@@ -98,7 +98,7 @@ public class AdminOrderTests(Site site)
 		Assert.Contains("店j39shop", xls);
 	}
 
-	/// <summary>J40: an order moved through its statuses (once to the one it has): shipping takes stock, makes a delivery note and
+	/// <summary>An order moved through its statuses (once to the one it has): shipping takes stock, makes a delivery note and
 	/// mails the buyer; finishing adds the order's score (set on the page); remark, price changes and their log, shipping advice.
 	/// (Storefront orders pick up other tests' promotion gifts, whose stock may run out: a phone order here.)</summary>
 	[Fact]
@@ -142,7 +142,7 @@ public class AdminOrderTests(Site site)
 		Assert.Contains("Product_ShippingAdvice_Operate.aspx?OrderNumber=" + n, b.Address.ToString());
 	}
 
-	/// <summary>J41: a guest's order and a member's order by phone (each once without a delivery); prices, products, who and where.</summary>
+	/// <summary>A guest's order and a member's order by phone (each once without a delivery); prices, products, who and where.</summary>
 	[Fact]
 	public void OrderByPhone()
 	{
@@ -164,7 +164,7 @@ public class AdminOrderTests(Site site)
 		Assert.Equal(6048.9m, decimal.Parse(total));
 	}
 
-	/// <summary>J42: an order's products edited (a count that is no number once), one added, one removed, its payment and receiver changed;
+	/// <summary>An order's products edited (a count that is no number once), one added, one removed, its payment and receiver changed;
 	/// the variant steps (delivery, package, card, remarks with an invoice, finish) make an order too.</summary>
 	[Fact]
 	public void EditOrder()
@@ -218,7 +218,7 @@ public class AdminOrderTests(Site site)
 		Assert.Equal("10.00", Q("SELECT InvoicePrice FROM Web_Order WHERE ReceiveName = '戊四二'"));
 	}
 
-	/// <summary>J43: two unpaid phone orders of one member merged (once with the same order twice, once with a paid one): products, price, the merged one gone.</summary>
+	/// <summary>Two unpaid phone orders of one member merged (once with the same order twice, once with a paid one): products, price, the merged one gone.</summary>
 	[Fact]
 	public void MergeOrders()
 	{
@@ -239,7 +239,7 @@ public class AdminOrderTests(Site site)
 		Assert.Equal("6595.00", Q($"SELECT Price FROM Web_Order WHERE Number = '{to}'"));	// 5499 + 3 × 299 + 199
 	}
 
-	/// <summary>J44: a shipped order returned: its status, the refund note and its list (searched once for an order without one).</summary>
+	/// <summary>A shipped order returned: its status, the refund note and its list (searched once for an order without one).</summary>
 	[Fact]
 	public void RefundOrder()
 	{
@@ -257,7 +257,7 @@ public class AdminOrderTests(Site site)
 		Assert.Contains("质量问题[破了]", Click(b, "btnView", ("CheckedIDS", n + "|" + refund)));
 	}
 
-	/// <summary>J45: a storefront order printed with the print template (edited first), its express slip with a sender and an express
+	/// <summary>A storefront order printed with the print template (edited first), its express slip with a sender and an express
 	/// template (the receiver corrected there); senders and templates added on their pages (a sender once without a name), listed and
 	/// deleted; printing without an order.</summary>
 	[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>Back office promotions (J56-J63): activities, bundles, coupons, cards and packages, group buys, guides, snatch
+/// <summary>Back office promotions: activities, bundles, coupons, cards and packages, group buys, guides, snatch
 /// auctions, wholesale; the shop shows them and a coupon and a package take effect in an order.</summary>
 [Collection("site")]
 public class AdminPromotionTests(Site site)
@@ -35,7 +35,7 @@ public class AdminPromotionTests(Site site)
 	/// <summary>A good save shows the success page and nothing after it (no failure alert from the caller's catch).</summary>
 	static void Saved(string html) => Assert.True(html.Contains("操作成功！") && !html.Contains("alert("), html);
 
-	/// <summary>J56: activities with a bound product, a gift, a coupon and score; a start after the end is refused; the shop shows them.</summary>
+	/// <summary>Activities with a bound product, a gift, a coupon and score; a start after the end is refused; the shop shows them.</summary>
 	[Fact]
 	public void Activities()
 	{
@@ -65,7 +65,7 @@ public class AdminPromotionTests(Site site)
 		Assert.Empty(site.Sql("SELECT ID FROM Web_Activity WHERE Name = 'J56活动乙'"));
 	}
 
-	/// <summary>J57: bundles of two or more products (one product is refused), an edit that removes and adds a product; the shop lists the bundle and sells it; the cart and checkout pages list it.</summary>
+	/// <summary>Bundles of two or more products (one product is refused), an edit that removes and adds a product; the shop lists the bundle and sells it; the cart and checkout pages list it.</summary>
 	[Fact]
 	public void Bundles()
 	{
@@ -102,7 +102,7 @@ public class AdminPromotionTests(Site site)
 			Assert.Contains("J57套装甲改（搭配购买）</td><td>￥3200.00", m.Get(page));
 	}
 
-	/// <summary>J58: coupon batches (an empty start date refused), search, disable, detail, handing one to a member, who uses it at checkout.</summary>
+	/// <summary>Coupon batches (an empty start date refused), search, disable, detail, handing one to a member, who uses it at checkout.</summary>
 	[Fact]
 	public void CouponsUsedAtCheckout()
 	{
@@ -143,7 +143,7 @@ public class AdminPromotionTests(Site site)
 		Assert.Empty(site.Sql($"SELECT ID FROM Web_UserCoupon WHERE ID = {ids[1]}"));
 	}
 
-	/// <summary>J59: greeting cards and packages (an empty price refused), an edit; checkout offers them and the order carries their fees.</summary>
+	/// <summary>Greeting cards and packages (an empty price refused), an edit; checkout offers them and the order carries their fees.</summary>
 	[Fact]
 	public void CardsAndPackagesAtCheckout()
 	{
@@ -177,7 +177,7 @@ public class AdminPromotionTests(Site site)
 		Assert.Equal("交给 O'Brien", Q($"SELECT Remark FROM Web_Order WHERE Number = '{order}'"));
 	}
 
-	/// <summary>J60: group buys with a price ladder (an empty start refused), members join in the shop, the buy log, ending makes the orders.</summary>
+	/// <summary>Group buys with a price ladder (an empty start refused), members join in the shop, the buy log, ending makes the orders.</summary>
 	[Fact]
 	public void GroupBuys()
 	{
@@ -212,7 +212,7 @@ public class AdminPromotionTests(Site site)
 		Assert.Contains("该团购已有订单，不能修改", Click(b, "btnEdit", g));
 	}
 
-	/// <summary>J61: shopping guides with products (an empty sort number refused), an edit; the shop shows them.</summary>
+	/// <summary>Shopping guides with products (an empty sort number refused), an edit; the shop shows them.</summary>
 	[Fact]
 	public void Guides()
 	{
@@ -235,7 +235,7 @@ public class AdminPromotionTests(Site site)
 		Assert.Empty(site.Sql("SELECT id FROM Web_Guide WHERE name = 'J61导购甲'"));
 	}
 
-	/// <summary>J62: snatch auctions (no product refused), an edit; members bid in the shop and the detail page shows the unique lowest bid.</summary>
+	/// <summary>Snatch auctions (no product refused), an edit; members bid in the shop and the detail page shows the unique lowest bid.</summary>
 	[Fact]
 	public void SnatchAuctions()
 	{
@@ -262,7 +262,7 @@ public class AdminPromotionTests(Site site)
 		Assert.Contains("<span id=\"lblUserName\">j62user2</span>", b.Html);	// 10 出了两次，20 是唯一最低价
 	}
 
-	/// <summary>J63: wholesale offers by product count and by order amount with their discount tables, an edit of a tier, search by member group, delete.</summary>
+	/// <summary>Wholesale offers by product count and by order amount with their discount tables, an edit of a tier, search by member group, delete.</summary>
 	[Fact]
 	public void Wholesale()
 	{

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>Back office: e-mail and system settings, delivery and payment methods (J23-J35).</summary>
+/// <summary>Back office: e-mail and system settings, delivery and payment methods.</summary>
 [Collection("site")]
 public class AdminSettingsTests(Site site)
 {
@@ -23,7 +23,7 @@ public class AdminSettingsTests(Site site)
 	void StorePost(string page, params (string, string)[] form) =>
 		Assert.True(new HttpClient().PostAsync(site.Url + page, new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)))).Result.StatusCode < HttpStatusCode.InternalServerError);
 
-	/// <summary>J23: mail categories and contents; a default content stays, variables are {table.column}.</summary>
+	/// <summary>Mail categories and contents; a default content stays, variables are {table.column}.</summary>
 	[Fact]
 	public void MailContents()
 	{
@@ -58,7 +58,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Contains("{Mail.Password}", Q("SELECT Content FROM Web_EmailContent WHERE id = 4"));
 	}
 
-	/// <summary>J24: groups with members, subscriptions confirmed by mail, a group mail that arrives filled in; its log listed, a row deleted.</summary>
+	/// <summary>Groups with members, subscriptions confirmed by mail, a group mail that arrives filled in; its log listed, a row deleted.</summary>
 	[Fact]
 	public void GroupMail()
 	{
@@ -94,7 +94,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Equal(new[] { "grpuser2@example.com" }, site.Sql("SELECT SendObjectEmail FROM Web_EmailLog WHERE SendObjectEmail LIKE 'grpuser%'"));
 	}
 
-	/// <summary>J25: variable tables (a taken sort number is refused) and their fields.</summary>
+	/// <summary>Variable tables (a taken sort number is refused) and their fields.</summary>
 	[Fact]
 	public void MailVariables()
 	{
@@ -114,7 +114,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Equal("Price", Q($"SELECT Name FROM Web_EmailVariableField WHERE EmailVariableTableID = {t}"));
 	}
 
-	/// <summary>J26: SMTP settings; the test mail reaches the sink, an empty test address is refused.</summary>
+	/// <summary>SMTP settings; the test mail reaches the sink, an empty test address is refused.</summary>
 	[Fact]
 	public void SmtpSettings()
 	{
@@ -130,7 +130,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Equal(sink.Port.ToString(), Q("SELECT Port FROM Web_EmailConfig WHERE IsUsed = 1"));
 	}
 
-	/// <summary>J27: site settings in BaseConfig.xml; the shop shows the new title and closes and opens again.</summary>
+	/// <summary>Site settings in BaseConfig.xml; the shop shows the new title and closes and opens again.</summary>
 	[Fact]
 	public void SiteSettings()
 	{
@@ -149,7 +149,7 @@ public class AdminSettingsTests(Site site)
 		Assert.EndsWith("/index.aspx", shop.Address.AbsolutePath);
 	}
 
-	/// <summary>J28: a province with two cities, one renamed and one deleted; a member's new city is shown again.</summary>
+	/// <summary>A province with two cities, one renamed and one deleted; a member's new city is shown again.</summary>
 	[Fact]
 	public void Areas()
 	{
@@ -173,7 +173,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Matches($"(?s)<option selected=\"selected\" value=\"{p}\">测试省</option>.*<option selected=\"selected\" value=\"{a}\">", member);	// shown again
 	}
 
-	/// <summary>J29: a help category and two help articles, one edited and moved; the shop shows them.</summary>
+	/// <summary>A help category and two help articles, one edited and moved; the shop shows them.</summary>
 	[Fact]
 	public void Help()
 	{
@@ -201,7 +201,7 @@ public class AdminSettingsTests(Site site)
 			Assert.Contains("src=\"editor/fckeditor.js\"", b.Get($"weblogin/{editing}.aspx"));	// the editor that the page's script creates
 	}
 
-	/// <summary>J30: links, notices and hot keywords; the shop lists the notices.</summary>
+	/// <summary>Links, notices and hot keywords; the shop lists the notices.</summary>
 	[Fact]
 	public void LinksNoticesKeywords()
 	{
@@ -230,7 +230,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Equal(new[] { "1", "1" }, site.Sql("SELECT IsShow FROM Web_SearchKey WHERE Name LIKE '测试词%'"));
 	}
 
-	/// <summary>J31: the sitemap lists the shop's pages, the data cache is cleared, the space view lists folders.</summary>
+	/// <summary>The sitemap lists the shop's pages, the data cache is cleared, the space view lists folders.</summary>
 	[Fact]
 	public void Maintenance()
 	{
@@ -244,7 +244,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Matches("weblogin\\s*</td>", b.Get("weblogin/Other_Space_View.aspx"));
 	}
 
-	/// <summary>J32: integration settings are stored in config/*.config and shown again.</summary>
+	/// <summary>Integration settings are stored in config/*.config and shown again.</summary>
 	[Fact]
 	public void IntegrationSettings()
 	{
@@ -263,7 +263,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Contains("开通统计", b.Get("weblogin/System_Wss_Api.aspx"));
 	}
 
-	/// <summary>J33: live-chat account in kft.config and the generated chat script; the shop shows the chat while it is enabled.</summary>
+	/// <summary>Live-chat account in kft.config and the generated chat script; the shop shows the chat while it is enabled.</summary>
 	[Fact]
 	public void LiveChat()
 	{
@@ -284,7 +284,7 @@ public class AdminSettingsTests(Site site)
 		Assert.DoesNotContain("kf.web08.net", shop.Get("index.aspx"));
 	}
 
-	/// <summary>J34: the plug-ins in bin, two custom deliveries and their areas with fees, which the checkout then offers.</summary>
+	/// <summary>The plug-ins in bin, two custom deliveries and their areas with fees, which the checkout then offers.</summary>
 	[Fact]
 	public void Deliveries()
 	{
@@ -322,7 +322,7 @@ public class AdminSettingsTests(Site site)
 		Assert.Empty(site.Sql($"SELECT ID FROM Web_DeliveryArea WHERE ID = {area}"));
 	}
 
-	/// <summary>J35: the payment plug-in is uninstalled, installed again (twice is refused) and set up.</summary>
+	/// <summary>The payment plug-in is uninstalled, installed again (twice is refused) and set up.</summary>
 	[Fact]
 	public void Payments()
 	{

@@ -6,7 +6,7 @@ namespace BrineRio.Tests;
 [Collection("site")]
 public class AdminShellTests(Site site)
 {
-	/// <summary>J2: a wrong captcha is refused; the right one signs in, goes to the frame and logs the login.</summary>
+	/// <summary>A wrong captcha is refused; the right one signs in, goes to the frame and logs the login.</summary>
 	[Fact]
 	public void AdminSignsIn()
 	{
@@ -19,7 +19,7 @@ public class AdminShellTests(Site site)
 		Assert.NotEmpty(site.Sql("SELECT ID FROM Web_AdminLog WHERE Type = 'Login' AND AdminID = 1"));
 	}
 
-	/// <summary>J3: the frame with its menu, whose every entry opens a page, and top bar; a visitor without login is sent back to the login page.</summary>
+	/// <summary>The frame with its menu, whose every entry opens a page, and top bar; a visitor without login is sent back to the login page.</summary>
 	[Fact]
 	public void BackOfficeFrame()
 	{
@@ -37,7 +37,7 @@ public class AdminShellTests(Site site)
 		}
 	}
 
-	/// <summary>J4: shortcuts chosen on the desktop page appear in the top bar; a password change needs the old one.</summary>
+	/// <summary>Shortcuts chosen on the desktop page appear in the top bar; a password change needs the old one.</summary>
 	[Fact]
 	public void OwnSettings()
 	{

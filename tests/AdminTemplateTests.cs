@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>Back office: template packages, page files, CSS, include labels, label dialogs, label styles, template pictures (J64-J70).</summary>
+/// <summary>Back office: template packages, page files, CSS, include labels, label dialogs, label styles, template pictures.</summary>
 [Collection("site")]
 public class AdminTemplateTests(Site site)
 {
@@ -26,7 +26,7 @@ public class AdminTemplateTests(Site site)
 		Assert.Contains("操作成功", Click(b, "btnAdd", ("PageType", "1"), ("txtTitle", name), ("fckcontent", "<html><body>" + content + "</body></html>")));
 	}
 
-	/// <summary>J64: a second template folder is registered, loaded (BrineRio.Config, temp/&lt;tpl&gt;), zipped and deleted.</summary>
+	/// <summary>A second template folder is registered, loaded (BrineRio.Config, temp/&lt;tpl&gt;), zipped and deleted.</summary>
 	[Fact]
 	public void TemplatePackages()
 	{
@@ -51,7 +51,7 @@ public class AdminTemplateTests(Site site)
 		Assert.Empty(site.Sql("SELECT ID FROM web_template WHERE Path = 'a8second'"));
 	}
 
-	/// <summary>J65: a custom page file is added, shows on the shop after a reload, is edited, listed and deleted.</summary>
+	/// <summary>A custom page file is added, shows on the shop after a reload, is edited, listed and deleted.</summary>
 	[Fact]
 	public void PageFiles()
 	{
@@ -72,7 +72,7 @@ public class AdminTemplateTests(Site site)
 		Assert.False(File.Exists(Tpl("page/a8p65.html")));
 	}
 
-	/// <summary>J66: a CSS file is added, edited (served under template/default/css) and deleted.</summary>
+	/// <summary>A CSS file is added, edited (served under template/default/css) and deleted.</summary>
 	[Fact]
 	public void CssFiles()
 	{
@@ -90,7 +90,7 @@ public class AdminTemplateTests(Site site)
 		Assert.False(File.Exists(Tpl("css/a8c66.css")));
 	}
 
-	/// <summary>J67: a label category and an include label in it (renamed onto an existing name: refused); {web_name} in a page shows the label on the shop.</summary>
+	/// <summary>A label category and an include label in it (renamed onto an existing name: refused); {web_name} in a page shows the label on the shop.</summary>
 	[Fact]
 	public void IncludeLabels()
 	{
@@ -115,7 +115,7 @@ public class AdminTemplateTests(Site site)
 		Assert.False(File.Exists(Tpl("label/a8l67.html")));
 	}
 
-	/// <summary>J68: the label dialogs list the template's styles and data and read back a label's settings; the label
+	/// <summary>The label dialogs list the template's styles and data and read back a label's settings; the label
 	/// they build, placed into a page file, shows the newest notice on the shop, and a friend link label its links; each label
 	/// kind they offer is one the template engine converts.</summary>
 	[Fact]
@@ -140,7 +140,7 @@ public class AdminTemplateTests(Site site)
 				Assert.Matches($"(?s)<Part Key=\"{m.Groups[1].Value}\">((?!</Part>).)*<Label Name=\"{m.Groups[2].Value}\"", convert);
 	}
 
-	/// <summary>J69: a notice style is added and edited; a label using it shows the edited style on the shop, and paged labels with no count show the next rows on page 2.</summary>
+	/// <summary>A notice style is added and edited; a label using it shows the edited style on the shop, and paged labels with no count show the next rows on page 2.</summary>
 	[Fact]
 	public void LabelStyles()
 	{
@@ -164,7 +164,7 @@ public class AdminTemplateTests(Site site)
 		Assert.Single(Regex.Matches(b.Get("weblogin/Template_Style_Manage.aspx"), "<td>login</td>"));	// style/PUB and style/pub are one folder
 	}
 
-	/// <summary>J70: a picture category, a template picture, a product picture and its thumbnails for a new size, then cleared.</summary>
+	/// <summary>A picture category, a template picture, a product picture and its thumbnails for a new size, then cleared.</summary>
 	[Fact]
 	public void TemplatePictures()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>Back office: site messages, service tools, IP blacklist, menus, votes, call records, reports (J46-J54).</summary>
+/// <summary>Back office: site messages, service tools, IP blacklist, menus, votes, call records, reports.</summary>
 [Collection("site")]
 public class AdminToolsTests(Site site)
 {
@@ -26,7 +26,7 @@ public class AdminToolsTests(Site site)
 		}
 	}
 
-	/// <summary>J46: the admin sends messages to members (an unknown member is refused); the member centre reads these rows.</summary>
+	/// <summary>The admin sends messages to members (an unknown member is refused); the member centre reads these rows.</summary>
 	[Fact]
 	public void SiteMessages()
 	{
@@ -48,7 +48,7 @@ public class AdminToolsTests(Site site)
 		Assert.Empty(site.Sql("SELECT id FROM Web_UserMsg WHERE MsgTo = 'a6qian'"));
 	}
 
-	/// <summary>J47: online service tools: added at the end of the order, moved, switched off (the shop shows only the others), deleted.</summary>
+	/// <summary>Online service tools: added at the end of the order, moved, switched off (the shop shows only the others), deleted.</summary>
 	[Fact]
 	public void OnlineTools()
 	{
@@ -77,7 +77,7 @@ public class AdminToolsTests(Site site)
 		Assert.Empty(site.Sql($"SELECT id FROM Web_OnlineTool WHERE id = {c}"));
 	}
 
-	/// <summary>J48: a blacklisted address range sees the blacklist text on the storefront and the back office.</summary>
+	/// <summary>A blacklisted address range sees the blacklist text on the storefront and the back office.</summary>
 	[Fact]
 	public void BlackIP()
 	{
@@ -97,7 +97,7 @@ public class AdminToolsTests(Site site)
 		Assert.Contains("数码产品", http.GetStringAsync("index.aspx").Result);
 	}
 
-	/// <summary>J49: a dictionary category with two codes; codes marked not deletable stay.</summary>
+	/// <summary>A dictionary category with two codes; codes marked not deletable stay.</summary>
 	[Fact]
 	public void MenusAndCodes()
 	{
@@ -122,7 +122,7 @@ public class AdminToolsTests(Site site)
 		Assert.Equal("红色", Q("SELECT Name FROM Web_Menu WHERE MenuCategoryCode = 'A6Color'"));
 	}
 
-	/// <summary>J50: votes with their options; editing keeps the counts of options that stay.</summary>
+	/// <summary>Votes with their options; editing keeps the counts of options that stay.</summary>
 	[Fact]
 	public void Votes()
 	{
@@ -143,7 +143,7 @@ public class AdminToolsTests(Site site)
 		Assert.Empty(site.Sql($"SELECT id FROM Web_VoteOption WHERE VoteId = {v}"));
 	}
 
-	/// <summary>J51: call records are logged, dealt with and found by status.</summary>
+	/// <summary>Call records are logged, dealt with and found by status.</summary>
 	[Fact]
 	public void CallRecords()
 	{
@@ -166,7 +166,7 @@ public class AdminToolsTests(Site site)
 		Assert.Empty(site.Sql($"SELECT id FROM Web_TelRecord WHERE id = {id}"));
 	}
 
-	/// <summary>J52: sales by member, the year chart by month and the month chart by day, from the orders placed.</summary>
+	/// <summary>Sales by member, the year chart by month and the month chart by day, from the orders placed.</summary>
 	[Fact]
 	public void SaleAndOrderReports()
 	{
@@ -191,7 +191,7 @@ public class AdminToolsTests(Site site)
 		Assert.Equal(0, JsonDocument.Parse(b.Get("weblogin/Report_Order_Manage.aspx?Year=2019-2")).RootElement.GetProperty("elements")[0].GetProperty("values").GetArrayLength());
 	}
 
-	/// <summary>J53: member figures match the members and orders in the database; members by area; members by orders.</summary>
+	/// <summary>Member figures match the members and orders in the database; members by area; members by orders.</summary>
 	[Fact]
 	public void MemberReports()
 	{
@@ -209,7 +209,7 @@ public class AdminToolsTests(Site site)
 		Assert.Contains("a6zhao</td><td>3</td><td>350.50", Page("Report_Member_Manage.aspx").Html);
 	}
 
-	/// <summary>J54: products, delivery and payment methods ranked from the orders; the export page.</summary>
+	/// <summary>Products, delivery and payment methods ranked from the orders; the export page.</summary>
 	[Fact]
 	public void ProductDeliveryPaymentReports()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>J71-J78: administrators, roles, page registry, admin log, members and member cards.</summary>
+/// <summary>Back office: administrators, roles, page registry, admin log, members and member cards.</summary>
 [Collection("site")]
 public class AdminUsersTests(Site site)
 {
@@ -19,7 +19,7 @@ public class AdminUsersTests(Site site)
 		return One($"SELECT ID FROM Web_Admin WHERE Name = '{name}'");
 	}
 
-	/// <summary>J71: departments, a new administrator, his roles and department; he signs in.</summary>
+	/// <summary>Departments, a new administrator, his roles and department; he signs in.</summary>
 	[Fact]
 	public void Administrators()
 	{
@@ -59,7 +59,7 @@ public class AdminUsersTests(Site site)
 		Assert.Equal("0", One($"SELECT DeptID FROM Web_Admin WHERE ID = {id}"));	// deleting a department takes its administrators out of it
 	}
 
-	/// <summary>J72: a role with two modules and a hidden control; its administrator is refused a page the role lacks.</summary>
+	/// <summary>A role with two modules and a hidden control; its administrator is refused a page the role lacks.</summary>
 	[Fact]
 	public void RolesAndPermissions()
 	{
@@ -88,7 +88,7 @@ public class AdminUsersTests(Site site)
 		Assert.DoesNotContain("admin@example.com", a.Html);
 	}
 
-	/// <summary>J73: a page joins the registry under a module, a control is registered on a page, a page gets its help text.</summary>
+	/// <summary>A page joins the registry under a module, a control is registered on a page, a page gets its help text.</summary>
 	[Fact]
 	public void PageRegistry()
 	{
@@ -112,7 +112,7 @@ public class AdminUsersTests(Site site)
 		Assert.Contains("先选字段，再点显示。", Click(b, "btnEdit", ("CheckedIDS", "72")));
 	}
 
-	/// <summary>J74: the log in words from LogKey.config, newest first; an administrator's entries found and deleted.</summary>
+	/// <summary>The log in words from LogKey.config, newest first; an administrator's entries found and deleted.</summary>
 	[Fact]
 	public void AdminLog()
 	{
@@ -130,7 +130,7 @@ public class AdminUsersTests(Site site)
 		Assert.Equal("0", One("SELECT COUNT(*) FROM Web_AdminLog l JOIN Web_Admin a ON a.ID = l.AdminID WHERE a.Name = 'log74'"));
 	}
 
-	/// <summary>J75: members added and edited, score, frozen score and money (more than the member has refused), addresses; the new member signs in on the storefront.</summary>
+	/// <summary>Members added and edited, score, frozen score and money (more than the member has refused), addresses; the new member signs in on the storefront.</summary>
 	[Fact]
 	public void Members()
 	{
@@ -172,7 +172,7 @@ public class AdminUsersTests(Site site)
 		Assert.DoesNotContain("m75b", locked.Get("index.aspx"));
 	}
 
-	/// <summary>J76: a consumption group and a special group; a custom registration field added and hidden.</summary>
+	/// <summary>A consumption group and a special group; a custom registration field added and hidden.</summary>
 	[Fact]
 	public void GroupsAndRegistrationFields()
 	{
@@ -198,7 +198,7 @@ public class AdminUsersTests(Site site)
 		Assert.Equal("0", One($"SELECT IsShow FROM Web_UserRegFields WHERE ID = {id}"));
 	}
 
-	/// <summary>J77: guestbook messages from the storefront withdrawn, passed, found, replied to (an empty reply first) and deleted.</summary>
+	/// <summary>Guestbook messages from the storefront withdrawn, passed, found, replied to (an empty reply first) and deleted.</summary>
 	[Fact]
 	public void Guestbook()
 	{
@@ -224,7 +224,7 @@ public class AdminUsersTests(Site site)
 		Assert.Equal("留言77b", One("SELECT Title FROM Web_GBook WHERE Title LIKE '留言77%'"));
 	}
 
-	/// <summary>J78: member cards, price cards and shop cards made, given to a member, locked; a card's log page.</summary>
+	/// <summary>Member cards, price cards and shop cards made, given to a member, locked; a card's log page.</summary>
 	[Fact]
 	public void MemberCards()
 	{

@@ -5,7 +5,7 @@ namespace BrineRio.Tests;
 [Collection("site")]
 public class InstallTests(Site site)
 {
-	/// <summary>J1: licence, environment check, database test (a wrong port fails), example data, admin, lock file.</summary>
+	/// <summary>Licence, environment check, database test (a wrong port fails), example data, admin, lock file.</summary>
 	[Fact]
 	public void InstallerCreatesTheShop()
 	{
