@@ -6,7 +6,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>The member centre (J79-J92): a member signed in on the storefront uses member/*.aspx.</summary>
+/// <summary>The member centre: a member signed in on the storefront uses member/*.aspx.</summary>
 [Collection("site")]
 public class MemberTests(Site site)
 {
@@ -34,7 +34,7 @@ public class MemberTests(Site site)
 		"INSERT INTO Web_OrderProduct (OrderNumber, ProductID, TrueProductId, Name, Count, MemberPrice, OrderPrice, Score, UserName, IsChangeSale, IsFitting, PropertysID) " +
 		$"SELECT '{number}', ID, ID, Name, 1, {price}, {price}, 5, '{user}', 0, 0, '' FROM Web_Product WHERE ID = {product}");
 
-	/// <summary>Cards made in the back office (J78): their numbers and passwords as the card list shows them.</summary>
+	/// <summary>Cards made in the back office: their numbers and passwords as the card list shows them.</summary>
 	Dictionary<string, string> Cards(string kind, string page, string prefix)
 	{
 		var a = site.Admin();
@@ -55,7 +55,7 @@ public class MemberTests(Site site)
 		}
 	}
 
-	/// <summary>J79: the home shows the member's figures, orders and notices; quick messages; the pager refuses a wrong page.</summary>
+	/// <summary>The home shows the member's figures, orders and notices; quick messages; the pager refuses a wrong page.</summary>
 	[Fact]
 	public void Home()
 	{
@@ -71,7 +71,7 @@ public class MemberTests(Site site)
 		Assert.Equal("请输入正确的页码", Alert(b.Post("btnComfirmPage", ("txtPage", "x"))));
 	}
 
-	/// <summary>J80: profile with an area (the region lists as their script leaves them; the saved area is shown again and kept),
+	/// <summary>Profile with an area (the region lists as their script leaves them; the saved area is shown again and kept),
 	/// password (a wrong old one first) and security question.</summary>
 	[Fact]
 	public void Profile()
@@ -100,7 +100,7 @@ public class MemberTests(Site site)
 		Assert.Equal("实验小学", One("SELECT Answer FROM Web_User WHERE Name = 'm80' AND Question = '我的小学名称？'"));
 	}
 
-	/// <summary>J81: two addresses, one changed and one deleted; a wrong page number is refused.</summary>
+	/// <summary>Two addresses, one changed and one deleted; a wrong page number is refused.</summary>
 	[Fact]
 	public void Addresses()
 	{
@@ -123,7 +123,7 @@ public class MemberTests(Site site)
 		Assert.Equal("参数错误", Alert(b.Get("member/User_Address_Manage.aspx?pageIndex=x")));
 	}
 
-	/// <summary>J82: orders listed and searched, the detail with the gateway's request and the shipping advice (not to another member),
+	/// <summary>Orders listed and searched, the detail with the gateway's request and the shipping advice (not to another member),
 	/// payment chosen, two merged, one received.</summary>
 	[Fact]
 	public void Orders()
@@ -157,7 +157,7 @@ public class MemberTests(Site site)
 		Assert.Equal("4", One("SELECT StatusID FROM Web_Order WHERE Number = '820003'"));
 	}
 
-	/// <summary>J83: two favourites added from the storefront, one removed; out-of-stock registrations listed and removed.</summary>
+	/// <summary>Two favourites added from the storefront, one removed; out-of-stock registrations listed and removed.</summary>
 	[Fact]
 	public void Favourites()
 	{
@@ -175,7 +175,7 @@ public class MemberTests(Site site)
 		Assert.Equal("参数错误", Alert(b.Get("member/Product_OutStock_List.aspx?pageIndex=x")));
 	}
 
-	/// <summary>J84: two coupons bound by number (an empty number first, then a made-up one), one viewed and one deleted.</summary>
+	/// <summary>Two coupons bound by number (an empty number first, then a made-up one), one viewed and one deleted.</summary>
 	[Fact]
 	public void Coupons()
 	{
@@ -203,7 +203,7 @@ public class MemberTests(Site site)
 		Assert.Equal(new[] { "YH840002" }, Sql("SELECT Number FROM Web_UserCoupon WHERE UserName = 'm84'"));
 	}
 
-	/// <summary>J85: a message read and answered, one more sent; two guestbook posts, one read and one deleted.</summary>
+	/// <summary>A message read and answered, one more sent; two guestbook posts, one read and one deleted.</summary>
 	[Fact]
 	public void Messages()
 	{
@@ -234,7 +234,7 @@ public class MemberTests(Site site)
 		Assert.Equal(new[] { ids[0] }, Sql("SELECT ID FROM Web_Gbook WHERE UserName = 'm85'"));
 	}
 
-	/// <summary>J86: own product and article reviews listed and viewed, one deleted; bought products await a review.</summary>
+	/// <summary>Own product and article reviews listed and viewed, one deleted; bought products await a review.</summary>
 	[Fact]
 	public void Reviews()
 	{
@@ -257,7 +257,7 @@ public class MemberTests(Site site)
 		Assert.Equal("参数错误", Alert(b.Get("member/User_ArticleReview_View.aspx?id=x")));
 	}
 
-	/// <summary>J87: with score conversion switched on, score goes twice into the member card (a wrong amount first); both logs show it.</summary>
+	/// <summary>With score conversion switched on, score goes twice into the member card (a wrong amount first); both logs show it.</summary>
 	[Fact]
 	public void Score()
 	{
@@ -283,7 +283,7 @@ public class MemberTests(Site site)
 		Assert.Contains("<td>300</td><td>100</td>", b.Get("member/User_UserScoreLog_View.aspx"));
 	}
 
-	/// <summary>J88: a point card bound (a wrong password first), its password changed, an order paid with it, one refused for want of money.</summary>
+	/// <summary>A point card bound (a wrong password first), its password changed, an order paid with it, one refused for want of money.</summary>
 	[Fact]
 	public void PointCards()
 	{
@@ -312,7 +312,7 @@ public class MemberTests(Site site)
 		Assert.Contains("<td>120.00</td>", b.Get("member/User_UserCardLog_View.aspx"));
 	}
 
-	/// <summary>J89: two price cards given to the member; one goes into the member card (none chosen, then a wrong password first).</summary>
+	/// <summary>Two price cards given to the member; one goes into the member card (none chosen, then a wrong password first).</summary>
 	[Fact]
 	public void PriceCards()
 	{
@@ -334,7 +334,7 @@ public class MemberTests(Site site)
 		Assert.Equal("1", One($"SELECT RechargeStatus FROM Web_Card WHERE ID = {id}"));
 	}
 
-	/// <summary>J90: two shop cards given to the member; an order paid with one (a wrong password first); its log.</summary>
+	/// <summary>Two shop cards given to the member; an order paid with one (a wrong password first); its log.</summary>
 	[Fact]
 	public void ShopCards()
 	{
@@ -354,7 +354,7 @@ public class MemberTests(Site site)
 		Assert.Contains("900001", b.Get("member/User_ShopCardLog_View.aspx?Number=" + card));
 	}
 
-	/// <summary>J91: the captcha image and its cookie; an ad's click is counted, then the visitor goes on to the ad's address.</summary>
+	/// <summary>The captcha image and its cookie; an ad's click is counted, then the visitor goes on to the ad's address.</summary>
 	[Fact]
 	public void CaptchaAndAdClicks()
 	{
@@ -373,7 +373,7 @@ public class MemberTests(Site site)
 		Assert.Equal("2", One("SELECT Hits FROM Web_Ads WHERE Mark = 'ad91'"));
 	}
 
-	/// <summary>J92: the forum's sign-on call-back; a test server plays the forum and checks the shop's signatures.</summary>
+	/// <summary>The forum's sign-on call-back; a test server plays the forum and checks the shop's signatures.</summary>
 	[Fact]
 	public void ForumSignOn()
 	{

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>Payment call-backs (J93) and the Tenpay demo (J94): the test plays each gateway with signed requests.</summary>
+/// <summary>Payment call-backs and the Tenpay demo: the test plays each gateway with signed requests.</summary>
 [Collection("site")]
 public class PaymentTests(Site site)
 {
@@ -46,7 +46,7 @@ public class PaymentTests(Site site)
 		return page + "?" + string.Join("&", p.Append(("sign", sign)).Select(x => x.Item1 + "=" + WebUtility.UrlEncode(x.Item2)));
 	}
 
-	/// <summary>J93 Tenpay: a wrong key is refused; the signed return marks the order paid and shows it; the server notice of
+	/// <summary>Tenpay: a wrong key is refused; the signed return marks the order paid and shows it; the server notice of
 	/// the buyer's confirmation completes it (score to the member, stock out).</summary>
 	[Fact]
 	public void TenpayNoticesPayAStorefrontOrder()
@@ -63,7 +63,7 @@ public class PaymentTests(Site site)
 		Assert.Equal(Q($"SELECT Score FROM Web_Order WHERE Number = '{n}'"), Q("SELECT Score FROM Web_User WHERE Name = 'payten1'"));
 	}
 
-	/// <summary>J93 ChinaBank, 99Bill and IPS: with the key of the payment's settings (inserted as an installed plug-in has
+	/// <summary>ChinaBank, 99Bill and IPS: with the key of the payment's settings (inserted as an installed plug-in has
 	/// them) or the page's own, a bad signature leaves the order unpaid, a good one pays it and forwards to the order.</summary>
 	[Fact]
 	public void OtherGatewaysCheckTheirSignatures()
@@ -98,7 +98,7 @@ public class PaymentTests(Site site)
 		Assert.Equal("1", Status(n));
 	}
 
-	/// <summary>J93 PayPal's card form (an amount under the order's is refused) and AsiaPay (its page does nothing).
+	/// <summary>PayPal's card form (an amount under the order's is refused) and AsiaPay (its page does nothing).
 	/// (Alipay EDM's page asks Alipay's own server before anything else: not run here, it would leave the machine.)</summary>
 	[Fact]
 	public void PayPalFormAndAsiaPay()
@@ -115,7 +115,7 @@ public class PaymentTests(Site site)
 		Assert.Equal("0", Status(n));
 	}
 
-	/// <summary>J94: the demo's signed link to the gateway; its return answers the gateway and leads to show_url, which
+	/// <summary>The demo's signed link to the gateway; its return answers the gateway and leads to show_url, which
 	/// shows the paid result; a bad signature is refused by both.</summary>
 	[Fact]
 	public void TenpayDemoSignsAndChecks()

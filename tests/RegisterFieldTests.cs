@@ -2,7 +2,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>J76 on the storefront: registration fields added in the back office show on the register page.</summary>
+/// <summary>On the storefront: registration fields added in the back office show on the register page.</summary>
 [Collection("site")]
 public class RegisterFieldTests(Site site)
 {

@@ -8,7 +8,7 @@ namespace BrineRio.Tests;
 [Collection("site")]
 public class StorefrontAccountTests(Site site)
 {
-	/// <summary>J105: register (once with an empty name), log out, a wrong then the right password, recover the password.</summary>
+	/// <summary>Register (once with an empty name), log out, a wrong then the right password, recover the password.</summary>
 	[Fact]
 	public void ShopperRegistersLogsInAndRecoversPassword()
 	{
@@ -31,7 +31,7 @@ public class StorefrontAccountTests(Site site)
 		Assert.NotEqual(hash, site.Sql("SELECT Password FROM Web_User WHERE Name = 'j105user'")[0]);
 	}
 
-	/// <summary>J104: two products, a quantity change, address (asked for before delivery), self pickup and Tenpay; the order,
+	/// <summary>Two products, a quantity change, address (asked for before delivery), self pickup and Tenpay; the order,
 	/// its score and the stock it takes; the signed payment form; order detail.</summary>
 	[Fact]
 	public void ShopperChecksOutWithSelfPickupAndTenpay()
@@ -58,7 +58,7 @@ public class StorefrontAccountTests(Site site)
 		string number = Regex.Match(url, @"orderid=(\d+)").Groups[1].Value;
 		Assert.Equal(new[] { "Self|TenpayNew|张三|J104" }, site.Sql($"SELECT Delivery + '|' + Payment + '|' + ReceiveName + '|' + Remark FROM Web_Order WHERE Number = '{number}'"));
 		Assert.Equal(new[] { "3896.00", "386" }, site.Sql($"SELECT Price FROM Web_Order WHERE Number = '{number}'").Concat(site.Sql($"SELECT Score FROM Web_Order WHERE Number = '{number}'")));	// 积分 299 + 3 × 29
-		Assert.Equal(new[] { int.Parse(before[0]) - 1 + "", int.Parse(before[1]) - 3 + "", before[2], before[3] }, stock());	// the shop's stock now, the goods' stock when shipped (J40)
+		Assert.Equal(new[] { int.Parse(before[0]) - 1 + "", int.Parse(before[1]) - 3 + "", before[2], before[3] }, stock());	// the shop's stock now, the goods' stock when shipped (see AdminOrderTests.ViewAndMoveThroughStatuses)
 		Assert.Empty(site.Sql("SELECT id FROM Web_Cart WHERE username = 'j104user'"));
 
 		// the Tenpay form: amount in fen, signed with the key of the payment's settings

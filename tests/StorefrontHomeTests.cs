@@ -6,7 +6,7 @@ namespace BrineRio.Tests;
 [Collection("site")]
 public class StorefrontHomeTests(Site site)
 {
-	/// <summary>J95: the home page shows the shop, its categories, products and notices from the database.</summary>
+	/// <summary>The home page shows the shop, its categories, products and notices from the database.</summary>
 	[Fact]
 	public void HomeShowsTheShop()
 	{
@@ -16,7 +16,7 @@ public class StorefrontHomeTests(Site site)
 			Assert.Contains(text, html);
 	}
 
-	/// <summary>J95: a blocked address sees only the blacklist page.</summary>
+	/// <summary>A blocked address sees only the blacklist page.</summary>
 	[Fact]
 	public void BlockedAddressIsTurnedAway()
 	{

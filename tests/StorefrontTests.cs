@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>Storefront browsing, content, promotions and static publishing (J96-J103, J106-J110), and the template rules they rest on.</summary>
+/// <summary>Storefront browsing, content, promotions and static publishing, and the template rules they rest on.</summary>
 [Collection("site")]
 public class StorefrontTests(Site site)
 {
@@ -34,7 +34,7 @@ public class StorefrontTests(Site site)
 		return Q($"SELECT ID FROM Web_Product WHERE Name = '{name}'");
 	}
 
-	/// <summary>J96: category pages page and sort, search by word (and an empty result), advanced search by price, mall and category homes.</summary>
+	/// <summary>Category pages page and sort, search by word (and an empty result), advanced search by price, mall and category homes.</summary>
 	[Fact]
 	public void CatalogueListsPagesSortsAndSearches()
 	{
@@ -60,7 +60,7 @@ public class StorefrontTests(Site site)
 		Assert.Contains("销量排行", b.Get("sort.aspx"));
 	}
 
-	/// <summary>J97: details, images, related products, group price, questions and their rating, reviews (a second vote refused), out-of-stock note.</summary>
+	/// <summary>Details, images, related products, group price, questions and their rating, reviews (a second vote refused), out-of-stock note.</summary>
 	[Fact]
 	public void ProductPageReviewsQuestionsAndOutOfStock()
 	{
@@ -92,7 +92,7 @@ public class StorefrontTests(Site site)
 		Assert.Equal("2", Q($"SELECT Count FROM Web_OutStock WHERE TrueName = 'J97客' AND productid = {id}"));
 	}
 
-	/// <summary>J98: the brand home by letter range, a brand with its products.</summary>
+	/// <summary>The brand home by letter range, a brand with its products.</summary>
 	[Fact]
 	public void BrandsByLetterAndBrandPage()
 	{
@@ -102,7 +102,7 @@ public class StorefrontTests(Site site)
 		Assert.Contains("华星智能手机 X1", b.Get("brand.aspx?id=1"));
 	}
 
-	/// <summary>J99: article home, category list, an article and a review of it.</summary>
+	/// <summary>Article home, category list, an article and a review of it.</summary>
 	[Fact]
 	public void ArticlesAndArticleReview()
 	{
@@ -115,7 +115,7 @@ public class StorefrontTests(Site site)
 		Assert.Equal(id, Q("SELECT ArticleID FROM Web_ArticleReview WHERE Title = 'J99评'"));
 	}
 
-	/// <summary>J100: help centre, notices, about/contact (the shop's texts) and site map, an information page by its alias.</summary>
+	/// <summary>Help centre, notices, about/contact (the shop's texts) and site map, an information page by its alias.</summary>
 	[Fact]
 	public void HelpNoticesAndInformationPages()
 	{
@@ -132,7 +132,7 @@ public class StorefrontTests(Site site)
 		Assert.Contains("笔记本电脑", b.Get("sitemap.aspx"));
 	}
 
-	/// <summary>J101: activities with products, gifts and coupons (an order of the product gets the gift); issued coupons; shopping guides.</summary>
+	/// <summary>Activities with products, gifts and coupons (an order of the product gets the gift); issued coupons; shopping guides.</summary>
 	[Fact]
 	public void PromotionsActivitiesCouponsGuides()
 	{
@@ -166,7 +166,7 @@ public class StorefrontTests(Site site)
 		Assert.Contains("J101赠品", Sql($"SELECT Name FROM Web_OrderProduct WHERE OrderNumber = '{order}'"));
 	}
 
-	/// <summary>J102: bids move the snatch price; a repeated, an out-of-range and a visitor's bid are refused.</summary>
+	/// <summary>Bids move the snatch price; a repeated, an out-of-range and a visitor's bid are refused.</summary>
 	[Fact]
 	public void SnatchBidsChangeThePrice()
 	{
@@ -185,7 +185,7 @@ public class StorefrontTests(Site site)
 		Assert.Contains("j102user", b.Get("snatch.aspx?id=" + id));
 	}
 
-	/// <summary>J103: a member joins a group buy (delivery list, order saved, count raised); joining twice is refused.</summary>
+	/// <summary>A member joins a group buy (delivery list, order saved, count raised); joining twice is refused.</summary>
 	[Fact]
 	public void GroupBuyOrder()
 	{
@@ -206,7 +206,7 @@ public class StorefrontTests(Site site)
 		Assert.Equal("2", Q($"SELECT BuyCount FROM Web_GroupBuy WHERE id = {id}"));
 	}
 
-	/// <summary>J106: a guestbook message, a newsletter subscription (twice refused, then cancelled), a poll vote (twice refused).</summary>
+	/// <summary>A guestbook message, a newsletter subscription (twice refused, then cancelled), a poll vote (twice refused).</summary>
 	[Fact]
 	public void MessageSubscriptionPoll()
 	{
@@ -229,7 +229,7 @@ public class StorefrontTests(Site site)
 		Assert.Equal("1", Q($"SELECT Count FROM Web_VoteOption WHERE id = {option}"));
 	}
 
-	/// <summary>J107: shipping advices, all and by order number.</summary>
+	/// <summary>Shipping advices, all and by order number.</summary>
 	[Fact]
 	public void ShippingAdvices()
 	{
@@ -240,7 +240,7 @@ public class StorefrontTests(Site site)
 		Assert.True(b.Get("shippingadvice.aspx?wd=J107B").Contains("YT107") && !b.Html.Contains("SF107"));
 	}
 
-	/// <summary>J108: the script widgets for a visitor and for a member.</summary>
+	/// <summary>The script widgets for a visitor and for a member.</summary>
 	[Fact]
 	public void UserScriptWidgets()
 	{
@@ -252,7 +252,7 @@ public class StorefrontTests(Site site)
 		Assert.Contains("document.write('120')", b.Get("js_userscore.aspx"));
 	}
 
-	/// <summary>J109: loose-diamond search by shape and colour, then the customisation steps to the summary with the shop's ring mount.</summary>
+	/// <summary>Loose-diamond search by shape and colour, then the customisation steps to the summary with the shop's ring mount.</summary>
 	[Fact]
 	public void LooseDiamondsAndCustomisation()
 	{
@@ -274,7 +274,7 @@ public class StorefrontTests(Site site)
 		Assert.Contains("市场价合计：￥22199", b.Get($"custom_4.aspx?ProductID={a},{c},{ring}"));
 	}
 
-	/// <summary>J110: the back office asks for Product.aspx?adminact=module (any case): queued pages are written to html/ and marked done;
+	/// <summary>The back office asks for Product.aspx?adminact=module (any case): queued pages are written to html/ and marked done;
 	/// links to pages that are not published (product reviews) and sort links go to the shop's .aspx pages, and the logo links the home page from there too.</summary>
 	[Fact]
 	public void StaticPublishingWritesQueuedPages()
