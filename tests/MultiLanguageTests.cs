@@ -2,7 +2,7 @@ using Xunit;
 
 namespace BrineRio.Tests;
 
-/// <summary>Issue 4: a product name written per language and read back through the MsSqlLang provider (007), on a site of its own.</summary>
+/// <summary>A product name written per language and read back through the MsSqlLang provider (BrineRioDataMsSqlLang), on a site of its own.</summary>
 [Collection("multilang")]
 public class MultiLanguageTests
 {

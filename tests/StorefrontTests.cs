@@ -297,7 +297,7 @@ public class StorefrontTests(Site site)
 		Assert.Contains("静态页面", b.Get("createhtml.aspx"));
 	}
 
-	/// <summary>Template rules: 030 turns labels into engine loops (list, pager, fields cut with left), XTemplate turns the engine
+	/// <summary>Template rules: BrineRioTemplateNew turns labels into engine loops (list, pager, fields cut with left), XTemplate turns the engine
 	/// markup into a page of the named class, a module page for classes with a _module variant, TplPage for list.</summary>
 	[Fact]
 	public void TemplatesBecomePagesOfTheirClasses()
