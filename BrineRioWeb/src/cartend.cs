@@ -600,20 +600,19 @@ namespace BrineRio.Web
             #endregion
 
             #region 计算订单积分
-            int num1 = 0;//计算的积分
-            int num2 = 0;//不计算积分的数量
-            int num3 = 0;
+            int score = 0;//计算的积分
+            int presentCount = 0;//不计算积分的数量
 
             DataTable dt2 = null;
             DataTable cart2 = DatabaseProvider.GetInstance().GetIndexusercart(guid, LoginID);
 
             for (int j = 0; j < cart2.Rows.Count; j++)
             {
-                num1 += int.Parse(cart2.Rows[j]["score"].ToString()) * int.Parse(cart2.Rows[j]["count"].ToString());
+                score += int.Parse(cart2.Rows[j]["score"].ToString()) * int.Parse(cart2.Rows[j]["count"].ToString());
                 dt2 = DatabaseProvider.GetInstance().GetIndexproductdetail(cart2.Rows[j]["productid"].ToString(), "ispresent");
                 if (dt2.Rows[0]["ispresent"].ToString() == "1")
                 {
-                    num2 += int.Parse(cart2.Rows[j]["count"].ToString());
+                    presentCount += int.Parse(cart2.Rows[j]["count"].ToString());
                 }
             }
             cart2 = DatabaseProvider.GetInstance().GetIndexcartbindingbyusername(LoginID);
@@ -621,11 +620,10 @@ namespace BrineRio.Web
 
             for (int j = 0; j < cart2.Rows.Count; j++)
             {
-                num1 += int.Parse(cart2.Rows[j]["score"].ToString()) * int.Parse(cart2.Rows[j]["salecount"].ToString());
+                score += int.Parse(cart2.Rows[j]["score"].ToString()) * int.Parse(cart2.Rows[j]["salecount"].ToString());
             }
 
-            num3 = num1;
-            order.Score = num3;
+            order.Score = score;
 
             #endregion
             return order;
