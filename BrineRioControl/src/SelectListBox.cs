@@ -233,9 +233,9 @@ namespace BrineRio.Control
                     // Records are split on EndRecord (255) and fields on EndField (254). A
                     // category record reads text, value, family. For example, "Shoes" 254 "3" 254
                     // "x" 255 "Bags" 254 "4" 254 "" gives two rows.
-                    foreach (string str2 in s.Split(new char[] { (char)255 }))
+                    foreach (string record in s.Split(new char[] { (char)255 }))
                     {
-                        str = str2;
+                        str = record;
                         text = str.Split(new char[] { (char)254 })[0];
                         val = str.Split(new char[] { (char)254 })[1];
                         // A record with only two fields throws on index 2. That is caught here,
@@ -320,9 +320,9 @@ namespace BrineRio.Control
                     // A data record must have exactly text, value and category ID in that order.
                     // The setter below always writes all three, because the getter reads index 2
                     // with no fallback.
-                    foreach (string str2 in s.Split(new char[] { (char)255 }))
+                    foreach (string record in s.Split(new char[] { (char)255 }))
                     {
-                        str = str2;
+                        str = record;
                         text = str.Split(new char[] { (char)254 })[0];
                         val = str.Split(new char[] { (char)254 })[1];
                         categoryid = str.Split(new char[] { (char)254 })[2];
