@@ -115,7 +115,7 @@ public partial class member_CallBack_ReturnPage_PayPal : System.Web.UI.Page
                 break;
             case "MasterCard":
                 digits[n++] = 5;
-                digits[n++] = (int)(Math.Floor((double)random.NextDouble() * 5) + 1);
+                digits[n++] = (int)(Math.Floor(random.NextDouble() * 5) + 1);
                 break;
             case "Amex":
                 digits[n++] = 3;
@@ -126,7 +126,7 @@ public partial class member_CallBack_ReturnPage_PayPal : System.Web.UI.Page
 
         // Generate the digits.
         for (int i = n; i < length - 1; i++)
-            digits[i] = (int)Math.Floor((double)random.NextDouble() * 10);
+            digits[i] = (int)Math.Floor(random.NextDouble() * 10);
 
         // Calculate the checksum.
         int checkSum = 0;

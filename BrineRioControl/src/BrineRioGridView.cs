@@ -617,7 +617,7 @@ namespace BrineRio.Control
                                         }
                                         else
                                         {
-                                            lbl.Text = HttpUtility.HtmlEncode(rowData[i].ToString().ToString());
+                                            lbl.Text = HttpUtility.HtmlEncode(rowData[i].ToString());
                                         }
                                         
                                         lbl.ID = columnname;
@@ -628,7 +628,7 @@ namespace BrineRio.Control
                                 {
                                     TextBox tb = new TextBox();
                                     tb.ID = columnname;
-                                    tb.Text = rowData[i].ToString().ToString();
+                                    tb.Text = rowData[i].ToString();
                                     tb.Width = 80;
                                     tc.Controls.Add(tb);
                                     if (columnname.ToLower().IndexOf("商品图片") != -1)

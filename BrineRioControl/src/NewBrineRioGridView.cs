@@ -566,11 +566,11 @@ namespace BrineRio.Control
                                         if (DataBindFieldName.ToLower() == "名称")
                                         {
                                             tbx.Width = 150;
-                                            tbx.Text = "<a href='../product.aspx?id=" + dv.Table.Rows[e.Row.RowIndex]["id"].ToString() + "' title='" + HttpUtility.HtmlEncode(dv.Table.Rows[e.Row.RowIndex][j].ToString().ToString()).Replace("'", "&#39;") +"' target='_blank'>" + HttpUtility.HtmlEncode(utils.left(dv.Table.Rows[e.Row.RowIndex][j].ToString().ToString(), 12)) + "..</a>";
+                                            tbx.Text = "<a href='../product.aspx?id=" + dv.Table.Rows[e.Row.RowIndex]["id"].ToString() + "' title='" + HttpUtility.HtmlEncode(dv.Table.Rows[e.Row.RowIndex][j].ToString()).Replace("'", "&#39;") +"' target='_blank'>" + HttpUtility.HtmlEncode(utils.left(dv.Table.Rows[e.Row.RowIndex][j].ToString(), 12)) + "..</a>";
                                         }
                                         else
                                         {
-                                            tbx.Text = HttpUtility.HtmlEncode(dv.Table.Rows[e.Row.RowIndex][j].ToString().ToString());
+                                            tbx.Text = HttpUtility.HtmlEncode(dv.Table.Rows[e.Row.RowIndex][j].ToString());
                                         }
                                         tbx.ID = DataBindFieldName;
                                         lt.Controls.Add(tbx);
@@ -580,7 +580,7 @@ namespace BrineRio.Control
                                 {
                                     TextBox tbx = new TextBox();
                                     tbx.ID = DataBindFieldName;
-                                    tbx.Text = dv.Table.Rows[e.Row.RowIndex][j].ToString().ToString();
+                                    tbx.Text = dv.Table.Rows[e.Row.RowIndex][j].ToString();
                                     tbx.Width = 80;
                                     lt.Controls.Add(tbx);
                                     if (DataBindFieldName.ToLower().IndexOf("商品图片") != -1)
