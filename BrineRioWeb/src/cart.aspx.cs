@@ -525,8 +525,7 @@ namespace BrineRio.Web
 
 		public DataTable GetCart()
 		{
-			DataTable cartdt = DatabaseProvider.GetInstance().GetCartByUsername(guid, username);
-			return cartdt;
+			return DatabaseProvider.GetInstance().GetCartByUsername(guid, username);
 		}
 
 		private void DelCartAll(string guid, string username)

@@ -531,8 +531,7 @@ namespace BrineRio.Web
 
         private string MakeContent(string cardnumber, string cardpassword)
         {
-            string Content = "您购买的卡号是：" + cardnumber + "， 您的密码是：" + cardpassword;
-            return Content;
+            return "您购买的卡号是：" + cardnumber + "， 您的密码是：" + cardpassword;
         }
 
 

@@ -445,8 +445,7 @@ namespace BrineRio.Web
 
         private string MakeContent(string cardnumber, string cardpassword)
         {
-            string ss = "您购买的卡号是：" + cardnumber + "， 您的密码是：" + cardpassword;
-            return ss;
+            return "您购买的卡号是：" + cardnumber + "， 您的密码是：" + cardpassword;
         } 
         #endregion
 

@@ -404,8 +404,7 @@ namespace BrineRio.Web
 
         private string MakeContent(string cardnumber, string cardpassword)
         {
-            string msg = "您的会员卡号是：" + cardnumber + "， 您的密码是：" + cardpassword;
-            return msg;
+            return "您的会员卡号是：" + cardnumber + "， 您的密码是：" + cardpassword;
 
         }
 
