@@ -89,8 +89,7 @@ namespace BrineRio.Control
         {
             get
             {
-                bool strValue = true;
-                return strValue;
+                return true;
             }
             set
             {

@@ -139,8 +139,7 @@ namespace BrineRio.Payment.TenpayNew
             str = HttpContext.Current.Request.Url.ToString();
             Regex re = new Regex(pattern, RegexOptions.IgnoreCase);
             Match m = re.Match(str);
-            string notimgpath = m.Groups["domain"].Value;
-            return notimgpath;
+            return m.Groups["domain"].Value;
         }
 
         /// <summary>

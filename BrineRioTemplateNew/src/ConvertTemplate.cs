@@ -1373,8 +1373,7 @@ namespace BrineRio.Template.New
             if (File.Exists(path))
             {
                 xmlDoc.Load(path);
-                XmlNode xmlNode = xmlDoc.SelectSingleNode(xPath);
-                return xmlNode;
+                return xmlDoc.SelectSingleNode(xPath);
             }
             else
             {

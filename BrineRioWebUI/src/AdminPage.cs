@@ -169,8 +169,7 @@ namespace BrineRio.Web.UI
         }
         public bool SetPageRole(string PageName)
         {
-            bool flag = DatabaseProvider.GetInstance().GetPageRole(PageName, LoginID);
-            return flag;
+            return DatabaseProvider.GetInstance().GetPageRole(PageName, LoginID);
         }
         public void SetPageRole(Page thisPage)
         {
@@ -520,8 +519,7 @@ namespace BrineRio.Web.UI
         private string GetRandomStr()
         {
             Random generator = new Random((int)DateTime.Now.Ticks);
-            string Rnd = generator.Next(1111, 9999).ToString();
-            return Rnd;
+            return generator.Next(1111, 9999).ToString();
         }
 
         private string GetWebResponse(string url)

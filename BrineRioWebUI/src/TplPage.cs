@@ -269,8 +269,7 @@ namespace  BrineRio.Web.UI
 		private string GetRandomStr()
 		{
 			Random rd = new Random((int)DateTime.Now.Ticks);
-			string str = rd.Next(1111, 9999).ToString();
-			return str;
+			return rd.Next(1111, 9999).ToString();
 		}
 
 		//加载用户信息
