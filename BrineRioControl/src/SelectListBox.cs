@@ -37,9 +37,7 @@ namespace BrineRio.Control
         const string CategoryIDFiledName = "CategoryID";
 
         /// <summary>
-        /// EndField and EndRecord name the separators, but the properties below write the same
-        /// literal characters directly. Changing these constants alone does not change the stored
-        /// format.
+        /// EndField and EndRecord name the separators that the properties below write and read.
         /// </summary>
         const char EndField = (char)254;
         const char EndRecord = (char)255;
@@ -233,17 +231,17 @@ namespace BrineRio.Control
                     // Records are split on EndRecord (255) and fields on EndField (254). A
                     // category record reads text, value, family. For example, "Shoes" 254 "3" 254
                     // "x" 255 "Bags" 254 "4" 254 "" gives two rows.
-                    foreach (string record in s.Split(new char[] { (char)255 }))
+                    foreach (string record in s.Split(new char[] { EndRecord }))
                     {
                         str = record;
-                        text = str.Split(new char[] { (char)254 })[0];
-                        val = str.Split(new char[] { (char)254 })[1];
+                        text = str.Split(new char[] { EndField })[0];
+                        val = str.Split(new char[] { EndField })[1];
                         // A record with only two fields throws on index 2. That is caught here,
                         // and the family is left empty instead of failing the whole parse.
                         try
                         {
                             if (this.ShowTreeChild)
-                                family = str.Split(new char[] { (char)254 })[2];
+                                family = str.Split(new char[] { EndField })[2];
                             else
                                 family = "";
                         }
@@ -265,11 +263,11 @@ namespace BrineRio.Control
                     {
                         // The separator is added only between records, so an empty or null table
                         // stores "". The getter then returns a table with its columns but no rows.
-                        if (s.Length > 0) s += (char)255;
+                        if (s.Length > 0) s += EndRecord;
                         // A trailing EndField is always written, even when ShowTreeChild is off.
                         // Every category record therefore has three fields, and the getter can
                         // read index 2.
-                        s += dr[this.CategoryTextField].ToString() + (char)254 + dr[this.CategoryValueField].ToString() + (char)254;
+                        s += dr[this.CategoryTextField].ToString() + EndField + dr[this.CategoryValueField].ToString() + EndField;
                         if(this.ShowTreeChild)
                             s+= dr["Family"].ToString() ;
                         else
@@ -320,12 +318,12 @@ namespace BrineRio.Control
                     // A data record must have exactly text, value and category ID in that order.
                     // The setter below always writes all three, because the getter reads index 2
                     // with no fallback.
-                    foreach (string record in s.Split(new char[] { (char)255 }))
+                    foreach (string record in s.Split(new char[] { EndRecord }))
                     {
                         str = record;
-                        text = str.Split(new char[] { (char)254 })[0];
-                        val = str.Split(new char[] { (char)254 })[1];
-                        categoryid = str.Split(new char[] { (char)254 })[2];
+                        text = str.Split(new char[] { EndField })[0];
+                        val = str.Split(new char[] { EndField })[1];
+                        categoryid = str.Split(new char[] { EndField })[2];
 
                         dt.Rows.Add(new object[] { text, val, categoryid});
                     }
@@ -339,9 +337,9 @@ namespace BrineRio.Control
                 {
                     foreach (DataRow dr in value.Rows)
                     {
-                        if (s.Length > 0) s += (char)255;
-                        s += dr[this.TextField].ToString() + (char)254 + dr[this.ValueField].ToString()
-                            + (char)254 + dr[this.CategoryIDField].ToString();
+                        if (s.Length > 0) s += EndRecord;
+                        s += dr[this.TextField].ToString() + EndField + dr[this.ValueField].ToString()
+                            + EndField + dr[this.CategoryIDField].ToString();
                     }
                 }
                 this._ThisHidden03.Value = s;
