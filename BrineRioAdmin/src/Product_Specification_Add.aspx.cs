@@ -82,7 +82,7 @@ namespace BrineRio.Admin
                 if (this.ht.Count > 0)
                 {
                     int num = 1;
-                    int num2 = this.ht.Count;
+                    int entryCount = this.ht.Count;
                     foreach (DictionaryEntry entry in this.ht)
                     {
                         if (method == "show")
@@ -90,13 +90,13 @@ namespace BrineRio.Admin
                             // In "show" mode only the last entry of the sorted list is new; it is
                             // the one key just added by btnAddSpecValue_Click, so it gets an empty
                             // row whose ID and SpecID are the list key.
-                            if (num++ == num2)
+                            if (num++ == entryCount)
                             {
-                                string str = entry.Value.ToString();
+                                string entryValue = entry.Value.ToString();
                                 DataRow row = table.NewRow();
                                 row["SpecID"] = entry.Key.ToString();
-                                row["Value"] = str;
-                                row["Src"] = str;
+                                row["Value"] = entryValue;
+                                row["Src"] = entryValue;
                                 row["ID"] = entry.Key.ToString();
                                 table.Rows.Add(row);
                             }
@@ -107,31 +107,31 @@ namespace BrineRio.Admin
                                 // n-1, which is why the index is num - 2 after num was
                                 // post-incremented. This relies on the snapshot rows being in the
                                 // same order as the sorted list keys.
-                                DataTable table2 = (DataTable)this.Session["SaveData"];
-                                DataRow row2 = table.NewRow();
-                                row2["SpecID"] = table2.Rows[num - 2]["SpecID"];
-                                row2["Value"] = table2.Rows[num - 2]["Value"];
-                                row2["Src"] = table2.Rows[num - 2]["Src"];
-                                row2["ID"] = table2.Rows[num - 2]["ID"];
-                                table.Rows.Add(row2);
+                                DataTable savedData = (DataTable)this.Session["SaveData"];
+                                DataRow row = table.NewRow();
+                                row["SpecID"] = savedData.Rows[num - 2]["SpecID"];
+                                row["Value"] = savedData.Rows[num - 2]["Value"];
+                                row["Src"] = savedData.Rows[num - 2]["Src"];
+                                row["ID"] = savedData.Rows[num - 2]["ID"];
+                                table.Rows.Add(row);
                             }
                         }
                         if (method == "del")
                         {
-                            DataTable table3 = (DataTable)this.Session["SaveData"];
+                            DataTable savedData = (DataTable)this.Session["SaveData"];
                             // In "del" mode rows are matched by ID instead of position, because
                             // removing a key shifts every later position; snapshot rows whose key
                             // is no longer in the list are dropped.
-                            for (int i = 0; i < table3.Rows.Count; i++)
+                            for (int i = 0; i < savedData.Rows.Count; i++)
                             {
-                                if (entry.Key.ToString() == table3.Rows[i]["ID"].ToString())
+                                if (entry.Key.ToString() == savedData.Rows[i]["ID"].ToString())
                                 {
-                                    DataRow row3 = table.NewRow();
-                                    row3["SpecID"] = table3.Rows[i]["SpecID"];
-                                    row3["Value"] = table3.Rows[i]["Value"];
-                                    row3["Src"] = table3.Rows[i]["Src"];
-                                    row3["ID"] = table3.Rows[i]["ID"];
-                                    table.Rows.Add(row3);
+                                    DataRow row = table.NewRow();
+                                    row["SpecID"] = savedData.Rows[i]["SpecID"];
+                                    row["Value"] = savedData.Rows[i]["Value"];
+                                    row["Src"] = savedData.Rows[i]["Src"];
+                                    row["ID"] = savedData.Rows[i]["ID"];
+                                    table.Rows.Add(row);
                                 }
                             }
                         }
@@ -143,42 +143,42 @@ namespace BrineRio.Admin
                             num++;
                             if (this.Session["SaveData"] != null)
                             {
-                                DataTable table4 = (DataTable)this.Session["SaveData"];
-                                for (int j = 0; j < table4.Rows.Count; j++)
+                                DataTable savedData = (DataTable)this.Session["SaveData"];
+                                for (int j = 0; j < savedData.Rows.Count; j++)
                                 {
-                                    if (entry.Key.ToString() == table4.Rows[j]["ID"].ToString())
+                                    if (entry.Key.ToString() == savedData.Rows[j]["ID"].ToString())
                                     {
-                                        DataRow row4 = table.NewRow();
-                                        row4["SpecID"] = table4.Rows[j]["SpecID"];
-                                        row4["Value"] = table4.Rows[j]["Value"];
-                                        row4["Src"] = table4.Rows[j]["Src"];
-                                        row4["ID"] = table4.Rows[j]["ID"];
-                                        table.Rows.Add(row4);
+                                        DataRow row = table.NewRow();
+                                        row["SpecID"] = savedData.Rows[j]["SpecID"];
+                                        row["Value"] = savedData.Rows[j]["Value"];
+                                        row["Src"] = savedData.Rows[j]["Src"];
+                                        row["ID"] = savedData.Rows[j]["ID"];
+                                        table.Rows.Add(row);
                                     }
                                 }
                                 // If the snapshot has fewer rows than this entry's position, the
                                 // entry was never saved, so it is shown as a new empty row keyed
                                 // by the list key.
-                                if (table4.Rows.Count < (num - 1))
+                                if (savedData.Rows.Count < (num - 1))
                                 {
-                                    string str2 = entry.Value.ToString();
-                                    DataRow row5 = table.NewRow();
-                                    row5["SpecID"] = entry.Key.ToString();
-                                    row5["Value"] = str2;
-                                    row5["Src"] = str2;
-                                    row5["ID"] = entry.Key.ToString();
-                                    table.Rows.Add(row5);
+                                    string entryValue = entry.Value.ToString();
+                                    DataRow row = table.NewRow();
+                                    row["SpecID"] = entry.Key.ToString();
+                                    row["Value"] = entryValue;
+                                    row["Src"] = entryValue;
+                                    row["ID"] = entry.Key.ToString();
+                                    table.Rows.Add(row);
                                 }
                             }
                             else
                             {
-                                string str3 = entry.Value.ToString();
-                                DataRow row6 = table.NewRow();
-                                row6["SpecID"] = entry.Key.ToString();
-                                row6["Value"] = str3;
-                                row6["Src"] = str3;
-                                row6["ID"] = entry.Key.ToString();
-                                table.Rows.Add(row6);
+                                string entryValue = entry.Value.ToString();
+                                DataRow row = table.NewRow();
+                                row["SpecID"] = entry.Key.ToString();
+                                row["Value"] = entryValue;
+                                row["Src"] = entryValue;
+                                row["ID"] = entry.Key.ToString();
+                                table.Rows.Add(row);
                             }
                         }
                     }
@@ -189,20 +189,20 @@ namespace BrineRio.Admin
             this.IsSpecSrc();
             for (int k = 0; k < this.Repeater1.Items.Count; k++)
             {
-                string str4 = "";
+                string srcClientId = "";
                 // The client id is rebuilt by hand as Repeater1_ctlNN_txtSrc, padding single
                 // digits with a leading zero (j = 3 gives ctl03, j = 12 gives ctl12). This only
                 // matches the rendered id while j tracks the repeater item index, so j must start
                 // at 0 for each bind.
                 if (this.j.ToString().Length == 1)
                 {
-                    str4 = "Repeater1_ctl0" + this.j.ToString() + "_txtSrc";
+                    srcClientId = "Repeater1_ctl0" + this.j.ToString() + "_txtSrc";
                 }
                 else
                 {
-                    str4 = "Repeater1_ctl" + this.j.ToString() + "_txtSrc";
+                    srcClientId = "Repeater1_ctl" + this.j.ToString() + "_txtSrc";
                 }
-                ((HtmlInputButton)this.Repeater1.Items[k].FindControl("btnSelectImage")).Attributes.Add("onclick", "OpenDialog('" + str4 + "')");
+                ((HtmlInputButton)this.Repeater1.Items[k].FindControl("btnSelectImage")).Attributes.Add("onclick", "OpenDialog('" + srcClientId + "')");
                 this.j++;
             }
         }
@@ -213,7 +213,7 @@ namespace BrineRio.Admin
             // insert must come first; a concurrent insert by another user could make the values
             // attach to the wrong specification.
             DatabaseProvider.GetInstance().InsertSpecification(this.GetInfo());
-            int num = this.GetMaxId();
+            int specId = this.GetMaxId();
             for (int i = 0; i < this.Repeater1.Items.Count; i++)
             {
                 TextBox box = (TextBox)this.Repeater1.Items[i].FindControl("TBSpecValue");
@@ -221,7 +221,7 @@ namespace BrineRio.Admin
                 // with a placeholder text.
                 if (box.Text.Length > 0)
                 {
-                    DatabaseProvider.GetInstance().InsertSpecValue(this.GetInfo(num, box.Text, ((TextBox)this.Repeater1.Items[i].FindControl("txtSrc")).Text, 0));
+                    DatabaseProvider.GetInstance().InsertSpecValue(this.GetInfo(specId, box.Text, ((TextBox)this.Repeater1.Items[i].FindControl("txtSrc")).Text, 0));
                 }
             }
             // Clearing the list lets the next add start from no values; "t" and "SaveData" are
@@ -300,16 +300,16 @@ namespace BrineRio.Admin
             this.Repeater1.DataBind();
             for (int i = 0; i < this.Repeater1.Items.Count; i++)
             {
-                string str = "";
+                string srcClientId = "";
                 if (this.j.ToString().Length == 1)
                 {
-                    str = "Repeater1_ctl0" + this.j.ToString() + "_txtSrc";
+                    srcClientId = "Repeater1_ctl0" + this.j.ToString() + "_txtSrc";
                 }
                 else
                 {
-                    str = "Repeater1_ctl" + this.j.ToString() + "_txtSrc";
+                    srcClientId = "Repeater1_ctl" + this.j.ToString() + "_txtSrc";
                 }
-                ((HtmlInputButton)this.Repeater1.Items[i].FindControl("btnSelectImage")).Attributes.Add("onclick", "OpenDialog('" + str + "')");
+                ((HtmlInputButton)this.Repeater1.Items[i].FindControl("btnSelectImage")).Attributes.Add("onclick", "OpenDialog('" + srcClientId + "')");
                 this.j++;
             }
             this.IsSpecSrc();
@@ -342,12 +342,12 @@ namespace BrineRio.Admin
 
         private BrineRio.Entity.SpecValue GetInfo(int id, string svalues, string src, int orderId)
         {
-            BrineRio.Entity.SpecValue value2 = new BrineRio.Entity.SpecValue();
-            value2.SpecID = id;
-            value2.SpecValues = utils.CheckStr(svalues);
-            value2.Src = utils.CheckStr(src);
-            value2.OrderId = orderId;
-            return value2;
+            BrineRio.Entity.SpecValue specValue = new BrineRio.Entity.SpecValue();
+            specValue.SpecID = id;
+            specValue.SpecValues = utils.CheckStr(svalues);
+            specValue.Src = utils.CheckStr(src);
+            specValue.OrderId = orderId;
+            return specValue;
         }
 
         private BrineRio.Entity.Specification GetInfo()
@@ -451,56 +451,56 @@ namespace BrineRio.Admin
             }
             if (e.CommandName.Equals("delSpecValue"))
             {
-                RepeaterItem item2 = (RepeaterItem)((ImageButton)e.CommandSource).NamingContainer;
-                int num3 = item2.ItemIndex;
+                RepeaterItem namingContainer = (RepeaterItem)((ImageButton)e.CommandSource).NamingContainer;
+                int itemIndex = namingContainer.ItemIndex;
                 // The value row is deleted in the database first, then the remaining rows are
                 // reloaded so that only rows still stored are shown, with the user's unsaved text
                 // taken from the fresh snapshot.
-                string id = ((Label)this.Repeater1.Items[num3].FindControl("Label2")).Text;
+                string id = ((Label)this.Repeater1.Items[itemIndex].FindControl("Label2")).Text;
                 DatabaseProvider.GetInstance().DeleteOneSpecValue(id);
-                DataTable specValueBySpecId = DatabaseProvider.GetInstance().GetSpecValueBySpecId(((Label)this.Repeater1.Items[num3].FindControl("Label1")).Text);
+                DataTable specValueBySpecId = DatabaseProvider.GetInstance().GetSpecValueBySpecId(((Label)this.Repeater1.Items[itemIndex].FindControl("Label1")).Text);
                 this.SaveSpecValueData();
-                DataTable table2 = (DataTable)this.Session["SaveSpecValueData"];
-                DataTable table3 = new DataTable();
+                DataTable savedData = (DataTable)this.Session["SaveSpecValueData"];
+                DataTable table = new DataTable();
                 DataColumn column = new DataColumn("SpecID");
                 DataColumn column2 = new DataColumn("Value");
                 DataColumn column3 = new DataColumn("Src");
                 DataColumn column4 = new DataColumn("ID");
-                table3.Columns.Add(column);
-                table3.Columns.Add(column2);
-                table3.Columns.Add(column3);
-                table3.Columns.Add(column4);
+                table.Columns.Add(column);
+                table.Columns.Add(column2);
+                table.Columns.Add(column3);
+                table.Columns.Add(column4);
                 for (int j = 0; j < specValueBySpecId.Rows.Count; j++)
                 {
-                    for (int i = 0; i < table2.Rows.Count; i++)
+                    for (int i = 0; i < savedData.Rows.Count; i++)
                     {
-                        if (table2.Rows[i]["ID"].ToString() == specValueBySpecId.Rows[j]["ID"].ToString())
+                        if (savedData.Rows[i]["ID"].ToString() == specValueBySpecId.Rows[j]["ID"].ToString())
                         {
-                            DataRow row = table3.NewRow();
-                            row["SpecID"] = table2.Rows[i]["SpecID"];
-                            row["Value"] = table2.Rows[i]["Value"];
-                            row["Src"] = table2.Rows[i]["Src"];
-                            row["ID"] = table2.Rows[i]["ID"];
-                            table3.Rows.Add(row);
+                            DataRow row = table.NewRow();
+                            row["SpecID"] = savedData.Rows[i]["SpecID"];
+                            row["Value"] = savedData.Rows[i]["Value"];
+                            row["Src"] = savedData.Rows[i]["Src"];
+                            row["ID"] = savedData.Rows[i]["ID"];
+                            table.Rows.Add(row);
                         }
                     }
                 }
-                this.Repeater1.DataSource = table3;
+                this.Repeater1.DataSource = table;
                 this.Repeater1.DataBind();
                 this.IsSpecSrc();
                 this.OperaterDel();
                 for (int k = 0; k < this.Repeater1.Items.Count; k++)
                 {
-                    string str2 = "";
+                    string srcClientId = "";
                     if (this.j.ToString().Length == 1)
                     {
-                        str2 = "Repeater1_ctl0" + this.j.ToString() + "_txtSrc";
+                        srcClientId = "Repeater1_ctl0" + this.j.ToString() + "_txtSrc";
                     }
                     else
                     {
-                        str2 = "Repeater1_ctl" + this.j.ToString() + "_txtSrc";
+                        srcClientId = "Repeater1_ctl" + this.j.ToString() + "_txtSrc";
                     }
-                    ((HtmlInputButton)this.Repeater1.Items[k].FindControl("btnSelectImage")).Attributes.Add("onclick", "OpenDialog('" + str2 + "')");
+                    ((HtmlInputButton)this.Repeater1.Items[k].FindControl("btnSelectImage")).Attributes.Add("onclick", "OpenDialog('" + srcClientId + "')");
                     this.j++;
                 }
             }
@@ -512,57 +512,57 @@ namespace BrineRio.Admin
             // Adds an empty value row straight away, then reads it back as the highest value ID
             // for this specification so it can be appended after the rows currently on screen.
             DatabaseProvider.GetInstance().InsertSpecValue(this.GetInfo(int.Parse(this.id), string.Empty, string.Empty, 0));
-            DataTable table = (DataTable)this.Session["SaveSpecValueData"];
+            DataTable savedData = (DataTable)this.Session["SaveSpecValueData"];
             string id = DatabaseProvider.GetInstance().GetSpecValueMaxId(int.Parse(this.id)).Rows[0]["ID"].ToString();
             DataTable specValueById = DatabaseProvider.GetInstance().GetSpecValueById(id);
-            DataTable table3 = new DataTable();
+            DataTable table = new DataTable();
             DataColumn column = new DataColumn("SpecID");
             DataColumn column2 = new DataColumn("Value");
             DataColumn column3 = new DataColumn("Src");
             DataColumn column4 = new DataColumn("ID");
-            table3.Columns.Add(column);
-            table3.Columns.Add(column2);
-            table3.Columns.Add(column3);
-            table3.Columns.Add(column4);
+            table.Columns.Add(column);
+            table.Columns.Add(column2);
+            table.Columns.Add(column3);
+            table.Columns.Add(column4);
             // The loop runs one step past the snapshot so that the last step appends the new
             // database row.
-            for (int i = 0; i <= table.Rows.Count; i++)
+            for (int i = 0; i <= savedData.Rows.Count; i++)
             {
-                if (i >= table.Rows.Count)
+                if (i >= savedData.Rows.Count)
                 {
-                    DataRow row2 = table3.NewRow();
-                    row2["SpecID"] = specValueById.Rows[0]["SpecID"].ToString();
-                    row2["Value"] = specValueById.Rows[0]["Value"];
-                    row2["Src"] = specValueById.Rows[0]["Src"];
-                    row2["ID"] = specValueById.Rows[0]["ID"];
-                    table3.Rows.Add(row2);
+                    DataRow row = table.NewRow();
+                    row["SpecID"] = specValueById.Rows[0]["SpecID"].ToString();
+                    row["Value"] = specValueById.Rows[0]["Value"];
+                    row["Src"] = specValueById.Rows[0]["Src"];
+                    row["ID"] = specValueById.Rows[0]["ID"];
+                    table.Rows.Add(row);
                 }
                 else
                 {
-                    DataRow row = table3.NewRow();
-                    row["SpecID"] = table.Rows[i]["SpecID"];
-                    row["Value"] = table.Rows[i]["Value"];
-                    row["Src"] = table.Rows[i]["Src"];
-                    row["ID"] = table.Rows[i]["ID"];
-                    table3.Rows.Add(row);
+                    DataRow row = table.NewRow();
+                    row["SpecID"] = savedData.Rows[i]["SpecID"];
+                    row["Value"] = savedData.Rows[i]["Value"];
+                    row["Src"] = savedData.Rows[i]["Src"];
+                    row["ID"] = savedData.Rows[i]["ID"];
+                    table.Rows.Add(row);
                 }
             }
-            this.Repeater1.DataSource = table3;
+            this.Repeater1.DataSource = table;
             this.Repeater1.DataBind();
             this.IsSpecSrc();
             this.OperaterDel();
             for (int j = 0; j < this.Repeater1.Items.Count; j++)
             {
-                string str2 = "";
+                string srcClientId = "";
                 if (this.j.ToString().Length == 1)
                 {
-                    str2 = "Repeater1_ctl0" + this.j.ToString() + "_txtSrc";
+                    srcClientId = "Repeater1_ctl0" + this.j.ToString() + "_txtSrc";
                 }
                 else
                 {
-                    str2 = "Repeater1_ctl" + this.j.ToString() + "_txtSrc";
+                    srcClientId = "Repeater1_ctl" + this.j.ToString() + "_txtSrc";
                 }
-                ((HtmlInputButton)this.Repeater1.Items[j].FindControl("btnSelectImage")).Attributes.Add("onclick", "OpenDialog('" + str2 + "')");
+                ((HtmlInputButton)this.Repeater1.Items[j].FindControl("btnSelectImage")).Attributes.Add("onclick", "OpenDialog('" + srcClientId + "')");
                 this.j++;
             }
         }
