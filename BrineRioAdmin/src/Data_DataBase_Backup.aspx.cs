@@ -388,8 +388,7 @@ namespace BrineRio.Admin
             System.Xml.XmlNode xNode;
             xNode = xml.SelectSingleNode("BaseConfigInfo/Dbtype");
             // A missing Dbtype node leaves xNode null and throws here.
-            string SQLPath = xNode.InnerText;
-            return SQLPath;
+            return xNode.InnerText;
         }
         #endregion
 

@@ -843,8 +843,7 @@ namespace BrineRio.Admin
         /// <returns></returns>
         private string MakeContent(string cardnumber, string cardpassword)
         {
-            string s = "您购买的卡号是：" + cardnumber + "， 您的密码是：" + cardpassword;
-            return s;
+            return "您购买的卡号是：" + cardnumber + "， 您的密码是：" + cardpassword;
         }
         /// <summary>
         /// 批量发送赠品

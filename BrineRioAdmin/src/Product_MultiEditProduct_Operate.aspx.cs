@@ -341,8 +341,7 @@ namespace BrineRio.Admin
 
         public DataTable GetBrand()
         {
-            DataTable dt = DatabaseProvider.GetInstance().GetBrandAll();
-            return dt;
+            return DatabaseProvider.GetInstance().GetBrandAll();
         }
 
         private DataTable ChangeDtShowType(DataTable dt)

@@ -543,8 +543,7 @@ namespace BrineRio.Admin
             // 根据给定的 XPath 表达式选择单个节点。
             System.Xml.XmlNode xn = null;
             xn = xd.SelectSingleNode("BaseConfigInfo/Dbtype");
-            string attr = xn.InnerText;
-            return attr;
+            return xn.InnerText;
 
         }
 	}

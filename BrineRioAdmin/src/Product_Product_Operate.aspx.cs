@@ -2315,8 +2315,7 @@ namespace BrineRio.Admin
         /// <param name="categoryid"></param>
         private DataTable GetProductCategoryInfo(string categoryid)
         {
-            DataTable dt = DatabaseProvider.GetInstance().GetCategoryById(categoryid);
-            return dt;
+            return DatabaseProvider.GetInstance().GetCategoryById(categoryid);
         }
         /// <summary>
         /// 获得提交此页面所有的数据

@@ -186,8 +186,7 @@ namespace BrineRio.Admin
                     }
                 }
             }
-            DataView dv = Tpl.DefaultView;
-            return dv;
+            return Tpl.DefaultView;
         }
 
         private string GetProperty(string PropertyName, string content)//获取标签中对应的数据

@@ -111,9 +111,7 @@ namespace BrineRio.Admin
             foreach (System.Text.RegularExpressions.Match m in r.Matches(txt))
             {
                 num++;
-                Template_Lable_Operate t = this;
-                string ss = t.ButtonStr; 
-                this.ButtonStr = ss + "<input class=\"button\" onClick=\"SelectLabel('" + m.Groups[0].ToString() + "');\" type=\"button\" value=\"标签" + num.ToString() + "\" /> ";
+                this.ButtonStr = this.ButtonStr + "<input class=\"button\" onClick=\"SelectLabel('" + m.Groups[0].ToString() + "');\" type=\"button\" value=\"标签" + num.ToString() + "\" /> ";
             }
 
             if (num != 0)
