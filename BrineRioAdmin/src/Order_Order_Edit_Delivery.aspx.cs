@@ -192,7 +192,7 @@ namespace BrineRio.Admin
         private void UpdateData()
         {
             src.Delivery = CheckedIDS.Value;
-            src.DeliveryID = DeliveryID.Value == "" ? (int)0 : Convert.ToInt32(DeliveryID.Value);
+            src.DeliveryID = DeliveryID.Value == "" ? 0 : Convert.ToInt32(DeliveryID.Value);
             src.AreaID = AreaID.AreaID;
             HttpCookie cookie = new HttpCookie("Order_Order_Add", utils.Serialize(this.src));
             Response.SetCookie(cookie);
