@@ -131,8 +131,8 @@ namespace BrineRio.Admin
                 {
                     if (GridViewShow.Rows[i].Cells[1].Text == ViewState["CheckedID"].ToString())
                     {
-                        HtmlInputCheckBox box1 = (HtmlInputCheckBox)GridViewShow.Rows[i].FindControl("CheckBoxID");
-                        box1.Checked = true;
+                        HtmlInputCheckBox checkbox = (HtmlInputCheckBox)GridViewShow.Rows[i].FindControl("CheckBoxID");
+                        checkbox.Checked = true;
                     }
                 }
             }

@@ -545,8 +545,8 @@ namespace BrineRio.Admin
             {
                 // ViewState has no entry until the first assignment, so a missing value reads as
                 // false rather than throwing on the cast.
-                object obj1 = this.ViewState["_Midified"];
-                return ((obj1 != null) && ((bool)obj1));
+                object modified = this.ViewState["_Midified"];
+                return ((modified != null) && ((bool)modified));
             }
             set
             {

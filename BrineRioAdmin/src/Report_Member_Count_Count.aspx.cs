@@ -55,7 +55,7 @@ namespace BrineRio.Admin
                 end = txtEndDate.Text;
             
 
-            string s2 = ddlUserSex.SelectedValue;
+            string strSex = ddlUserSex.SelectedValue;
             string strGroupID = ddlUserGroup.SelectedValue;
             lblSex.Text = ddlUserSex.SelectedItem.Text;
             lblUserGroupID.Text = ddlUserGroup.SelectedItem.Text;
@@ -70,7 +70,7 @@ namespace BrineRio.Admin
                 tbl.Columns.Add("TotalCount");
                 tbl.Columns.Add("UserPercent");
             }
-            tbl = DatabaseProvider.GetInstance().GetMemberReport(s2, strGroupID, start, end);
+            tbl = DatabaseProvider.GetInstance().GetMemberReport(strSex, strGroupID, start, end);
             this.ViewState["Result"] = tbl;
             GridViewShow.DataSource = tbl.DefaultView;
             GridViewShow.DataBind();

@@ -40,8 +40,8 @@ namespace BrineRio.Admin
                 ListItem item = null;
                 // This is the earliest year offered. The loop adds years from it up to the current
                 // year, oldest first, e.g. three entries when the current year is two past it.
-                int num = 0x7d7;
-                for (int i = DateTime.Now.Year - num; i >= 0; i--)
+                int firstYear = 0x7d7;
+                for (int i = DateTime.Now.Year - firstYear; i >= 0; i--)
                 {
                     item = new ListItem(((DateTime.Now.Year - i)).ToString(), ((DateTime.Now.Year - i)).ToString());
                     DropDownList1.Items.Add(item);
