@@ -823,8 +823,7 @@ namespace BrineRio.Data.MsSql
                      " WHERE\t\t    AreaID = " + GetExsistAreaIdInDeliveryAreaList(ToIdList(areaid));
 
 
-            DataTable ddt = DbHelper.ExecuteDataTable(strSQL);
-            return ddt;
+            return DbHelper.ExecuteDataTable(strSQL);
         }
         
         /// <summary>

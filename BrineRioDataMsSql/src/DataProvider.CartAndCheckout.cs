@@ -200,8 +200,7 @@ namespace BrineRio.Data.MsSql
         public virtual int UpdateCartPrice(string pid, string price)
         {
             string strSql = "UPDATE "+BaseConfigs.GetTablePrefix +"Cart SET OrderPrice = " + price + " WHERE id = " + pid;
-            int num = DbHelper.ExecuteNonQuery(strSql);
-            return num;
+            return DbHelper.ExecuteNonQuery(strSql);
         }
 
         /// <summary>

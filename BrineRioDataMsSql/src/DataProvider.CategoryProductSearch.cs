@@ -98,8 +98,7 @@ namespace BrineRio.Data.MsSql
               sbSQLSelect.Append(" ORDER BY OrderID DESC");
 
 
-              DataTable dtValue = DbHelper.ExecuteDataTable(sbSQLSelect.ToString());
-              return dtValue;
+              return DbHelper.ExecuteDataTable(sbSQLSelect.ToString());
           }
 
           //根据类别获得分类
@@ -107,8 +106,7 @@ namespace BrineRio.Data.MsSql
           {
               id = id.Replace("[", "").Replace("]", "");
               string SQLSelect = "SELECT * FROM Web_Category WHERE Name LIKE '%系列%' AND Headid = " + SqlInt(id) + " ORDER BY OrderID DESC, id DESC";
-              DataTable dtValue = DbHelper.ExecuteDataTable(SQLSelect);
-              return dtValue;
+              return DbHelper.ExecuteDataTable(SQLSelect);
           }
 
           //根据类别获得分类
@@ -116,8 +114,7 @@ namespace BrineRio.Data.MsSql
           {
               id = id.Replace("[", "").Replace("]", "");
               string SQLSelect = "SELECT * FROM Web_Category WHERE Name NOT LIKE '%系列%' AND Headid = " + SqlInt(id) + " ORDER BY OrderID DESC, id DESC";
-              DataTable dtValue = DbHelper.ExecuteDataTable(SQLSelect);
-              return dtValue;
+              return DbHelper.ExecuteDataTable(SQLSelect);
           }
 
           //根据类别获得分类
@@ -125,8 +122,7 @@ namespace BrineRio.Data.MsSql
           {
               id = id.Replace("[", "").Replace("]", "");
               string SQLSelect = "SELECT * FROM Web_Category WHERE ID = " + SqlInt(id);
-              DataTable dtValue = DbHelper.ExecuteDataTable(SQLSelect);
-              return dtValue;
+              return DbHelper.ExecuteDataTable(SQLSelect);
           }
 
           
@@ -135,28 +131,24 @@ namespace BrineRio.Data.MsSql
           {
               CategoryID = CategoryID.Replace("[", "").Replace("]", "");
               string SQLSelect = "SELECT * FROM Web_Category WHERE headid = " + SqlInt(CategoryID) + " ORDER BY OrderID DESC";
-              DataTable dtValue = DbHelper.ExecuteDataTable(SQLSelect);
-              return dtValue;
+              return DbHelper.ExecuteDataTable(SQLSelect);
           }
 
 
           //获取第二级栏目的文章
           public virtual DataTable GetIndexcategorysecondsearch(string CategoryID, string Count, string ChildCategoryID, string StartNumber, string FieldList)
           { 
-                DataTable dtValue = GetIndexcategorysearch(CategoryID, Count, ChildCategoryID, StartNumber, FieldList);
-                return dtValue;
+                return GetIndexcategorysearch(CategoryID, Count, ChildCategoryID, StartNumber, FieldList);
           }
           //获取第三级栏目的文章
           public virtual DataTable GetIndexcategorythirdsearch(string CategoryID, string Count, string ChildCategoryID, string StartNumber, string FieldList)
           { 
-                DataTable dtValue = GetIndexcategorysearch(CategoryID, Count, ChildCategoryID, StartNumber, FieldList);
-                return dtValue;
+                return GetIndexcategorysearch(CategoryID, Count, ChildCategoryID, StartNumber, FieldList);
           }
           //获取第四级栏目的文章
           public virtual DataTable GetIndexcategoryfourthsearch(string CategoryID, string Count, string ChildCategoryID, string StartNumber, string FieldList)
           {
-                DataTable dtValue = GetIndexcategorysearch(CategoryID, Count, ChildCategoryID, StartNumber, FieldList);
-                return dtValue;
+                return GetIndexcategorysearch(CategoryID, Count, ChildCategoryID, StartNumber, FieldList);
           }
 
           public virtual DataTable GetIndexebaoproductsearch(string CategoryID, string wd, string brandID, string startPrice, string endPrice, string StartNumber, string Count, string shortName)
@@ -556,9 +548,7 @@ namespace BrineRio.Data.MsSql
               id = id.Replace("[", "").Replace("]", "");
               SQLSelect = "SELECT " + FieldList + " FROM Web_Category WHERE id=" + SqlInt(id);
 
-              DataTable dtValue = DbHelper.ExecuteDataTable(SQLSelect);
-
-              return dtValue;
+              return DbHelper.ExecuteDataTable(SQLSelect);
           }
 
           protected string GetCategoryByIndex(string categoryid, int index)
@@ -582,8 +572,7 @@ namespace BrineRio.Data.MsSql
           public virtual DataTable GetProductAll()
           {
               string SQLSelect = "SELECT * FROM Web_Product ORDER BY OrderID DESC";
-              DataTable dtValue = DbHelper.ExecuteDataTable(SQLSelect);
-              return dtValue;
+              return DbHelper.ExecuteDataTable(SQLSelect);
           }
           /// <summary>
           /// 获取分页数据表
@@ -685,8 +674,7 @@ namespace BrineRio.Data.MsSql
           public virtual DataTable GetIndexproductall()
           {
               string SQLSelect = "SELECT TOP 20 * FROM Web_Product ORDER BY OrderID";
-              DataTable dtValue = DbHelper.ExecuteDataTable(SQLSelect);
-              return dtValue;
+              return DbHelper.ExecuteDataTable(SQLSelect);
 
           }
 
@@ -723,8 +711,7 @@ namespace BrineRio.Data.MsSql
 
               SQLSelect += " ORDER BY OrderID DESC";
 
-              DataTable dtValue = DbHelper.ExecuteDataTable(SQLSelect);
-              return dtValue;
+              return DbHelper.ExecuteDataTable(SQLSelect);
           }
 
           private static string EscapeSqlLiteral(string value)

@@ -292,8 +292,7 @@ namespace BrineRio.Data.MsSql
             }
 
             sb.Append(" ORDER BY " + SortField + " " + SortDirection);
-            DataTable myDR = DbHelper.ExecuteDataTable(sb.ToString());
-            return myDR;
+            return DbHelper.ExecuteDataTable(sb.ToString());
         }
 
         /// <summary>

@@ -523,8 +523,7 @@ namespace BrineRio.Data.MsSql
         {
             id = id.Replace("[", "").Replace("]", "");
             string SqlString = "SELECT * FROM Web_Vote WHERE id = " + id;
-            DataTable dt = DbHelper.ExecuteDataTable(SqlString);
-            return dt;
+            return DbHelper.ExecuteDataTable(SqlString);
         }
 
         public virtual DataTable GetIndexvotesearch(string FieldList)

@@ -456,8 +456,7 @@ namespace BrineRio.Data.MsSql
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("SELECT * FROM Web_Category WHERE HeadID=" + id + " AND IsShow = 0");
-            DataTable category = DbHelper.ExecuteDataTable(sb.ToString());
-            return category;
+            return DbHelper.ExecuteDataTable(sb.ToString());
         }
 
         public virtual DataTable GetIndexguidesearch(string Count, string SortField, string SortDirection, string StartNumber, string FieldList)
@@ -661,9 +660,7 @@ namespace BrineRio.Data.MsSql
                 temp = "0";
             }
 
-            int relt = int.Parse(temp);
-
-            return relt;
+            return int.Parse(temp);
         }
 
         public virtual int AddUserScore(string username, string score, string type, string content)
