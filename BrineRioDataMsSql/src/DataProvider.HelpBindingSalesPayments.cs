@@ -480,13 +480,13 @@ namespace BrineRio.Data.MsSql
         /// <returns></returns>
         public virtual int InsertOnlineTool(OnlineTool info)
         {
-            string xql = "INSERT INTO Web_OnlineTool(Name, ToolNumber, ToolType, IsAct, OrderID) VALUES ('"
+            string sql = "INSERT INTO Web_OnlineTool(Name, ToolNumber, ToolType, IsAct, OrderID) VALUES ('"
                 + info.Name + "','"
                 + info.ToolNumber + "','"
                 + info.ToolType + "','"
                 + info.IsAct + "','"
                 + info.OrderID + "')";
-            return DbHelper.ExecuteNonQuery(xql);
+            return DbHelper.ExecuteNonQuery(sql);
         }
 
         /// <summary>
@@ -571,7 +571,7 @@ namespace BrineRio.Data.MsSql
 
         public virtual int InsertHelpCategory(BrineRio.Entity.HelpCategory info)
         {
-            string xql = "INSERT INTO Web_HelpCategory (Name, Template, SeoKeywords, SeoDescription, OrderID,Level,Family,HeadID) VALUES ('"
+            string sql = "INSERT INTO Web_HelpCategory (Name, Template, SeoKeywords, SeoDescription, OrderID,Level,Family,HeadID) VALUES ('"
                 + info.Name + "','"
                 + info.Template + "','"
                 + info.SeoKeywords + "','"
@@ -580,7 +580,7 @@ namespace BrineRio.Data.MsSql
                 + info.Level + "','"
                 + info.Family + "','"
                 + info.HeadID + "')";
-            return DbHelper.ExecuteNonQuery(xql);
+            return DbHelper.ExecuteNonQuery(sql);
         }
 
         public virtual int EditHelpCategory(BrineRio.Entity.HelpCategory info, string id)
@@ -653,7 +653,7 @@ namespace BrineRio.Data.MsSql
 
         public virtual int InsertEmailLog(BrineRio.Entity.EmailLog info)
         {
-            string xql = "INSERT INTO Web_EmailLog(UserName, SendCategory, EmailTitle, EmailContent, SendObject, SendObjectEmail, Date, SendType,SendStatus) VALUES ('"
+            string sql = "INSERT INTO Web_EmailLog(UserName, SendCategory, EmailTitle, EmailContent, SendObject, SendObjectEmail, Date, SendType,SendStatus) VALUES ('"
                  + info.UserName + "','"
                  + info.SendCategory + "','"
                  + info.EmailTitle + "','"
@@ -663,7 +663,7 @@ namespace BrineRio.Data.MsSql
                  + info.Date + "','"
                  + info.SendType + "','"
                  + info.SendStatus + "')";
-            return DbHelper.ExecuteNonQuery(xql);
+            return DbHelper.ExecuteNonQuery(sql);
         }
         #endregion
 
@@ -921,7 +921,7 @@ namespace BrineRio.Data.MsSql
         /// <returns></returns>
         public virtual int InsertPayment(Payment info)
         {
-            string xql = "INSERT INTO Web_Payment (DllName, Name, Description, DefaultDescription, IsACT, Version, Author) VALUES ('"
+            string sql = "INSERT INTO Web_Payment (DllName, Name, Description, DefaultDescription, IsACT, Version, Author) VALUES ('"
                         + info.DllName + "','"
                         + info.Name + "','"
                         + info.Description + "','"
@@ -929,7 +929,7 @@ namespace BrineRio.Data.MsSql
                         + info.IsAct + "','"
                         + info.Version + "','"
                         + info.Author + "')";
-            return DbHelper.ExecuteNonQuery(xql);
+            return DbHelper.ExecuteNonQuery(sql);
         }
 
         /// <summary>
@@ -951,9 +951,9 @@ namespace BrineRio.Data.MsSql
         /// <returns></returns>
         public virtual int UpdatePayment(string dllname, Payment info)
         {
-            string xql = "UPDATE Web_Payment SET Name = '" + EscapeSqlQuotes(info.Name)
+            string sql = "UPDATE Web_Payment SET Name = '" + EscapeSqlQuotes(info.Name)
                         + "',Description = '" + EscapeSqlQuotes(info.Description) + "',QueryArray = '" + EscapeSqlQuotes(info.QueryArray) + "'  WHERE DllName = '" + EscapeSqlQuotes(dllname) + "'";
-            return DbHelper.ExecuteNonQuery(xql);
+            return DbHelper.ExecuteNonQuery(sql);
         }
 
         /// <summary>

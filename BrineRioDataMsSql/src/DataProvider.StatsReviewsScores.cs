@@ -710,8 +710,8 @@ namespace BrineRio.Data.MsSql
         {
             string sqlExec = "";
             System.Collections.Generic.List<string> SQLStringList = new System.Collections.Generic.List<string>();
-            string ss = GetIndexuserscore(username).ToString();
-            string jj = GetIndexusercardmoney(username);
+            string userScore = GetIndexuserscore(username).ToString();
+            string cardMoney = GetIndexusercardmoney(username);
             try
             {
                 sqlExec = "INSERT INTO Web_FrozenLog("
@@ -724,9 +724,9 @@ namespace BrineRio.Data.MsSql
                + "  ) VALUES ("
                + "  '" + SqlText(username) + "',"
                + "  '0', "
-               + "  " + ss + ", "
+               + "  " + userScore + ", "
                + "  " + score + ", "
-               + "  " + jj + ","
+               + "  " + cardMoney + ","
                + "  '" + SqlText(content) + "'"
                + "  ) ";
                 SQLStringList.Add(sqlExec);

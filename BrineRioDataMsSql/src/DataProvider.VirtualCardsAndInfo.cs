@@ -249,10 +249,10 @@ namespace BrineRio.Data.MsSql
         {
             string isoksql = "UPDATE Web_InfoUrTyle SET IsOK = 1 WHERE id IN(" + id + ")";
             string sql = "UPDATE Web_InfoUrTyle SET IsOK=0 WHERE id NOT IN(" + id + ")";
-            int useisnoteasse = DbHelper.ExecuteNonQuery(sql);
-            int isasse = DbHelper.ExecuteNonQuery(isoksql);
-            if (useisnoteasse > 0)
-                return isasse + useisnoteasse;
+            int notOkRows = DbHelper.ExecuteNonQuery(sql);
+            int okRows = DbHelper.ExecuteNonQuery(isoksql);
+            if (notOkRows > 0)
+                return okRows + notOkRows;
             else
                 return 0;
         }
