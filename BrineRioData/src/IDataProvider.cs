@@ -416,7 +416,7 @@ namespace BrineRio.Data
 		DataTable GetOrderStatesAll(string IsCOD);
 		string GetOrderStatusByID(string id);
 		DataTable GetOrderStatusIndex(string IsCOD);
-		DataTable GetOrderTime(string aaa, string Month);
+		DataTable GetOrderTime(string Year, string Month);
 		string GetOrderTotalByUserName(string userName);
 		DataTable GetOrderUserCardByUserName(string userName);
 		string GetOrderUserCount();

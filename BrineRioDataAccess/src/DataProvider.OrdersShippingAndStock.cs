@@ -372,11 +372,11 @@ namespace BrineRio.Data.Access
         /// <summary>
         /// 某月的订单总额（年份为空时取今年）
         /// </summary>
-        public DataTable GetOrderTime(string aaa, string Month)
+        public DataTable GetOrderTime(string Year, string Month)
         {
-            if (aaa == null || aaa.Length < 1)
-                aaa = DateTime.Now.Year.ToString();
-            return DbHelper.ExecuteDataTable("SELECT IIF(ISNULL(SUM(V.Price)), 0, SUM(V.Price)) AS Price FROM Web_OrderView V WHERE DATEDIFF('m', V.[Date], '" + EscapeSqlText(aaa + "-" + Month) + "-01') = 0");
+            if (Year == null || Year.Length < 1)
+                Year = DateTime.Now.Year.ToString();
+            return DbHelper.ExecuteDataTable("SELECT IIF(ISNULL(SUM(V.Price)), 0, SUM(V.Price)) AS Price FROM Web_OrderView V WHERE DATEDIFF('m', V.[Date], '" + EscapeSqlText(Year + "-" + Month) + "-01') = 0");
         }
 
         public DataTable GetOrderPriceDate(string Year, string Month)

@@ -94,13 +94,13 @@ namespace BrineRio.Data.MsSql
             return DbHelper.ExecuteDataTable(exp);
         }
 
-        public virtual DataTable GetOrderTime(string aaa, string Month)
+        public virtual DataTable GetOrderTime(string Year, string Month)
         {
-            if (aaa == null || aaa.Length < 1)
+            if (Year == null || Year.Length < 1)
             {
-                aaa = DateTime.Now.Year.ToString();
+                Year = DateTime.Now.Year.ToString();
             }
-            string exp = "SELECT ISNULL(Sum(Price),0) AS Price FROM Web_OrderView WHERE DATEDIFF(m,date,'" + aaa + "-" + Month + "-01') = 0";
+            string exp = "SELECT ISNULL(Sum(Price),0) AS Price FROM Web_OrderView WHERE DATEDIFF(m,date,'" + Year + "-" + Month + "-01') = 0";
             return DbHelper.ExecuteDataTable(exp);
         }
 
