@@ -17,7 +17,7 @@ namespace SqlServerStandIn
 	/// <summary>End of a statement: TDS command code and row count.</summary>
 	public sealed class Done { public int Cmd; public long Count; public bool HasCount, InProc; }
 	/// <summary>ENVCHANGE: 1 database, 8 begin, 9 commit, 10 rollback transaction.</summary>
-	public sealed class Env { public byte Type; public string NewDb, OldDb; public long Tran; }
+	public sealed class EnvChange { public byte Type; public string NewDb, OldDb; public long Tran; }
 
 	public sealed class Ctx
 	{
@@ -178,9 +178,9 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			return r == null || r.Rows.Count == 0 ? null : r.Rows[0][0];
 		}
 
-		object Eval(List<N> expr, Ctx ctx) { return Scalar(Tsql.S(Tsql.Level(expr)), ctx); }
+		object Eval(List<Token> expr, Ctx ctx) { return Scalar(Tsql.Sql(Tsql.Level(expr)), ctx); }
 
-		bool Truth(List<N> cond, Ctx ctx) { return Convert.ToInt64(Scalar("CASE WHEN " + Tsql.S(Tsql.Level(cond)) + " THEN 1 ELSE 0 END", ctx) ?? 0L) == 1; }
+		bool Truth(List<Token> cond, Ctx ctx) { return Convert.ToInt64(Scalar("CASE WHEN " + Tsql.Sql(Tsql.Level(cond)) + " THEN 1 ELSE 0 END", ctx) ?? 0L) == 1; }
 
 		List<KeyValuePair<string, bool>> Columns(string table)
 		{
@@ -191,26 +191,26 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 		// ---------- batches ----------
 		public void Batch(string text, Ctx ctx) { Run(Tsql.Statements(Tsql.Parse(text)), ctx); }
 
-		void Run(List<St> sts, Ctx ctx)
+		void Run(List<Statement> sts, Ctx ctx)
 		{
 			foreach (var st in sts) { Exec(st, ctx); if (ctx.Returned || ctx.Break) break; }
 		}
 
-		void Exec(St st, Ctx ctx)
+		void Exec(Statement st, Ctx ctx)
 		{
 			switch (st.Kind)
 			{
 				case 'b': Run(st.Body, ctx); break;
-				case 'i': if (Truth(st.T, ctx)) Exec(st.Then, ctx); else if (st.Else != null) Exec(st.Else, ctx); break;
+				case 'i': if (Truth(st.Tokens, ctx)) Exec(st.Then, ctx); else if (st.Else != null) Exec(st.Else, ctx); break;
 				case 'w':
-					for (int guard = 0; !ctx.Returned && Truth(st.T, ctx); guard++)
+					for (int guard = 0; !ctx.Returned && Truth(st.Tokens, ctx); guard++)
 					{
 						if (guard > 1000000) throw new TsqlError("WHILE loop did not end.");
 						Exec(st.Then, ctx);
 						if (ctx.Break) { ctx.Break = false; break; }
 					}
 					break;
-				default: Simple(st.T, ctx); break;
+				default: Simple(st.Tokens, ctx); break;
 			}
 		}
 
@@ -223,10 +223,10 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 
 		void Count(int cmd, long n, Ctx ctx) { if (!ctx.Discard) Out.Add(new Done { Cmd = cmd, Count = n, HasCount = !NoCount, InProc = ctx.InProc }); }
 
-		void Simple(List<N> t, Ctx ctx)
+		void Simple(List<Token> t, Ctx ctx)
 		{
 			long ch;
-			switch (t[0].U)
+			switch (t[0].Upper)
 			{
 				case "SELECT": case "WITH": Select(t, ctx); return;
 				case "INSERT": Sql(Tsql.Dml(t, Columns), ctx, out ch); Count(0xC3, ch, ctx); return;
@@ -236,13 +236,13 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 				case "ALTER": Alter(t, ctx); return;
 				case "DROP": Drop(t, ctx); return;
 				case "TRUNCATE":
-					string tn = Tsql.Level(t).Last().T;
-					Sql("DELETE FROM " + Tsql.Q(tn) + "; DELETE FROM sqlite_sequence WHERE name = " + Tsql.Lit(tn), ctx); return;
+					string tn = Tsql.Level(t).Last().Text;
+					Sql("DELETE FROM " + Tsql.QuoteName(tn) + "; DELETE FROM sqlite_sequence WHERE name = " + Tsql.Lit(tn), ctx); return;
 				case "SET": Set(t, ctx); return;
 				case "DECLARE": Declare(t, ctx); return;
 				case "USE":
-					string old = Db; Use(t[1].T);
-					Out.Add(new Env { Type = 1, NewDb = Db, OldDb = old }); return;
+					string old = Db; Use(t[1].Text);
+					Out.Add(new EnvChange { Type = 1, NewDb = Db, OldDb = old }); return;
 				case "BEGIN": Begin(); return;
 				case "COMMIT": Commit(); return;
 				case "ROLLBACK": Rollback(); return;
@@ -255,13 +255,13 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			ExecProc(t, ctx);
 		}
 
-		void Select(List<N> t, Ctx ctx)
+		void Select(List<Token> t, Ctx ctx)
 		{
 			t = t.ToList();
 			var assign = new List<string>();
 			for (int i = 1; i + 1 < t.Count; i++)
-				if (t[i].K == 'v' && t[i + 1].Is("=") && (t[i - 1].W("SELECT") || t[i - 1].Is(",") || i >= 2 && t[i - 2].W("TOP")) && (assign.Count > 0 || t[i - 1].W("SELECT") || i >= 2 && t[i - 2].W("TOP")))
-				{ assign.Add(t[i].T); t.RemoveRange(i, 2); }
+				if (t[i].Kind == 'v' && t[i + 1].Is("=") && (t[i - 1].IsWord("SELECT") || t[i - 1].Is(",") || i >= 2 && t[i - 2].IsWord("TOP")) && (assign.Count > 0 || t[i - 1].IsWord("SELECT") || i >= 2 && t[i - 2].IsWord("TOP")))
+				{ assign.Add(t[i].Text); t.RemoveRange(i, 2); }
 			var r = Sql(Tsql.Dml(t, Columns), ctx);
 			if (assign.Count == 0) { if (r != null) Emit(r, ctx); return; }
 			if (r != null && r.Rows.Count > 0)
@@ -275,28 +275,28 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			ctx.Vars[name] = ctx.Types.TryGetValue(name, out type) && v != null ? Fn.ConvertTo(new[] { type, v }) : v;
 		}
 
-		void Set(List<N> t, Ctx ctx)
+		void Set(List<Token> t, Ctx ctx)
 		{
-			if (t.Count > 2 && t[1].K == 'v' && t[2].Is("=")) SetVar(ctx, t[1].T, Eval(t.Skip(3).ToList(), ctx));
-			else if (t.Count > 2 && t[1].W("NOCOUNT")) NoCount = t[2].W("ON");
+			if (t.Count > 2 && t[1].Kind == 'v' && t[2].Is("=")) SetVar(ctx, t[1].Text, Eval(t.Skip(3).ToList(), ctx));
+			else if (t.Count > 2 && t[1].IsWord("NOCOUNT")) NoCount = t[2].IsWord("ON");
 		}
 
-		void Declare(List<N> t, Ctx ctx)
+		void Declare(List<Token> t, Ctx ctx)
 		{
 			foreach (var d in Tsql.Split(t.Skip(1).ToList()))
 			{
-				if (d.Count < 2 || d[0].K != 'v') throw new TsqlError("Incorrect syntax near 'DECLARE'.", 102);
+				if (d.Count < 2 || d[0].Kind != 'v') throw new TsqlError("Incorrect syntax near 'DECLARE'.", 102);
 				int eq = d.FindIndex(x => x.Is("="));
-				var type = d.Skip(1).Take((eq < 0 ? d.Count : eq) - 1).Where(x => !x.W("AS")).ToList();
-				ctx.Vars[d[0].T] = null; ctx.Types[d[0].T] = Tsql.S(type);
-				if (eq > 0) SetVar(ctx, d[0].T, Eval(d.Skip(eq + 1).ToList(), ctx));
+				var type = d.Skip(1).Take((eq < 0 ? d.Count : eq) - 1).Where(x => !x.IsWord("AS")).ToList();
+				ctx.Vars[d[0].Text] = null; ctx.Types[d[0].Text] = Tsql.Sql(type);
+				if (eq > 0) SetVar(ctx, d[0].Text, Eval(d.Skip(eq + 1).ToList(), ctx));
 			}
 		}
 
 		// ---------- DDL ----------
-		void Create(List<N> t, Ctx ctx)
+		void Create(List<Token> t, Ctx ctx)
 		{
-			string kind = t.Count > 1 ? t[1].U : "";
+			string kind = t.Count > 1 ? t[1].Upper : "";
 			if (kind == "TABLE")
 			{
 				string table, sql = Tsql.CreateTable(t, out table);
@@ -306,51 +306,51 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			}
 			else if (kind == "VIEW")
 			{
-				int a = t.FindIndex(x => x.W("AS"));
+				int a = t.FindIndex(x => x.IsWord("AS"));
 				var o = Tsql.Level(t.Take(a).ToList());
-				Sql("CREATE VIEW " + Tsql.Q(o.Last().T) + " AS " + Tsql.Dml(t.Skip(a + 1).ToList(), Columns), ctx);
+				Sql("CREATE VIEW " + Tsql.QuoteName(o.Last().Text) + " AS " + Tsql.Dml(t.Skip(a + 1).ToList(), Columns), ctx);
 			}
 			else if (kind == "PROC" || kind == "PROCEDURE" || kind == "FUNCTION")
 			{
-				string name = Tsql.Level(t.Skip(2).Take(3).ToList())[0].T;
-				Sql("INSERT OR REPLACE INTO __objects (name, type, crdate, body) VALUES (" + Tsql.Lit(name) + ", '" + (kind == "FUNCTION" ? "FN" : "P") + "', getdate(), " + Tsql.Lit(Tsql.S(t)) + ")", ctx);
+				string name = Tsql.Level(t.Skip(2).Take(3).ToList())[0].Text;
+				Sql("INSERT OR REPLACE INTO __objects (name, type, crdate, body) VALUES (" + Tsql.Lit(name) + ", '" + (kind == "FUNCTION" ? "FN" : "P") + "', getdate(), " + Tsql.Lit(Tsql.Sql(t)) + ")", ctx);
 				if (kind == "FUNCTION") Udf(name);
 			}
 			else if (kind == "DATABASE") { }
-			else if (t.Any(x => x.W("INDEX")))
+			else if (t.Any(x => x.IsWord("INDEX")))
 			{
 				var o = Tsql.Level(t);
-				int i = o.FindIndex(x => x.W("INDEX")), on = o.FindIndex(x => x.W("ON"));
-				Sql("CREATE " + (o.Take(i).Any(x => x.W("UNIQUE")) ? "UNIQUE " : "") + "INDEX IF NOT EXISTS " + Tsql.Q(o[i + 1].T) + " ON " + Tsql.Q(o[on + 1].T) + " " + IndexCols(o[on + 2]), ctx);
+				int i = o.FindIndex(x => x.IsWord("INDEX")), on = o.FindIndex(x => x.IsWord("ON"));
+				Sql("CREATE " + (o.Take(i).Any(x => x.IsWord("UNIQUE")) ? "UNIQUE " : "") + "INDEX IF NOT EXISTS " + Tsql.QuoteName(o[i + 1].Text) + " ON " + Tsql.QuoteName(o[on + 1].Text) + " " + IndexCols(o[on + 2]), ctx);
 			}
 			else throw new TsqlError("CREATE " + kind + " is not supported by this server.", 156);
 		}
 
-		static string IndexCols(N g) { return "(" + string.Join(", ", Tsql.Split(g.G).Select(c => Tsql.Q(c[0].T) + (c.Count > 1 && c[1].W("DESC") ? " DESC" : ""))) + ")"; }
+		static string IndexCols(Token g) { return "(" + string.Join(", ", Tsql.Split(g.Items).Select(c => Tsql.QuoteName(c[0].Text) + (c.Count > 1 && c[1].IsWord("DESC") ? " DESC" : ""))) + ")"; }
 
-		void Alter(List<N> t, Ctx ctx)
+		void Alter(List<Token> t, Ctx ctx)
 		{
-			string kind = t.Count > 1 ? t[1].U : "";
-			if (kind != "TABLE") { Drop(new List<N> { Tsql.Word("DROP"), t[1] }.Concat(t.Skip(2).Take(3)).ToList(), ctx, true); t[0] = Tsql.Word("CREATE"); Create(t, ctx); return; }
+			string kind = t.Count > 1 ? t[1].Upper : "";
+			if (kind != "TABLE") { Drop(new List<Token> { Tsql.Word("DROP"), t[1] }.Concat(t.Skip(2).Take(3)).ToList(), ctx, true); t[0] = Tsql.Word("CREATE"); Create(t, ctx); return; }
 			var o = Tsql.Level(t);
-			string table = o[2].T; var rest = o.Skip(3).ToList();
-			if (rest.Count > 1 && rest[0].W("ADD") && rest[1].W("CONSTRAINT"))
+			string table = o[2].Text; var rest = o.Skip(3).ToList();
+			if (rest.Count > 1 && rest[0].IsWord("ADD") && rest[1].IsWord("CONSTRAINT"))
 			{
-				int df = rest.FindIndex(x => x.W("DEFAULT")), fr = rest.FindIndex(x => x.W("FOR")), pk = rest.FindIndex(x => x.W("PRIMARY") || x.W("UNIQUE"));
-				if (df > 0 && fr > df) SetDefault(table, rest[fr + 1].T, Tsql.S(rest.Skip(df + 1).Take(fr - df - 1)));
-				else if (pk > 0) Sql("CREATE UNIQUE INDEX " + Tsql.Q(rest[2].T) + " ON " + Tsql.Q(table) + " " + IndexCols(rest.First(x => x.K == 'g')), ctx);
+				int df = rest.FindIndex(x => x.IsWord("DEFAULT")), fr = rest.FindIndex(x => x.IsWord("FOR")), pk = rest.FindIndex(x => x.IsWord("PRIMARY") || x.IsWord("UNIQUE"));
+				if (df > 0 && fr > df) SetDefault(table, rest[fr + 1].Text, Tsql.Sql(rest.Skip(df + 1).Take(fr - df - 1)));
+				else if (pk > 0) Sql("CREATE UNIQUE INDEX " + Tsql.QuoteName(rest[2].Text) + " ON " + Tsql.QuoteName(table) + " " + IndexCols(rest.First(x => x.Kind == 'g')), ctx);
 			}
-			else if (rest.Count > 1 && rest[0].W("ADD"))
+			else if (rest.Count > 1 && rest[0].IsWord("ADD"))
 			{
-				foreach (var def in Tsql.Split(rest.Skip(rest[1].W("COLUMN") ? 2 : 1).ToList()))
+				foreach (var def in Tsql.Split(rest.Skip(rest[1].IsWord("COLUMN") ? 2 : 1).ToList()))
 				{
-					string tmp, sql = Tsql.CreateTable(new List<N> { Tsql.Word("CREATE"), Tsql.Word("TABLE"), Tsql.Word("x"), new N('g', null, def) }, out tmp);
-					Sql("ALTER TABLE " + Tsql.Q(table) + " ADD COLUMN " + sql.Substring(sql.IndexOf('(') + 1, sql.Length - sql.IndexOf('(') - 2), ctx);
+					string tmp, sql = Tsql.CreateTable(new List<Token> { Tsql.Word("CREATE"), Tsql.Word("TABLE"), Tsql.Word("x"), new Token('g', null, def) }, out tmp);
+					Sql("ALTER TABLE " + Tsql.QuoteName(table) + " ADD COLUMN " + sql.Substring(sql.IndexOf('(') + 1, sql.Length - sql.IndexOf('(') - 2), ctx);
 				}
 				Triggers(table);
 			}
-			else if (rest.Count > 2 && rest[0].W("DROP") && rest[1].W("CONSTRAINT")) Sql("DROP INDEX IF EXISTS " + Tsql.Q(rest[2].T), ctx);
-			else if (rest.Count > 2 && rest[0].W("DROP")) { Sql("ALTER TABLE " + Tsql.Q(table) + " DROP COLUMN " + Tsql.Q(rest.Last().T), ctx); Triggers(table); }
+			else if (rest.Count > 2 && rest[0].IsWord("DROP") && rest[1].IsWord("CONSTRAINT")) Sql("DROP INDEX IF EXISTS " + Tsql.QuoteName(rest[2].Text), ctx);
+			else if (rest.Count > 2 && rest[0].IsWord("DROP")) { Sql("ALTER TABLE " + Tsql.QuoteName(table) + " DROP COLUMN " + Tsql.QuoteName(rest.Last().Text), ctx); Triggers(table); }
 			// ALTER COLUMN: SQLite columns take any value; the declared type stays as created
 		}
 
@@ -360,28 +360,28 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			var r = Sql("SELECT sql FROM sqlite_master WHERE type = 'table' AND name = " + Tsql.Lit(table) + " COLLATE NOCASE", null);
 			if (r == null || r.Rows.Count == 0) throw new TsqlError("Invalid object name '" + table + "'.", 208);
 			var o = Tsql.Parse((string)r.Rows[0][0]);
-			var g = o.First(x => x.K == 'g');
-			var defs = Tsql.Split(g.G);
-			var d = defs.FirstOrDefault(x => x.Count > 0 && Tsql.Eq(x[0].T, col));
+			var g = o.First(x => x.Kind == 'g');
+			var defs = Tsql.Split(g.Items);
+			var d = defs.FirstOrDefault(x => x.Count > 0 && Tsql.Eq(x[0].Text, col));
 			if (d == null) throw new TsqlError("Invalid column name '" + col + "'.", 207);
-			int k = d.FindIndex(x => x.W("DEFAULT"));
+			int k = d.FindIndex(x => x.IsWord("DEFAULT"));
 			if (k >= 0) d.RemoveRange(k, 2);
 			d.Add(Tsql.Word("DEFAULT")); d.Add(Tsql.Raw("(" + expr + ")"));
-			g.G = defs.SelectMany((x, i) => i == 0 ? x : new[] { new N('o', ",") }.Concat(x)).ToList();
+			g.Items = defs.SelectMany((x, i) => i == 0 ? x : new[] { new Token('o', ",") }.Concat(x)).ToList();
 			long ver = (long)Sql("PRAGMA schema_version", null).Rows[0][0];
-			Sql("PRAGMA writable_schema = ON; UPDATE sqlite_master SET sql = " + Tsql.Lit(Tsql.S(o)) + " WHERE type = 'table' AND name = " + Tsql.Lit(table) + " COLLATE NOCASE; PRAGMA schema_version = " + (ver + 1) + "; PRAGMA writable_schema = OFF;", null);
+			Sql("PRAGMA writable_schema = ON; UPDATE sqlite_master SET sql = " + Tsql.Lit(Tsql.Sql(o)) + " WHERE type = 'table' AND name = " + Tsql.Lit(table) + " COLLATE NOCASE; PRAGMA schema_version = " + (ver + 1) + "; PRAGMA writable_schema = OFF;", null);
 		}
 
-		void Drop(List<N> t, Ctx ctx, bool quiet = false)
+		void Drop(List<Token> t, Ctx ctx, bool quiet = false)
 		{
-			string kind = t[1].U;
+			string kind = t[1].Upper;
 			var o = Tsql.Level(t.Skip(2).ToList());
-			bool ifx = quiet || o.Count > 1 && o[0].W("IF") && o[1].W("EXISTS");
-			var names = Tsql.Split(o.Skip(ifx && o.Count > 1 && o[0].W("IF") ? 2 : 0).ToList()).Select(x => x.Last().T).ToList();
+			bool ifx = quiet || o.Count > 1 && o[0].IsWord("IF") && o[1].IsWord("EXISTS");
+			var names = Tsql.Split(o.Skip(ifx && o.Count > 1 && o[0].IsWord("IF") ? 2 : 0).ToList()).Select(x => x.Last().Text).ToList();
 			foreach (var n in names)
 			{
 				if (kind == "TABLE" || kind == "VIEW" || kind == "INDEX")
-					Sql("DROP " + kind + (ifx ? " IF EXISTS " : " ") + Tsql.Q(n), ctx);
+					Sql("DROP " + kind + (ifx ? " IF EXISTS " : " ") + Tsql.QuoteName(n), ctx);
 				else if (kind == "PROC" || kind == "PROCEDURE" || kind == "FUNCTION")
 				{
 					if (Sql("SELECT name FROM __objects WHERE name = " + Tsql.Lit(n), ctx).Rows.Count == 0 && !ifx)
@@ -395,19 +395,19 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 		void Triggers(string table, bool create = true)
 		{
 			foreach (var tr in Sql("SELECT name FROM sqlite_master WHERE type = 'trigger' AND tbl_name = " + Tsql.Lit(table) + " COLLATE NOCASE AND name LIKE '!_!_fix!_%' ESCAPE '!'", null).Rows)
-				Sql("DROP TRIGGER " + Tsql.Q((string)tr[0]), null);
+				Sql("DROP TRIGGER " + Tsql.QuoteName((string)tr[0]), null);
 			if (!create) return;
 			var cols = Sql("SELECT name, type FROM pragma_table_info(" + Tsql.Lit(table) + ")", null).Rows
-				.Select(x => new { n = Tsql.Q((string)x[0]), k = Kind((string)x[1]) }).Where(x => x.k != null).ToList();
+				.Select(x => new { n = Tsql.QuoteName((string)x[0]), k = Kind((string)x[1]) }).Where(x => x.k != null).ToList();
 			if (cols.Count == 0) return;
 			string set = string.Join(", ", cols.Select(c => c.n + " = tsql_fix('" + c.k + "', NEW." + c.n + ")"));
 			string when = string.Join(" OR ", cols.Select(c => "typeof(NEW." + c.n + ") = 'text'" + (c.k == "d" ?
 				" AND NEW." + c.n + " NOT GLOB '[0-9][0-9][0-9][0-9]-[0-1][0-9]-[0-3][0-9] [0-2][0-9]:[0-5][0-9]:[0-5][0-9].[0-9][0-9][0-9]' OR typeof(NEW." + c.n + ") IN ('integer', 'real')" :
 				c.k[0] == 'n' ? " OR typeof(NEW." + c.n + ") = 'real' AND NEW." + c.n + " <> round(NEW." + c.n + ", " + c.k.Substring(1) + ")" :
 				c.k == "i" ? " OR typeof(NEW." + c.n + ") = 'real'" : "")));
-			string body = " WHEN " + when + " BEGIN UPDATE " + Tsql.Q(table) + " SET " + set + " WHERE rowid = NEW.rowid; END;";
-			Sql("CREATE TRIGGER " + Tsql.Q("__fix_i_" + table) + " AFTER INSERT ON " + Tsql.Q(table) + body +
-				"CREATE TRIGGER " + Tsql.Q("__fix_u_" + table) + " AFTER UPDATE OF " + string.Join(", ", cols.Select(c => c.n)) + " ON " + Tsql.Q(table) + body, null);
+			string body = " WHEN " + when + " BEGIN UPDATE " + Tsql.QuoteName(table) + " SET " + set + " WHERE rowid = NEW.rowid; END;";
+			Sql("CREATE TRIGGER " + Tsql.QuoteName("__fix_i_" + table) + " AFTER INSERT ON " + Tsql.QuoteName(table) + body +
+				"CREATE TRIGGER " + Tsql.QuoteName("__fix_u_" + table) + " AFTER UPDATE OF " + string.Join(", ", cols.Select(c => c.n)) + " ON " + Tsql.QuoteName(table) + body, null);
 		}
 
 		static string Kind(string decl)
@@ -427,13 +427,13 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 		/// transaction that has read cannot write once another connection has committed (WAL: "database is locked").</summary>
 		public void Begin()
 		{
-			if (trancount++ == 0) { Sql("BEGIN IMMEDIATE", null); tranId++; Out.Add(new Env { Type = 8, Tran = tranId }); }
+			if (trancount++ == 0) { Sql("BEGIN IMMEDIATE", null); tranId++; Out.Add(new EnvChange { Type = 8, Tran = tranId }); }
 		}
 
 		public void Commit()
 		{
 			if (trancount == 0) throw new TsqlError("The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.", 3902);
-			if (--trancount == 0) { Sql("COMMIT", null); Out.Add(new Env { Type = 9, Tran = tranId }); }
+			if (--trancount == 0) { Sql("COMMIT", null); Out.Add(new EnvChange { Type = 9, Tran = tranId }); }
 		}
 
 		public void Rollback()
@@ -441,7 +441,7 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			if (trancount == 0) throw new TsqlError("The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.", 3903);
 			trancount = 0;
 			if (raw.sqlite3_get_autocommit(conn.Handle) == 0) Sql("ROLLBACK", null);
-			Out.Add(new Env { Type = 10, Tran = tranId });
+			Out.Add(new EnvChange { Type = 10, Tran = tranId });
 		}
 
 		/// <summary>Connection reset from the client's pool.</summary>
@@ -449,24 +449,24 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 		{
 			if (trancount > 0) { trancount = 0; if (raw.sqlite3_get_autocommit(conn.Handle) == 0) Sql("ROLLBACK", null); }
 			NoCount = false;
-			if (!Tsql.Eq(Db, loginDb)) { string old = Db; Use(loginDb); Out.Add(new Env { Type = 1, NewDb = Db, OldDb = old }); }
+			if (!Tsql.Eq(Db, loginDb)) { string old = Db; Use(loginDb); Out.Add(new EnvChange { Type = 1, NewDb = Db, OldDb = old }); }
 		}
 
 		// ---------- procedures and functions ----------
-		void ExecProc(List<N> t, Ctx ctx)
+		void ExecProc(List<Token> t, Ctx ctx)
 		{
-			if (t.Count > 0 && t[0].K == 'g') { Batch(Convert.ToString(Eval(t[0].G, ctx)), new Ctx { InProc = ctx.InProc, Discard = ctx.Discard }); return; }
-			if (t.Count > 2 && t[0].K == 'v' && t[1].Is("=")) t = t.Skip(2).ToList();
+			if (t.Count > 0 && t[0].Kind == 'g') { Batch(Convert.ToString(Eval(t[0].Items, ctx)), new Ctx { InProc = ctx.InProc, Discard = ctx.Discard }); return; }
+			if (t.Count > 2 && t[0].Kind == 'v' && t[1].Is("=")) t = t.Skip(2).ToList();
 			int k = 1; while (k + 1 < t.Count && t[k].Is(".") && t[k + 1].Name) k += 2;
-			string name = t[k - 1].T;
+			string name = t[k - 1].Text;
 			var args = new List<KeyValuePair<string, object>>();
 			if (k < t.Count)
 				foreach (var a in Tsql.Split(t.Skip(k).ToList()))
 				{
 					if (a.Count == 0) continue;
-					bool named = a.Count > 2 && a[0].K == 'v' && a[1].Is("=");
-					var e = a.Skip(named ? 2 : 0).Where(x => !x.W("OUTPUT") && !x.W("OUT")).ToList();
-					args.Add(new KeyValuePair<string, object>(named ? a[0].T : null, e.Count == 1 && e[0].W("DEFAULT") ? DBNull.Value : Eval(e, ctx)));
+					bool named = a.Count > 2 && a[0].Kind == 'v' && a[1].Is("=");
+					var e = a.Skip(named ? 2 : 0).Where(x => !x.IsWord("OUTPUT") && !x.IsWord("OUT")).ToList();
+					args.Add(new KeyValuePair<string, object>(named ? a[0].Text : null, e.Count == 1 && e[0].IsWord("DEFAULT") ? DBNull.Value : Eval(e, ctx)));
 				}
 			Invoke(name, args, ctx);
 		}
@@ -492,37 +492,37 @@ CREATE TEMP VIEW IF NOT EXISTS sys_databases AS SELECT 1 AS database_id, 'master
 			{
 				var p = from.Split('.');
 				string tbl = Fn.ObjName(p[p.Length - 2]), col = p[p.Length - 1].Trim('[', ']');
-				Sql("ALTER TABLE " + Tsql.Q(tbl) + " RENAME COLUMN " + Tsql.Q(col) + " TO " + Tsql.Q(Fn.ObjName(to)), null);
+				Sql("ALTER TABLE " + Tsql.QuoteName(tbl) + " RENAME COLUMN " + Tsql.QuoteName(col) + " TO " + Tsql.QuoteName(Fn.ObjName(to)), null);
 				Triggers(tbl); return;
 			}
 			from = Fn.ObjName(from); to = Fn.ObjName(to);
 			Triggers(from, false); // views keep naming the old table, as in SQL Server
-			Sql("ALTER TABLE " + Tsql.Q(from) + " RENAME TO " + Tsql.Q(to) + "; UPDATE __objects SET name = " + Tsql.Lit(to) + " WHERE name = " + Tsql.Lit(from), null);
+			Sql("ALTER TABLE " + Tsql.QuoteName(from) + " RENAME TO " + Tsql.QuoteName(to) + "; UPDATE __objects SET name = " + Tsql.Lit(to) + " WHERE name = " + Tsql.Lit(from), null);
 			Triggers(to);
 		}
 
 		/// <summary>Runs a stored CREATE PROCEDURE/FUNCTION text with the given arguments; returns what RETURN gave.</summary>
-		object Call(List<N> t, List<KeyValuePair<string, object>> args, Ctx c)
+		object Call(List<Token> t, List<KeyValuePair<string, object>> args, Ctx c)
 		{
-			bool fn = t[1].W("FUNCTION");
+			bool fn = t[1].IsWord("FUNCTION");
 			int p = 2; while (p < t.Count && (t[p].Name || t[p].Is("."))) p++;
-			int end = t.FindIndex(p, x => x.W(fn ? "RETURNS" : "AS"));
+			int end = t.FindIndex(p, x => x.IsWord(fn ? "RETURNS" : "AS"));
 			var head = t.Skip(p).Take(end - p).ToList();
-			if (head.Count == 1 && head[0].K == 'g') head = head[0].G;
-			var prms = Tsql.Split(head).Where(x => x.Count > 0 && x[0].K == 'v').ToList();
+			if (head.Count == 1 && head[0].Kind == 'g') head = head[0].Items;
+			var prms = Tsql.Split(head).Where(x => x.Count > 0 && x[0].Kind == 'v').ToList();
 			for (int i = 0; i < prms.Count; i++)
 			{
-				var d = prms[i]; string name = d[0].T;
+				var d = prms[i]; string name = d[0].Text;
 				int eq = d.FindIndex(x => x.Is("="));
 				var named = args.FirstOrDefault(a => Tsql.Eq(a.Key, name));
 				bool given = named.Key != null || i < args.Count && args[i].Key == null;
 				object v = named.Key != null ? named.Value : given ? args[i].Value : null;
-				c.Vars[name] = null; c.Types[name] = Tsql.S(d.Skip(1).Take((eq < 0 ? d.Count : eq) - 1).Where(x => !x.W("AS") && !x.W("OUTPUT") && !x.W("OUT")));
+				c.Vars[name] = null; c.Types[name] = Tsql.Sql(d.Skip(1).Take((eq < 0 ? d.Count : eq) - 1).Where(x => !x.IsWord("AS") && !x.IsWord("OUTPUT") && !x.IsWord("OUT")));
 				if ((!given || v is DBNull) && eq > 0) v = Eval(d.Skip(eq + 1).ToList(), c);
 				else if (!given) throw new TsqlError("Procedure or function expects parameter '" + name + "', which was not supplied.", 201);
 				SetVar(c, name, v is DBNull ? null : v);
 			}
-			int asAt = t.FindIndex(end, x => x.W("AS"));
+			int asAt = t.FindIndex(end, x => x.IsWord("AS"));
 			bool nocount = NoCount;
 			try { Run(Tsql.Statements(t.Skip(asAt + 1).ToList()), c); } finally { NoCount = nocount; }
 			return c.Ret;

@@ -16,11 +16,11 @@ namespace SqlServerStandIn
 	public sealed class Session
 	{
 		static readonly byte[] Collation = { 0x04, 0x08, 0xD0, 0x00, 0x00 }; // Chinese_PRC_CI_AS
-		readonly TcpClient client; readonly Stream ns; readonly string dataDir;
-		Engine eng; string loginDb; int packetSize = 4096;
+		readonly TcpClient client; readonly Stream stream; readonly string dataDir;
+		Engine engine; string loginDb; int packetSize = 4096;
 		MemoryStream reply = new MemoryStream();
 
-		public Session(TcpClient c, string dir) { client = c; ns = c.GetStream(); dataDir = dir; }
+		public Session(TcpClient c, string dir) { client = c; stream = c.GetStream(); dataDir = dir; }
 
 		public void Run()
 		{
@@ -29,14 +29,14 @@ namespace SqlServerStandIn
 				byte type, status; byte[] msg;
 				while ((msg = Read(out type, out status)) != null)
 				{
-					if ((status & 0x18) != 0 && eng != null) eng.Reset(loginDb);
+					if ((status & 0x18) != 0 && engine != null) engine.Reset(loginDb);
 					switch (type)
 					{
 						case 0x12: Prelogin(); break;
 						case 0x10: Login(msg); break;
 						case 0x01: Batch(msg); break;
 						case 0x03: Rpc(msg); break;
-						case 0x0E: Tm(msg); break;
+						case 0x0E: TransactionManager(msg); break;
 						case 0x06: Done(0xFD, 0x20, 0, 0); break;
 						default: Error(new TsqlError("Unsupported TDS message " + type, 50000)); Done(0xFD, 2, 0, 0); break;
 					}
@@ -45,7 +45,7 @@ namespace SqlServerStandIn
 			}
 			catch (IOException) { }
 			catch (Exception e) { Console.Error.WriteLine(e); }
-			finally { if (eng != null) eng.Dispose(); client.Close(); }
+			finally { if (engine != null) engine.Dispose(); client.Close(); }
 		}
 
 		// ---------- packets ----------
@@ -65,7 +65,7 @@ namespace SqlServerStandIn
 
 		bool Fill(byte[] b)
 		{
-			for (int n = 0, r; n < b.Length; n += r) if ((r = ns.Read(b, n, b.Length - n)) <= 0) return false;
+			for (int n = 0, r; n < b.Length; n += r) if ((r = stream.Read(b, n, b.Length - n)) <= 0) return false;
 			return true;
 		}
 
@@ -75,11 +75,11 @@ namespace SqlServerStandIn
 			for (int p = 0; p == 0 || p < d.Length; p += max)
 			{
 				int n = Math.Min(max, d.Length - p);
-				ns.Write(new byte[] { 4, (byte)(p + n >= d.Length ? 1 : 0), (byte)((n + 8) >> 8), (byte)(n + 8), 0, 51, (byte)id++, 0 }, 0, 8);
-				ns.Write(d, p, n);
+				stream.Write(new byte[] { 4, (byte)(p + n >= d.Length ? 1 : 0), (byte)((n + 8) >> 8), (byte)(n + 8), 0, 51, (byte)id++, 0 }, 0, 8);
+				stream.Write(d, p, n);
 				if (n == 0) break;
 			}
-			ns.Flush();
+			stream.Flush();
 		}
 
 		void B(params byte[] b) { reply.Write(b, 0, b.Length); }
@@ -103,9 +103,9 @@ namespace SqlServerStandIn
 			packetSize = Math.Max(512, Math.Min(32767, BitConverter.ToInt32(m, 8)));
 			int off = BitConverter.ToUInt16(m, 68), len = BitConverter.ToUInt16(m, 70);
 			loginDb = len > 0 ? Encoding.Unicode.GetString(m, off, len * 2) : "master";
-			try { eng = new Engine(dataDir, loginDb); }
+			try { engine = new Engine(dataDir, loginDb); }
 			catch (Exception e) { Error(new TsqlError("Cannot open database \"" + loginDb + "\" requested by the login. " + e.Message, 4060)); Done(0xFD, 2, 0, 0); return; }
-			EnvDb(eng.Db, "master");
+			EnvDb(engine.Db, "master");
 			B(0xE3); U16(8); B(7, 5); B(Collation); B(0);
 			string ps = packetSize.ToString(CultureInfo.InvariantCulture);
 			B(0xE3); U16(3 + 2 * ps.Length + 2 * 4); B(4); BVar(ps); BVar("4096");
@@ -123,7 +123,7 @@ namespace SqlServerStandIn
 		{
 			int p = SkipHeaders(m);
 			string sql = Encoding.Unicode.GetString(m, p, m.Length - p);
-			Execute(() => eng.Batch(sql, new Ctx()), false, sql);
+			Execute(() => engine.Batch(sql, new Ctx()), false, sql);
 		}
 
 		void Rpc(byte[] m)
@@ -145,17 +145,17 @@ namespace SqlServerStandIn
 				}
 				args.Add(new KeyValuePair<string, object>(pn.Length > 0 ? pn : null, v));
 			}
-			Execute(() => eng.Invoke(name, args, new Ctx()), true, name + " " + string.Join(", ", args.Select(a => a.Key + "=" + a.Value)));
+			Execute(() => engine.Invoke(name, args, new Ctx()), true, name + " " + string.Join(", ", args.Select(a => a.Key + "=" + a.Value)));
 		}
 
-		void Tm(byte[] m)
+		void TransactionManager(byte[] m)
 		{
 			int p = SkipHeaders(m), req = BitConverter.ToUInt16(m, p);
 			Execute(() =>
 			{
-				if (req == 5) eng.Begin();
-				else if (req == 7 && eng.TranId != 0) eng.Commit();
-				else if (req == 8 && eng.TranId != 0) eng.Rollback();
+				if (req == 5) engine.Begin();
+				else if (req == 7 && engine.TranId != 0) engine.Commit();
+				else if (req == 8 && engine.TranId != 0) engine.Rollback();
 			}, false, "transaction request " + req);
 		}
 
@@ -166,15 +166,15 @@ namespace SqlServerStandIn
 			catch (TsqlError e) { err = e; }
 			catch (Exception e) { err = new TsqlError(e.Message, 50000); }
 			if (err != null) Console.Error.WriteLine("error " + err.Number + ": " + err.Message + "\n  in: " + what.Trim());
-			foreach (var ev in eng.Out)
+			foreach (var ev in engine.Out)
 			{
-				var rs = ev as Rowset; var d = ev as Done; var env = ev as Env;
+				var rs = ev as Rowset; var d = ev as Done; var env = ev as EnvChange;
 				if (rs != null) Rows(rs);
 				else if (d != null) Done(d.InProc ? 0xFF : 0xFD, d.HasCount ? 0x11 : 0x01, d.Cmd, d.Count);
 				else if (env.Type == 1) EnvDb(env.NewDb, env.OldDb);
 				else { B(0xE3); U16(11); B(env.Type); if (env.Type == 8) { B(8); U64(env.Tran); B(0); } else { B(0, 8); U64(env.Tran); } }
 			}
-			eng.Out.Clear();
+			engine.Out.Clear();
 			if (err != null) { Error(err); Done(rpc ? 0xFF : 0xFD, 0x03, 0, 0); }
 			if (rpc) { B(0x79); U32(err != null ? -6 : 0); }
 			Done(rpc ? 0xFE : 0xFD, err != null ? 2 : 0, 0, 0);

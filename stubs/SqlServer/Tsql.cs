@@ -16,36 +16,36 @@ namespace SqlServerStandIn
 		public TsqlError(string msg, int number = 50000) : base(msg) { Number = number; }
 	}
 
-	/// <summary>A token or a parenthesised group. K: w word, q [quoted] name, s string, n number, v @variable, o operator, g group, r raw SQLite text.</summary>
-	public sealed class N
+	/// <summary>A token or a parenthesised group. Kind: w word, q [quoted] name, s string, n number, v @variable, o operator, g group, r raw SQLite text.</summary>
+	public sealed class Token
 	{
-		public char K; public string T; public List<N> G;
-		public N(char k, string t, List<N> g = null) { K = k; T = t; G = g; }
-		public bool Is(string op) { return K == 'o' && T == op; }
-		public bool W(string w) { return K == 'w' && string.Equals(T, w, StringComparison.OrdinalIgnoreCase); }
-		public string U { get { return K == 'w' ? T.ToUpperInvariant() : ""; } }
-		public bool Name { get { return K == 'w' || K == 'q'; } }
-		public override string ToString() { return Tsql.S(this); }
+		public char Kind; public string Text; public List<Token> Items;
+		public Token(char kind, string text, List<Token> items = null) { Kind = kind; Text = text; Items = items; }
+		public bool Is(string op) { return Kind == 'o' && Text == op; }
+		public bool IsWord(string w) { return Kind == 'w' && string.Equals(Text, w, StringComparison.OrdinalIgnoreCase); }
+		public string Upper { get { return Kind == 'w' ? Text.ToUpperInvariant() : ""; } }
+		public bool Name { get { return Kind == 'w' || Kind == 'q'; } }
+		public override string ToString() { return Tsql.Sql(this); }
 	}
 
 	/// <summary>A statement of a batch: plain, IF/WHILE or BEGIN..END block.</summary>
-	public sealed class St
+	public sealed class Statement
 	{
 		public char Kind; // s simple, i if, w while, b block
-		public List<N> T; public St Then, Else; public List<St> Body;
+		public List<Token> Tokens; public Statement Then, Else; public List<Statement> Body;
 	}
 
 	public static class Tsql
 	{
-		public static N Raw(string t) { return new N('r', t); }
-		public static N Word(string t) { return new N('w', t); }
+		public static Token Raw(string t) { return new Token('r', t); }
+		public static Token Word(string t) { return new Token('w', t); }
 
 		// ---------- tokenizer ----------
 		static bool WordChar(char c) { return char.IsLetterOrDigit(c) || c == '_' || c == '#' || c == '$'; }
 
-		public static List<N> Parse(string s)
+		public static List<Token> Parse(string s)
 		{
-			var flat = new List<N>();
+			var flat = new List<Token>();
 			int i = 0, n = s.Length;
 			while (i < n)
 			{
@@ -74,7 +74,7 @@ namespace SqlServerStandIn
 						if (s[j] == close) { if (j + 1 < n && s[j + 1] == close) { sb.Append(close); j += 2; continue; } break; }
 						sb.Append(s[j++]);
 					}
-					flat.Add(new N(c == '\'' ? 's' : 'q', sb.ToString())); i = j + 1; continue;
+					flat.Add(new Token(c == '\'' ? 's' : 'q', sb.ToString())); i = j + 1; continue;
 				}
 				if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(s[i + 1])))
 				{
@@ -85,28 +85,28 @@ namespace SqlServerStandIn
 						while (j < n && (char.IsDigit(s[j]) || s[j] == '.')) j++;
 						if (j < n && (s[j] == 'e' || s[j] == 'E') && j + 1 < n && (char.IsDigit(s[j + 1]) || s[j + 1] == '-' || s[j + 1] == '+')) { j += 2; while (j < n && char.IsDigit(s[j])) j++; }
 					}
-					flat.Add(new N('n', s.Substring(i, j - i))); i = j; continue;
+					flat.Add(new Token('n', s.Substring(i, j - i))); i = j; continue;
 				}
 				if (c == '@' || WordChar(c))
 				{
 					int j = i + 1;
 					if (c == '@' && j < n && s[j] == '@') j++;
 					while (j < n && WordChar(s[j])) j++;
-					flat.Add(new N(c == '@' ? 'v' : 'w', s.Substring(i, j - i))); i = j; continue;
+					flat.Add(new Token(c == '@' ? 'v' : 'w', s.Substring(i, j - i))); i = j; continue;
 				}
 				string two = i + 1 < n ? s.Substring(i, 2) : "";
-				if (two == "<=" || two == ">=" || two == "<>" || two == "!=" || two == "!<" || two == "!>" || two == "||") { flat.Add(new N('o', two)); i += 2; continue; }
-				flat.Add(new N('o', c.ToString())); i++;
+				if (two == "<=" || two == ">=" || two == "<>" || two == "!=" || two == "!<" || two == "!>" || two == "||") { flat.Add(new Token('o', two)); i += 2; continue; }
+				flat.Add(new Token('o', c.ToString())); i++;
 			}
 			// nest parentheses
-			var stack = new Stack<List<N>>(); var cur = new List<N>();
+			var stack = new Stack<List<Token>>(); var cur = new List<Token>();
 			foreach (var t in flat)
 			{
-				if (t.Is("(")) { stack.Push(cur); cur = new List<N>(); }
+				if (t.Is("(")) { stack.Push(cur); cur = new List<Token>(); }
 				else if (t.Is(")"))
 				{
 					if (stack.Count == 0) throw new TsqlError("Incorrect syntax near ')'.", 102);
-					var g = new N('g', null, cur); cur = stack.Pop(); cur.Add(g);
+					var g = new Token('g', null, cur); cur = stack.Pop(); cur.Add(g);
 				}
 				else cur.Add(t);
 			}
@@ -115,61 +115,61 @@ namespace SqlServerStandIn
 		}
 
 		// ---------- output ----------
-		public static string S(N x)
+		public static string Sql(Token x)
 		{
-			switch (x.K)
+			switch (x.Kind)
 			{
-				case 'q': return x.T.Contains("]") ? "\"" + x.T.Replace("\"", "\"\"") + "\"" : "[" + x.T + "]";
-				case 's': return "'" + x.T.Replace("'", "''") + "'";
-				case 'g': return "(" + S(x.G) + ")";
-				default: return x.T;
+				case 'q': return x.Text.Contains("]") ? "\"" + x.Text.Replace("\"", "\"\"") + "\"" : "[" + x.Text + "]";
+				case 's': return "'" + x.Text.Replace("'", "''") + "'";
+				case 'g': return "(" + Sql(x.Items) + ")";
+				default: return x.Text;
 			}
 		}
 
-		public static string S(IEnumerable<N> xs)
+		public static string Sql(IEnumerable<Token> xs)
 		{
-			var sb = new StringBuilder(); N prev = null;
+			var sb = new StringBuilder(); Token prev = null;
 			foreach (var x in xs)
 			{
-				if (prev != null && !x.Is(".") && !prev.Is(".") && !(x.K == 'g' && prev.K == 'w') && !x.Is(",")) sb.Append(' ');
-				sb.Append(S(x)); prev = x;
+				if (prev != null && !x.Is(".") && !prev.Is(".") && !(x.Kind == 'g' && prev.Kind == 'w') && !x.Is(",")) sb.Append(' ');
+				sb.Append(Sql(x)); prev = x;
 			}
 			return sb.ToString();
 		}
 
-		public static string Q(string name) { return "[" + name.Replace("]", "") + "]"; }
+		public static string QuoteName(string name) { return "[" + name.Replace("]", "") + "]"; }
 		public static string Lit(string s) { return "'" + s.Replace("'", "''") + "'"; }
 
-		public static List<List<N>> Split(List<N> xs, string sep = ",")
+		public static List<List<Token>> Split(List<Token> xs, string sep = ",")
 		{
-			var r = new List<List<N>> { new List<N>() };
-			foreach (var x in xs) { if (x.Is(sep)) r.Add(new List<N>()); else r[r.Count - 1].Add(x); }
+			var r = new List<List<Token>> { new List<Token>() };
+			foreach (var x in xs) { if (x.Is(sep)) r.Add(new List<Token>()); else r[r.Count - 1].Add(x); }
 			return r;
 		}
 
 		// ---------- statements ----------
 		static readonly HashSet<string> Starters = new HashSet<string> { "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "DROP", "ALTER", "IF", "WHILE", "EXEC", "EXECUTE", "USE", "TRUNCATE", "DECLARE", "PRINT", "RETURN", "BEGIN", "COMMIT", "ROLLBACK", "SET", "GO", "BREAK", "CONTINUE" };
 
-		public static List<St> Statements(List<N> xs)
+		public static List<Statement> Statements(List<Token> xs)
 		{
-			var r = new List<St>(); int p = 0;
+			var r = new List<Statement>(); int p = 0;
 			while (p < xs.Count)
 			{
-				if (xs[p].Is(";") || xs[p].W("GO")) { p++; continue; }
+				if (xs[p].Is(";") || xs[p].IsWord("GO")) { p++; continue; }
 				r.Add(Statement(xs, ref p));
 			}
 			return r;
 		}
 
-		static bool Tran(List<N> xs, int p) { return p + 1 < xs.Count && (xs[p + 1].W("TRAN") || xs[p + 1].W("TRANSACTION")); }
+		static bool Tran(List<Token> xs, int p) { return p + 1 < xs.Count && (xs[p + 1].IsWord("TRAN") || xs[p + 1].IsWord("TRANSACTION")); }
 
-		static St Statement(List<N> xs, ref int p)
+		static Statement Statement(List<Token> xs, ref int p)
 		{
-			var w = xs[p].U;
+			var w = xs[p].Upper;
 			if (w == "BEGIN" && !Tran(xs, p))
 			{
-				var b = new St { Kind = 'b', Body = new List<St>() }; p++;
-				while (p < xs.Count && !xs[p].W("END"))
+				var b = new Statement { Kind = 'b', Body = new List<Statement>() }; p++;
+				while (p < xs.Count && !xs[p].IsWord("END"))
 				{
 					if (xs[p].Is(";")) { p++; continue; }
 					b.Body.Add(Statement(xs, ref p));
@@ -179,16 +179,16 @@ namespace SqlServerStandIn
 			if (w == "IF" || w == "WHILE")
 			{
 				int s = ++p;
-				while (p < xs.Count && !(p > s && xs[p].K == 'w' && Starters.Contains(xs[p].U))) p++;
-				var st = new St { Kind = w == "IF" ? 'i' : 'w', T = xs.GetRange(s, p - s) };
+				while (p < xs.Count && !(p > s && xs[p].Kind == 'w' && Starters.Contains(xs[p].Upper))) p++;
+				var st = new Statement { Kind = w == "IF" ? 'i' : 'w', Tokens = xs.GetRange(s, p - s) };
 				if (p >= xs.Count) throw new TsqlError("Incorrect syntax near the end of the batch.", 102);
 				st.Then = Statement(xs, ref p);
 				while (p < xs.Count && xs[p].Is(";")) p++;
-				if (w == "IF" && p < xs.Count && xs[p].W("ELSE")) { p++; st.Else = Statement(xs, ref p); }
+				if (w == "IF" && p < xs.Count && xs[p].IsWord("ELSE")) { p++; st.Else = Statement(xs, ref p); }
 				return st;
 			}
 			int start = p;
-			if ((w == "CREATE" || w == "ALTER") && p + 1 < xs.Count && Regex.IsMatch(xs[p + 1].U, "^(PROC|PROCEDURE|FUNCTION|VIEW|TRIGGER)$"))
+			if ((w == "CREATE" || w == "ALTER") && p + 1 < xs.Count && Regex.IsMatch(xs[p + 1].Upper, "^(PROC|PROCEDURE|FUNCTION|VIEW|TRIGGER)$"))
 				p = xs.Count;
 			else
 			{
@@ -197,21 +197,21 @@ namespace SqlServerStandIn
 				{
 					var x = xs[p];
 					if (x.Is(";")) break;
-					if (x.W("CASE")) cases++;
-					else if (x.W("END")) { if (cases > 0) cases--; else break; }
-					else if (x.W("ELSE") && cases == 0) break;
-					else if (x.K == 'w' && StartsNew(xs, start, p)) break;
+					if (x.IsWord("CASE")) cases++;
+					else if (x.IsWord("END")) { if (cases > 0) cases--; else break; }
+					else if (x.IsWord("ELSE") && cases == 0) break;
+					else if (x.Kind == 'w' && StartsNew(xs, start, p)) break;
 				}
 			}
-			return new St { Kind = 's', T = xs.GetRange(start, p - start) };
+			return new Statement { Kind = 's', Tokens = xs.GetRange(start, p - start) };
 		}
 
-		static bool StartsNew(List<N> xs, int start, int p)
+		static bool StartsNew(List<Token> xs, int start, int p)
 		{
-			string w = xs[p].U, first = xs[start].U, prev = xs[p - 1].U;
+			string w = xs[p].Upper, first = xs[start].Upper, prev = xs[p - 1].Upper;
 			if (!Starters.Contains(w) || first == "BEGIN" && (w == "TRAN" || w == "TRANSACTION")) return false;
 			if ((prev == "ON" || prev == "FOR" || prev == "INSTEAD" || prev == "OF") && (w == "DELETE" || w == "UPDATE" || w == "INSERT")) return false;
-			bool seen(string k) { for (int i = start + 1; i < p; i++) if (xs[i].W(k)) return true; return false; }
+			bool seen(string k) { for (int i = start + 1; i < p; i++) if (xs[i].IsWord(k)) return true; return false; }
 			switch (w)
 			{
 				case "SELECT":
@@ -220,7 +220,7 @@ namespace SqlServerStandIn
 					return true;
 				case "SET": return !(first == "UPDATE" && !seen("SET")) && prev != "DELETE" && prev != "UPDATE";
 				case "DROP": case "ALTER": // ALTER TABLE t ALTER COLUMN / DROP COLUMN|CONSTRAINT
-					return !(first == "ALTER" && p + 1 < xs.Count && (xs[p + 1].W("COLUMN") || xs[p + 1].W("CONSTRAINT")));
+					return !(first == "ALTER" && p + 1 < xs.Count && (xs[p + 1].IsWord("COLUMN") || xs[p + 1].IsWord("CONSTRAINT")));
 				case "IF": return !(prev == "TABLE" || prev == "VIEW" || prev == "INDEX" || prev == "PROCEDURE" || prev == "PROC" || prev == "FUNCTION");
 				case "COMMIT": case "ROLLBACK": return true;
 				default: return true;
@@ -229,23 +229,23 @@ namespace SqlServerStandIn
 
 		// ---------- expression-level rewrites ----------
 		static readonly HashSet<string> Kw = new HashSet<string> { "SELECT", "WHERE", "AND", "OR", "NOT", "WHEN", "THEN", "ELSE", "ON", "SET", "BY", "RETURN", "IN", "LIKE", "IS", "AS", "VALUES", "HAVING", "DISTINCT", "TOP", "CASE", "BETWEEN", "EXISTS", "FROM", "JOIN", "PRINT", "IF", "WHILE", "ALL", "ANY", "SOME", "UNION", "INTO", "TABLE", "EXEC", "EXECUTE", "USING", "OVER" };
-		static bool IsKw(N x) { return x.K == 'w' && Kw.Contains(x.U); }
-		static bool OperandEnd(N x) { return x.K == 'q' || x.K == 's' || x.K == 'n' || x.K == 'v' || x.K == 'g' || x.K == 'r' || x.K == 'w' && !IsKw(x); }
+		static bool IsKw(Token x) { return x.Kind == 'w' && Kw.Contains(x.Upper); }
+		static bool OperandEnd(Token x) { return x.Kind == 'q' || x.Kind == 's' || x.Kind == 'n' || x.Kind == 'v' || x.Kind == 'g' || x.Kind == 'r' || x.Kind == 'w' && !IsKw(x); }
 		static readonly HashSet<string> Hints = new HashSet<string> { "NOLOCK", "HOLDLOCK", "TABLOCK", "TABLOCKX", "ROWLOCK", "UPDLOCK", "PAGLOCK", "READPAST", "XLOCK", "READUNCOMMITTED", "READCOMMITTED", "SERIALIZABLE", "REPEATABLEREAD" };
 
 		/// <summary>Rewrites one level (and, first, every group inside it) from T-SQL into SQLite.</summary>
-		public static List<N> Level(List<N> xs)
+		public static List<Token> Level(List<Token> xs)
 		{
-			xs = xs.Select(x => x.K == 'g' ? new N('g', null, Level(x.G)) : x).ToList();
-			var o = new List<N>();
+			xs = xs.Select(x => x.Kind == 'g' ? new Token('g', null, Level(x.Items)) : x).ToList();
+			var o = new List<Token>();
 			for (int i = 0; i < xs.Count; i++)
 			{
 				var x = xs[i]; var nx = i + 1 < xs.Count ? xs[i + 1] : null;
-				if (x.Name && string.Equals(x.T, "dbo", StringComparison.OrdinalIgnoreCase) && nx != null && nx.Is(".")) { i++; continue; }
-				if (x.W("sys") && nx != null && nx.Is(".") && i + 2 < xs.Count) { o.Add(Word("sys_" + xs[i + 2].T)); i += 2; continue; }
-				if (x.K == 'v' && x.T.StartsWith("@@"))
+				if (x.Name && string.Equals(x.Text, "dbo", StringComparison.OrdinalIgnoreCase) && nx != null && nx.Is(".")) { i++; continue; }
+				if (x.IsWord("sys") && nx != null && nx.Is(".") && i + 2 < xs.Count) { o.Add(Word("sys_" + xs[i + 2].Text)); i += 2; continue; }
+				if (x.Kind == 'v' && x.Text.StartsWith("@@"))
 				{
-					switch (x.T.ToUpperInvariant())
+					switch (x.Text.ToUpperInvariant())
 					{
 						case "@@IDENTITY": o.Add(Raw("last_insert_rowid()")); continue;
 						case "@@ROWCOUNT": o.Add(Raw("changes()")); continue;
@@ -254,10 +254,10 @@ namespace SqlServerStandIn
 						case "@@SPID": o.Add(Raw("51")); continue;
 					}
 				}
-				if (x.K == 'w' && nx != null && nx.K == 'g') { var f = Func(x, nx); if (f != null) { o.Add(f); i++; continue; } }
-				if (x.W("WITH") && nx != null && nx.K == 'g' && nx.G.Count > 0 && nx.G.All(h => h.Is(",") || Hints.Contains(h.U))) { i++; continue; }
-				if (x.K == 'g' && x.G.Count > 0 && x.G.All(h => h.Is(",") || Hints.Contains(h.U))) continue;
-				if (x.W("COLLATE") && nx != null) { o.Add(x); o.Add(Word("NOCASE")); i++; continue; }
+				if (x.Kind == 'w' && nx != null && nx.Kind == 'g') { var f = Func(x, nx); if (f != null) { o.Add(f); i++; continue; } }
+				if (x.IsWord("WITH") && nx != null && nx.Kind == 'g' && nx.Items.Count > 0 && nx.Items.All(h => h.Is(",") || Hints.Contains(h.Upper))) { i++; continue; }
+				if (x.Kind == 'g' && x.Items.Count > 0 && x.Items.All(h => h.Is(",") || Hints.Contains(h.Upper))) continue;
+				if (x.IsWord("COLLATE") && nx != null) { o.Add(x); o.Add(Word("NOCASE")); i++; continue; }
 				o.Add(x);
 			}
 			Top(o); Alias(o); Plus(o); Dates(o);
@@ -265,129 +265,129 @@ namespace SqlServerStandIn
 		}
 
 		/// <summary>SELECT a.[Id] -> SELECT a.[Id] AS [Id]: result columns are named as the query writes them, as in SQL Server.</summary>
-		static void Alias(List<N> o)
+		static void Alias(List<Token> o)
 		{
 			for (int i = o.Count - 1; i >= 0; i--)
 			{
-				if (!o[i].W("SELECT")) continue;
+				if (!o[i].IsWord("SELECT")) continue;
 				int j = i + 1;
-				if (j < o.Count && (o[j].W("DISTINCT") || o[j].W("ALL"))) j++;
+				if (j < o.Count && (o[j].IsWord("DISTINCT") || o[j].IsWord("ALL"))) j++;
 				int e = j;
-				while (e < o.Count && !Regex.IsMatch(o[e].U, "^(FROM|INTO|WHERE|UNION|EXCEPT|INTERSECT|ORDER|GROUP|HAVING)$")) e++;
+				while (e < o.Count && !Regex.IsMatch(o[e].Upper, "^(FROM|INTO|WHERE|UNION|EXCEPT|INTERSECT|ORDER|GROUP|HAVING)$")) e++;
 				for (int b = e - 1, a = e - 1; a >= j - 1; a--)
 				{
 					if (a >= j && !o[a].Is(",")) continue;
 					int n = b - a;
-					if (n == 1 && o[b].Name && !o[b].W("NULL") || n == 3 && o[a + 1].Name && o[a + 2].Is(".") && o[b].Name)
-						o.InsertRange(b + 1, new[] { Word("AS"), new N('q', o[b].T) });
+					if (n == 1 && o[b].Name && !o[b].IsWord("NULL") || n == 3 && o[a + 1].Name && o[a + 2].Is(".") && o[b].Name)
+						o.InsertRange(b + 1, new[] { Word("AS"), new Token('q', o[b].Text) });
 					b = a - 1;
 				}
 			}
 		}
 
-		static N Func(N f, N g)
+		static Token Func(Token f, Token g)
 		{
-			var a = Split(g.G);
-			switch (f.U)
+			var a = Split(g.Items);
+			switch (f.Upper)
 			{
-				case "ISNULL": return Raw("ifnull" + S(g));
+				case "ISNULL": return Raw("ifnull" + Sql(g));
 				case "SCOPE_IDENTITY": return Raw("last_insert_rowid()");
-				case "LEFT": case "RIGHT": return Raw("tsql_" + f.U.ToLowerInvariant() + S(g));
+				case "LEFT": case "RIGHT": return Raw("tsql_" + f.Upper.ToLowerInvariant() + Sql(g));
 				case "CONVERT":
-					return Raw("tsql_convert(" + Lit(S(a[0])) + ", " + string.Join(", ", a.Skip(1).Select(S)) + ")");
+					return Raw("tsql_convert(" + Lit(Sql(a[0])) + ", " + string.Join(", ", a.Skip(1).Select(Sql)) + ")");
 				case "CAST":
-					int k = g.G.FindLastIndex(t => t.W("AS"));
+					int k = g.Items.FindLastIndex(t => t.IsWord("AS"));
 					if (k < 0) return null;
-					string type = S(g.G.Skip(k + 1)), e = S(g.G.Take(k));
+					string type = Sql(g.Items.Skip(k + 1)), e = Sql(g.Items.Take(k));
 					if (Regex.IsMatch(type, "^(datetime|smalldatetime|date|datetime2)", RegexOptions.IgnoreCase)) return Raw("tsql_convert('datetime', " + e + ")");
 					if (Regex.IsMatch(type, "^(n?varchar|n?char|n?text)", RegexOptions.IgnoreCase)) return Raw("CAST(" + e + " AS TEXT)");
 					return null;
 				case "DATEDIFF": case "DATEADD": case "DATEPART": case "DATENAME":
-					if (g.G.Count > 0 && g.G[0].K == 'w') g.G[0] = new N('s', g.G[0].T);
-					return Raw(f.T + S(g));
-				case "OBJECT_ID": return Raw("(SELECT id FROM sysobjects WHERE name = tsql_objname(" + S(a[0]) + "))");
-				case "IDENT_CURRENT": return Raw("(SELECT seq FROM sqlite_sequence WHERE name = tsql_objname(" + S(a[0]) + "))");
+					if (g.Items.Count > 0 && g.Items[0].Kind == 'w') g.Items[0] = new Token('s', g.Items[0].Text);
+					return Raw(f.Text + Sql(g));
+				case "OBJECT_ID": return Raw("(SELECT id FROM sysobjects WHERE name = tsql_objname(" + Sql(a[0]) + "))");
+				case "IDENT_CURRENT": return Raw("(SELECT seq FROM sqlite_sequence WHERE name = tsql_objname(" + Sql(a[0]) + "))");
 				case "OBJECTPROPERTY":
-					string p = a.Count > 1 && a[1].Count == 1 ? a[1][0].T.ToUpperInvariant() : "";
+					string p = a.Count > 1 && a[1].Count == 1 ? a[1][0].Text.ToUpperInvariant() : "";
 					string xt = p == "ISVIEW" ? "V" : p == "ISPROCEDURE" ? "P" : p == "ISTABLE" || p == "ISUSERTABLE" ? "U" : "?";
-					return Raw("(CASE WHEN (" + S(a[0]) + ") IN (SELECT id FROM sysobjects WHERE xtype = '" + xt + "') THEN 1 ELSE 0 END)"); // argument stays in the outer scope
+					return Raw("(CASE WHEN (" + Sql(a[0]) + ") IN (SELECT id FROM sysobjects WHERE xtype = '" + xt + "') THEN 1 ELSE 0 END)"); // argument stays in the outer scope
 				case "COLUMNPROPERTY":
 					if (a.Count < 3) return null;
-					string cp = a[2].Count == 1 ? a[2][0].T.ToUpperInvariant() : "";
+					string cp = a[2].Count == 1 ? a[2][0].Text.ToUpperInvariant() : "";
 					string col = cp == "PRECISION" ? "prec" : cp == "SCALE" ? "scale" : cp == "ISIDENTITY" ? "(status = 128)" : cp == "ALLOWSNULL" ? "isnullable" : "NULL";
-					return Raw("(SELECT " + col + " FROM syscolumns WHERE id = (" + S(a[0]) + ") AND name = (" + S(a[1]) + "))");
+					return Raw("(SELECT " + col + " FROM syscolumns WHERE id = (" + Sql(a[0]) + ") AND name = (" + Sql(a[1]) + "))");
 			}
 			return null;
 		}
 
 		/// <summary>SELECT [DISTINCT] TOP n|(expr) ... -> SELECT ... LIMIT n (at the end of that SELECT).</summary>
-		static void Top(List<N> o)
+		static void Top(List<Token> o)
 		{
 			for (int i = 0; i < o.Count; i++)
 			{
-				if (!o[i].W("SELECT")) continue;
+				if (!o[i].IsWord("SELECT")) continue;
 				int j = i + 1;
-				if (j < o.Count && (o[j].W("DISTINCT") || o[j].W("ALL"))) j++;
-				if (j + 1 >= o.Count || !o[j].W("TOP")) continue;
+				if (j < o.Count && (o[j].IsWord("DISTINCT") || o[j].IsWord("ALL"))) j++;
+				if (j + 1 >= o.Count || !o[j].IsWord("TOP")) continue;
 				var lim = o[j + 1]; int rm = 2;
 				if (lim.Is("-")) throw new TsqlError("A TOP N value may not be negative.", 1060);
-				bool pct = j + 2 < o.Count && o[j + 2].W("PERCENT");
+				bool pct = j + 2 < o.Count && o[j + 2].IsWord("PERCENT");
 				if (pct) rm++;
-				if (j + rm + 1 < o.Count && o[j + rm].W("WITH") && o[j + rm + 1].W("TIES")) rm += 2;
+				if (j + rm + 1 < o.Count && o[j + rm].IsWord("WITH") && o[j + rm + 1].IsWord("TIES")) rm += 2;
 				o.RemoveRange(j, rm);
 				if (pct) continue;
 				int e = j;
-				while (e < o.Count && !(o[e].W("UNION") || o[e].W("EXCEPT") || o[e].W("INTERSECT"))) e++;
-				bool part = e < o.Count || i > 0 && (o[i - 1].W("UNION") || o[i - 1].W("ALL") || o[i - 1].W("EXCEPT") || o[i - 1].W("INTERSECT"));
+				while (e < o.Count && !(o[e].IsWord("UNION") || o[e].IsWord("EXCEPT") || o[e].IsWord("INTERSECT"))) e++;
+				bool part = e < o.Count || i > 0 && (o[i - 1].IsWord("UNION") || o[i - 1].IsWord("ALL") || o[i - 1].IsWord("EXCEPT") || o[i - 1].IsWord("INTERSECT"));
 				if (!part) { o.InsertRange(e, new[] { Word("LIMIT"), lim }); continue; }
-				var r = Raw("SELECT * FROM (" + S(o.GetRange(i, e - i)) + " LIMIT " + S(lim) + ")"); // TOP of one part of a UNION
+				var r = Raw("SELECT * FROM (" + Sql(o.GetRange(i, e - i)) + " LIMIT " + Sql(lim) + ")"); // TOP of one part of a UNION
 				o.RemoveRange(i, e - i); o.Insert(i, r);
 			}
 		}
 
-		static int PrimStart(List<N> o, int j)
+		static int PrimStart(List<Token> o, int j)
 		{
-			if (o[j].W("END"))
+			if (o[j].IsWord("END"))
 			{
 				for (int k = j, d = 0; k >= 0; k--)
 				{
-					if (o[k].W("END")) d++;
-					else if (o[k].W("CASE") && --d == 0) return k;
+					if (o[k].IsWord("END")) d++;
+					else if (o[k].IsWord("CASE") && --d == 0) return k;
 				}
 				return j;
 			}
 			int p = j;
-			if (o[p].K == 'g' && p > 0 && o[p - 1].K == 'w' && !IsKw(o[p - 1])) p--;
+			if (o[p].Kind == 'g' && p > 0 && o[p - 1].Kind == 'w' && !IsKw(o[p - 1])) p--;
 			while (p >= 2 && o[p - 1].Is(".") && o[p - 2].Name) p -= 2;
 			return p;
 		}
 
-		static int TermStart(List<N> o, int j)
+		static int TermStart(List<Token> o, int j)
 		{
 			int k = PrimStart(o, j);
 			while (k >= 2 && (o[k - 1].Is("*") || o[k - 1].Is("/") || o[k - 1].Is("%")) && OperandEnd(o[k - 2])) k = PrimStart(o, k - 2);
 			return k;
 		}
 
-		static int PrimEnd(List<N> o, int j)
+		static int PrimEnd(List<Token> o, int j)
 		{
 			if ((o[j].Is("-") || o[j].Is("+") || o[j].Is("~")) && j + 1 < o.Count) return PrimEnd(o, j + 1);
-			if (o[j].W("CASE"))
+			if (o[j].IsWord("CASE"))
 			{
 				for (int k = j, d = 0; k < o.Count; k++)
 				{
-					if (o[k].W("CASE")) d++;
-					else if (o[k].W("END") && --d == 0) return k;
+					if (o[k].IsWord("CASE")) d++;
+					else if (o[k].IsWord("END") && --d == 0) return k;
 				}
 				return o.Count - 1;
 			}
 			int p = j;
 			while (p + 2 < o.Count && o[p + 1].Is(".")) p += 2;
-			if (p + 1 < o.Count && o[p + 1].K == 'g' && o[p].K == 'w' && !IsKw(o[p])) p++;
+			if (p + 1 < o.Count && o[p + 1].Kind == 'g' && o[p].Kind == 'w' && !IsKw(o[p])) p++;
 			return p;
 		}
 
-		static int TermEnd(List<N> o, int j)
+		static int TermEnd(List<Token> o, int j)
 		{
 			int k = PrimEnd(o, j);
 			while (k + 2 < o.Count && (o[k + 1].Is("*") || o[k + 1].Is("/") || o[k + 1].Is("%"))) k = PrimEnd(o, k + 2);
@@ -395,7 +395,7 @@ namespace SqlServerStandIn
 		}
 
 		/// <summary>a + b: string concatenation or addition, decided per row by tsql_add (SQL Server decides by type).</summary>
-		static void Plus(List<N> o)
+		static void Plus(List<Token> o)
 		{
 			for (int i = 1; i < o.Count; i++)
 			{
@@ -404,12 +404,12 @@ namespace SqlServerStandIn
 				while (s >= 2 && o[s - 1].Is("-") && OperandEnd(o[s - 2])) s = TermStart(o, s - 2);
 				if (s >= 1 && o[s - 1].Is("-") && (s == 1 || !OperandEnd(o[s - 2]))) s--; // unary minus of the first term
 				int e = TermEnd(o, s);
-				string acc = S(o.GetRange(s, e - s + 1));
+				string acc = Sql(o.GetRange(s, e - s + 1));
 				int p = e + 1;
 				while (p + 1 < o.Count && (o[p].Is("+") || o[p].Is("-")))
 				{
 					int te = TermEnd(o, p + 1);
-					string t = S(o.GetRange(p + 1, te - p));
+					string t = Sql(o.GetRange(p + 1, te - p));
 					acc = o[p].Is("+") ? "tsql_add(" + acc + ", " + t + ")" : "(" + acc + " - " + t + ")";
 					p = te + 1;
 				}
@@ -418,84 +418,84 @@ namespace SqlServerStandIn
 		}
 
 		static readonly Regex DateLit = new Regex(@"^(\d{4}[-/]\d{1,2}[-/]\d{1,2}|\d{1,2}/\d{1,2}/\d{4})( \d{1,2}:\d{1,2}(:\d{1,2}(\.\d{1,3})?)?( ?[AP]M)?)?$");
-		static bool Cmp(N x) { return x.K == 'o' && (x.T == "=" || x.T == "<" || x.T == ">" || x.T == "<=" || x.T == ">=" || x.T == "<>" || x.T == "!="); }
+		static bool Cmp(Token x) { return x.Kind == 'o' && (x.Text == "=" || x.Text == "<" || x.Text == ">" || x.Text == "<=" || x.Text == ">=" || x.Text == "<>" || x.Text == "!="); }
 
 		/// <summary>'2009-1-1' next to a comparison is compared as a datetime: written the way datetimes are stored.</summary>
-		static void Dates(List<N> o)
+		static void Dates(List<Token> o)
 		{
 			for (int i = 0; i < o.Count; i++)
 			{
-				if (o[i].K != 's' || !DateLit.IsMatch(o[i].T)) continue;
-				bool near = i > 0 && Cmp(o[i - 1]) || i + 1 < o.Count && Cmp(o[i + 1]) || i > 0 && o[i - 1].W("BETWEEN") || i > 2 && o[i - 1].W("AND") && o[i - 3].W("BETWEEN");
+				if (o[i].Kind != 's' || !DateLit.IsMatch(o[i].Text)) continue;
+				bool near = i > 0 && Cmp(o[i - 1]) || i + 1 < o.Count && Cmp(o[i + 1]) || i > 0 && o[i - 1].IsWord("BETWEEN") || i > 2 && o[i - 1].IsWord("AND") && o[i - 3].IsWord("BETWEEN");
 				DateTime d;
-				if (near && Fn.TryDate(o[i].T, out d)) o[i] = new N('s', Fn.Iso(d));
+				if (near && Fn.TryDate(o[i].Text, out d)) o[i] = new Token('s', Fn.Iso(d));
 			}
 		}
 
 		// ---------- statement-level rewrites ----------
 		/// <summary>Translates a DML/SELECT statement. cols(table) gives (name, isIdentity) of a table's columns, or null.</summary>
-		public static string Dml(List<N> t, Func<string, List<KeyValuePair<string, bool>>> cols)
+		public static string Dml(List<Token> t, Func<string, List<KeyValuePair<string, bool>>> cols)
 		{
 			var o = Level(t);
-			if (o.Count > 1 && o[0].W("DELETE") && !o[1].W("FROM")) o.Insert(1, Word("FROM"));
-			if (o.Count > 1 && o[0].W("INSERT") && !o[1].W("INTO")) o.Insert(1, Word("INTO"));
-			if (o.Count > 3 && o[0].W("INSERT") && o[2].Name && o[3].W("VALUES") && o.Count > 4 && o[4].K == 'g')
+			if (o.Count > 1 && o[0].IsWord("DELETE") && !o[1].IsWord("FROM")) o.Insert(1, Word("FROM"));
+			if (o.Count > 1 && o[0].IsWord("INSERT") && !o[1].IsWord("INTO")) o.Insert(1, Word("INTO"));
+			if (o.Count > 3 && o[0].IsWord("INSERT") && o[2].Name && o[3].IsWord("VALUES") && o.Count > 4 && o[4].Kind == 'g')
 			{
-				var c = cols(o[2].T);
-				int nv = Split(o[4].G).Count;
+				var c = cols(o[2].Text);
+				int nv = Split(o[4].Items).Count;
 				if (c != null && c.Any(p => p.Value) && nv == c.Count - 1)
-					o.Insert(3, new N('g', null, Interleave(c.Where(p => !p.Value).Select(p => new N('q', p.Key)).ToList()).ToList()));
+					o.Insert(3, new Token('g', null, Interleave(c.Where(p => !p.Value).Select(p => new Token('q', p.Key)).ToList()).ToList()));
 			}
-			if (o.Count > 2 && o[0].W("UPDATE")) return UpdateFrom(o);
-			return S(o);
+			if (o.Count > 2 && o[0].IsWord("UPDATE")) return UpdateFrom(o);
+			return Sql(o);
 		}
 
-		static IEnumerable<N> Interleave(List<N> names)
+		static IEnumerable<Token> Interleave(List<Token> names)
 		{
-			for (int i = 0; i < names.Count; i++) { if (i > 0) yield return new N('o', ","); yield return names[i]; }
+			for (int i = 0; i < names.Count; i++) { if (i > 0) yield return new Token('o', ","); yield return names[i]; }
 		}
 
 		/// <summary>UPDATE a SET .. FROM T a JOIN U b ON .. WHERE .. -> UPDATE T AS a SET .. FROM U b WHERE (on) AND (..).</summary>
-		static string UpdateFrom(List<N> o)
+		static string UpdateFrom(List<Token> o)
 		{
-			int iSet = o.FindIndex(x => x.W("SET")), iFrom = o.FindIndex(iSet + 1, x => x.W("FROM"));
-			if (iSet < 0 || iFrom < 0) return S(o);
-			int iWhere = o.FindIndex(iFrom, x => x.W("WHERE")); if (iWhere < 0) iWhere = o.Count;
-			string target = o[1].T;
+			int iSet = o.FindIndex(x => x.IsWord("SET")), iFrom = o.FindIndex(iSet + 1, x => x.IsWord("FROM"));
+			if (iSet < 0 || iFrom < 0) return Sql(o);
+			int iWhere = o.FindIndex(iFrom, x => x.IsWord("WHERE")); if (iWhere < 0) iWhere = o.Count;
+			string target = o[1].Text;
 			var set = o.GetRange(iSet + 1, iFrom - iSet - 1);
 			for (int i = 0; i + 3 < set.Count; i++)
 				if ((i == 0 || set[i - 1].Is(",")) && set[i].Name && set[i + 1].Is(".") && set[i + 3].Is("=")) set.RemoveRange(i, 2);
 			// FROM items: join words, table nodes, ON condition
-			var items = new List<(List<N> join, List<N> tab, List<N> on)>();
-			var cur = (join: new List<N>(), tab: new List<N>(), on: (List<N>)null);
+			var items = new List<(List<Token> join, List<Token> tab, List<Token> on)>();
+			var cur = (join: new List<Token>(), tab: new List<Token>(), on: (List<Token>)null);
 			foreach (var x in o.GetRange(iFrom + 1, iWhere - iFrom - 1))
 			{
-				bool jw = x.K == 'w' && Regex.IsMatch(x.U, "^(INNER|LEFT|RIGHT|FULL|OUTER|CROSS|JOIN)$");
-				if ((jw || x.Is(",")) && (cur.tab.Count > 0)) { items.Add(cur); cur = (new List<N>(), new List<N>(), null); }
+				bool jw = x.Kind == 'w' && Regex.IsMatch(x.Upper, "^(INNER|LEFT|RIGHT|FULL|OUTER|CROSS|JOIN)$");
+				if ((jw || x.Is(",")) && (cur.tab.Count > 0)) { items.Add(cur); cur = (new List<Token>(), new List<Token>(), null); }
 				if (jw || x.Is(",")) cur.join.Add(x);
-				else if (x.W("ON")) cur.on = new List<N>();
+				else if (x.IsWord("ON")) cur.on = new List<Token>();
 				else if (cur.on != null) cur.on.Add(x);
 				else cur.tab.Add(x);
 			}
 			items.Add(cur);
-			int k = items.FindIndex(it => it.tab.Count > 0 && it.tab[0].Name && (Eq(it.tab[0].T, target) || Eq(it.tab[it.tab.Count - 1].T, target)));
+			int k = items.FindIndex(it => it.tab.Count > 0 && it.tab[0].Name && (Eq(it.tab[0].Text, target) || Eq(it.tab[it.tab.Count - 1].Text, target)));
 			var conds = new List<string>();
-			string head = "UPDATE " + S(o[1]);
+			string head = "UPDATE " + Sql(o[1]);
 			if (k >= 0)
 			{
 				var it = items[k];
-				head = "UPDATE " + S(it.tab[0]) + (it.tab.Count > 1 ? " AS " + S(it.tab[it.tab.Count - 1]) : "");
-				if (it.on != null) conds.Add("(" + S(it.on) + ")");
+				head = "UPDATE " + Sql(it.tab[0]) + (it.tab.Count > 1 ? " AS " + Sql(it.tab[it.tab.Count - 1]) : "");
+				if (it.on != null) conds.Add("(" + Sql(it.on) + ")");
 				items.RemoveAt(k);
 				if (k == 0 && items.Count > 0)
 				{
-					if (items[0].on != null) conds.Add("(" + S(items[0].on) + ")");
-					items[0] = (new List<N>(), items[0].tab, null);
+					if (items[0].on != null) conds.Add("(" + Sql(items[0].on) + ")");
+					items[0] = (new List<Token>(), items[0].tab, null);
 				}
 			}
-			if (iWhere < o.Count) conds.Add("(" + S(o.GetRange(iWhere + 1, o.Count - iWhere - 1)) + ")");
-			var sb = new StringBuilder(head + " SET " + S(set));
-			if (items.Count > 0) sb.Append(" FROM " + string.Join(" ", items.Select(it => S(it.join.Concat(it.tab)) + (it.on != null ? " ON " + S(it.on) : ""))));
+			if (iWhere < o.Count) conds.Add("(" + Sql(o.GetRange(iWhere + 1, o.Count - iWhere - 1)) + ")");
+			var sb = new StringBuilder(head + " SET " + Sql(set));
+			if (items.Count > 0) sb.Append(" FROM " + string.Join(" ", items.Select(it => Sql(it.join.Concat(it.tab)) + (it.on != null ? " ON " + Sql(it.on) : ""))));
 			if (conds.Count > 0) sb.Append(" WHERE " + string.Join(" AND ", conds));
 			return sb.ToString();
 		}
@@ -503,57 +503,57 @@ namespace SqlServerStandIn
 		public static bool Eq(string a, string b) { return string.Equals(a, b, StringComparison.OrdinalIgnoreCase); }
 
 		/// <summary>CREATE TABLE in T-SQL -> SQLite. Returns the table name and the SQL.</summary>
-		public static string CreateTable(List<N> t, out string table)
+		public static string CreateTable(List<Token> t, out string table)
 		{
 			var o = Level(t);
-			int gi = o.FindIndex(x => x.K == 'g');
+			int gi = o.FindIndex(x => x.Kind == 'g');
 			if (gi < 3) throw new TsqlError("Incorrect syntax near 'TABLE'.", 102);
-			table = o[gi - 1].T;
-			var defs = Split(o[gi].G);
+			table = o[gi - 1].Text;
+			var defs = Split(o[gi].Items);
 			string ident = null;
 			foreach (var d in defs)
-				if (d.Count > 1 && !IsConstraint(d[0]) && d.Any(x => x.W("IDENTITY"))) ident = d[0].T;
+				if (d.Count > 1 && !IsConstraint(d[0]) && d.Any(x => x.IsWord("IDENTITY"))) ident = d[0].Text;
 			var outDefs = new List<string>();
 			foreach (var d in defs)
 			{
 				if (d.Count == 0) continue;
 				if (IsConstraint(d[0]))
 				{
-					int pk = d.FindIndex(x => x.W("PRIMARY")), uq = d.FindIndex(x => x.W("UNIQUE"));
-					var g = d.FirstOrDefault(x => x.K == 'g');
+					int pk = d.FindIndex(x => x.IsWord("PRIMARY")), uq = d.FindIndex(x => x.IsWord("UNIQUE"));
+					var g = d.FirstOrDefault(x => x.Kind == 'g');
 					if (g == null || pk < 0 && uq < 0) continue;
-					var names = Split(g.G).Select(c => c[0].T).ToList();
+					var names = Split(g.Items).Select(c => c[0].Text).ToList();
 					if (pk >= 0 && ident != null && names.Count == 1 && Eq(names[0], ident)) continue;
-					outDefs.Add((pk >= 0 && ident == null ? "PRIMARY KEY (" : "UNIQUE (") + string.Join(", ", names.Select(Q)) + ")");
+					outDefs.Add((pk >= 0 && ident == null ? "PRIMARY KEY (" : "UNIQUE (") + string.Join(", ", names.Select(QuoteName)) + ")");
 					continue;
 				}
-				string col = d[0].T;
-				if (Eq(col, ident)) { outDefs.Add(Q(col) + " INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL"); continue; }
+				string col = d[0].Text;
+				if (Eq(col, ident)) { outDefs.Add(QuoteName(col) + " INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL"); continue; }
 				int p = 1;
-				string type = d.Count > 1 && d[1].Name && !IsColWord(d[1]) ? d[p++].T.ToLowerInvariant() : "nvarchar";
+				string type = d.Count > 1 && d[1].Name && !IsColWord(d[1]) ? d[p++].Text.ToLowerInvariant() : "nvarchar";
 				if (Regex.IsMatch(type, "^(money|smallmoney|decimal|numeric)$")) type += " REAL"; // money arithmetic stays non-integer, as in SQL Server
-				if (p < d.Count && d[p].K == 'g') type += S(d[p++]);
-				var sb = new StringBuilder(Q(col) + " " + type);
+				if (p < d.Count && d[p].Kind == 'g') type += Sql(d[p++]);
+				var sb = new StringBuilder(QuoteName(col) + " " + type);
 				if (Fn.IsText(type)) sb.Append(" COLLATE NOCASE");
 				for (; p < d.Count; p++)
 				{
-					if (d[p].W("NOT") && p + 1 < d.Count && d[p + 1].W("NULL")) { sb.Append(" NOT NULL"); p++; }
-					else if (d[p].W("DEFAULT") && p + 1 < d.Count)
+					if (d[p].IsWord("NOT") && p + 1 < d.Count && d[p + 1].IsWord("NULL")) { sb.Append(" NOT NULL"); p++; }
+					else if (d[p].IsWord("DEFAULT") && p + 1 < d.Count)
 					{
 						int e = p + 1;
 						if (d[e].Is("-") && e + 1 < d.Count) e++;
-						if (d[e].K == 'w' && e + 1 < d.Count && d[e + 1].K == 'g') e++;
-						sb.Append(" DEFAULT (" + S(d.GetRange(p + 1, e - p)) + ")"); p = e;
+						if (d[e].Kind == 'w' && e + 1 < d.Count && d[e + 1].Kind == 'g') e++;
+						sb.Append(" DEFAULT (" + Sql(d.GetRange(p + 1, e - p)) + ")"); p = e;
 					}
-					else if (d[p].W("PRIMARY")) sb.Append(" PRIMARY KEY");
-					else if (d[p].W("UNIQUE")) sb.Append(" UNIQUE");
+					else if (d[p].IsWord("PRIMARY")) sb.Append(" PRIMARY KEY");
+					else if (d[p].IsWord("UNIQUE")) sb.Append(" UNIQUE");
 				}
 				outDefs.Add(sb.ToString());
 			}
-			return "CREATE TABLE " + Q(table) + " (" + string.Join(", ", outDefs) + ")";
+			return "CREATE TABLE " + QuoteName(table) + " (" + string.Join(", ", outDefs) + ")";
 		}
 
-		static bool IsConstraint(N x) { return x.W("CONSTRAINT") || x.W("PRIMARY") || x.W("UNIQUE") || x.W("FOREIGN") || x.W("CHECK") || x.W("INDEX"); }
-		static bool IsColWord(N x) { return x.K == 'w' && Regex.IsMatch(x.U, "^(NOT|NULL|DEFAULT|IDENTITY|PRIMARY|UNIQUE|CONSTRAINT|COLLATE)$"); }
+		static bool IsConstraint(Token x) { return x.IsWord("CONSTRAINT") || x.IsWord("PRIMARY") || x.IsWord("UNIQUE") || x.IsWord("FOREIGN") || x.IsWord("CHECK") || x.IsWord("INDEX"); }
+		static bool IsColWord(Token x) { return x.Kind == 'w' && Regex.IsMatch(x.Upper, "^(NOT|NULL|DEFAULT|IDENTITY|PRIMARY|UNIQUE|CONSTRAINT|COLLATE)$"); }
 	}
 }
