@@ -83,6 +83,7 @@ public class StorefrontTests(Site site)
 		string ask = Q($"SELECT ID FROM Web_ProductAsk WHERE ProductID = {id}");
 		Assert.Equal("1", b.Get($"AjaxRequest.aspx?Command=pleased&aID={ask}").Trim());
 		Assert.Equal("1", Q($"SELECT Pleased FROM Web_ProductAsk WHERE ID = {ask}"));
+		Assert.Equal("1", b.Get($"AjaxRequest.aspx?Command=displeased&aID={ask}").Trim());	// the other button of the helpful vote
 		Assert.Contains("发表评论成功", Send(b, "product.aspx?id=" + id, ("act", "review"), ("title", "J97好评"), ("content", "画质好"), ("star", "5")));
 		Assert.Contains("J97好评", b.Get("productreview.aspx?id=" + id));
 		Assert.Equal("1", Q($"SELECT ReviewCount FROM Web_Product WHERE ID = {id}"));

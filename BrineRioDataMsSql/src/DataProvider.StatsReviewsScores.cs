@@ -261,9 +261,11 @@ namespace BrineRio.Data.MsSql
         public virtual int UpPleased(string aID, string col)
         {
             int iRow = 0;
+            if (!col.Equals("Pleased", StringComparison.OrdinalIgnoreCase) && !col.Equals("Displeased", StringComparison.OrdinalIgnoreCase))
+                throw new ArgumentException("Invalid column name.", "col");
             StringBuilder sb = new StringBuilder();
-            sb.Append(" UPDATE Web_ProductAsk SET " + col + " = " + col + " + 1 WHERE ID = " + aID.ToString());
-            iRow = DbHelper.ExecuteNonQuery(sb.ToString());
+            sb.Append(" UPDATE Web_ProductAsk SET " + col + " = " + col + " + 1 WHERE ID = @ID");
+            iRow = DbHelper.ExecuteNonQuery(sb.ToString(), new SqlParameter("@ID", int.Parse(aID)));
             return iRow;
         }//更新 咨询是否有用
 
