@@ -362,7 +362,7 @@ public class MemberTests(Site site)
 		var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = false }) { BaseAddress = new Uri(site.Url) };
 		var res = http.GetAsync("member/VerifyImg.aspx").Result;
 		Assert.Equal("GIF", Encoding.ASCII.GetString(res.Content.ReadAsByteArrayAsync().Result, 0, 3));
-		Assert.Matches("VerifyCodeArticle=\\d{4}", string.Join(";", res.Headers.GetValues("Set-Cookie")));
+		Assert.Matches("VerifyCodeArticle=[0-9a-f]{32};", string.Join(";", res.Headers.GetValues("Set-Cookie")));	// a key; the code stays on the server
 		Sql("INSERT INTO Web_Ads (Name, Mark, Hits, IsAct, IsDel) VALUES ('广告91', 'ad91', 0, 1, 0)");
 		var uri = Convert.ToBase64String(Encoding.UTF8.GetBytes("/product.aspx?id=1"));
 		foreach (var mark in new[] { "ad91", "ad91", "none91" })

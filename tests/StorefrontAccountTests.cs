@@ -29,6 +29,19 @@ public class StorefrontAccountTests(Site site)
 		Assert.Contains("问题或答案错误", b.Submit("pswForm", ("username", "j105user"), ("question", "小学"), ("answer", "二小")));
 		Assert.Contains("新密码已经发到您的注册邮箱内", b.Submit("pswForm", ("username", "j105user"), ("question", "小学"), ("answer", "一小")));
 		Assert.NotEqual(hash, site.Sql("SELECT Password FROM Web_User WHERE Name = 'j105user'")[0]);
+		var c = site.NewBrowser();
+		StorefrontTests.SafeCode(site, () =>
+		{
+			c.Get("register.aspx");
+			Assert.Contains("验证码不正确", c.Submit("regForm", ("txtUID", "j105code"), ("txtEmail", "j105c@example.com"), ("txtPass01", "secret1")));
+			c.Get("register.aspx");
+			Assert.Contains("注册成功", c.Submit("regForm", ("txtUID", "j105code"), ("txtEmail", "j105c@example.com"), ("txtPass01", "secret1"), ("verify", StorefrontTests.Captcha(site, c))));
+			c.Get("logout.aspx");
+			c.Get("login.aspx");
+			Assert.Contains("验证码不正确", c.Submit("loginForm", ("username", "j105code"), ("password", "secret1")));
+			c.Get("login.aspx");
+			Assert.Contains("index.aspx", c.Submit("loginForm", ("username", "j105code"), ("password", "secret1"), ("verify", StorefrontTests.Captcha(site, c))));
+		}, "Reg", "Login");
 	}
 
 	/// <summary>Two products, a quantity change, address (asked for before delivery), self pickup and Tenpay; the order,

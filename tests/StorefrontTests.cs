@@ -20,6 +20,43 @@ public class StorefrontTests(Site site)
 		return b.Post(null, values);
 	}
 
+	/// <summary>Turns these captchas on (BaseConfig.xml's SafeCode nodes: 0 on, 1 off) while the action runs.</summary>
+	internal static void SafeCode(Site site, Action action, params string[] nodes)
+	{
+		string file = Path.Combine(site.Web, "BaseConfig.xml"), xml = File.ReadAllText(file);
+		File.WriteAllText(file, nodes.Aggregate(xml, (x, n) => x.Replace($"<{n}><SelectedIndex>MQ==", $"<{n}><SelectedIndex>MA==")));
+		try { action(); } finally { File.WriteAllText(file, xml); }
+	}
+
+	static readonly int[] Colours = [0x000000, 0xFF0000, 0x00A000, 0x0000FF, 0xFFFF00, 0xFF00FF, 0x00FFFF, 0x808080, 0xFF8000, 0x8000FF];
+	static int Digit(int argb) => Enumerable.Range(0, 10).Where(d => Enumerable.Range(0, 3).Sum(k => Math.Pow((argb >> 8 * k & 255) - (Colours[d] >> 8 * k & 255), 2)) < 3000).DefaultIfEmpty(-1).First();
+
+	/// <summary>The captcha's digits as a visitor reads them off the image (member/VerifyImg.aspx) that the browser loads with its cookie:
+	/// each digit's picture in images/number gets a colour of its own (both palettes), Mono reads the image's middle row; two equal
+	/// digits side by side read as one, and a new image is asked for.</summary>
+	internal static string Captcha(Site site, Browser b)
+	{
+		for (int d = 0; d < 10; d++)
+		{
+			var gif = File.ReadAllBytes(Path.Combine(Site.Top, "web/images/number", d + ".gif"));
+			for (int k = 0; k < 6; k++) gif[13 + k] = gif[29 + k] = (byte)(Colours[d] >> 16 - k % 3 * 8);
+			File.WriteAllBytes(Path.Combine(site.Web, "images/number", d + ".gif"), gif);
+		}
+		using var http = new HttpClient(new HttpClientHandler { UseCookies = false }) { BaseAddress = new Uri(site.Url) };
+		string file = Path.Combine(site.Run, "captcha.gif"), code = "";
+		while (code.Length != 4)
+		{
+			var res = http.GetAsync("member/VerifyImg.aspx").Result;
+			File.WriteAllBytes(file, res.Content.ReadAsByteArrayAsync().Result);
+			((Dictionary<string, string>)typeof(Browser).GetField("cookies", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.GetValue(b))["VerifyCodeArticle"] =
+				Regex.Match(string.Join(";", res.Headers.GetValues("Set-Cookie")), "VerifyCodeArticle=([^;]*)").Groups[1].Value;
+			int[] px = Site.Sh($"csharp -r:System.Drawing -e 'var b = new System.Drawing.Bitmap(\"{file}\"); for (int x = 0; x < b.Width; x++) System.Console.Write(b.GetPixel(x, 10).ToArgb() + \" \");'")
+				.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(p => Digit(int.Parse(p))).ToArray();
+			code = string.Concat(Enumerable.Range(0, px.Length).Where(x => px[x] >= 0 && (x == 0 || px[x - 1] != px[x]) && px.Skip(x).TakeWhile(p => p == px[x]).Count() >= 4).Select(x => px[x]));
+		}
+		return code;
+	}
+
 	Browser Member(string name)
 	{
 		var b = Visitor();
@@ -91,6 +128,11 @@ public class StorefrontTests(Site site)
 		Assert.Equal("0", b.Get($"product.aspx?act=reviewreport&t=1&id={id}").Trim());
 		Assert.Contains("登记成功", Send(b, "productreg.aspx?id=" + id, ("act", "productreg"), ("count", "2"), ("date", "2030-01-01"), ("truename", "J97客")));
 		Assert.Equal("2", Q($"SELECT Count FROM Web_OutStock WHERE TrueName = 'J97客' AND productid = {id}"));
+		SafeCode(site, () =>
+		{
+			Assert.Contains("验证码不正确", Send(b, "product.aspx?id=" + id, ("act", "review"), ("title", "J97无码"), ("content", "好"), ("star", "5")));
+			Assert.Contains("发表评论成功", Send(b, "product.aspx?id=" + id, ("act", "review"), ("title", "J97有码"), ("content", "好"), ("star", "5"), ("verify", Captcha(site, b))));
+		}, "ProductReview");
 	}
 
 	/// <summary>The brand home by letter range, a brand with its products.</summary>
@@ -114,6 +156,12 @@ public class StorefrontTests(Site site)
 		Assert.Contains("全场商品优惠酬宾", b.Get("article.aspx?id=" + id));
 		Send(b, "article.aspx?id=" + id, ("act", "review"), ("title", "J99评"), ("content", "好"), ("star", "5"));
 		Assert.Equal(id, Q("SELECT ArticleID FROM Web_ArticleReview WHERE Title = 'J99评'"));
+		SafeCode(site, () =>
+		{
+			Send(b, "article.aspx?id=" + id, ("act", "review"), ("title", "J99无码"), ("content", "好"), ("star", "5"));
+			Send(b, "article.aspx?id=" + id, ("act", "review"), ("title", "J99有码"), ("content", "好"), ("star", "5"), ("verify", Captcha(site, b)));
+		}, "ArticleReview");
+		Assert.Equal(new[] { "J99有码" }, Sql("SELECT Title FROM Web_ArticleReview WHERE Title IN ('J99无码', 'J99有码')"));
 	}
 
 	/// <summary>Help centre, notices, about/contact (the shop's texts) and site map, an information page by its alias.</summary>
@@ -214,6 +262,13 @@ public class StorefrontTests(Site site)
 		var b = Visitor();
 		Assert.Contains("留言发布成功", Send(b, "message.aspx", ("act", "gbook"), ("Title", "J106留言"), ("Content", "J106几天发货"), ("Email", "j106@example.com")));
 		Assert.Contains("J106几天发货", b.Get("message.aspx"));
+		SafeCode(site, () =>
+		{
+			Assert.Contains("验证码不正确", Send(b, "message.aspx", ("act", "gbook"), ("Title", "J106无码"), ("Content", "J106无码")));
+			string code = Captcha(site, b);
+			Assert.Contains("留言发布成功", Send(b, "message.aspx", ("act", "gbook"), ("Title", "J106有码"), ("Content", "J106有码"), ("verify", code)));
+			Assert.Contains("验证码不正确", Send(b, "message.aspx", ("act", "gbook"), ("Title", "J106再发"), ("Content", "J106再发"), ("verify", code)));	// a code serves once
+		}, "Message");
 		(string, string)[] sub = [("username", "j106"), ("email", "j106@example.com"), ("subscriptioncategoryid", "1")];
 		Assert.Contains("订阅成功", Send(b, "subscription.aspx", [("act", "insert"), .. sub]));
 		Assert.Contains("已有该信息的订阅记录", Send(b, "subscription.aspx", [("act", "insert"), .. sub]));

@@ -57,6 +57,16 @@ namespace BrineRio.Common
 			return value == "" ? defaultValue : value;
 		}
 
+		/// <summary>
+		/// 验证码图片（member/VerifyImg.aspx）给这个访客的验证码：存在服务器上，以 VerifyCodeArticle Cookie 里的随机键取出，
+		/// 取一次即作废；没有时返回 null（不等于任何输入）
+		/// </summary>
+		public static string GetVerifyCode()
+		{
+			HttpCookie cookie = Context.Request.Cookies["VerifyCodeArticle"];
+			return cookie == null ? null : HttpRuntime.Cache.Remove("VerifyCodeArticle" + cookie.Value) as string;
+		}
+
 		/// <summary>客户端真实 IP（先看代理转发头）</summary>
 		public static string GetTrueIp()
 		{

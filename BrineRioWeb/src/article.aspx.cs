@@ -143,7 +143,7 @@ namespace BrineRio.Web
                 }
                 if (config.SafeCode_ArticleReview.Value == "0")
                 {
-                    string verifyCode = HttpContext.Current.Request.Cookies["VerifyCodeArticle"] == null ? "" : HttpContext.Current.Request.Cookies["VerifyCodeArticle"].Value;
+                    string verifyCode = utils.GetVerifyCode();
                     if (verify != verifyCode)
                     {
                         utils.JsAlert("验证码不正确！");

@@ -52,7 +52,7 @@ namespace BrineRio.Web
             string url = utils.BrineRioRequest("url");
             if (config.SafeCode_Login.Value == "0")
             {
-                string cookieverify = HttpContext.Current.Request.Cookies["VerifyCodeArticle"] == null ? "" : HttpContext.Current.Request.Cookies["VerifyCodeArticle"].Value;
+                string cookieverify = utils.GetVerifyCode();
 
                 if (verify != cookieverify)
                 {

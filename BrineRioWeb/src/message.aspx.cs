@@ -20,7 +20,7 @@ namespace BrineRio.Web
             {
                 if (config.SafeCode_Message.Value == "0")
                 {
-                    string verifyCode = HttpContext.Current.Request.Cookies["VerifyCodeArticle"] == null ? "" : HttpContext.Current.Request.Cookies["VerifyCodeArticle"].Value;
+                    string verifyCode = utils.GetVerifyCode();
                     if (verify != verifyCode)
                     {
                         utils.JsAlert("验证码不正确！");

@@ -176,7 +176,7 @@ namespace BrineRio.Web
                 }
                 if (config.SafeCode_ProductReview.Value == "0")
                 {
-                    string verify = HttpContext.Current.Request.Cookies["VerifyCodeArticle"] == null ? "" : HttpContext.Current.Request.Cookies["VerifyCodeArticle"].Value;
+                    string verify = utils.GetVerifyCode();
 
                     if (vvc != verify)
                     {

@@ -105,7 +105,7 @@ namespace BrineRio.Web
             string code2;
             if (config.SafeCode_Reg.Value == "0")
             {
-                code2 = HttpContext.Current.Request.Cookies["VerifyCodeArticle"] == null ? "" : HttpContext.Current.Request.Cookies["VerifyCodeArticle"].Value;
+                code2 = utils.GetVerifyCode();
 
                 if (code1 != code2)
                 {

@@ -149,7 +149,9 @@ namespace BrineRio.Member
             {
                 HttpContext.Current.Response.Cookies["VerifyCodeArticle"].Domain = currentURL.ToLower().Replace("http://", "").Replace("www.", "");
             }
-            HttpContext.Current.Response.Cookies["VerifyCodeArticle"].Value = rndstr;
+            string key = Guid.NewGuid().ToString("N");
+            HttpRuntime.Cache.Insert("VerifyCodeArticle" + key, rndstr, null, DateTime.Now.AddMinutes(20), System.Web.Caching.Cache.NoSlidingExpiration);
+            HttpContext.Current.Response.Cookies["VerifyCodeArticle"].Value = key;
             HttpContext.Current.Response.Cookies["VerifyCodeArticle"].Expires = DateTime.Now.AddYears(20);
         }
     }
