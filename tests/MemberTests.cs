@@ -363,7 +363,7 @@ public class MemberTests(Site site)
 		var res = http.GetAsync("member/VerifyImg.aspx").Result;
 		Assert.Equal("GIF", Encoding.ASCII.GetString(res.Content.ReadAsByteArrayAsync().Result, 0, 3));
 		Assert.Matches("VerifyCodeArticle=[0-9a-f]{32};", string.Join(";", res.Headers.GetValues("Set-Cookie")));	// a key; the code stays on the server
-		Sql("INSERT INTO Web_Ads (Name, Mark, Hits, IsAct, IsDel) VALUES ('广告91', 'ad91', 0, 1, 0)");
+		Sql("INSERT INTO Web_Ads (Name, Mark, Hits, IsAct, IsDel, QueryArray) VALUES ('广告91', 'ad91', 0, 1, 0, '1,a91.gif,http://ads.example/91,广告91')");
 		var uri = Convert.ToBase64String(Encoding.UTF8.GetBytes("/product.aspx?id=1"));
 		foreach (var mark in new[] { "ad91", "ad91", "none91" })
 		{
@@ -371,6 +371,9 @@ public class MemberTests(Site site)
 			Assert.EndsWith("/product.aspx?id=1", res.Headers.Location.ToString());
 		}
 		Assert.Equal("2", One("SELECT Hits FROM Web_Ads WHERE Mark = 'ad91'"));
+		var ad = Convert.ToBase64String(Encoding.UTF8.GetBytes("http://ads.example/91"));	// an outside address: only where it is the ad's own link
+		Assert.Equal("http://ads.example/91", http.GetAsync($"member/Advertisement_Ads_ClickCount.aspx?mark=ad91&uri={ad}").Result.Headers.Location?.ToString());
+		Assert.NotEqual("http://ads.example/91", http.GetAsync($"member/Advertisement_Ads_ClickCount.aspx?mark=none91&uri={ad}").Result.Headers.Location?.ToString());
 	}
 
 	/// <summary>The forum's sign-on call-back; a test server plays the forum and checks the shop's signatures.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -31,6 +32,11 @@ namespace BrineRio.Member
             // 重定向页面地址
             strUri = utils.BrineRioRequest("uri");
             strUri = utils.DecodeBase64(strUri);
+
+            // 只转向本站地址或该广告所存的连接，其余转向首页
+            DataRow[] ads = DatabaseProvider.GetInstance().GetAdsAll().Select("Mark = '" + strMark.Replace("'", "''") + "'");
+            if (!(strUri.StartsWith("/") && !strUri.StartsWith("//") && !strUri.StartsWith("/\\")) && (ads.Length == 0 || Array.IndexOf(ads[0]["QueryArray"].ToString().Split(','), strUri) < 0))
+                strUri = BaseConfigs.GetVirtualPath;
 
             //---更新点击数。
             DatabaseProvider.GetInstance().SetUpdateHit(strMark);
