@@ -229,6 +229,7 @@ public class MemberTests(Site site)
 		var ids = Sql("SELECT ID FROM Web_Gbook WHERE UserName = 'm85' ORDER BY ID");
 		Sql($"UPDATE Web_Gbook SET IsRemark = 1, Remark = '已答复85', RemarkDate = GETDATE() WHERE ID = {ids[0]}");
 		Assert.Contains("已答复85", b.Get("member/User_Gbook_View.aspx?id=" + ids[0]));
+		Assert.DoesNotContain("已答复85", Member("m85x").Get("member/User_Gbook_View.aspx?id=" + ids[0]));	// not another member's entry
 		b.Get("member/User_Gbook_Manage.aspx");
 		b.Post("BtnDelete", (Box(b, ids[1]), "on"));
 		Assert.Equal(new[] { ids[0] }, Sql("SELECT ID FROM Web_Gbook WHERE UserName = 'm85'"));

@@ -54,7 +54,7 @@ public class User_Gbook_View : BrineRio.Web.UI.MemberPage
         if (utils.IsInt32(Id))
         {
              DataTable dtGbook = DatabaseProvider.GetInstance().GetGbookSearch(Convert.ToInt64( Id),"","","",-1,-1,"","");
-            if (dtGbook != null && dtGbook.Rows.Count >0)
+            if (dtGbook != null && dtGbook.Rows.Count >0 && string.Equals(dtGbook.Rows[0]["UserName"].ToString(), LoginID, StringComparison.OrdinalIgnoreCase))
             {
 
                 txtTitle.Text = dtGbook.Rows[0]["Title"].ToString();
