@@ -98,12 +98,14 @@ public class PaymentTests(Site site)
 		Assert.Equal("1", Status(n));
 	}
 
-	/// <summary>PayPal's card form (an amount under the order's is refused) and AsiaPay (its page does nothing).
+	/// <summary>PayPal's card form (an amount under the stored order's is refused) and AsiaPay (its page does nothing).
 	/// (Alipay EDM's page asks Alipay's own server before anything else: not run here, it would leave the machine.)</summary>
 	[Fact]
 	public void PayPalFormAndAsiaPay()
 	{
 		var (b, n) = Order("paypp1");
+		b.Get($"member/CallBack/ReturnPage_PayPal.aspx?number={n}&price=10");
+		Assert.Contains("支付不能小于订单总金额", b.Post("btnSubmit", ("amount", "10")));	// the order's total, not the address's price
 		b.Get($"member/CallBack/ReturnPage_PayPal.aspx?number={n}&price=2999.00");
 		Assert.Contains("支付不能小于订单总金额", b.Post("btnSubmit", ("amount", "10")));
 		Assert.Equal("0", Status(n));

@@ -42,8 +42,10 @@ public partial class member_CallBack_ReturnPage_PayPal : System.Web.UI.Page
 
             if (!string.IsNullOrEmpty(Request.QueryString["number"]))
             {
-                ViewState["price"] = Request.QueryString["price"];
-                amount.Value = Request.QueryString["price"];
+                // 金额取自所存订单的总价，不取地址栏的 price
+                DataTable dtOrder = DatabaseProvider.GetInstance().GetOrderByNumber(Request.QueryString["number"]);
+                ViewState["price"] = dtOrder != null && dtOrder.Rows.Count > 0 ? dtOrder.Rows[0]["Price"].ToString() : "";
+                amount.Value = Convert.ToString(ViewState["price"]);
             }
         }
     }
