@@ -1328,15 +1328,23 @@ namespace  BrineRio.Web.UI
 		}
 
 		
+		/// <summary>
+		/// 登录 Cookie 的密钥：本站 machineKey 的 decryptionKey（start.sh 首次启动时随机生成，不在代码里）
+		/// </summary>
+		public static string CookieKey
+		{
+			get { return ((System.Web.Configuration.MachineKeySection)System.Web.Configuration.WebConfigurationManager.GetSection("system.web/machineKey")).DecryptionKey; }
+		}
+
 		private string DecodeCookie(string str)
 		{
-			SelfKey = "CHANGEME";
+			SelfKey = CookieKey;
 			return EncrpytFactory.CreateInstance(SelfKey).Decrypt(str);
 		}
 
 		private string EncodeCookie(string LoginID)
 		{
-			SelfKey = "CHANGEME";
+			SelfKey = CookieKey;
 			return EncrpytFactory.CreateInstance(SelfKey).Encrypt(LoginID);
 		}
 

@@ -166,7 +166,7 @@ namespace BrineRio.NewMember
         /// <param name="str"></param>
         /// <returns></returns>
         private string DecodeCookie(string str) {
-            return EncrpytFactory.CreateInstance("CHANGEME").Decrypt(str);
+            return EncrpytFactory.CreateInstance(BrineRio.Web.UI.TplPage.CookieKey).Decrypt(str);
         }
 
         #endregion

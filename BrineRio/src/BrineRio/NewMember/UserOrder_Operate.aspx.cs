@@ -337,7 +337,7 @@ namespace BrineRio.NewMember
 
         private string DecodeCookie(string str)
         {
-            return EncrpytFactory.CreateInstance("CHANGEME").Decrypt(str);
+            return EncrpytFactory.CreateInstance(BrineRio.Web.UI.TplPage.CookieKey).Decrypt(str);
         }
 
         private string GetAreaName(int AreaId)

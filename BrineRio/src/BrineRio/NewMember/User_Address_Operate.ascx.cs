@@ -264,7 +264,7 @@ namespace BrineRio.NewMember
         //@function DecodeCookie 把取得cookie进行解密
         private string DecodeCookie(string str)
         {
-            return BrineRio.Common.EncrpytFactory.CreateInstance("CHANGEME").Decrypt(str);
+            return BrineRio.Common.EncrpytFactory.CreateInstance(BrineRio.Web.UI.TplPage.CookieKey).Decrypt(str);
         }
 
         /// <summary>
