@@ -146,8 +146,9 @@ public class AdminCatalogueTests(Site site)
 		string Next() => Click(b, Regex.Match(b.Html, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\"[^>]*>下一页<").Groups[1].Value);
 		b.Get("weblogin/Product_Specification_Manage.aspx");
 		Assert.Contains("SP00", Next());
+		site.Sql("INSERT INTO Web_Specification (Name, OrderID) VALUES ('SP&1', 300)");
 		b.Get("weblogin/Product_Specification_Manage.aspx");
-		Click(b, "GridViewShow", ("__EVENTARGUMENT", "Sort$Name"));
+		Assert.Contains(">SP&amp;1<", Click(b, "GridViewShow", ("__EVENTARGUMENT", "Sort$Name")));	// a sort keeps the names HTML-encoded
 		Assert.Matches("(?s)SP15.*SP19", Next());
 		Assert.DoesNotContain("SP00", b.Html);
 		site.Sql("DELETE FROM Web_Specification WHERE Name LIKE 'SP__'");

@@ -89,7 +89,10 @@ public class AdminContentTests(Site site)
 		b.Post("btnAdd", ("fckContent", "<p>改过的内容</p>"));
 		Assert.Equal("0", Q($"SELECT IsComments FROM Web_Article WHERE ID = {id}"));	// an edit keeps the stored comment permission
 		Assert.Contains("改过的内容", site.NewBrowser().Get("article.aspx?id=" + id));
+		site.Sql($"UPDATE Web_Article SET Auther = 'R&D' WHERE ID = {id}");
 		b.Get("weblogin/Article_Article_Manage.aspx");
+		b.Post(null, ("__EVENTTARGET", "GridViewShow"), ("__EVENTARGUMENT", "Sort$ID"));
+		Assert.Contains(">R&amp;D<", b.Post(null, ("__EVENTTARGET", "GridViewShow"), ("__EVENTARGUMENT", "Sort$ID")));	// sorted newest first, the author still HTML-encoded
 		Click(b, "btnDel", link);
 		Assert.Empty(site.Sql($"SELECT ID FROM Web_Article WHERE ID = {link}"));
 	}

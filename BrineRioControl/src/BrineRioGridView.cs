@@ -491,7 +491,6 @@ namespace BrineRio.Control
             {
                 if (this.Columns[Index].GetType() == typeof(BoundField))
                 {
-                    ((BoundField)this.Columns[Index]).HtmlEncode = false;
                     this.Columns[Index].HeaderText = this.Columns[Index].HeaderText.Replace(" <img src='images/arrowdown.gif'>", "");
                     this.Columns[Index].HeaderText = this.Columns[Index].HeaderText.Replace(" <img src='images/arrowup.gif'>", "");
 

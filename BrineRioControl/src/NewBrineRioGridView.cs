@@ -458,7 +458,6 @@ namespace BrineRio.Control
             {
                 if (Columns[i].GetType() == typeof(BoundField))
                 {
-                    ((BoundField)Columns[i]).HtmlEncode = false;
                     Columns[i].HeaderText = Columns[i].HeaderText.Replace(" <img src='images/arrowdown.gif'>", "");
                     Columns[i].HeaderText = Columns[i].HeaderText.Replace(" <img src='images/arrowup.gif'>", "");
                     if (Columns[i].SortExpression == SortExpression)
