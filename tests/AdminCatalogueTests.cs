@@ -30,6 +30,7 @@ public class AdminCatalogueTests(Site site)
 		var head = One("SELECT ID FROM Web_Category WHERE Name = '类目甲'");
 		Assert.Equal("1", One($"SELECT COUNT(*) FROM Web_BrandCategory WHERE CategoryID = {head}"));
 		Assert.Contains("类目甲", b.Get("weblogin/Product_ProductCategory_Manage_Dialog.aspx"));
+		Assert.DoesNotContain("<form", site.NewBrowser().Get("weblogin/Product_ProductCategory_Manage_Dialog.aspx"));	// not for a visitor without login
 		b.Get("weblogin/Product_Category_Operate.aspx");
 		b.Post("btnAdd", ("txtName", "类目乙"), ("hftxtHeadID", head), ("txtHeadID", "类目甲"), ("txtOrderId", "21"));
 		Assert.Equal($",{head},", One("SELECT Family FROM Web_Category WHERE Name = '类目乙'"));

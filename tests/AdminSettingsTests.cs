@@ -112,6 +112,9 @@ public class AdminSettingsTests(Site site)
 		b.Post("btnAddSubmit", ("ddlTableIDAdd", t), ("txtNameAdd", "Price"), ("txtDescriptionAdd", "价格"), ("txtOrderIDAdd", "933"));
 		Assert.Contains("价格", b.Post("btnSearch", ("ddlTableName", t)));
 		Assert.Equal("Price", Q($"SELECT Name FROM Web_EmailVariableField WHERE EmailVariableTableID = {t}"));
+		var visitor = site.NewBrowser();	// a visitor without login gets no list
+		visitor.Get("weblogin/Email_EmailVariableField_Manage.aspx");
+		Assert.DoesNotContain("价格", visitor.Post("btnSearch"));
 	}
 
 	/// <summary>SMTP settings; the test mail reaches the sink, an empty test address is refused.</summary>

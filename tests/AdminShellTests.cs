@@ -19,11 +19,15 @@ public class AdminShellTests(Site site)
 		Assert.NotEmpty(site.Sql("SELECT ID FROM Web_AdminLog WHERE Type = 'Login' AND AdminID = 1"));
 	}
 
-	/// <summary>The frame with its menu, whose every entry opens a page, and top bar; a visitor without login is sent back to the login page.</summary>
+	/// <summary>The frame with its menu, whose every entry opens a page, and top bar; a visitor without login is sent back to the login page
+	/// and gets nothing of the page, first opened or followed from another (with a referer).</summary>
 	[Fact]
 	public void BackOfficeFrame()
 	{
-		Assert.Contains("window.top.location", site.NewBrowser().Get("weblogin/Tool_AdminDesktop_Operate.aspx"));
+		var visitor = site.NewBrowser();
+		Assert.Contains("window.top.location", visitor.Get("weblogin/Tool_AdminDesktop_Operate.aspx"));
+		Assert.DoesNotContain("<form", visitor.Html);
+		Assert.DoesNotContain("<form", visitor.Get("weblogin/Tool_AdminDesktop_Operate.aspx"));
 		var b = site.Admin();
 		Assert.Contains("Tool_AdminDesktop_Operate.aspx", b.Html);
 		var top = b.Get("weblogin/top.aspx");

@@ -20,6 +20,7 @@ namespace BrineRio.Admin
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{			
+			base.IsLogin();
 			if(!this.IsPostBack)
 			{
 				this.InitTables() ;

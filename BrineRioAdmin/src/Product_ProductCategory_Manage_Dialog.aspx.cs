@@ -19,6 +19,7 @@ namespace BrineRio.Admin
     {
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            base.IsLogin();
             if (!IsPostBack)
             {
                 BindData();

@@ -118,7 +118,7 @@ namespace BrineRio.Web.UI
                 catch (Exception ex)
                 {
 
-                    utils.ShowErrorPage(ex.ToString());
+                    utils.ShowErrorPage(ex);
                 }
 
                 if (!hasPageRole)
@@ -380,6 +380,7 @@ namespace BrineRio.Web.UI
             System.Web.HttpContext.Current.Response.Write("window.top.location = \"" + utils.GetTrueVirtualPath() + "Login.aspx\"; ");
             System.Web.HttpContext.Current.Response.Write("</script>\n");
             System.GC.Collect();
+            System.Web.HttpContext.Current.Response.End();
         }
         public void ExitSystem()
         {
