@@ -164,6 +164,7 @@ public class AdminContentTests(Site site)
 		Click(b, "btnDel", c);
 		Assert.Equal(new[] { "测试图片类甲改" }, site.Sql("SELECT Name FROM Web_PictureCategory WHERE Name LIKE '测试图片类%'"));
 		site.Sql($"INSERT INTO Web_Picture (Name, Description, Src, CategoryID) VALUES ('测试图片', '', 'UploadFile/test_pic.gif', {a})");
+		Assert.DoesNotContain("测试图片类甲改", site.NewBrowser().Get("weblogin/Picture_Select_Dialog.aspx"));	// not for a visitor without login
 		var d = Page("Picture_Select_Dialog.aspx");
 		Assert.Contains("测试图片类甲改", d.Html);
 		var box = System.Text.RegularExpressions.Regex.Match(d.Html, "name=\"([^\"]+cbxImg)\"[^>]*value=\"UploadFile/test_pic.gif\"").Groups[1].Value;

@@ -288,6 +288,7 @@ public class AdminOrderTests(Site site)
 		Assert.Contains("A5圆通", b.Get("weblogin/Order_Order_Printer_Manage.aspx"));
 		Click(b, "btnDel", ("CheckedIDS", Q("SELECT id FROM Web_Express WHERE Name = 'A5圆通'")));
 		Assert.DoesNotContain("A5圆通", b.Html);
+		Assert.DoesNotContain("长安街2号", site.NewBrowser().Get("weblogin/Order_Order_Print_Express.aspx?id=" + n));	// not for a visitor without login
 		b.Get("weblogin/Order_Order_Print_Express.aspx?id=" + n);
 		b.Post("Button1", ("txtReceiveName", "店j45改"), ("txtReceivePostCode", "100088"));
 		Assert.Equal("店j45改|100088", Q($"SELECT ReceiveName + '|' + ReceivePostCode FROM Web_Order WHERE Number = '{n}'"));

@@ -264,6 +264,12 @@ public class AdminSettingsTests(Site site)
 		Assert.Contains("U100", b.Get("weblogin/System_Union_Operate.aspx"));
 		Assert.Contains("CC42", b.Get("weblogin/System_CC_Operate.aspx"));
 		Assert.Contains("开通统计", b.Get("weblogin/System_Wss_Api.aspx"));
+		foreach (var (page, value) in new[] { ("System_Api_Operate.aspx", "KEY1"), ("System_CC_Operate.aspx", "CC42"), ("System_WDGJApi_Operate.aspx", "WD9") })
+			Assert.DoesNotContain(value, site.NewBrowser().Get("weblogin/" + page));	// a visitor without login neither sees nor changes them
+		var visitor = site.NewBrowser();
+		visitor.Get("weblogin/System_Api_Operate.aspx");
+		visitor.Post("btnAdd", ("txtPath", "http://other.example.com/"), ("txtCount", "KEY2"), ("txtStyle", "SEC2"));
+		Assert.Equal("KEY1$SEC1$0$http://bbs.example.com/", WebFile("config/ApiConfig.config"));
 	}
 
 	/// <summary>Live-chat account in kft.config and the generated chat script; the shop shows the chat while it is enabled.</summary>

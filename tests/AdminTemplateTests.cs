@@ -138,6 +138,8 @@ public class AdminTemplateTests(Site site)
 		foreach (var dialog in Directory.GetFiles(Path.Combine(site.Web, "weblogin"), "Template_Lable_*Dialog*.aspx"))
 			foreach (Match m in Regex.Matches(b.Get("weblogin/" + Path.GetFileName(dialog)), "<option value=\"([A-Z]+)=(\\w+)\""))
 				Assert.Matches($"(?s)<Part Key=\"{m.Groups[1].Value}\">((?!</Part>).)*<Label Name=\"{m.Groups[2].Value}\"", convert);
+		foreach (var page in Directory.GetFiles(Path.Combine(site.Web, "weblogin"), "Template_La*.aspx"))	// the label pages and dialogs: nothing for a visitor without login
+			Assert.DoesNotContain("<form", site.NewBrowser().Get("weblogin/" + Path.GetFileName(page)));
 	}
 
 	/// <summary>A notice style is added and edited; a label using it shows the edited style on the shop, and paged labels with no count show the next rows on page 2.</summary>

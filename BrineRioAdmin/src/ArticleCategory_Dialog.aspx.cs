@@ -82,6 +82,7 @@ namespace BrineRio.Admin
 		/// <param name="e"></param>
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
+			new BrineRio.Web.UI.AdminPage().IsLogin();
 			//自定义WEB页调用标签
 			this.txt=Request.QueryString["t"]==null?"":Request.QueryString["t"];
 			if (!IsPostBack)

@@ -10,6 +10,7 @@ namespace BrineRio.Admin
         string ccPath;
         protected void Page_Load(object sender, EventArgs e)
         {
+            new BrineRio.Web.UI.AdminPage().IsLogin();
             ccPath = Server.MapPath("../config/CC_Config.config");
             if (!File.Exists(ccPath))
             {

@@ -25,6 +25,7 @@ namespace BrineRio.Admin
         
         protected void Page_Load(object sender, EventArgs e)
         {
+            new BrineRio.Web.UI.AdminPage().IsLogin();
             this.OrderNumber = Request["id"].Replace("'", "").ToLower().Replace("update", "");
             this.sendId = Request["sendId"] == null ? "0" : Request["sendId"].ToString();
             if (sendId.Length <= 0)

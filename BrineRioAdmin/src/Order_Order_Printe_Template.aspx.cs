@@ -61,6 +61,7 @@ namespace BrineRio.Admin
         /// <param name="e">e</param>
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            new BrineRio.Web.UI.AdminPage().IsLogin();
             if (!IsPostBack)
                 bindData();
         }

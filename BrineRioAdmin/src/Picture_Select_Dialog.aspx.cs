@@ -26,6 +26,7 @@ namespace BrineRio.Admin
 
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            new BrineRio.Web.UI.AdminPage().IsLogin();
             pageid = utils.BrineRioRequest("page", "1", "1");
             if (!IsPostBack)
             {

@@ -35,6 +35,7 @@ namespace BrineRio.Admin
         string kftconfigpath;
         protected void Page_Load(object sender, EventArgs e)
         {
+            new BrineRio.Web.UI.AdminPage().IsLogin();
             kftconfigpath = Server.MapPath("../config/ApiConfig.config");
             if (!System.IO.File.Exists(kftconfigpath))
             {

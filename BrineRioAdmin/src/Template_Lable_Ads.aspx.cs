@@ -73,6 +73,7 @@ namespace BrineRio.Admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            new AdminPage().IsLogin();
             txt = Request.QueryString["t"] == null ? "" : Request.QueryString["t"];
 
             if (!IsPostBack)

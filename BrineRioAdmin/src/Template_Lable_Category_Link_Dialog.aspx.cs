@@ -97,6 +97,7 @@ namespace BrineRio.Admin
     /// <param name="e">EventArgs</param>
     protected void Page_Load(object sender, EventArgs e)
     {
+      new AdminPage().IsLogin();
       txt = Request.QueryString["t"] == null ? "" : Request.QueryString["t"];
       if (!IsPostBack)
       {

@@ -53,6 +53,7 @@ namespace BrineRio.Admin
 
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            new BrineRio.Web.UI.AdminPage().IsLogin();
             txt = Request.QueryString["t"] == null ? "" : Request.QueryString["t"];
             if (!IsPostBack)
             {

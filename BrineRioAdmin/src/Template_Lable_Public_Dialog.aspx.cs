@@ -67,6 +67,7 @@ namespace BrineRio.Admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            new BrineRio.Web.UI.AdminPage().IsLogin();
             txt = Request.QueryString["t"] == null ? "" : Request.QueryString["t"];
             if (!IsPostBack)
             {

@@ -11,6 +11,7 @@ namespace BrineRio.Admin
         string wdgjPath;
         protected void Page_Load(object sender, EventArgs e)
         {
+            new BrineRio.Web.UI.AdminPage().IsLogin();
             wdgjPath = Server.MapPath("../config/WDGJ_Config.config");
             if (!File.Exists(wdgjPath))
             {

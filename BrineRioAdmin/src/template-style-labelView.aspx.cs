@@ -14,6 +14,7 @@ public partial class weblogin_Template_LabelView_Dialog : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        new BrineRio.Web.UI.AdminPage().IsLogin();
         this.path = DatabaseProvider.GetInstance().GetSelectedTemplate();
         BindData();
     }
