@@ -37,7 +37,7 @@ namespace BrineRio.Web.UI
 
         public AdminPage()
         {
-            SelfKey = "YOUR_COOKIE_ENCRYPTION_KEY";
+            SelfKey = TplPage.CookieKey;
             CheckClick();
         }
 

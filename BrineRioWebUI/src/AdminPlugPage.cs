@@ -29,7 +29,7 @@ namespace BrineRio.Web.UI
 
         public AdminPlugPage()
         {
-            SelfKey = "YOUR_COOKIE_ENCRYPTION_KEY";
+            SelfKey = TplPage.CookieKey;
             CheckClick();
         }
 
@@ -292,6 +292,7 @@ namespace BrineRio.Web.UI
             System.Web.HttpContext.Current.Response.Write("window.top.location = \"" + utils.GetTrueVirtualPath() + "Login.aspx\"; ");
             System.Web.HttpContext.Current.Response.Write("</script>\n");
             System.GC.Collect();
+            System.Web.HttpContext.Current.Response.End();
         }
         public void ExitSystem()
         {
