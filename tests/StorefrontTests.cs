@@ -213,6 +213,11 @@ public class StorefrontTests(Site site)
 		m.Post(null, ("delivery", "Self"), ("paymethod", "TenpayNew"));
 		string order = Regex.Match(m.PostTo("cartend.aspx", ("login", "yes")), @"orderid=(\d+)").Groups[1].Value;
 		Assert.Contains("J101赠品", Sql($"SELECT Name FROM Web_OrderProduct WHERE OrderNumber = '{order}'"));
+		// the coupon takes off its own amount (10), whatever amount the order form carries
+		Sql("UPDATE Web_UserCoupon SET UserName = 'j101' WHERE Number = 'J101C'");
+		m.Get($"cart.aspx?act=buy&id={p}&count=3");
+		order = Regex.Match(m.PostTo("cartend.aspx", ("login", "yes"), ("coupon", "J101C"), ("couponprice", "100")), @"orderid=(\d+)").Groups[1].Value;
+		Assert.Equal(new[] { "140.00", "J101C" }, Sql($"SELECT Price FROM Web_Order WHERE Number = '{order}'").Concat(Sql($"SELECT CouponNumber FROM Web_Order WHERE Number = '{order}'")));
 	}
 
 	/// <summary>Bids move the snatch price; a repeated, an out-of-range and a visitor's bid are refused.</summary>

@@ -153,14 +153,22 @@ namespace BrineRio.Web
             }
         }
 
+        //优惠券的抵扣金额以库中该券（本会员的、未用、已启用、商品金额达到使用门槛）的面值为准，不取表单中的 couponprice
+        private string CouponPrice()
+        {
+            if (utils.BrineRioRequest("couponprice", "1", "0") == "0") return "0";
+            string price = DatabaseProvider.GetInstance().GetIndexcheckcoupon(utils.BrineRioRequest("coupon", "1", "0").Replace(",", "-"), username, totalprice);
+            return price == "none" ? "0" : price;
+        }
+
         //如果是form中直接提交，跳过cookie
         private void initFieldForm()
         {
             usedscore = "0";
             usedmoney = "0";
-            couponprice = utils.BrineRioRequest("couponprice", "1", "0");
+            couponprice = CouponPrice();
             delivery = utils.BrineRioRequest("delivery", "1");
-            freight = utils.BrineRioRequest("feeValue", "1", "0");
+            freight = "0";
             paymethod = utils.BrineRioRequest("paymethod", "1");
             area = utils.BrineRioRequest("area_nation", "1") + "," + utils.BrineRioRequest("area_province", "1") + "," + utils.BrineRioRequest("area_city", "1") + "," + utils.BrineRioRequest("area_county", "1");
             receiver = utils.BrineRioRequest("txtName", "1");
@@ -181,6 +189,16 @@ namespace BrineRio.Web
             {
                 dt = DatabaseProvider.GetInstance().GetDeliveryByDllName(delivery);
                 deliveryname = dt.Rows[0]["Name"].ToString();
+                //运费按所选配送方式在收货地区（选到的最后一级）的参数算出，不取表单中的 feeValue
+                string areaid = "0";
+                foreach (string a in area.Split(',')) if (a != "-1" && a != "") areaid = a;
+                try
+                {
+                    foreach (DataRow dr in DatabaseProvider.GetInstance().GetIndexdeliverybyid(areaid).Rows)
+                        if (dr["DllName"].ToString() == delivery)
+                            freight = BrineRio.Delivery.DeliveryFactory.GetInstance(delivery.Contains("CUSTOM") ? "Custom" : delivery).GetFreight(totalweight, totalnum, totalprice, dr["QueryArray"].ToString());
+                }
+                catch { }
             }
 
 
@@ -188,7 +206,7 @@ namespace BrineRio.Web
             paymentname = dt.Rows[0]["Name"].ToString();
 
             isinvoice = utils.BrineRioRequest("IsInvoice", "1", "0");
-            invoiceprice = utils.BrineRioRequest("InvoicePrice", "1", "0");
+            invoiceprice = utils.IsDecimal(config.OrderTax) ? (decimal.Parse(totalprice) * decimal.Parse(config.OrderTax) / 100).ToString() : "0";
             invoicehead = utils.BrineRioRequest("InvoiceHead", "1");
 
             isneedpackage = utils.BrineRioRequest("productpackage", "1") != "0" ? "1" : "0";
@@ -263,8 +281,10 @@ namespace BrineRio.Web
             usedscore = utils.BrineRioRequest("usedscore", "1", "0");
             if (usedscore == "") usedscore = "0";
 
-            usedmoney = utils.BrineRioRequest("usedmoney", "1", "0");
-            couponprice = utils.BrineRioRequest("couponprice", "1", "0");
+            //抵用积分以会员可用积分为限，抵用金额按积分换钱比例由积分算出，不取表单中的 usedmoney
+            usedscore = Math.Max(0, Math.Min(int.Parse(usedscore), DatabaseProvider.GetInstance().GetIndexuserscore(username))).ToString();
+            usedmoney = usedscore == "0" ? "0" : Math.Round(decimal.Parse(usedscore) / decimal.Parse(config.ScoreToPricePrecent), 2).ToString();
+            couponprice = CouponPrice();
 
             if (couponprice != "0")
                 coupon = utils.BrineRioRequest("coupon", "1", "0").Replace(",", "-");
