@@ -83,5 +83,14 @@ public class StorefrontAccountTests(Site site)
 		string detail = b.Get("orderdetail.aspx?id=" + number);
 		foreach (var text in new[] { number, "华星智能手机 X2", "休闲运动鞋", "上门自提", "财付通在线支付", "￥3896.00" })
 			Assert.Contains(text, detail);
+
+		// the three-step checkout prices the order from the shop's records, not from amounts in the form (a balance of 100 the shopper asks for)
+		b.Get("cart.aspx?act=buy&id=2&count=1");
+		b.Get("cartstep1.aspx");
+		b.Submit("step1Form", ("receiver", "张三"), ("addr", "长安街1号"), ("area", "1"), ("delivery", "Self"), ("paymethod", "TenpayNew"), ("usedmoney", "100"));
+		b.Submit("step2Form");
+		b.Submit("step3Form");
+		number = Regex.Match(b.Address.Query, @"[?&]id=(\d+)").Groups[1].Value;
+		Assert.Equal(new[] { "2999.00" }, site.Sql($"SELECT Price FROM Web_Order WHERE Number = '{number}'"));
 	}
 }

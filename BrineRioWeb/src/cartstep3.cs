@@ -16,7 +16,7 @@ namespace BrineRio.Web
     public class cartstep3 : CartPage
     {
         /// <summary>
-        /// 余额及积分合并金额
+        /// 积分抵用的金额（按积分换钱比例由抵用积分算出）
         /// </summary>
         public string usedmoney = string.Empty;
         /// <summary>
@@ -93,10 +93,9 @@ namespace BrineRio.Web
                     }
                
 
-                usedmoney = utils.BrineRioRequest("usedmoney", "1", "0");
                 couponprice = utils.BrineRioRequest("couponprice", "1", "0");
                 delivery = utils.BrineRioRequest("delivery", "1");
-                freight = utils.BrineRioRequest("freight", "1", "0");
+                freight = "0";
                 receiver = utils.BrineRioRequest("receiver", "1");
                 paymethod = utils.BrineRioRequest("paymethod", "1");
                 addr = utils.BrineRioRequest("addr", "1");
@@ -117,9 +116,17 @@ namespace BrineRio.Web
                 dtd = DatabaseProvider.GetInstance().GetPaymentByName(paymethod);
                 if (dtd.Rows.Count != 0) paymentname = dtd.Rows[0]["Name"].ToString();
 
+                //运费按所选配送方式在收货地区的参数算出（同 cartstep1 的 act=payment），不取表单中的 freight
+                try
+                {
+                    foreach (DataRow dr in DatabaseProvider.GetInstance().GetIndexdeliverybyid(utils.BrineRioRequest("area", "1")).Rows)
+                        if (dr["DllName"].ToString() == delivery)
+                            freight = BrineRio.Delivery.DeliveryFactory.GetInstance(delivery).GetFreight(totalweight, totalnum, totalprice, dr["QueryArray"].ToString());
+                }
+                catch { }
                
                 isinvoice = utils.BrineRioRequest("isinvoice", "1", "0");
-                invoiceprice = utils.BrineRioRequest("invoiceprice", "1", "0");
+                invoiceprice = utils.IsDecimal(config.OrderTax) ? (decimal.Parse(totalprice) * decimal.Parse(config.OrderTax) / 100).ToString() : "0";
                 invoicehead = utils.BrineRioRequest("invoicehead", "1");
 
                 isneedpackage = utils.BrineRioRequest("needpackage", "1", "0");
@@ -131,6 +138,15 @@ namespace BrineRio.Web
                 {
                     usedscore = "0";
                 }
+                //抵用积分以会员可用积分为限，抵用金额按积分换钱比例由积分算出，不取表单中的 usedmoney
+                usedscore = Math.Max(0, Math.Min(int.Parse(usedscore), uscore)).ToString();
+                usedmoney = usedscore == "0" ? "0" : Math.Round(decimal.Parse(usedscore) / decimal.Parse(config.ScoreToPricePrecent), 2).ToString();
+
+                //优惠券的抵扣金额以库中该券（本会员的、未用、已启用、商品金额达到使用门槛）的面值为准，不取表单中的 couponprice
+                if (couponprice != "0")
+                    couponprice = DatabaseProvider.GetInstance().GetIndexcheckcoupon(utils.BrineRioRequest("coupon", "1", "0").Replace(",", "-"), username, totalprice);
+                if (couponprice == "none")
+                    couponprice = "0";
 
                 if (couponprice != "0")
                 {
@@ -218,6 +234,8 @@ namespace BrineRio.Web
 
                 this.modifyprice = ((decimal.Parse(usedmoney) + decimal.Parse(couponprice))).ToString();
                 this.newtotalprice = (decimal.Parse(totalprice) - decimal.Parse(usedmoney) - decimal.Parse(couponprice)).ToString();
+                if (decimal.Parse(newtotalprice) < 0)
+                    newtotalprice = "0";
 
 
 
