@@ -52,6 +52,7 @@ public class PaymentTests(Site site)
 	public void TenpayNoticesPayAStorefrontOrder()
 	{
 		var (b, n) = Order("payten1");
+		Assert.Contains("name=\"mch_price\" value=\"299900\"", b.Get($"pay.aspx?id={n}&price=1&dllname=TenpayNew"));	// the order's amount, not the link's
 		const string ret = "member/CallBack/ReturnPage_TenpayNew.aspx", server = "member/CallBack/ReturnPage_TenpayNewServer.aspx";
 		Assert.Contains("认证签名失败", b.Get(Tenpay(ret, "wrongkey", ("retcode", "0"), ("status", "3"), ("mch_vno", n))));
 		Assert.Equal("0", Status(n));

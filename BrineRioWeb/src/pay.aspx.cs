@@ -20,7 +20,9 @@ namespace BrineRio.Web
         public pay()
         {
             cid = utils.BrineRioRequest("id", "0", "");
-            price = utils.BrineRioRequest("price", "0", "");
+            //支付金额取库中该订单的金额，不取地址栏的 price
+            DataTable order = DatabaseProvider.GetInstance().GetOrderByNumber(cid);
+            price = order.Rows.Count != 0 ? order.Rows[0]["price"].ToString() : "";
             dllname = utils.BrineRioRequest("dllname", "0", "");
             paystr = "";
             DataTable dt = DatabaseProvider.GetInstance().GetPaymentByName(dllname);
