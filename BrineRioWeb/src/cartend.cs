@@ -153,14 +153,6 @@ namespace BrineRio.Web
             }
         }
 
-        //优惠券的抵扣金额以库中该券（本会员的、未用、已启用、商品金额达到使用门槛）的面值为准，不取表单中的 couponprice
-        private string CouponPrice()
-        {
-            if (utils.BrineRioRequest("couponprice", "1", "0") == "0") return "0";
-            string price = DatabaseProvider.GetInstance().GetIndexcheckcoupon(utils.BrineRioRequest("coupon", "1", "0").Replace(",", "-"), username, totalprice);
-            return price == "none" ? "0" : price;
-        }
-
         //如果是form中直接提交，跳过cookie
         private void initFieldForm()
         {

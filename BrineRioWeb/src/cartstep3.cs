@@ -142,11 +142,7 @@ namespace BrineRio.Web
                 usedscore = Math.Max(0, Math.Min(int.Parse(usedscore), uscore)).ToString();
                 usedmoney = usedscore == "0" ? "0" : Math.Round(decimal.Parse(usedscore) / decimal.Parse(config.ScoreToPricePrecent), 2).ToString();
 
-                //优惠券的抵扣金额以库中该券（本会员的、未用、已启用、商品金额达到使用门槛）的面值为准，不取表单中的 couponprice
-                if (couponprice != "0")
-                    couponprice = DatabaseProvider.GetInstance().GetIndexcheckcoupon(utils.BrineRioRequest("coupon", "1", "0").Replace(",", "-"), username, totalprice);
-                if (couponprice == "none")
-                    couponprice = "0";
+                couponprice = CouponPrice();
 
                 if (couponprice != "0")
                 {
