@@ -211,6 +211,9 @@ public sealed class Browser
 	// cookies by name, as one site's browser keeps them (the shop sets Domain and far-off expiry dates)
 	readonly Dictionary<string, string> cookies = new();
 
+	/// <summary>Keeps a cookie that another request of this visitor's was given (an image the page loads).</summary>
+	public void SetCookie(string name, string value) => cookies[name] = value;
+
 	string Send(HttpRequestMessage req)
 	{
 		HttpResponseMessage res;

@@ -48,8 +48,7 @@ public class StorefrontTests(Site site)
 		{
 			var res = http.GetAsync("member/VerifyImg.aspx").Result;
 			File.WriteAllBytes(file, res.Content.ReadAsByteArrayAsync().Result);
-			((Dictionary<string, string>)typeof(Browser).GetField("cookies", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.GetValue(b))["VerifyCodeArticle"] =
-				Regex.Match(string.Join(";", res.Headers.GetValues("Set-Cookie")), "VerifyCodeArticle=([^;]*)").Groups[1].Value;
+			b.SetCookie("VerifyCodeArticle", Regex.Match(string.Join(";", res.Headers.GetValues("Set-Cookie")), "VerifyCodeArticle=([^;]*)").Groups[1].Value);
 			int[] px = Site.Sh($"csharp -r:System.Drawing -e 'var b = new System.Drawing.Bitmap(\"{file}\"); for (int x = 0; x < b.Width; x++) System.Console.Write(b.GetPixel(x, 10).ToArgb() + \" \");'")
 				.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(p => Digit(int.Parse(p))).ToArray();
 			code = string.Concat(Enumerable.Range(0, px.Length).Where(x => px[x] >= 0 && (x == 0 || px[x - 1] != px[x]) && px.Skip(x).TakeWhile(p => p == px[x]).Count() >= 4).Select(x => px[x]));
