@@ -125,6 +125,9 @@ public class StorefrontTests(Site site)
 		Assert.Equal("1", Q($"SELECT ReviewCount FROM Web_Product WHERE ID = {id}"));
 		Assert.Equal("1", b.Get($"product.aspx?act=reviewreport&t=1&id={id}").Trim());
 		Assert.Equal("0", b.Get($"product.aspx?act=reviewreport&t=1&id={id}").Trim());
+		string review = Q($"SELECT ID FROM Web_ProductReview WHERE ProductID = {id}");
+		Assert.Equal("1", b.Get($"AjaxRequest.aspx?Command=ProductViewPlease&Col=badcount&reviewID={review}").Trim());	// the review's "not useful" vote
+		Assert.Equal("1", Q($"SELECT BadCount FROM Web_ProductReview WHERE ID = {review}"));
 		Assert.Contains("登记成功", Send(b, "productreg.aspx?id=" + id, ("act", "productreg"), ("count", "2"), ("date", "2030-01-01"), ("truename", "J97客")));
 		Assert.Equal("2", Q($"SELECT Count FROM Web_OutStock WHERE TrueName = 'J97客' AND productid = {id}"));
 		SafeCode(site, () =>

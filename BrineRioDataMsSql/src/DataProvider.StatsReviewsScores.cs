@@ -310,9 +310,11 @@ namespace BrineRio.Data.MsSql
         public virtual int ProductViewPlease(string colname, string reviewID)
         {
             int iRow = 0;
+            if (!colname.Equals("GoodCount", StringComparison.OrdinalIgnoreCase) && !colname.Equals("BadCount", StringComparison.OrdinalIgnoreCase))
+                throw new ArgumentException("Invalid column name.", "colname");
             StringBuilder sb = new StringBuilder();
-            sb.Append("update Web_ProductReview set " + colname + " = isnull(" + colname + ",0) + 1 where ID = " + reviewID);
-            iRow = DbHelper.ExecuteNonQuery(sb.ToString());
+            sb.Append("update Web_ProductReview set " + colname + " = isnull(" + colname + ",0) + 1 where ID = @ID");
+            iRow = DbHelper.ExecuteNonQuery(sb.ToString(), new SqlParameter("@ID", int.Parse(reviewID)));
             return iRow;
         }//赞和踩
 
