@@ -81,8 +81,14 @@ public class StorefrontAccountTests(Site site)
 		Assert.Equal(Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(signed))), fields["sign"]);
 
 		string detail = b.Get("orderdetail.aspx?id=" + number);
-		foreach (var text in new[] { number, "华星智能手机 X2", "休闲运动鞋", "上门自提", "财付通在线支付", "￥3896.00" })
+		foreach (var text in new[] { number, "华星智能手机 X2", "休闲运动鞋", "上门自提", "财付通在线支付", "￥3896.00", "长安街1号" })
 			Assert.Contains(text, detail);
+		// a visitor, then another shopper, asking for this order number does not see its receiver
+		var other = site.NewBrowser();
+		Assert.DoesNotContain("长安街1号", other.Get("orderdetail.aspx?id=" + number));
+		other.Get("register.aspx");
+		other.Submit("regForm", ("txtUID", "j104other"), ("txtEmail", "j104o@example.com"), ("txtPass01", "secret1"));
+		Assert.DoesNotContain("长安街1号", other.Get("orderdetail.aspx?id=" + number));
 
 		// the three-step checkout prices the order from the shop's records, not from amounts in the form (a balance of 100 the shopper asks for)
 		b.Get("cart.aspx?act=buy&id=2&count=1");
