@@ -141,12 +141,17 @@ public class MemberTests(Site site)
 		Sql("INSERT INTO Web_ShippingAdvice (OrderNumber, UserName, TrueName, ExpressCompany, ExpressNumber, SendDate, IsShow) VALUES ('820003', 'm82', '收货人820003', '顺丰', 'SF820003', '2024-05-01', 1)");
 		var advice = Regex.Match(b.Get("member/User_UserOrder_Operate.aspx?OrderNumber=820003"), @"User_ShippingAdvice_Operate_Dialog\.aspx\?id=\d+").Value;
 		Assert.Contains("SF820003", b.Get("member/" + advice));
-		Assert.Equal("发货单不存在", Alert(Member("m82x").Get("member/" + advice)));
+		var x = Member("m82x");
+		Assert.Equal("发货单不存在", Alert(x.Get("member/" + advice)));
 		Sql("UPDATE Web_Order SET Payment = '' WHERE Number = '820002'");
 		var pay = b.Get("member/User_SelectPay_Dialog.aspx?OrderNumber=820002");
 		Assert.Contains("value='TenpayNew'", pay);
 		Assert.Contains("function CheckByRowID(", site.NewBrowser().Get(Regex.Match(pay, "src=\"\\.\\./([^\"]+\\.js)\"").Groups[1].Value));	// the rows' handlers
 		Assert.Contains("window.close()", b.Post("btnSelect", ("CheckedIDS", "TenpayNew")));
+		Assert.Equal("TenpayNew", One("SELECT Payment FROM Web_Order WHERE Number = '820002'"));
+		Assert.DoesNotContain("value='TenpayNew'", site.NewBrowser().Get("member/User_SelectPay_Dialog.aspx?OrderNumber=820002"));	// a visitor is sent to log in
+		x.Get("member/User_SelectPay_Dialog.aspx?OrderNumber=820002");
+		x.Post("btnSelect", ("CheckedIDS", "Alipay"));	// not another member's order
 		Assert.Equal("TenpayNew", One("SELECT Payment FROM Web_Order WHERE Number = '820002'"));
 		b.Get("member/User_UserOrder_Merge.aspx");
 		Assert.Contains("主订单和从订单是同一个订单", b.Post("btnMerge", ("txtToOrder", "820001"), ("txtFromOrder", "820001")));
@@ -248,10 +253,13 @@ public class MemberTests(Site site)
 		Assert.Contains("一般86", b.Get("member/User_ProductReview_Manage.aspx"));
 		var review = b.Get("member/User_ProductReview_View.aspx?id=" + One("SELECT ID FROM Web_ProductReview WHERE Title = '好用86'"));
 		Assert.Contains("谢谢86", review);
+		var x = Member("m86x");
+		Assert.DoesNotContain("谢谢86", x.Get("member/User_ProductReview_View.aspx?id=" + One("SELECT ID FROM Web_ProductReview WHERE Title = '好用86'")));	// not another member's review
 		Assert.Contains("<img src=\"images/star.gif\"", review);	// the rating's stars
 		Assert.Contains("华星轻薄笔记本", b.Get("member/User_NeedProductReview_Manage.aspx"));
 		var ids = Sql("SELECT ID FROM Web_ArticleReview WHERE UserName = 'm86' ORDER BY ID");
 		Assert.Contains("文评甲86", b.Get("member/User_ArticleReview_View.aspx?id=" + ids[0]));
+		Assert.DoesNotContain("文评甲86", x.Get("member/User_ArticleReview_View.aspx?id=" + ids[0]));
 		b.Post("btnReturn");
 		b.Post("BtnDelete", (Box(b, ids[0]), "on"));
 		Assert.Equal(new[] { ids[1] }, Sql("SELECT ID FROM Web_ArticleReview WHERE UserName = 'm86'"));
@@ -333,6 +341,16 @@ public class MemberTests(Site site)
 		Assert.EndsWith("/User_PriceCard_Manage.aspx", b.Address.AbsolutePath);
 		Assert.Equal("510.00", One("SELECT CardPrise FROM Web_UserCard WHERE Number = '8900000089'"));
 		Assert.Equal("1", One($"SELECT RechargeStatus FROM Web_Card WHERE ID = {id}"));
+		var x = Member("m89x");
+		var own = One($"SELECT ID FROM Web_Card WHERE Number = '{cards.Keys.Max()}'");
+		Sql($"UPDATE Web_Card SET UserName = 'm89x', RechargeStatus = 1 WHERE ID = {own}");
+		foreach (var page in new[] { "User_PriceCard_Manage", "User_UserCard_Manage" })
+		{
+			x.Get($"member/{page}.aspx");
+			var box = Box(x, own);
+			x.Post("BtnDelete2", (box, "on"), (box.Replace("chkChoose", "CheckBoxID"), id));	// the row's hidden id changed to the first member's card
+		}
+		Assert.Equal(new[] { id }, Sql("SELECT ID FROM Web_Card WHERE UserName = 'm89'"));
 	}
 
 	/// <summary>Two shop cards given to the member; an order paid with one (a wrong password first); its log.</summary>
@@ -353,6 +371,13 @@ public class MemberTests(Site site)
 		Assert.Equal("1", One("SELECT StatusID FROM Web_Order WHERE Number = '900001'"));
 		Assert.Equal("380.00", One($"SELECT CardPrise FROM Web_ShopCard WHERE Number = '{card}'"));
 		Assert.Contains("900001", b.Get("member/User_ShopCardLog_View.aspx?Number=" + card));
+		var x = Member("m90x");
+		var own = One($"SELECT ID FROM Web_ShopCard WHERE Number = '{cards.Keys.Max()}'");
+		Sql($"UPDATE Web_ShopCard SET UserName = 'm90x' WHERE ID = {own}");
+		x.Get("member/User_ShopCard_Manage.aspx");
+		var box = Box(x, own);
+		x.Post("BtnDelete2", (box, "on"), (box.Replace("chkChoose", "CheckBoxID"), One($"SELECT ID FROM Web_ShopCard WHERE Number = '{card}'")));	// the row's hidden id changed to the first member's card
+		Assert.Equal(new[] { card }, Sql("SELECT Number FROM Web_ShopCard WHERE UserName = 'm90'"));
 	}
 
 	/// <summary>The captcha image and its cookie; an ad's click is counted, then the visitor goes on to the ad's address.</summary>

@@ -59,7 +59,7 @@ namespace BrineRio.NewMember
                 {
 
                     DataTable dt = DatabaseProvider.GetInstance().GetProductReviewSearch(Convert.ToInt32(id), "", "", "", -1, -1, "", "");
-                    if (dt != null && dt.Rows.Count > 0)
+                    if (dt != null && dt.Rows.Count > 0 && string.Equals(dt.Rows[0]["UserName"].ToString(), LoginID, StringComparison.OrdinalIgnoreCase))
                     {
                         DataRow dr = dt.Rows[0];
 

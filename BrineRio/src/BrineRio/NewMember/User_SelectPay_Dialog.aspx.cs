@@ -12,7 +12,7 @@ using BrineRio.Entity;
 
 namespace BrineRio.NewMember
 {
-    public partial class User_SelectPay_Dialog : System.Web.UI.Page
+    public partial class User_SelectPay_Dialog : BrineRio.Web.UI.MemberPage
     {
         private string ordernumber = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
@@ -32,7 +32,9 @@ namespace BrineRio.NewMember
 
         protected void btnSelect_Click(object sender, EventArgs e)
         {
-            DatabaseProvider.GetInstance().UpdatePaymentByUser(ordernumber, CheckedIDS.Value);
+            DataTable dt = DatabaseProvider.GetInstance().GetOrderByNumber(ordernumber);
+            if (dt != null && dt.Rows.Count > 0 && string.Equals(dt.Rows[0]["UserName"].ToString(), LoginID, StringComparison.OrdinalIgnoreCase))
+                DatabaseProvider.GetInstance().UpdatePaymentByUser(ordernumber, CheckedIDS.Value);
             Response.Write("<script>opener.location.reload();window.close();</script>");
         }
         protected new System.Web.Profile.DefaultProfile Profile
