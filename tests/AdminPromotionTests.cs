@@ -201,12 +201,13 @@ public class AdminPromotionTests(Site site)
 			var m = Member(user);
 			Assert.Contains("J60团购甲说明", m.Get("groupbuy.aspx?id=" + g));
 			m.Get($"groupbuystep.aspx?id={g}&count={count}");
-			m.PostTo($"groupbuystep.aspx?id={g}&count={count}", ("act", "save"), ("count", count), ("issame", "1"), ("receiver", user), ("rsex", "0"), ("addr", "北京"), ("delivery", "Self"), ("freight", "0"), ("paymethod", Q("SELECT id FROM Web_Payment WHERE DllName = 'TenpayNew'")));
+			m.PostTo($"groupbuystep.aspx?id={g}&count={count}", ("act", "save"), ("count", count), ("issame", "1"), ("receiver", count == "1" ? "O'Neil" : user), ("rsex", "0"), ("addr", "北京"), ("delivery", "Self"), ("freight", "0"), ("paymethod", Q("SELECT id FROM Web_Payment WHERE DllName = 'TenpayNew'")));
 		}
 		Assert.Contains("j60user2", b.Get("weblogin/Promotions_GroupBuy_ViewBuyLog.aspx?id=" + g));
 		b.Get("weblogin/Promotions_GroupBuy_Manage.aspx");
 		Assert.Contains("成功生成2个订单", Click(b, "btnSetEnd", g));
 		Assert.Equal(new[] { "5000.00", "2800.00" }, site.Sql($"SELECT Price FROM Web_Order WHERE GroupBuyID = {g} ORDER BY UserName"));	// 2 件按阶梯价 2500
+		Assert.Equal("O'Neil", Q($"SELECT ReceiveName FROM Web_Order WHERE GroupBuyID = {g} AND UserName = 'j60user2'"));	// a quote in the stored receiver
 		Assert.Contains("j60user1", b.Get("weblogin/Promotions_GroupBuy_Detail.aspx?id=" + g));
 		b.Get("weblogin/Promotions_GroupBuy_Manage.aspx");
 		Assert.Contains("该团购已有订单，不能修改", Click(b, "btnEdit", g));

@@ -143,19 +143,19 @@ namespace BrineRio.Data.Access
                             ", IsOut             " +
                             ") VALUES (" +
                             " '" + OrderNumber + "' " +
-                            ", '" + rowBuys["UserName"] + "'" +
-                            ", '" + rowBuys["SendName"] + "'" +
-                            ", '" + rowBuys["SendTel"] + "' " +
-                            ", '" + rowBuys["SendMobile"] + "'" +
-                            ", '" + rowBuys["SendEmail"] + "' " +
-                            ", '" + rowBuys["ReceiveName"] + "'" +
-                            ", '" + rowBuys["ReceiveTel"] + "'" +
-                            ", '" + rowBuys["ReceivePostCode"] + "'" +
-                            ", '" + rowBuys["ReceiveAddress"] + "'" +
-                            ", '" + rowBuys["ReceiveDate"] + "'" +
-                            ", '" + rowBuys["ReceiveSex"] + "'" +
-                            ", '" + rowBuys["Payment"] + "'" +
-                            ", '" + rowBuys["Delivery"] + "'" +
+                            ", '" + utils.CheckStr(rowBuys["UserName"].ToString()) + "'" +
+                            ", '" + utils.CheckStr(rowBuys["SendName"].ToString()) + "'" +
+                            ", '" + utils.CheckStr(rowBuys["SendTel"].ToString()) + "' " +
+                            ", '" + utils.CheckStr(rowBuys["SendMobile"].ToString()) + "'" +
+                            ", '" + utils.CheckStr(rowBuys["SendEmail"].ToString()) + "' " +
+                            ", '" + utils.CheckStr(rowBuys["ReceiveName"].ToString()) + "'" +
+                            ", '" + utils.CheckStr(rowBuys["ReceiveTel"].ToString()) + "'" +
+                            ", '" + utils.CheckStr(rowBuys["ReceivePostCode"].ToString()) + "'" +
+                            ", '" + utils.CheckStr(rowBuys["ReceiveAddress"].ToString()) + "'" +
+                            ", '" + utils.CheckStr(rowBuys["ReceiveDate"].ToString()) + "'" +
+                            ", '" + utils.CheckStr(rowBuys["ReceiveSex"].ToString()) + "'" +
+                            ", '" + utils.CheckStr(rowBuys["Payment"].ToString()) + "'" +
+                            ", '" + utils.CheckStr(rowBuys["Delivery"].ToString()) + "'" +
                             ",  " + rowBuys["Fee"] + "  " +
                             ",  " + TotalPrice.ToString() + "  " +
                             ",  NOW()                                 " +
@@ -192,11 +192,11 @@ namespace BrineRio.Data.Access
                             ") VALUES (" +
                             " '" + OrderNumber + "' " +
                             ",  " + dtProduct.Rows[0]["ID"] + "  " +
-                            ", '" + rowBuys["UserName"] + "' " +
+                            ", '" + utils.CheckStr(rowBuys["UserName"].ToString()) + "' " +
                             ",  " + dtProduct.Rows[0]["CategoryID"] + "  " +
-                            ", '" + dtProduct.Rows[0]["Number"] + "' " +
+                            ", '" + utils.CheckStr(dtProduct.Rows[0]["Number"].ToString()) + "' " +
                             ",  " + rowBuys["Count"] + "                      " +
-                            ", '" + dtProduct.Rows[0]["Name"] + "'   " +
+                            ", '" + utils.CheckStr(dtProduct.Rows[0]["Name"].ToString()) + "'   " +
                             ",  " + dtProduct.Rows[0]["MarketPrice"] + "  " +
                             ",  " + dtProduct.Rows[0]["MemberPrice"] + "  " +
                             ",  " + UnitPrice + "                    " +
@@ -204,7 +204,7 @@ namespace BrineRio.Data.Access
                             ",  " + dtProduct.Rows[0]["Weight"] + "    " +
                             ",  " + (dtProduct.Rows[0]["IsVirtual"].ToString() == "1" ? "0" : "1") + " " +
                             ", '" + id + "'  " +
-                            ", '" + dtProduct.Rows[0]["SrcDetail"] + "'  " +
+                            ", '" + utils.CheckStr(dtProduct.Rows[0]["SrcDetail"].ToString()) + "'  " +
                             ",  NOW() " +
                             ") ";
                         dbt.ExecSql(SQL);

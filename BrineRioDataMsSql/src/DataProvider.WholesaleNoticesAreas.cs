@@ -220,19 +220,19 @@ namespace BrineRio.Data.MsSql {
                                 "  OldProductPrice ," +
                                 "  IsOut," +
                                 "  Remark            ) VALUES (  '" + SN + "'                   ,  '" +
-                                    dr["UserName"].ToString() + "'        ,  '" +
-                                    dr["SendName"].ToString() + "'        ,  '" +
-                                    dr["SendTel"].ToString() + "'         ,  '" +
-                                    dr["SendMobile"].ToString() + "'      ,  '" +
-                                    dr["SendEmail"].ToString() + "'       ,  '" +
-                                    dr["ReceiveName"].ToString() + "'     ,  '" +
-                                    dr["ReceiveTel"].ToString() + "'      ,  '" +
-                                    dr["ReceivePostCode"].ToString() + "' ,  '" +
-                                    dr["ReceiveAddress"].ToString() + "'  ,  '" +
-                                    dr["ReceiveDate"].ToString() + "'     ,  '" +
-                                    dr["ReceiveSex"].ToString() + "'      ,  '" +
-                                    dr["Payment"].ToString() + "'         ,  '" +
-                                    dr["Delivery"].ToString() + "'        ,   " +
+                                    utils.CheckStr(dr["UserName"].ToString()) + "'        ,  '" +
+                                    utils.CheckStr(dr["SendName"].ToString()) + "'        ,  '" +
+                                    utils.CheckStr(dr["SendTel"].ToString()) + "'         ,  '" +
+                                    utils.CheckStr(dr["SendMobile"].ToString()) + "'      ,  '" +
+                                    utils.CheckStr(dr["SendEmail"].ToString()) + "'       ,  '" +
+                                    utils.CheckStr(dr["ReceiveName"].ToString()) + "'     ,  '" +
+                                    utils.CheckStr(dr["ReceiveTel"].ToString()) + "'      ,  '" +
+                                    utils.CheckStr(dr["ReceivePostCode"].ToString()) + "' ,  '" +
+                                    utils.CheckStr(dr["ReceiveAddress"].ToString()) + "'  ,  '" +
+                                    utils.CheckStr(dr["ReceiveDate"].ToString()) + "'     ,  '" +
+                                    utils.CheckStr(dr["ReceiveSex"].ToString()) + "'      ,  '" +
+                                    utils.CheckStr(dr["Payment"].ToString()) + "'         ,  '" +
+                                    utils.CheckStr(dr["Delivery"].ToString()) + "'        ,   " +
                                     dr["Fee"].ToString() + "              ,   " +
                                     TotalPrice.ToString() + "          ,   " +
                                     dtGroupBuy.Rows[0]["Score"].ToString() + "          ,   GetDate()                                 ,   " +
@@ -240,7 +240,7 @@ namespace BrineRio.Data.MsSql {
                                     TotalPrice.ToString() + "          ,   " +
                                     Amount.ToString() + "        ,   " +
                                     Amount.ToString() + "        ,   0, '" +
-                                    dr["Remark"].ToString() + "'          ) ";
+                                    utils.CheckStr(dr["Remark"].ToString()) + "'          ) ";
                         DBTran.ExecSql(sql);
 
 
@@ -268,11 +268,11 @@ namespace BrineRio.Data.MsSql {
                                 "  Date             ," +
                                 "  TrueProductId       ) VALUES (  '" + SN + "'                             ,   " +
                                 dtProduct.Rows[0]["ID"].ToString() + "          ,  '" +
-                                dr["UserName"].ToString() + "'                  ,   " +
+                                utils.CheckStr(dr["UserName"].ToString()) + "'                  ,   " +
                                 dtProduct.Rows[0]["CategoryID"].ToString() + "  ,  '" +
-                                dtProduct.Rows[0]["Number"].ToString() + "'     ,   " +
+                                utils.CheckStr(dtProduct.Rows[0]["Number"].ToString()) + "'     ,   " +
                                 dr["Count"].ToString() + "                      ,  '" +
-                                dtProduct.Rows[0]["Name"].ToString() + "'       ,   " +
+                                utils.CheckStr(dtProduct.Rows[0]["Name"].ToString()) + "'       ,   " +
                                 dtProduct.Rows[0]["MarketPrice"].ToString() + " ,   " +
                                 dtProduct.Rows[0]["MemberPrice"].ToString() + " ,   " +
                                 Price.ToString() + "                    ,   " +
@@ -280,7 +280,7 @@ namespace BrineRio.Data.MsSql {
                                 dtProduct.Rows[0]["Weight"].ToString() + "      ,   " +
                                 (dtProduct.Rows[0]["IsVirtual"].ToString() == "1" ? "0" : "1") + " ,  '" +
                                 id + "' ,  '" +
-                                dtProduct.Rows[0]["SrcDetail"].ToString() + "'  ,  GetDate(), "+TrueProductId+") ";
+                                utils.CheckStr(dtProduct.Rows[0]["SrcDetail"].ToString()) + "'  ,  GetDate(), "+TrueProductId+") ";
                         DBTran.ExecSql(sql);
 
                         rows++;
