@@ -149,7 +149,7 @@ public class AdminToolsTests(Site site)
 	{
 		var b = Page("TelphoneRecord_TelRecord_Operate.aspx");
 		Assert.Equal("请输入主题和电话！", Alert(b.Post("btnSave", ("txtTelTitle", "x"), ("txtTelephone", ""))));
-		foreach (var (t, u) in new[] { ("A6咨询发货", "王先生"), ("A6投诉配送", "李女士") })
+		foreach (var (t, u) in new[] { ("A6咨询发货", "王先生"), ("A6投诉配送", "O'Neil") })
 		{
 			b.Get("weblogin/TelphoneRecord_TelRecord_Operate.aspx");
 			b.Post("btnSave", ("txtTelTitle", t), ("txtTelUser", u), ("txtTelephone", "13900000001"), ("txtContent", t), ("ddlDealStatus", "0"));
@@ -162,6 +162,7 @@ public class AdminToolsTests(Site site)
 		var html = b.Post("btnSearch", ("txtTitle", "A6"), ("ddlDeakStatus", "2"));
 		Assert.Contains("A6投诉配送", html);
 		Assert.DoesNotContain("A6咨询发货", html);
+		Assert.Contains("A6投诉配送", b.Post("btnSearch", ("txtName", "O'Neil"), ("ddlDeakStatus", "4")));	// a quote in the caller's name
 		Click(b, "btnDel", id);
 		Assert.Empty(site.Sql($"SELECT id FROM Web_TelRecord WHERE id = {id}"));
 	}

@@ -126,6 +126,8 @@ public class AdminUsersTests(Site site)
 		Assert.Contains("管理员登录", found);
 		Assert.Contains("添加部门:", found);	// entries written by the admin pages name him too
 		Assert.DoesNotContain("添加部门:", b.Post("btnSearch", ("txtAdminName", "log'74"), ("txtStartDate", "")));	// a quote is searched for, not run
+		Sql("UPDATE Web_Admin SET TrueName = 'log''74' WHERE Name = 'log74'");
+		Assert.Contains("添加部门:", b.Post("btnSearch", ("txtAdminName", "log'74"), ("txtStartDate", "")));	// and found
 		var ids = string.Join(",", Sql("SELECT l.id FROM Web_AdminLog l JOIN Web_Admin a ON a.ID = l.AdminID WHERE a.Name = 'log74'"));
 		Click(b, "btnDel", ("CheckedIDS", ids));
 		Assert.Equal("0", One("SELECT COUNT(*) FROM Web_AdminLog l JOIN Web_Admin a ON a.ID = l.AdminID WHERE a.Name = 'log74'"));

@@ -112,12 +112,12 @@ namespace BrineRio.Admin
         protected void btnSearch_Click(object sender, EventArgs e)
         {
 
-            // Text inputs go through CheckStr, while the status is taken straight from the list.
-            string strName = utils.CheckStr(txtName.Text);
-            string strContactPhone = utils.CheckStr(txtTelphone.Text);
-            string strStartTime = utils.CheckStr(txtStartDate.Text);
-            string strEndTime = utils.CheckStr(txtEndDate.Text);
-            string strTitle = utils.CheckStr(txtTitle.Text);
+            // Text inputs are passed as typed (the provider doubles their quotes), and the status is taken straight from the list.
+            string strName = txtName.Text;
+            string strContactPhone = txtTelphone.Text;
+            string strStartTime = txtStartDate.Text;
+            string strEndTime = txtEndDate.Text;
+            string strTitle = txtTitle.Text;
             string strStatus = ddlDeakStatus.SelectedValue.ToString();
             DataView dvTelRecord = DatabaseProvider.GetInstance().GetTelRecordSearch(strName, strContactPhone, strStartTime, strEndTime, strTitle, strStatus).DefaultView;
             GridViewShow.DataSource = dvTelRecord;

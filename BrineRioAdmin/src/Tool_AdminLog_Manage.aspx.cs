@@ -42,10 +42,10 @@ namespace BrineRio.Admin
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            string userName = utils.CheckStr(txtAdminName.Text);
-            string ip = utils.CheckStr(txtIp.Text);
-            string startTime = utils.CheckStr(txtStartDate.Text);
-            string endTime = utils.CheckStr(txtEndDate.Text);
+            string userName = txtAdminName.Text;
+            string ip = txtIp.Text;
+            string startTime = txtStartDate.Text;
+            string endTime = txtEndDate.Text;
             PanelDate.Visible = false;
 
             DataTable dt = DatabaseProvider.GetInstance().GetAdminLogSearch(userName, ip, startTime, endTime);

@@ -831,10 +831,10 @@ namespace BrineRio.Data.MsSql
         {
             string strSql = "SELECT p.*,ISNULL(c.TrueName,'ISNULL') AS name FROM Web_AdminLog p LEFT JOIN Web_Admin c ON c.id=p.Adminid WHERE 1=1 ";
 
-            if (txtName != "") { strSql += " AND AdminId IN (SELECT ID FROM Web_Admin WHERE Truename LIKE '%" + txtName + "%')"; }
-            if (ip != "") { strSql += " AND p.ip LIKE '%" + ip + "%'"; }
-            if (startdate != "") { strSql += " AND DATEDIFF(d,date,'" + startdate + "') <= 0"; }
-            if (enddate != "") { strSql += " AND DATEDIFF(d,date,'" + enddate + "') >= 0"; }
+            if (txtName != "") { strSql += " AND AdminId IN (SELECT ID FROM Web_Admin WHERE Truename LIKE '%" + utils.CheckStr(txtName) + "%')"; }
+            if (ip != "") { strSql += " AND p.ip LIKE '%" + utils.CheckStr(ip) + "%'"; }
+            if (startdate != "") { strSql += " AND DATEDIFF(d,date,'" + utils.CheckStr(startdate) + "') <= 0"; }
+            if (enddate != "") { strSql += " AND DATEDIFF(d,date,'" + utils.CheckStr(enddate) + "') >= 0"; }
 
             strSql += " ORDER BY p.id desc ";
 
@@ -858,10 +858,10 @@ namespace BrineRio.Data.MsSql
         {
             string strSql = "DELETE FROM web_AdminLog WHERE 1=1 ";
 
-            if (startdate != "") { strSql += " AND DATEDIFF(d,date,'" + startdate + "') <= 0"; }
-            if (enddate != "") { strSql += " AND DATEDIFF(d,date,'" + enddate + "') >= 0"; }
+            if (startdate != "") { strSql += " AND DATEDIFF(d,date,@StartDate) <= 0"; }
+            if (enddate != "") { strSql += " AND DATEDIFF(d,date,@EndDate) >= 0"; }
 
-            return DbHelper.ExecuteNonQuery(strSql);
+            return DbHelper.ExecuteNonQuery(strSql, new SqlParameter("@StartDate", startdate), new SqlParameter("@EndDate", enddate));
         }
         /// <summary>
         /// 插入日志
@@ -911,12 +911,12 @@ namespace BrineRio.Data.MsSql
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT * FROM Web_Telrecord WHERE 1=1");
-            if (TelTitle != "") strSql.Append(" AND TelTitle LIKE '%" + TelTitle + "%'");
-            if (TelDealStatus != "4") strSql.Append(" AND DealStatus = " + TelDealStatus);
-            if (TelUser != "") strSql.Append(" AND TelUser LIKE '%" + TelUser + "%'");
-            if (Telephone != "") strSql.Append(" AND Telephone LIKE '%" + Telephone + "%'");
-            if (StartDate != "") strSql.Append(" AND DATEDIFF(d,date,'" + StartDate + "') <= 0");
-            if (EndDate != "") strSql.Append(" AND DATEDIFF(d,date,'" + EndDate + "') >= 0");
+            if (TelTitle != "") strSql.Append(" AND TelTitle LIKE '%" + utils.CheckStr(TelTitle) + "%'");
+            if (TelDealStatus != "4") strSql.Append(" AND DealStatus = " + int.Parse(TelDealStatus));
+            if (TelUser != "") strSql.Append(" AND TelUser LIKE '%" + utils.CheckStr(TelUser) + "%'");
+            if (Telephone != "") strSql.Append(" AND Telephone LIKE '%" + utils.CheckStr(Telephone) + "%'");
+            if (StartDate != "") strSql.Append(" AND DATEDIFF(d,date,'" + utils.CheckStr(StartDate) + "') <= 0");
+            if (EndDate != "") strSql.Append(" AND DATEDIFF(d,date,'" + utils.CheckStr(EndDate) + "') >= 0");
             strSql.Append(" ORDER BY date DESC");
             return DbHelper.ExecuteDataTable(strSql.ToString());
         }
