@@ -171,6 +171,7 @@ public class StorefrontTests(Site site)
 	public void HelpNoticesAndInformationPages()
 	{
 		Sql("INSERT INTO Web_Info (byname, title, Content, OrderID) VALUES ('j100', 'J100售后', 'J100七天退换', 0)");
+		Sql("INSERT INTO Web_Info (byname, title, Content, OrderID) VALUES ('j100''s', 'J100保修', 'J100一年保修', 0)");
 		var b = Visitor();
 		Assert.True(b.Get("helpindex.aspx").Contains("新手上路") && b.Html.Contains("购物流程"));
 		Assert.Contains("支付方式", b.Get("helplist.aspx?id=1"));
@@ -178,6 +179,7 @@ public class StorefrontTests(Site site)
 		Assert.Contains("欢迎光临本店", b.Get("noticelist.aspx"));
 		Assert.Contains("祝您购物愉快", b.Get("notice.aspx?id=" + Q("SELECT ID FROM Web_Notice WHERE Title = '欢迎光临本店'")));
 		Assert.Contains("J100七天退换", b.Get("content.aspx?wd=j100"));
+		Assert.Contains("J100一年保修", b.Get("content.aspx?wd=j100's"));	// an alias with an apostrophe
 		Assert.Contains("所售商品均为正品", b.Get("about.aspx"));
 		Assert.Contains("客服电话", b.Get("contact.aspx"));
 		Assert.Contains("笔记本电脑", b.Get("sitemap.aspx"));

@@ -210,7 +210,7 @@ namespace BrineRio.Data.MsSql
         {
             wd = wd.Replace("[", "").Replace("]", "");
             FieldList = FieldList.Replace("$", ",");
-            string sql = "SELECT " + FieldList + " FROM Web_Info WHERE byname = '" + wd + "'";
+            string sql = "SELECT " + FieldList + " FROM Web_Info WHERE byname = '" + EscapeSqlText(wd) + "'";
             return DbHelper.ExecuteDataTable(sql);
         }
 
