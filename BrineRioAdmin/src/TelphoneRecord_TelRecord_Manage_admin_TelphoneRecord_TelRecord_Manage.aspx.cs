@@ -112,7 +112,7 @@ namespace BrineRio.Admin
         protected void btnSearch_Click(object sender, EventArgs e)
         {
 
-            // Text inputs are passed as typed (the provider doubles their quotes), and the status is taken straight from the list.
+            // Text inputs are passed as typed (the provider takes them as parameters), and the status is taken straight from the list.
             string strName = txtName.Text;
             string strContactPhone = txtTelphone.Text;
             string strStartTime = txtStartDate.Text;

@@ -50,6 +50,18 @@ namespace BrineRio.Data
 		}
 
 		/// <summary>
+		/// 执行带参数的查询，返回第一个结果表
+		/// </summary>
+		public static DataTable ExecuteDataTable(string sql, params DbParameter[] parameters)
+		{
+			Database db = DatabaseFactory.CreateDatabase();
+			DbCommand cmd = db.GetSqlStringCommand(Prepare(sql, true));
+			cmd.Parameters.AddRange(parameters);
+			DataSet ds = db.ExecuteDataSet(cmd);
+			return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
+		}
+
+		/// <summary>
 		/// 执行修改语句，返回受影响的行数
 		/// </summary>
 		public static int ExecuteNonQuery(string sql)

@@ -120,6 +120,16 @@ namespace BrineRio.Data.MsSql
             }
         }
         /// <summary>
+        /// 执行带参数的修改SQL语句
+        /// </summary>
+        public virtual int ExecSql(string sql, params DbParameter[] parameters)
+        {
+            BeginTran();
+            DbCommand dc = db.GetSqlStringCommand(sql);
+            dc.Parameters.AddRange(parameters);
+            return db.ExecuteNonQuery(dc, dbtr);
+        }
+        /// <summary>
         /// 获取最大ID值
         /// </summary>
         public virtual int GetMaxID(string FieldName, string TableName)

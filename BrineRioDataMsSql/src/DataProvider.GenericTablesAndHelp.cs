@@ -831,14 +831,14 @@ namespace BrineRio.Data.MsSql
         {
             string strSql = "SELECT p.*,ISNULL(c.TrueName,'ISNULL') AS name FROM Web_AdminLog p LEFT JOIN Web_Admin c ON c.id=p.Adminid WHERE 1=1 ";
 
-            if (txtName != "") { strSql += " AND AdminId IN (SELECT ID FROM Web_Admin WHERE Truename LIKE '%" + utils.CheckStr(txtName) + "%')"; }
-            if (ip != "") { strSql += " AND p.ip LIKE '%" + utils.CheckStr(ip) + "%'"; }
-            if (startdate != "") { strSql += " AND DATEDIFF(d,date,'" + utils.CheckStr(startdate) + "') <= 0"; }
-            if (enddate != "") { strSql += " AND DATEDIFF(d,date,'" + utils.CheckStr(enddate) + "') >= 0"; }
+            if (txtName != "") { strSql += " AND AdminId IN (SELECT ID FROM Web_Admin WHERE Truename LIKE '%' + @Name + '%')"; }
+            if (ip != "") { strSql += " AND p.ip LIKE '%' + @Ip + '%'"; }
+            if (startdate != "") { strSql += " AND DATEDIFF(d,date,@StartDate) <= 0"; }
+            if (enddate != "") { strSql += " AND DATEDIFF(d,date,@EndDate) >= 0"; }
 
             strSql += " ORDER BY p.id desc ";
 
-            return DbHelper.ExecuteDataTable(strSql);
+            return DbHelper.ExecuteDataTable(strSql, new SqlParameter("@Name", txtName), new SqlParameter("@Ip", ip), new SqlParameter("@StartDate", startdate), new SqlParameter("@EndDate", enddate));
         }
         /// <summary>
         /// 删除选择的日志
@@ -911,14 +911,15 @@ namespace BrineRio.Data.MsSql
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT * FROM Web_Telrecord WHERE 1=1");
-            if (TelTitle != "") strSql.Append(" AND TelTitle LIKE '%" + utils.CheckStr(TelTitle) + "%'");
-            if (TelDealStatus != "4") strSql.Append(" AND DealStatus = " + int.Parse(TelDealStatus));
-            if (TelUser != "") strSql.Append(" AND TelUser LIKE '%" + utils.CheckStr(TelUser) + "%'");
-            if (Telephone != "") strSql.Append(" AND Telephone LIKE '%" + utils.CheckStr(Telephone) + "%'");
-            if (StartDate != "") strSql.Append(" AND DATEDIFF(d,date,'" + utils.CheckStr(StartDate) + "') <= 0");
-            if (EndDate != "") strSql.Append(" AND DATEDIFF(d,date,'" + utils.CheckStr(EndDate) + "') >= 0");
+            if (TelTitle != "") strSql.Append(" AND TelTitle LIKE '%' + @TelTitle + '%'");
+            if (TelDealStatus != "4") strSql.Append(" AND DealStatus = @DealStatus");
+            if (TelUser != "") strSql.Append(" AND TelUser LIKE '%' + @TelUser + '%'");
+            if (Telephone != "") strSql.Append(" AND Telephone LIKE '%' + @Telephone + '%'");
+            if (StartDate != "") strSql.Append(" AND DATEDIFF(d,date,@StartDate) <= 0");
+            if (EndDate != "") strSql.Append(" AND DATEDIFF(d,date,@EndDate) >= 0");
             strSql.Append(" ORDER BY date DESC");
-            return DbHelper.ExecuteDataTable(strSql.ToString());
+            return DbHelper.ExecuteDataTable(strSql.ToString(), new SqlParameter("@TelTitle", TelTitle), new SqlParameter("@DealStatus", TelDealStatus), new SqlParameter("@TelUser", TelUser),
+                new SqlParameter("@Telephone", Telephone), new SqlParameter("@StartDate", StartDate), new SqlParameter("@EndDate", EndDate));
         }
 
         /// <summary>

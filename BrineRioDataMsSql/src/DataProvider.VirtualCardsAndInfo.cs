@@ -210,8 +210,8 @@ namespace BrineRio.Data.MsSql
         {
             wd = wd.Replace("[", "").Replace("]", "");
             FieldList = FieldList.Replace("$", ",");
-            string sql = "SELECT " + FieldList + " FROM Web_Info WHERE byname = '" + EscapeSqlText(wd) + "'";
-            return DbHelper.ExecuteDataTable(sql);
+            string sql = "SELECT " + FieldList + " FROM Web_Info WHERE byname = @ByName";
+            return DbHelper.ExecuteDataTable(sql, new SqlParameter("@ByName", wd));
         }
 
         public virtual DataTable GetIndexinfosearch(string FieldList)

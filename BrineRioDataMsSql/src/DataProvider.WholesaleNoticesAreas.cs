@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
 
 using BrineRio.Common;
 using BrineRio.Config;
@@ -219,29 +221,32 @@ namespace BrineRio.Data.MsSql {
                                 "  NewProductPrice ," +
                                 "  OldProductPrice ," +
                                 "  IsOut," +
-                                "  Remark            ) VALUES (  '" + SN + "'                   ,  '" +
-                                    utils.CheckStr(dr["UserName"].ToString()) + "'        ,  '" +
-                                    utils.CheckStr(dr["SendName"].ToString()) + "'        ,  '" +
-                                    utils.CheckStr(dr["SendTel"].ToString()) + "'         ,  '" +
-                                    utils.CheckStr(dr["SendMobile"].ToString()) + "'      ,  '" +
-                                    utils.CheckStr(dr["SendEmail"].ToString()) + "'       ,  '" +
-                                    utils.CheckStr(dr["ReceiveName"].ToString()) + "'     ,  '" +
-                                    utils.CheckStr(dr["ReceiveTel"].ToString()) + "'      ,  '" +
-                                    utils.CheckStr(dr["ReceivePostCode"].ToString()) + "' ,  '" +
-                                    utils.CheckStr(dr["ReceiveAddress"].ToString()) + "'  ,  '" +
-                                    utils.CheckStr(dr["ReceiveDate"].ToString()) + "'     ,  '" +
-                                    utils.CheckStr(dr["ReceiveSex"].ToString()) + "'      ,  '" +
-                                    utils.CheckStr(dr["Payment"].ToString()) + "'         ,  '" +
-                                    utils.CheckStr(dr["Delivery"].ToString()) + "'        ,   " +
+                                "  Remark            ) VALUES (  '" + SN + "'                   ,  " +
+                                    "@UserName        ,  " +
+                                    "@SendName        ,  " +
+                                    "@SendTel         ,  " +
+                                    "@SendMobile      ,  " +
+                                    "@SendEmail       ,  " +
+                                    "@ReceiveName     ,  " +
+                                    "@ReceiveTel      ,  " +
+                                    "@ReceivePostCode ,  " +
+                                    "@ReceiveAddress  ,  " +
+                                    "@ReceiveDate     ,  " +
+                                    "@ReceiveSex      ,  " +
+                                    "@Payment         ,  " +
+                                    "@Delivery        ,   " +
                                     dr["Fee"].ToString() + "              ,   " +
                                     TotalPrice.ToString() + "          ,   " +
                                     dtGroupBuy.Rows[0]["Score"].ToString() + "          ,   GetDate()                                 ,   " +
                                     id + "                                ,   " +
                                     TotalPrice.ToString() + "          ,   " +
                                     Amount.ToString() + "        ,   " +
-                                    Amount.ToString() + "        ,   0, '" +
-                                    utils.CheckStr(dr["Remark"].ToString()) + "'          ) ";
-                        DBTran.ExecSql(sql);
+                                    Amount.ToString() + "        ,   0, " +
+                                    "@Remark          ) ";
+                        List<DbParameter> parameters = new List<DbParameter>();
+                        foreach (string column in new string[] { "UserName", "SendName", "SendTel", "SendMobile", "SendEmail", "ReceiveName", "ReceiveTel", "ReceivePostCode", "ReceiveAddress", "ReceiveDate", "ReceiveSex", "Payment", "Delivery", "Remark" })
+                            parameters.Add(new SqlParameter("@" + column, dr[column].ToString()));
+                        DBTran.ExecSql(sql, parameters.ToArray());
 
 
 
@@ -267,21 +272,22 @@ namespace BrineRio.Data.MsSql {
                                 "  Src              ," +
                                 "  Date             ," +
                                 "  TrueProductId       ) VALUES (  '" + SN + "'                             ,   " +
-                                dtProduct.Rows[0]["ID"].ToString() + "          ,  '" +
-                                utils.CheckStr(dr["UserName"].ToString()) + "'                  ,   " +
-                                dtProduct.Rows[0]["CategoryID"].ToString() + "  ,  '" +
-                                utils.CheckStr(dtProduct.Rows[0]["Number"].ToString()) + "'     ,   " +
-                                dr["Count"].ToString() + "                      ,  '" +
-                                utils.CheckStr(dtProduct.Rows[0]["Name"].ToString()) + "'       ,   " +
+                                dtProduct.Rows[0]["ID"].ToString() + "          ,  " +
+                                "@UserName                  ,   " +
+                                dtProduct.Rows[0]["CategoryID"].ToString() + "  ,  " +
+                                "@Number     ,   " +
+                                dr["Count"].ToString() + "                      ,  " +
+                                "@Name       ,   " +
                                 dtProduct.Rows[0]["MarketPrice"].ToString() + " ,   " +
                                 dtProduct.Rows[0]["MemberPrice"].ToString() + " ,   " +
                                 Price.ToString() + "                    ,   " +
                                 dtGroupBuy.Rows[0]["Score"].ToString() + "      ,   " +
                                 dtProduct.Rows[0]["Weight"].ToString() + "      ,   " +
                                 (dtProduct.Rows[0]["IsVirtual"].ToString() == "1" ? "0" : "1") + " ,  '" +
-                                id + "' ,  '" +
-                                utils.CheckStr(dtProduct.Rows[0]["SrcDetail"].ToString()) + "'  ,  GetDate(), "+TrueProductId+") ";
-                        DBTran.ExecSql(sql);
+                                id + "' ,  " +
+                                "@Src  ,  GetDate(), "+TrueProductId+") ";
+                        DBTran.ExecSql(sql, new SqlParameter("@UserName", dr["UserName"].ToString()), new SqlParameter("@Number", dtProduct.Rows[0]["Number"].ToString()),
+                            new SqlParameter("@Name", dtProduct.Rows[0]["Name"].ToString()), new SqlParameter("@Src", dtProduct.Rows[0]["SrcDetail"].ToString()));
 
                         rows++;
                     }
