@@ -90,7 +90,7 @@ public class AdminTemplateTests(Site site)
 		Assert.False(File.Exists(Tpl("css/a8c66.css")));
 	}
 
-	/// <summary>A label category and an include label in it (renamed onto an existing name: refused); {web_name} in a page shows the label on the shop.</summary>
+	/// <summary>A label category and an include label in it (renamed onto an existing name: refused, onto a new one: moved); {web_name} in a page shows the label on the shop.</summary>
 	[Fact]
 	public void IncludeLabels()
 	{
@@ -110,9 +110,12 @@ public class AdminTemplateTests(Site site)
 		AddPage(b, "a8p67", "{web_a8l67}");
 		Reload(b);
 		Assert.Contains("<b>标签六七改</b>", site.NewBrowser().Get("a8p67.aspx"));
+		b.Get("weblogin/Template_Lable_Operate.aspx?id=a8l67");
+		b.Post("btnEdit", ("txtTitle", "a8l68"), ("fckcontent", "<b>标签六八</b>"));
+		Assert.True(File.Exists(Tpl("label/a8l68.html")) && !File.Exists(Tpl("label/a8l67.html")));
 		b.Get("weblogin/Template_Lable_Manage.aspx");
-		Click(b, "btnDel", ("CheckedIDS", "a8l67"));
-		Assert.False(File.Exists(Tpl("label/a8l67.html")));
+		Click(b, "btnDel", ("CheckedIDS", "a8l68"));
+		Assert.False(File.Exists(Tpl("label/a8l68.html")));
 	}
 
 	/// <summary>The label dialogs list the template's styles and data and read back a label's settings; the label
