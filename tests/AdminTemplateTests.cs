@@ -90,7 +90,7 @@ public class AdminTemplateTests(Site site)
 		Assert.False(File.Exists(Tpl("css/a8c66.css")));
 	}
 
-	/// <summary>A label category and an include label in it (renamed onto an existing name: refused, onto a new one: moved); {web_name} in a page shows the label on the shop.</summary>
+	/// <summary>A label category and an include label in it (added or renamed onto an existing name: refused, renamed onto a new one: moved); {web_name} in a page shows the label on the shop.</summary>
 	[Fact]
 	public void IncludeLabels()
 	{
@@ -107,6 +107,9 @@ public class AdminTemplateTests(Site site)
 		b.Get("weblogin/Template_Lable_Operate.aspx?id=a8l67");
 		Assert.Contains("该名称已存在", b.Post("btnEdit", ("txtTitle", "foot"), ("ddlXMLCategory", "A8标签类")));
 		Assert.Contains("filename=\"foot.html\" category=\"公用\"", File.ReadAllText(Tpl("label/label.xml")));
+		b.Get("weblogin/Template_Lable_Operate.aspx");
+		Assert.Contains("该名称已存在", b.Post("btnAdd", ("txtTitle", "foot"), ("fckcontent", "<b>新页脚</b>")));
+		Assert.DoesNotContain("新页脚", File.ReadAllText(Tpl("label/foot.html")));
 		AddPage(b, "a8p67", "{web_a8l67}");
 		Reload(b);
 		Assert.Contains("<b>标签六七改</b>", site.NewBrowser().Get("a8p67.aspx"));
