@@ -32,8 +32,8 @@ public class AdminUsersTests(Site site)
 		var dept = One("SELECT ID FROM Web_Department WHERE Name = '部门71'");
 		b.Get("weblogin/Tool_Admin_Manage.aspx");
 		Click(b, "btnAdd");
-		b.Post("btnAddSubmit", ("txtName", "a71"), ("txtPass01", "pwa71"), ("txtPass02", "pwa71"), ("txtNo", "7101"), ("txtEmail", "a71@x.com"),
-			("txtTrueName", "甲71"), ("ddlSex", "1"), ("ddlDeptAdd", dept), ("txtAge", "30"));
+		b.Post("btnAddSubmit", ("txtName", "a71"), ("txtPass01", "pwa71 "), ("txtPass02", "pwa71 "), ("txtNo", "7101"), ("txtEmail", "a71@x.com"),
+			("txtTrueName", "甲71"), ("ddlSex", "1"), ("ddlDeptAdd", dept), ("txtAge", "30"));	// a password typed with a trailing space: the login trims it
 		Click(b, "btnAdd");
 		Assert.Contains("工号:7101 已存在", b.Post("btnAddSubmit", ("txtName", "b71"), ("txtNo", "7101"), ("txtEmail", "b71@x.com"), ("ddlSex", "1"), ("ddlDeptAdd", dept)));
 		var id = One($"SELECT ID FROM Web_Admin WHERE Name = 'a71' AND DeptID = {dept}");

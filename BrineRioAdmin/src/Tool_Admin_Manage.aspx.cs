@@ -422,7 +422,7 @@ namespace BrineRio.Admin
             {
                 if (txtPass01.Text == txtPass02.Text)
                 {
-                    entity.Pass = utils.MD5(txtPass01.Text);
+                    entity.Pass = utils.MD5(txtPass01.Text.Trim());
                 }
                 else
                 {
