@@ -207,6 +207,13 @@ public class StorefrontTests(Site site)
 		Assert.Contains("J101赠品", b.Get("gift.aspx?id=" + act));
 		Assert.Contains("J101券：满 100.00 元减 10.00 元", b.Get("couponindex.aspx"));
 		Assert.Contains("J101导购", b.Get("guideindex.aspx"));
+		foreach (var (page, name) in new[] { ("activityindex", "J101活动"), ("guideindex", "J101导购") })	// a paged loop: its count comes as [pagenum]
+		{
+			string file = Path.Combine(site.Web, "temp/default", page + ".aspx"), compiled = File.ReadAllText(file);
+			Assert.Contains("search\", \"20,", compiled);
+			File.WriteAllText(file, compiled.Replace("search\", \"20,", "search\", \"[\"+pagenum+\"],"));
+			try { Assert.Contains(name, b.Get(page + ".aspx")); } finally { File.WriteAllText(file, compiled); }
+		}
 		Assert.True(b.Get("guide.aspx?id=" + guide).Contains("J101如何挑选") && b.Html.Contains("J101商品"));
 		Sql("INSERT INTO Web_TrueProduct (ProductID, Name, Price, MarketPrice, Store, IsOnSale, IsDel) SELECT ID, Name, MemberPrice, MarketPrice, 10, 1, 0 FROM Web_Product WHERE Name IN ('J101商品', 'J101赠品')");
 		var m = Member("j101");

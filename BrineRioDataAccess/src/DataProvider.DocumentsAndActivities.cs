@@ -659,6 +659,7 @@ namespace BrineRio.Data.Access
             StringBuilder builder2 = new StringBuilder();
             string tmp = string.Empty;
             FieldList = FieldList.Replace("$", ",");
+            Count = Count.Replace("[", "").Replace("]", "");
             StartNumber = StartNumber.Replace("[", "").Replace("]", "");
             if (SortField.Trim() == "0") SortField = "OrderID";
             if (SortDirection.Trim() == "0") SortDirection = "DESC";

@@ -151,6 +151,7 @@ namespace BrineRio.Data.MsSql
             string asc = string.Empty;
 
             FieldList = FieldList.Replace("$", ",");
+            Count = Count.Replace("[", "").Replace("]", "");
             StartNumber = StartNumber.Replace("[", "").Replace("]", "");
             if (SortField.Trim() == "0") SortField = "OrderID";
             if (SortDirection.Trim() == "0") SortDirection = "DESC";

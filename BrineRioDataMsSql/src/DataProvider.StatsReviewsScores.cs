@@ -470,6 +470,7 @@ namespace BrineRio.Data.MsSql
             string rowsorder1 = string.Empty;
 
             FieldList = FieldList.Replace("$", ",");
+            Count = Count.Replace("[", "").Replace("]", "");
             StartNumber = StartNumber.Replace("[", "").Replace("]", "");
 
             if (SortField.Trim() == "0") SortField = "OrderID";
