@@ -40,7 +40,7 @@ namespace BrineRio.Web
          
                DataTable dt = DatabaseProvider.GetInstance().GetOrderByNumber(cid);//根据订单号来读取订单表
                //只给下单人看：会员的订单要该会员登录（游客下的订单不记下单人，仍按订单号给未登录的访客看）
-               if (dt.Rows.Count != 0 && !string.Equals(dt.Rows[0]["UserName"].ToString(), LoginID, StringComparison.OrdinalIgnoreCase))
+               if (dt.Rows.Count != 0 && !IsOwnOrder(dt))
                {
                    this.cid = "0";
                    dt.Rows.Clear();

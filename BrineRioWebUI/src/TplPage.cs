@@ -1472,6 +1472,15 @@ namespace  BrineRio.Web.UI
 			}
 		}
 
+		/// <summary>
+		/// 订单是否属于当前会员
+		/// </summary>
+		protected bool IsOwnOrder(DataTable dt)
+		{
+			return dt != null && dt.Rows.Count > 0
+				&& string.Equals(Convert.ToString(dt.Rows[0]["UserName"]), this.LoginID, StringComparison.OrdinalIgnoreCase);
+		}
+
 		public string LastActDate
 		{
 			get

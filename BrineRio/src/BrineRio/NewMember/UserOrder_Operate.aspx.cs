@@ -112,7 +112,7 @@ namespace BrineRio.NewMember
             this.lblNumber.Text = HttpUtility.HtmlEncode(this.OrderNumber);
 
             orderInfo = DatabaseProvider.GetInstance().GetOrderByNumber("'" + this.OrderNumber + "'");
-            if ((orderInfo != null) && (orderInfo.Rows.Count > 0) && string.Equals(orderInfo.Rows[0]["UserName"].ToString(), LoginID, StringComparison.OrdinalIgnoreCase))
+            if (IsOwnOrder(orderInfo))
             {
                 orderRow = orderInfo.Rows[0];
                 statusid = orderRow["StatusID"].ToString();

@@ -32,8 +32,7 @@ namespace BrineRio.NewMember
 
         protected void btnSelect_Click(object sender, EventArgs e)
         {
-            DataTable dt = DatabaseProvider.GetInstance().GetOrderByNumber(ordernumber);
-            if (dt != null && dt.Rows.Count > 0 && string.Equals(dt.Rows[0]["UserName"].ToString(), LoginID, StringComparison.OrdinalIgnoreCase))
+            if (IsOwnOrder(DatabaseProvider.GetInstance().GetOrderByNumber(ordernumber)))
                 DatabaseProvider.GetInstance().UpdatePaymentByUser(ordernumber, CheckedIDS.Value);
             Response.Write("<script>opener.location.reload();window.close();</script>");
         }

@@ -362,15 +362,6 @@ namespace BrineRio.NewMember
         }
         #endregion        
 
-        /// <summary>
-        /// 订单是否属于当前会员
-        /// </summary>
-        private bool IsOwnOrder(DataTable dt)
-        {
-            return dt != null && dt.Rows.Count > 0
-                && string.Equals(Convert.ToString(dt.Rows[0]["UserName"]), this.LoginID, StringComparison.OrdinalIgnoreCase);
-        }
-
         protected void PageList1_Load(object sender, EventArgs e)
         {
 
