@@ -166,12 +166,13 @@ namespace BrineRio.Admin
         #region 添加标签数据
         protected void btnAdd_Click(object sender, EventArgs e)
         {
-            if (System.IO.File.Exists(Server.MapPath("../template/" + path + "/Label/" + Template_Page_Operate.SafeName(txtTitle.Text).Replace(".", "") + ".html")))
+            string txt = Server.MapPath("../template/" + path + "/Label/" + Template_Page_Operate.SafeName(txtTitle.Text).Replace(".", "") + ".html");
+            if (System.IO.File.Exists(txt))
             {
                 utils.JsAlert("该名称已存在，请使用其他的名字");
                 return;
             }
-            System.IO.File.WriteAllText(Server.MapPath("../template/" + path + "/Label/" + Template_Page_Operate.SafeName(txtTitle.Text).Replace(".", "") + ".html"), ChangeStr(fckcontent.Text), System.Text.Encoding.UTF8);
+            System.IO.File.WriteAllText(txt, ChangeStr(fckcontent.Text), System.Text.Encoding.UTF8);
             InsertNewXml(txtTitle.Text + ".html",ddlXMLCategory.SelectedValue);
             utils.ShowSuccess(Resources.Resource.GoOnADD, "Template_Lable_Operate.aspx", Resources.Resource.ReturnList, "Template_Lable_Manage.aspx");
         }
