@@ -32,7 +32,7 @@ namespace BrineRio.Admin
             int retValue = BrineRio.Data.DatabaseProvider.GetInstance().ChangeAdminPassword(LoginID, BrineRio.Common.utils.MD5(txtPass01.Text.Trim()));//修改密码
             if (retValue > 0)
             {
-                string url = utils.GetTrueUrl() + "/member/InfoCenter/InfoCenterApi.aspx?action=updatepwd&ic_app=BrineRio&ic_key=User&ic_code=" + CC + "&username=" + LoginID + "&password=" + BrineRio.Common.utils.MD5(txtPass01.Text.Trim()) + "&ic_url=" + HttpUtility.UrlEncode(webpage);
+                string url = utils.GetTrueUrl() + "/member/InfoCenter/InfoCenterApi.aspx?action=updatepwd&ic_app=BrineRio&ic_key=User&ic_code=" + CC + "&username=" + HttpUtility.UrlEncode(LoginID) + "&password=" + BrineRio.Common.utils.MD5(txtPass01.Text.Trim()) + "&ic_url=" + HttpUtility.UrlEncode(webpage);
                 System.Web.HttpContext.Current.Response.Redirect(url);
                 System.Web.HttpContext.Current.Response.End();
             }

@@ -502,7 +502,7 @@ namespace BrineRio.Admin
                     string ic_code = utils.MD5("INFOCENTER_SECRET_PLACEHOLDER");
                     string myUrl = utils.GetTrueUrl() +
                         BaseConfig.VirtualPath +
-                        "member/InfoCenter/InfoCenterApi.aspx?action=updatepwd&ic_app=BrineRio&ic_key=User&username=" + UserName +
+                        "member/InfoCenter/InfoCenterApi.aspx?action=updatepwd&ic_app=BrineRio&ic_key=User&username=" + System.Web.HttpUtility.UrlEncode(UserName) +
                         "&password=" + utils.MD5(txtPass1.Text.Trim()) +
                         "&ic_code=" + ic_code + "&ic_url=" + System.Web.HttpUtility.UrlEncode(ic_url);
                     Response.Redirect(myUrl);
