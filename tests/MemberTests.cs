@@ -172,6 +172,11 @@ public class MemberTests(Site site)
 		Assert.EndsWith("/member/User_Collect_Manage.aspx", b.Address.AbsolutePath);
 		b.Post("BtnDelete", (Box(b, One("SELECT ID FROM Web_UserCollect WHERE UserName = 'm83' AND ProductID = 1")), "on"));
 		Assert.Equal(new[] { "2" }, Sql("SELECT ProductID FROM Web_UserCollect WHERE UserName = 'm83'"));
+		var x = Member("m83x");
+		x.Get("cart.aspx?act=collect&id=3");
+		var box = Box(x, One("SELECT ID FROM Web_UserCollect WHERE UserName = 'm83x'"));
+		x.Post("BtnDelete", (box, "on"), (box.Replace("chkChoose", "CheckBoxID"), One("SELECT ID FROM Web_UserCollect WHERE UserName = 'm83'")));	// the row's hidden id changed to the first member's favourite
+		Assert.Equal(new[] { "2" }, Sql("SELECT ProductID FROM Web_UserCollect WHERE UserName = 'm83'"));
 		foreach (var p in new[] { 1, 3 })
 			Sql($"INSERT INTO Web_OutStock (UserName, ProductID, Count, Date, IsDeal) VALUES ('m83', {p}, 2, GETDATE(), 0)");
 		Assert.Contains("华星轻薄笔记本", b.Get("member/Product_OutStock_List.aspx"));
@@ -343,12 +348,13 @@ public class MemberTests(Site site)
 		Assert.Equal("1", One($"SELECT RechargeStatus FROM Web_Card WHERE ID = {id}"));
 		var x = Member("m89x");
 		var own = One($"SELECT ID FROM Web_Card WHERE Number = '{cards.Keys.Max()}'");
-		Sql($"UPDATE Web_Card SET UserName = 'm89x', RechargeStatus = 1 WHERE ID = {own}");
-		foreach (var page in new[] { "User_PriceCard_Manage", "User_UserCard_Manage" })
+		Sql($"UPDATE Web_Card SET UserName = 'm89x' WHERE ID = {own}");
+		foreach (var page in new[] { "User_PriceCardNotUsed_Manage", "User_PriceCard_Manage", "User_UserCard_Manage" })
 		{
 			x.Get($"member/{page}.aspx");
 			var box = Box(x, own);
 			x.Post("BtnDelete2", (box, "on"), (box.Replace("chkChoose", "CheckBoxID"), id));	// the row's hidden id changed to the first member's card
+			Sql($"UPDATE Web_Card SET RechargeStatus = 1 WHERE ID = {own}");	// on the recharged list from here
 		}
 		Assert.Equal(new[] { id }, Sql("SELECT ID FROM Web_Card WHERE UserName = 'm89'"));
 	}

@@ -133,10 +133,12 @@ namespace BrineRio.NewMember
         protected void BtnDelete_Click(object sender, EventArgs e)
         {
             string sqlWhere = string.Empty;
+            int ownCount = DatabaseProvider.GetInstance().GetUserCollectCountByUserName(this.LoginID);
+            DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetUserCollectPageByUserName(this.LoginID, 1, ownCount) : null;
 
             foreach (string itemID in Selected)
             {
-                sqlWhere = sqlWhere + itemID + ",";
+                if (utils.IsInt32(itemID) && dtOwn != null && dtOwn.Select("ID = " + itemID).Length > 0) sqlWhere = sqlWhere + itemID + ",";
             }
             sqlWhere = sqlWhere.TrimEnd(',');
             if (!string.IsNullOrEmpty(sqlWhere))
