@@ -200,6 +200,11 @@ public class AdminSettingsTests(Site site)
 		Assert.Contains("测试帮助甲改", page);
 		Assert.Contains("七天内可退换", page);
 		Assert.Contains("测试帮助乙", site.NewBrowser().Get("help.aspx?id=" + c));
+		b.Get("weblogin/System_Help_Operate.aspx");	// quotes are stored as typed and shown back so for the next edit
+		b.Post("btnSave", ("ddlCategoryID", cat), ("txtTitle", "O'Neil帮助"), ("fckContent", "<p>It's</p>"));
+		b.Get("weblogin/System_Help_Operate.aspx?id=" + Q($"SELECT id FROM Web_Help WHERE CategoryID = {cat} AND title LIKE 'O%'"));
+		b.Post("btnSave", ("fckContent", "<p>It's ''ok''</p>"));
+		Assert.Equal("O'Neil帮助|<p>It's ''ok''</p>", Q($"SELECT Title + '|' + Content FROM Web_Help WHERE CategoryID = {cat} AND title LIKE 'O%'"));
 		foreach (var editing in new[] { "System_Help_Operate", "System_Notice_Operate", "Email_EmailContent_Operate", "Email_GroupSend_Operate", "System_Config_Operate", "Tool_PageHelp_Manage" })
 			Assert.Contains("src=\"editor/fckeditor.js\"", b.Get($"weblogin/{editing}.aspx"));	// the editor that the page's script creates
 	}

@@ -156,8 +156,8 @@ public class AdminToolsTests(Site site)
 		}
 		string id = Q("SELECT id FROM Web_TelRecord WHERE TelTitle = 'A6投诉配送'");
 		b.Get("weblogin/TelphoneRecord_TelRecord_Operate.aspx?id=" + id);
-		b.Post("btnSave", ("ddlDealStatus", "2"), ("txtRemark", "已回电"));
-		Assert.Equal("2|admin", Q($"SELECT LTRIM(STR(DealStatus)) + '|' + ListenUser FROM Web_TelRecord WHERE id = {id}"));
+		b.Post("btnSave", ("ddlDealStatus", "2"), ("txtRemark", "已回电 O'Neil"));
+		Assert.Equal("2|admin|O'Neil|已回电 O'Neil", Q($"SELECT LTRIM(STR(DealStatus)) + '|' + ListenUser + '|' + TelUser + '|' + Remark FROM Web_TelRecord WHERE id = {id}"));	// quotes as typed
 		b.Get("weblogin/TelphoneRecord_TelRecord_Manage.aspx");
 		var html = b.Post("btnSearch", ("txtTitle", "A6"), ("ddlDeakStatus", "2"));
 		Assert.Contains("A6投诉配送", html);

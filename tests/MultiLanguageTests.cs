@@ -26,5 +26,8 @@ public class MultiLanguageTests
 		Assert.Contains("<h2>Language Phone A</h2>", v.Get($"product.aspx?id={id}&lang=en"));
 		Assert.Contains("Language Phone A", v.Get("list.aspx?id=4"));	// the language stays in the LangType cookie
 		Assert.Contains("<h2>语言机甲</h2>", v.Get($"product.aspx?id={id}&lang=cn"));
+		b.Get("weblogin/System_Help_Operate.aspx");	// a help title per language keeps its quote as typed
+		b.Post("btnSave", ("ddlCategoryID", "1"), ("txtTitle", "_&&_The_Primary=语言帮助,_&&_The_cn=语言帮助,_&&_The_en=O'Neil's help"), ("fckContent", "x"));
+		Assert.Equal(["语言帮助", "O'Neil's help"], site.Sql("SELECT Title FROM Web_Help_Language WHERE ID = (SELECT MAX(ID) FROM Web_Help) ORDER BY LangType"));
 	}
 }

@@ -47,9 +47,9 @@ namespace BrineRio.Admin
 				return;
 			}
 			Help info = new Help();
-			info.Title = utils.CheckStr(txtTitle.Text.Trim());
+			info.Title = txtTitle.Text.Trim();
 			info.CategoryID = int.Parse(ddlCategoryID.SelectedValue);
-			info.Content = fckContent.Text;  // 编辑器的 Text 已把单引号写成两个
+			info.Content = fckContent.Text.Replace("''", "'");  // 编辑器的 Text 已把单引号写成两个，这里还原（数据库方法按参数存）
 			info.Description = "";
 			info.SearchKey = "";
 			info.Template = "";

@@ -57,12 +57,12 @@ namespace BrineRio.Admin
 				return;
 			}
 			TelRecord info = new TelRecord();
-			info.TelTitle = utils.CheckStr(txtTelTitle.Text.Trim());
-			info.TelUser = utils.CheckStr(txtTelUser.Text.Trim());
-			info.Telephone = utils.CheckStr(txtTelephone.Text.Trim());
-			info.Content = utils.CheckStr(txtContent.Text);
-			info.ListenUser = utils.CheckStr(txtListenUser.Text.Trim());
-			info.Remark = utils.CheckStr(txtRemark.Text);
+			info.TelTitle = txtTelTitle.Text.Trim();
+			info.TelUser = txtTelUser.Text.Trim();
+			info.Telephone = txtTelephone.Text.Trim();
+			info.Content = txtContent.Text;
+			info.ListenUser = txtListenUser.Text.Trim();
+			info.Remark = txtRemark.Text;
 			info.DealStatus = int.Parse(ddlDealStatus.SelectedValue);
 			info.Date = DateTime.Now;
 			if (id == "")
@@ -73,7 +73,7 @@ namespace BrineRio.Admin
 			}
 			else
 			{
-				info.UserName = utils.CheckStr(Convert.ToString(ViewState["UserName"]));
+				info.UserName = Convert.ToString(ViewState["UserName"]);
 				DatabaseProvider.GetInstance().EditTelephoneRecord(info, id);
 				RecordAdminLog("Edit", "ID={" + id + "}");
 				utils.ShowSuccess(Resources.Resource.GoOnEdit, "TelphoneRecord_TelRecord_Operate.aspx?id=" + id, Resources.Resource.ReturnList, "TelphoneRecord_TelRecord_Manage.aspx");

@@ -185,15 +185,15 @@ namespace BrineRio.Data.Access {
         public int InsertHelp(Help info) {
             string strSQLString = "INSERT INTO Web_Help(" +
             "[Title], [Content], [Template], SearchKey, Description, OrderID,CategoryID,[Hits]) " +
-            "VALUES ('" + info.Title + "','" + info.Content + "','" + info.Template + "','" +
-            info.SearchKey + "','" + info.Description + "','" + info.OrderID + "','" +
+            "VALUES ('" + utils.CheckStr(info.Title) + "','" + utils.CheckStr(info.Content) + "','" + utils.CheckStr(info.Template) + "','" +
+            utils.CheckStr(info.SearchKey) + "','" + utils.CheckStr(info.Description) + "','" + info.OrderID + "','" +
             info.CategoryID + "','" + info.Hits + "')";
             return DbHelper.ExecuteNonQuery(strSQLString);
         }
 
         public int EditHelp(Help info, string id) {
             string strSQLString;
-            strSQLString = "UPDATE Web_Help SET [Title] = '" + info.Title + "', [Template] = '" + info.Template + "',[Content] = '" + info.Content + "', SearchKey = '" + info.SearchKey + "',Description = '" + info.Description + "',OrderID = '" + info.OrderID + "',CategoryID = '" + info.CategoryID + "' " +
+            strSQLString = "UPDATE Web_Help SET [Title] = '" + utils.CheckStr(info.Title) + "', [Template] = '" + utils.CheckStr(info.Template) + "',[Content] = '" + utils.CheckStr(info.Content) + "', SearchKey = '" + utils.CheckStr(info.SearchKey) + "',Description = '" + utils.CheckStr(info.Description) + "',OrderID = '" + info.OrderID + "',CategoryID = '" + info.CategoryID + "' " +
             "WHERE [id] = " + long.Parse(id);
             return DbHelper.ExecuteNonQuery(strSQLString);
         }

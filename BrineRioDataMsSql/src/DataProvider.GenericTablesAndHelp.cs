@@ -651,16 +651,11 @@ namespace BrineRio.Data.MsSql
         public virtual int InsertHelp(BrineRio.Entity.Help info)
         {
             string sqlStr = "INSERT INTO Web_Help(Title, Content, Template, SearchKey, Description, OrderID,CategoryID,Hits) VALUES (" +
-            "'" + info.Title + "','" +
-            info.Content + "','" +
-            info.Template + "','" +
-            info.SearchKey + "','" +
-            info.Description + "','" +
-            info.OrderID + "','" +
-            info.CategoryID + "','" +
-            info.Hits + "')";
+            "@Title,@Content,@Template,@SearchKey,@Description,@OrderID,@CategoryID,@Hits)";
 
-            return DbHelper.ExecuteNonQuery(sqlStr);
+            return DbHelper.ExecuteNonQuery(sqlStr, new SqlParameter("@Title", info.Title), new SqlParameter("@Content", info.Content), new SqlParameter("@Template", info.Template),
+                new SqlParameter("@SearchKey", info.SearchKey), new SqlParameter("@Description", info.Description), new SqlParameter("@OrderID", info.OrderID),
+                new SqlParameter("@CategoryID", info.CategoryID), new SqlParameter("@Hits", info.Hits));
         }
         #endregion
 
@@ -674,16 +669,12 @@ namespace BrineRio.Data.MsSql
         public virtual int EditHelp(BrineRio.Entity.Help info, string id)
         {
             string sqlStr = "UPDATE Web_Help SET " +
-            "Title = '" + info.Title +
-            "', Template = '" + info.Template +
-            "',Content = '" + info.Content +
-            "', SearchKey = '" + info.SearchKey +
-            "',Description = '" + info.Description +
-            "',OrderID = '" + info.OrderID +
-            "',CategoryID = '" + info.CategoryID +
-            "' WHERE id = " + id;
+            "Title = @Title, Template = @Template,Content = @Content, SearchKey = @SearchKey,Description = @Description,OrderID = @OrderID,CategoryID = @CategoryID" +
+            " WHERE id = " + id;
 
-            return DbHelper.ExecuteNonQuery(sqlStr);
+            return DbHelper.ExecuteNonQuery(sqlStr, new SqlParameter("@Title", info.Title), new SqlParameter("@Template", info.Template), new SqlParameter("@Content", info.Content),
+                new SqlParameter("@SearchKey", info.SearchKey), new SqlParameter("@Description", info.Description), new SqlParameter("@OrderID", info.OrderID),
+                new SqlParameter("@CategoryID", info.CategoryID));
         }
         #endregion
 
@@ -940,18 +931,11 @@ namespace BrineRio.Data.MsSql
                                  "DealStatus" +
                                  ") " +
                                  " VALUES " +
-                                 "( " +
-                                 "'" + info.TelTitle + "'," +
-                                 "'" + info.TelUser + "','" +
-                                 info.Content + "'," +
-                                 "'" + info.Telephone + "'," +
-                                 "'" + info.Date + "'," +
-                                 "'" + info.ListenUser + "'," +
-                                 "'" + info.Remark + "'," +
-                                 "'" + info.DealStatus + "'" +
-                                 ")";
+                                 "(@TelTitle,@TelUser,@Content,@Telephone,@Date,@ListenUser,@Remark,@DealStatus)";
 
-            return DbHelper.ExecuteNonQuery(sqlStr);
+            return DbHelper.ExecuteNonQuery(sqlStr, new SqlParameter("@TelTitle", info.TelTitle), new SqlParameter("@TelUser", info.TelUser), new SqlParameter("@Content", info.Content),
+                new SqlParameter("@Telephone", info.Telephone), new SqlParameter("@Date", info.Date), new SqlParameter("@ListenUser", info.ListenUser),
+                new SqlParameter("@Remark", info.Remark), new SqlParameter("@DealStatus", info.DealStatus));
         }
 
         /// <summary>
@@ -962,17 +946,12 @@ namespace BrineRio.Data.MsSql
         public virtual int EditTelephoneRecord(BrineRio.Entity.TelRecord info, string id)
         {
             string sqlStr = "UPDATE Web_TelRecord SET " +
-                            "TelTitle = '" + info.TelTitle +
-                            "', TelUser = '" + info.TelUser +
-                            "',Content = '" + info.Content +
-                            "', Telephone = '" + info.Telephone +
-                            "',ListenUser = '" + info.ListenUser +
-                            "',Remark = '" + info.Remark +
-                            "',DealStatus = '" + info.DealStatus +
-                            "',UserName = '" + info.UserName +
-                           "' WHERE id = " + id;
+                            "TelTitle = @TelTitle, TelUser = @TelUser,Content = @Content, Telephone = @Telephone,ListenUser = @ListenUser,Remark = @Remark,DealStatus = @DealStatus,UserName = @UserName" +
+                           " WHERE id = " + id;
 
-            return DbHelper.ExecuteNonQuery(sqlStr);
+            return DbHelper.ExecuteNonQuery(sqlStr, new SqlParameter("@TelTitle", info.TelTitle), new SqlParameter("@TelUser", info.TelUser), new SqlParameter("@Content", info.Content),
+                new SqlParameter("@Telephone", info.Telephone), new SqlParameter("@ListenUser", info.ListenUser), new SqlParameter("@Remark", info.Remark),
+                new SqlParameter("@DealStatus", info.DealStatus), new SqlParameter("@UserName", info.UserName));
         }
 
         /// <summary>
