@@ -626,11 +626,11 @@ namespace BrineRio.Data.MsSql
                 + "\t\t\t    C.ID = UC.CouponID"
                 + " WHERE\t\t    Number = '" + SqlText(number) + "' "
                 + " AND\t\t\tUC.UserName = '" + SqlText(username) + "' "
-                + " AND\t\t\tNeedPrice <= " + money
+                + " AND\t\t\tNeedPrice <= @Money"
                 + " AND            IsUsed = 0 "
                 + " AND            IsActive = 1";
 
-            DataTable relt = DbHelper.ExecuteDataTable(sqlExec);
+            DataTable relt = DbHelper.ExecuteDataTable(sqlExec, new SqlParameter("@Money", decimal.Parse(money)));
 
             if (relt.Rows.Count == 0)
                 return "none";
@@ -685,8 +685,8 @@ namespace BrineRio.Data.MsSql
 
             string sqlExec;
 
-            sqlExec = "UPDATE Web_User SET Score = Score + " + score + " WHERE [Name] = '" + SqlText(username) + "'";
-            DbHelper.ExecuteNonQuery(sqlExec);
+            sqlExec = "UPDATE Web_User SET Score = Score + @Score WHERE [Name] = '" + SqlText(username) + "'";
+            DbHelper.ExecuteNonQuery(sqlExec, new SqlParameter("@Score", int.Parse(score)));
 
             sqlExec = "INSERT INTO Web_UserScoreLog (UserName, IsOut, OldScore, Sum, OperateType, Description) VALUES ('"
                 + SqlText(username) + "',0,'" + SqlText(oldScore) + "','" + SqlText(score) + "','" + SqlText(type) + "','" + SqlText(content) + "')";
