@@ -907,7 +907,7 @@ namespace BrineRio.Data.Access
         {
             try
             {
-                string sqlStr = "DELETE FROM " + strTable + " WHERE [ID] IN (" + ids + ")";
+                string sqlStr = "DELETE FROM " + strTable + " WHERE [ID] IN (" + SqlIdList(ids) + ")";
                 return DbHelper.ExecuteNonQuery(sqlStr);
             }
             catch
