@@ -128,12 +128,13 @@ public class AdminPromotionTests(Site site)
 		Click(b, "btnDistribute", ids[0]);
 		Assert.Equal("j58user", Q($"SELECT UserName FROM Web_UserCoupon WHERE ID = {ids[0]}"));
 		string number = Q($"SELECT Number FROM Web_UserCoupon WHERE ID = {ids[0]}");
-		Member("j58other");	// handing out to another member lists his and the free coupons, not one already handed to j58user
+		var other = Member("j58other");	// handing out to another member lists his and the free coupons, not one already handed to j58user
 		string offered = b.Get("weblogin/Promotions_Coupon_Manage.aspx?id=" + Q("SELECT ID FROM Web_User WHERE Name = 'j58other'"));
 		Assert.True(!offered.Contains(number) && offered.Contains(Q($"SELECT Number FROM Web_UserCoupon WHERE ID = {ids[1]}")), offered);
 		FillCheckout(m);
 		Assert.Equal("none", m.Get("cartstep.aspx?act=coupon&coupon=" + Q($"SELECT Number FROM Web_UserCoupon WHERE ID = {ids[1]}")));
 		Assert.Equal("10.00", m.Get("cartstep.aspx?act=coupon&coupon=" + number));
+		Assert.Equal("none", other.Get("cartstep.aspx?act=coupon&coupon=" + number));	// not another member's
 		m.Get("cartstep.aspx");
 		string order = OrderNumber(m.Submit("orderForm", ("coupon", number), ("couponprice", "10.00")));	// what the page's script posts once the coupon is taken
 		Assert.Equal(new[] { "2989.00", number }, site.Sql($"SELECT Price FROM Web_Order WHERE Number = '{order}'").Concat(site.Sql($"SELECT CouponNumber FROM Web_Order WHERE Number = '{order}'")));
