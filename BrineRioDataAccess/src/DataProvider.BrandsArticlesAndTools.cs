@@ -688,6 +688,7 @@ namespace BrineRio.Data.Access
         /// <returns>is ok</returns>
         public int MoveData(string id, string direction, string tablename)
         {
+            id = SqlNumber(id); // 页面回发的 id 按数字写入下面的语句(事务中的语句不带参数)
             string[,] arrOrderID = new string[2, 2];
 
             string strSQL = string.Empty;

@@ -108,6 +108,8 @@ namespace BrineRio.Data.MsSql
         /// <returns></returns>
         public virtual int MoveData(string id, string direction, string tablename)
         {
+            //页面回发的 id 按整数写入下面的语句(事务中的语句不带参数)
+            id = int.Parse(id).ToString();
             //两行两列的数组存放要移动的信息:第一个行号是0存放当前id,是1存放交换者的id,第一列列号是0存放DB表的序号id,是1存放对应的orderid
             string[,] orderInfo = new string[2, 2];
             string sql = string.Empty;
@@ -189,6 +191,8 @@ namespace BrineRio.Data.MsSql
         /// <returns></returns>
         public virtual int MoveData(string id, string direction, string tablename, string where)
         {
+            //页面回发的 id 按整数写入下面的语句(事务中的语句不带参数)
+            id = int.Parse(id).ToString();
             //两行两列的数组存放要移动的信息:第一个行号是0存放当前id,是1存放交换者的id,第一列列号是0存放DB表的序号id,是1存放对应的orderid
             string[,] orderInfo = new string[2, 2];
             string sql = string.Empty;
