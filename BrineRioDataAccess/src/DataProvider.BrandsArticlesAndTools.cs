@@ -777,11 +777,10 @@ namespace BrineRio.Data.Access
             {
                 return 0;
             }
-            strSQL = "UPDATE " + tablename + " SET orderid = " + strArr[1] + " WHERE [id] = " + strArr[0];
-            DbHelper.ExecuteNonQuery(strSQL);
+            strSQL = "UPDATE " + tablename + " SET orderid = @OrderID WHERE [id] = @ID";
+            DbHelper.ExecuteNonQuery(strSQL, new System.Data.OleDb.OleDbParameter("@OrderID", int.Parse(strArr[1])), new System.Data.OleDb.OleDbParameter("@ID", int.Parse(strArr[0])));
 
-            strSQL = "UPDATE " + tablename + " SET orderid = " + strArr[3] + " WHERE [id] = " + strArr[2];
-            return DbHelper.ExecuteNonQuery(strSQL);
+            return DbHelper.ExecuteNonQuery(strSQL, new System.Data.OleDb.OleDbParameter("@OrderID", int.Parse(strArr[3])), new System.Data.OleDb.OleDbParameter("@ID", int.Parse(strArr[2])));
         }
 
         /// <summary>

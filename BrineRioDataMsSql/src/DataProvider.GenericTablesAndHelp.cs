@@ -279,11 +279,10 @@ namespace BrineRio.Data.MsSql
                 return 0;
             }
 
-            sql = "UPDATE " + tablename + " SET orderid = " + intID[1] + " WHERE id = " + intID[0];
-            DbHelper.ExecuteNonQuery(sql);
+            sql = "UPDATE " + tablename + " SET orderid = @OrderID WHERE id = @ID";
+            DbHelper.ExecuteNonQuery(sql, new SqlParameter("@OrderID", int.Parse(intID[1])), new SqlParameter("@ID", int.Parse(intID[0])));
 
-            sql = "UPDATE " + tablename + " SET orderid = " + intID[3] + " WHERE id = " + intID[2];
-            return DbHelper.ExecuteNonQuery(sql);
+            return DbHelper.ExecuteNonQuery(sql, new SqlParameter("@OrderID", int.Parse(intID[3])), new SqlParameter("@ID", int.Parse(intID[2])));
         }
         #endregion
 
