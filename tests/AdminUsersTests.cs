@@ -191,6 +191,11 @@ public class AdminUsersTests(Site site)
 		b.Get("weblogin/User_UserGroup_Operate.aspx");
 		Assert.Contains("会员等级名称已存在", b.Post("btnAddSubmit", ("txtName", "组76a"), ("txtMinMoney", "7700"), ("txtDiscount", "90")));
 		Assert.Equal("1", One("SELECT COUNT(*) FROM Web_UserGroup WHERE Name = '组76a'"));
+		b.Get("weblogin/User_UserGroup_Operate.aspx");	// a name with an apostrophe is added, then refused as taken
+		b.Post("btnAddSubmit", ("txtName", "O'Neil76"), ("txtMinMoney", "7800"), ("txtDiscount", "90"));
+		b.Get("weblogin/User_UserGroup_Operate.aspx");
+		Assert.Contains("会员等级名称已存在", b.Post("btnAddSubmit", ("txtName", "O'Neil76"), ("txtMinMoney", "7900"), ("txtDiscount", "90")));
+		Assert.Equal("1", One("SELECT COUNT(*) FROM Web_UserGroup WHERE Name = 'O''Neil76'"));
 		Assert.Contains("组76b", b.Get("weblogin/User_UserGroup_Manage.aspx"));
 		b.Get("weblogin/User_RegFields_Operate.aspx");
 		Assert.Contains("请输入字段名称", b.Post("btnAddSubmit", ("txtFieldName", "")));

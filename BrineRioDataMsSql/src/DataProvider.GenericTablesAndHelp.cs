@@ -355,10 +355,10 @@ namespace BrineRio.Data.MsSql
         /// <returns></returns>
         public virtual bool CheckNameExits(string tablename, string name, string value)
         {
-            string strIsExists = "SELECT COUNT(*) FROM " + tablename + " WHERE " + name + " = '" + value + "'";
+            string strIsExists = "SELECT COUNT(*) FROM " + tablename + " WHERE " + name + " = @Value";
 
 
-            if (DbHelper.ExecuteString(strIsExists) == "0")
+            if (DbHelper.ExecuteDataTable(strIsExists, new SqlParameter("@Value", value)).Rows[0][0].ToString() == "0")
             {
                 return false;
             }
