@@ -712,6 +712,8 @@ namespace BrineRio.Data.Access
                     arrOrderID[1, 0] = dt.Rows[0]["id"].ToString();
                     arrOrderID[1, 1] = dt.Rows[0]["orderid"].ToString();
                 }
+                else
+                    return 0; // 已在一端,没有可交换的记录
 
 
                 strSQL = "UPDATE " + tablename + " SET orderid = " + arrOrderID[1, 1]
@@ -740,6 +742,8 @@ namespace BrineRio.Data.Access
                     arrOrderID[1, 0] = dt.Rows[0]["id"].ToString();
                     arrOrderID[1, 1] = dt.Rows[0]["orderid"].ToString();
                 }
+                else
+                    return 0; // 已在一端,没有可交换的记录
 
                 strSQL = "UPDATE " + tablename + " SET orderid = " + arrOrderID[1, 1]
                     + " WHERE id = " + arrOrderID[0, 0];
