@@ -259,6 +259,10 @@ public class AdminCatalogueTests(Site site)
 		b.Post("btnAddT", ("txtName", "规则甲"), ("txtCode", "GA"));
 		Click(b, "btnAdd");
 		Assert.Contains("编号不能重复", b.Post("btnAddT", ("txtName", "规则乙"), ("txtCode", "GA")));
+		b.Post("btnAddT", ("txtName", "O'Neil规则"), ("txtCode", "GO"));	// a name with a quote is kept as typed, so a second one is refused
+		Click(b, "btnAdd");
+		Assert.Contains("名称不能重复", b.Post("btnAddT", ("txtName", "O'Neil规则"), ("txtCode", "GP")));
+		Assert.Equal("O'Neil规则", One("SELECT Name FROM Web_Rule WHERE Value = 'GO'"));
 		b.Post("btnAddT", ("txtName", "规则乙"), ("txtCode", "GB"));
 		Assert.Contains("规则乙", b.Get("weblogin/Product_Rule_Manage.aspx?categoryid=1"));
 		b.Get("weblogin/Product_ProductNumber_Manage_Dialog.aspx?box=txtNumber");

@@ -125,9 +125,9 @@ namespace BrineRio.Admin
         private BrineRio.Entity.Rule Getinfo()
         {
             BrineRio.Entity.Rule info = new BrineRio.Entity.Rule();
-            info.Name = utils.CheckStr(this.txtName.Text);
+            info.Name = this.txtName.Text;
             info.Categoryid = int.Parse(this.categoryid);
-            info.Value = utils.CheckStr(this.txtCode.Text);
+            info.Value = this.txtCode.Text;
             return info;
         }
     }

@@ -429,9 +429,9 @@ namespace BrineRio.Data.Access
         public int InsertRule(BrineRio.Entity.Rule info)
         {
             string strSql = "INSERT INTO Web_Rule([Name], Categoryid, [Value]) VALUES ('"
-                            + info.Name + "','"
+                            + utils.CheckStr(info.Name) + "','"
                             + info.Categoryid + "','"
-                            + info.Value + "')";
+                            + utils.CheckStr(info.Value) + "')";
             return DbHelper.ExecuteNonQuery(strSql);
         }
         #endregion
@@ -440,8 +440,8 @@ namespace BrineRio.Data.Access
         public int EditRule(BrineRio.Entity.Rule info, string id)
         {
             string strSql = "UPDATE Web_Rule SET [Name] = '"
-                            + info.Name + "', [Value] = '"
-                            + info.Value + "'  WHERE id = "
+                            + utils.CheckStr(info.Name) + "', [Value] = '"
+                            + utils.CheckStr(info.Value) + "'  WHERE id = "
                             + ToSqlInteger(id);
             return DbHelper.ExecuteNonQuery(strSql);
         }
