@@ -377,7 +377,7 @@ namespace BrineRio.Data.MsSql
         {
             try
             {
-                string sql = "DELETE FROM " + strTable + " WHERE ID IN (" + ids + ")";
+                string sql = "DELETE FROM " + strTable + " WHERE ID IN (" + SqlNumberList(ids) + ")";
                 return DbHelper.ExecuteNonQuery(sql);
             }
             catch
