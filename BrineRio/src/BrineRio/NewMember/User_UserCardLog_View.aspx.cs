@@ -108,9 +108,11 @@ namespace BrineRio.NewMember
         protected void BtnDelete_Click(object sender, EventArgs e)
         {
             string delID = string.Empty;
+            int ownCount = DatabaseProvider.GetInstance().GetShopCardCountByUserName(this.LoginID);
+            DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetShopCardPageByUserName(this.LoginID, 1, ownCount) : null;
             foreach (string id in this.Selected)
             {
-                delID += id + ",";
+                if (utils.IsInt32(id) && dtOwn != null && dtOwn.Select("ID = " + id).Length > 0) delID += id + ",";
             }
             delID = delID.TrimEnd(',');
             if (!string.IsNullOrEmpty(delID))

@@ -117,9 +117,11 @@ public class User_UserScoreLog_View : BrineRio.Web.UI.MemberPage
     protected void BtnDelete_Click(object sender, EventArgs e)
     {
         string idStr = string.Empty;
+        int ownCount = DatabaseProvider.GetInstance().GetShopCardCountByUserName(this.LoginID);
+        DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetShopCardPageByUserName(this.LoginID, 1, ownCount) : null;
         foreach (string str in Selected)
         {
-            if (utils.IsInt32(str))
+            if (utils.IsInt32(str) && dtOwn != null && dtOwn.Select("ID = " + str).Length > 0)
             {
                 idStr += str + ",";
             }
