@@ -289,6 +289,10 @@ namespace BrineRio.Data.Access
 			{
 				strSql += "AND c.GroupID IN(" + ToIdList(UserGroup) + ") " ;
 			}
+			if (UserSex != "")
+			{
+				strSql += "AND c.Sex IN(" + ToIdList(UserSex) + ") " ;
+			}
 			if (AreaID != "")
 			{
 				strSql += "AND c.AreaID IN(" + ToIdList(AreaID) + ") " ;
@@ -323,7 +327,7 @@ namespace BrineRio.Data.Access
 			}
 			if (UserSex != "")
 			{
-				strSql += "AND e.AreaID IN(" + ToIdList(UserSex) + ") " ;
+				strSql += "AND e.Sex IN(" + ToIdList(UserSex) + ") " ;
 			}
 			
 			if (StartDate != "") 
