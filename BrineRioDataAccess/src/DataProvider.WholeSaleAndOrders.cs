@@ -111,7 +111,7 @@ namespace BrineRio.Data.Access
                         OrderNumber += rdn.Next(0, 9999).ToString().PadLeft(4, '0');
                         rdn = null;
 
-                        SQL = "SELECT IIF(ISNULL(MAX(RIGHT([Number]), 4)), 0,MAX(RIGHT([Number]))) AS Num FROM Web_Order WHERE DATEDIFF('d',NOW(),Date) = 0 ";
+                        SQL = "SELECT IIF(ISNULL(MAX(RIGHT([Number], 4))), 0,MAX(RIGHT([Number], 4))) AS Num FROM Web_Order WHERE DATEDIFF('d',NOW(),Date) = 0 ";
                         DataTable dt1 = dbt.GetTable(SQL);
                         MemberID = dt1.Rows[0]["Num"].ToString();
                         OrderNumber += (int.Parse(MemberID) + 1).ToString().PadLeft(4, '0');
