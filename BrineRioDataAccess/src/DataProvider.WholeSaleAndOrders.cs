@@ -267,11 +267,11 @@ namespace BrineRio.Data.Access
                 }
                 if (utils.IsDateTime(StartDate))
                 {
-                    sSQL += " AND DateDiff('d', A.Date, '" + StartDate + "') ";
+                    sSQL += " AND DateDiff('d', A.Date, '" + StartDate + "') <= 0 ";
                 }
                 if (utils.IsDateTime(EndDate))
                 {
-                    sSQL += " AND DateDiff('d', '" + EndDate + "', A.Date) ";
+                    sSQL += " AND DateDiff('d', '" + EndDate + "', A.Date) <= 0 ";
                 }
                 if (IsAct != -1)
                 {
