@@ -153,7 +153,7 @@ namespace BrineRio.Data.Access
                         "        ," + GroupID + " AS GroupID,   '" + utils.CheckStr(GroupName) + "' AS GroupName   " +
                         "        ," + UserID + " AS UserID,    '" + utils.CheckStr(UserName) + "' AS UserName    " +
                         "        ,IIF(ISNULL(D.[Price]), A.MemberPrice * " + disCount + " / 100,D.[Price]) AS UserPrice   " +
-                        "FROM Web_Product A INNER JOIN Web_Price D ON D.ProductID = A.ID " +
+                        "FROM Web_Product A LEFT JOIN (SELECT ProductID, [Price] FROM Web_Price WHERE GroupID = " + GroupID + ") D ON D.ProductID = A.ID " +
                         "WHERE A.ID = " + ProductID + " ";
                 DT = dbConn.GetTable(strSql);
                 if (DT != null && DT.Rows.Count > 0)
