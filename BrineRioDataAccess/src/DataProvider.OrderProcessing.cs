@@ -1135,7 +1135,7 @@ namespace BrineRio.Data.Access
             "        ," +  strGroupID  + " AS GroupID,   '" +  strGroupName  + "' AS GroupName   " +
             "        ," +  strUserID  + " AS UserID,    '" +  strUserName  + "' AS UserName    " +
             "        ,IIF(ISNULL(D.[Price]), A.MemberPrice * " +  dic  + "/ 100,D.[Price]) AS UserPrice " +
-            "   FROM (Web_Product A INNER JOIN Web_Price D ON D.ProductID = A.ID) " +
+            "   FROM (Web_Product A LEFT JOIN (SELECT ProductID, [Price] FROM Web_Price WHERE GroupID = " +  strGroupID  + ") D ON D.ProductID = A.ID) " +
             " WHERE A.ID = " +  ProductID  + " ";
 
             dt = DbHelper.ExecuteDataTable(strSQL);
