@@ -100,8 +100,8 @@ namespace BrineRio.Data.MsSql
             {
                 Year = DateTime.Now.Year.ToString();
             }
-            string exp = "SELECT ISNULL(Sum(Price),0) AS Price FROM Web_OrderView WHERE DATEDIFF(m,date,'" + Year + "-" + Month + "-01') = 0";
-            return DbHelper.ExecuteDataTable(exp);
+            string exp = "SELECT ISNULL(Sum(Price),0) AS Price FROM Web_OrderView WHERE DATEDIFF(m,date,@Date) = 0";
+            return DbHelper.ExecuteDataTable(exp, new SqlParameter("@Date", Year + "-" + Month + "-01"));
         }
 
         public virtual DataTable GetOrderPriceDate(string Year, string Month)
@@ -111,8 +111,8 @@ namespace BrineRio.Data.MsSql
                 Year = DateTime.Now.Year.ToString();
             }
             string exp = " SELECT PRICE,CONVERT(NVARCHAR(10),ISNULL(DATE,GETDATE()),23) AS DATE"
-            + " FROM Web_OrderView WHERE DATEDIFF(m,date,'" + Year + "-" + Month + "-01') = 0";
-            return DbHelper.ExecuteDataTable(exp);
+            + " FROM Web_OrderView WHERE DATEDIFF(m,date,@Date) = 0";
+            return DbHelper.ExecuteDataTable(exp, new SqlParameter("@Date", Year + "-" + Month + "-01"));
         }
 
         public virtual DataTable GetOrderProductTime(string Year)
@@ -121,9 +121,9 @@ namespace BrineRio.Data.MsSql
             {
                 Year = DateTime.Now.Year.ToString();
             }
-            string exp = "SELECT ISNULL(Sum(Price),0) AS Price FROM Web_OrderView WHERE DATEDIFF(yyyy,date,'" + Year + "') = 0";
+            string exp = "SELECT ISNULL(Sum(Price),0) AS Price FROM Web_OrderView WHERE DATEDIFF(yyyy,date,@Year) = 0";
 
-            return DbHelper.ExecuteDataTable(exp);
+            return DbHelper.ExecuteDataTable(exp, new SqlParameter("@Year", Year));
         }
 
         public virtual DataTable GetOrderProductPriceDate(string Year)
@@ -133,8 +133,8 @@ namespace BrineRio.Data.MsSql
                 Year = DateTime.Now.Year.ToString();
             }
             string exp = " SELECT PRICE,CONVERT(NVARCHAR(10),ISNULL(DATE,GETDATE()),23) AS DATE"
-            + " FROM Web_OrderView WHERE DATEDIFF(yyyy,date,'" + Year + "') = 0";
-            return DbHelper.ExecuteDataTable(exp);
+            + " FROM Web_OrderView WHERE DATEDIFF(yyyy,date,@Year) = 0";
+            return DbHelper.ExecuteDataTable(exp, new SqlParameter("@Year", Year));
         }
 
         public virtual DataTable GetProductAsk(string proID, string askID)//-> 不分页
