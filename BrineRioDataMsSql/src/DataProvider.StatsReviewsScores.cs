@@ -170,11 +170,11 @@ namespace BrineRio.Data.MsSql
               .Append(" LEFT JOIN Web_Product p ON a.ProductID = p.ID");
             if (!askID.Equals(string.Empty))
             {
-                ProductAsk_where += " AND a.ID = " + askID.ToString();
+                ProductAsk_where += " AND a.ID = " + SqlNumber(askID);
             }
             if (!proID.Equals(string.Empty))
             {
-                ProductAsk_where += " AND a.ProductID = " + proID.ToString();
+                ProductAsk_where += " AND a.ProductID = " + SqlNumber(proID);
             }
             if (!username.Equals(string.Empty))
             {
@@ -182,7 +182,7 @@ namespace BrineRio.Data.MsSql
             }
             if (!isRemark.Equals(string.Empty) && !isRemark.Equals("-1"))
             {
-                ProductAsk_would += " AND a.isRemark = " + isRemark;
+                ProductAsk_would += " AND a.isRemark = " + SqlNumber(isRemark);
             }
             if (!begintime.Equals(string.Empty))
             {
@@ -201,7 +201,7 @@ namespace BrineRio.Data.MsSql
                 sb = new StringBuilder();
 
                 sb.Append("SELECT top 1 isnull(a.ID,0) AS ID FROM Web_ProductAsk a")
-                    .Append(ProductAsk_Where + ProductAsk_would + " AND A.ID < " + askID + ProductAsk_Order);
+                    .Append(ProductAsk_Where + ProductAsk_would + " AND A.ID < " + SqlNumber(askID) + ProductAsk_Order);
 
                 DataTable nextID = DbHelper.ExecuteDataTable(sb.ToString());
                 if (nextID.Rows.Count != 0)
