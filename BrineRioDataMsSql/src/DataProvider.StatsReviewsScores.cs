@@ -230,7 +230,7 @@ namespace BrineRio.Data.MsSql
 
         public virtual int DeletedProductAsk(string askIDs)
         {
-            string exp = "UPDATE Web_ProductAsk set IsDel = 1 WHERE ID IN (" + askIDs + ")";
+            string exp = "UPDATE Web_ProductAsk set IsDel = 1 WHERE ID IN (" + SqlNumberList(askIDs) + ")";
             return DbHelper.ExecuteNonQuery(exp);
         }//主页删除
 
