@@ -839,9 +839,9 @@ namespace BrineRio.Data.MsSql
 
         public virtual int UpdateMessageStatus(string id, string username)
         {
-            string sqlExec = "UPDATE Web_UserMsg SET isread = 1 WHERE id = " + id + " AND MsgTo = '" + SqlText(username) + "'";
+            string sqlExec = "UPDATE Web_UserMsg SET isread = 1 WHERE id = @ID AND MsgTo = '" + SqlText(username) + "'";
 
-            return DbHelper.ExecuteNonQuery(sqlExec);
+            return DbHelper.ExecuteNonQuery(sqlExec, new SqlParameter("@ID", int.Parse(id)));
         }
 
         public virtual DataTable GetSendMessage(string username)
