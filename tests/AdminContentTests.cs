@@ -108,6 +108,8 @@ public class AdminContentTests(Site site)
 		string r1 = Q("SELECT ID FROM Web_ArticleReview WHERE Title = '测试评论甲'"), r2 = Q("SELECT ID FROM Web_ArticleReview WHERE Title = '测试评论乙'");
 		var b = Page("Article_ArticleReview_Manage.aspx");
 		Assert.Contains("测试评论乙", b.Html);
+		Assert.Contains("测试评论乙", Click(Page("Article_Article_Manage.aspx"), "btnReply", aid));
+		Assert.DoesNotContain("测试评论乙", Click(Page("Article_Article_Manage.aspx"), "btnReply", Q($"SELECT MAX(ID) FROM Web_Article WHERE ID <> {aid}")));	// the reviews of the chosen article only
 		Click(b, "btnEdit", r1);
 		Assert.Contains("测试评论甲内容", b.Html);
 		b.Post("btnAddSubmit", ("txtRemark", "谢谢"));

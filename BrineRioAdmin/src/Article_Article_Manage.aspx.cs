@@ -259,7 +259,7 @@ namespace BrineRio.Admin
             try
             {
                 string strID = CheckedIDS.Value;
-                Response.Redirect("Article_ArticleReview_Manage.aspx?ID=" + strID);
+                Response.Redirect("Article_ArticleReview_Manage.aspx?ArticleID=" + strID);
             }
             catch { }
         }
