@@ -96,6 +96,8 @@ public class AdminOrderTests(Site site)
 		Assert.Contains("'" + s, xls);
 		Assert.Contains("甲三九路1号", xls);
 		Assert.Contains("店j39shop", xls);
+		site.Sql($"UPDATE Web_Order SET ReceiveSex = 2 WHERE Number = '{p}'");	// a female receiver (rsex 2 on the storefront)
+		Assert.Contains("> 女</td>", b.Get("weblogin/Order_Order_Export.aspx?OrderNumber=" + p));
 	}
 
 	/// <summary>An order moved through its statuses (once to the one it has): shipping takes stock, makes a delivery note and

@@ -83,7 +83,7 @@ namespace BrineRio.Admin
                     this.Response.Write("<td width=\"150\"> {ReceiveName}</td>".Replace("{ReceiveName}", d["ReceiveName"].ToString()));
                     if (d["ReceiveSex"].ToString() == "1")
                         this.Response.Write("<td width=\"150\"> {ReceiveSex}</td>".Replace("{ReceiveSex}","男" ));
-                    else if (d["ReceiveSex"].ToString() == "1")
+                    else if (d["ReceiveSex"].ToString() == "2")
                         this.Response.Write("<td width=\"150\"> {ReceiveSex}</td>".Replace("{ReceiveSex}", "女"));
                     else
                         this.Response.Write("<td width=\"150\"> {ReceiveSex}</td>".Replace("{ReceiveSex}", "保密"));
