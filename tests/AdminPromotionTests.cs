@@ -210,6 +210,9 @@ public class AdminPromotionTests(Site site)
 		Assert.Equal(new[] { "5000.00", "2800.00" }, site.Sql($"SELECT Price FROM Web_Order WHERE GroupBuyID = {g} ORDER BY UserName"));	// 2 件按阶梯价 2500
 		Assert.Equal("O'Neil", Q($"SELECT ReceiveName FROM Web_Order WHERE GroupBuyID = {g} AND UserName = 'j60user2'"));	// a quote in the stored receiver
 		Assert.Contains("j60user1", b.Get("weblogin/Promotions_GroupBuy_Detail.aspx?id=" + g));
+		site.Sql(string.Join("; ", Enumerable.Range(0, 16).Select(k => $"INSERT INTO Web_Order (Number, UserName, GroupBuyID, Date) VALUES ('J60G{k:00}', 'j60bulk', {g}, '2020-01-01')")));
+		Assert.Equal(16, Regex.Matches(b.Get("weblogin/Promotions_GroupBuy_Detail.aspx?id=" + g), ">J60G\\d\\d<").Count);	// more orders than a page holds, all on one page
+		site.Sql("DELETE FROM Web_Order WHERE UserName = 'j60bulk'");
 		b.Get("weblogin/Promotions_GroupBuy_Manage.aspx");
 		Assert.Contains("该团购已有订单，不能修改", Click(b, "btnEdit", g));
 	}

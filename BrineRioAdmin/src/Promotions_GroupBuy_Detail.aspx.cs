@@ -66,10 +66,10 @@ namespace BrineRio.Admin
                     strGroupBuyID = ddlGroupID.SelectedValue;
                     dt = DatabaseProvider.GetInstance().GetOrderByGroupBuyID(strGroupBuyID);
                     GridViewShow.DataSource = dt.DefaultView;
-                    GridViewShow.DataBind();
                     // Setting the page size one above the row count puts every order on a single
                     // page.
                     GridViewShow.PageSize = dt.Rows.Count + 1;
+                    GridViewShow.DataBind();
                 }
             }
             catch (Exception err)
