@@ -42,8 +42,10 @@ public class AdminTemplateTests(Site site)
 		Assert.Equal("1", Q($"SELECT IsAct FROM web_template WHERE ID = {id}"));
 		Assert.Contains("公告", site.NewBrowser().Get("temp/a8second/index.aspx"));
 		b.Get("weblogin/Template_Template_Manage.aspx");
+		site.Sql("INSERT INTO Web_Ads (Name, Mark, Remark, AdsType, QueryArray, TemplatePath) VALUES ('A8 O''Neil', 'a8ad', 'it''s new', '文字', 'x,http://example.com/', 'a8second')");
 		Assert.Contains("下载模板包", Click(b, "LinkButton2", ("CheckedIDS", id)));
 		Assert.True(new FileInfo(Path.Combine(site.Web, "temp", "a8second.zip")).Length > 1000);
+		Assert.Equal("A8 O'Neil", Q("SELECT " + File.ReadAllText(Path.Combine(site.Web, "template", "a8second", "adssql.sql"))));	// the package's ad record reads back as SQL values
 		Reload(b);
 		Assert.Contains("<TemplatePath>default</TemplatePath>", File.ReadAllText(Path.Combine(site.Web, "BrineRio.Config")));
 		b.Get("weblogin/Template_Template_Manage.aspx");

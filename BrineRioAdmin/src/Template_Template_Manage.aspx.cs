@@ -100,7 +100,7 @@ namespace BrineRio.Admin
       dt = DatabaseProvider.GetInstance().GetAdsByTplName(dir);
       for (int j = 0; j < dt.Rows.Count; j++)
       {
-        sb.Append("'" + dt.Rows[j]["Name"].ToString() + "','" + dt.Rows[j]["Mark"].ToString() + "','" + dt.Rows[j]["PicWidth"].ToString() + "','" + dt.Rows[j]["PicHeight"].ToString() + "','" + dt.Rows[j]["Remark"].ToString() + "','" + dt.Rows[j]["AdsType"].ToString() + "','" + dt.Rows[j]["QueryArray"].ToString() + "','" + dt.Rows[j]["OrderID"].ToString() + "'");
+        sb.Append("'" + dt.Rows[j]["Name"].ToString().Replace("'", "''") + "','" + dt.Rows[j]["Mark"].ToString() + "','" + dt.Rows[j]["PicWidth"].ToString() + "','" + dt.Rows[j]["PicHeight"].ToString() + "','" + dt.Rows[j]["Remark"].ToString().Replace("'", "''") + "','" + dt.Rows[j]["AdsType"].ToString() + "','" + dt.Rows[j]["QueryArray"].ToString().Replace("'", "''") + "','" + dt.Rows[j]["OrderID"].ToString() + "'");
         if (j != dt.Rows.Count - 1) sb.Append("|");
       }
       File.WriteAllText(adssql, sb.ToString());
