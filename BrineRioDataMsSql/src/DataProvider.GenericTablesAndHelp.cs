@@ -735,9 +735,9 @@ namespace BrineRio.Data.MsSql
 
             string strTble = " Web_HelpCategory ";
 
-            string strSql = "SELECT " + FieldList + " FROM " + strTble + " WHERE id = " + id;
+            string strSql = "SELECT " + FieldList + " FROM " + strTble + " WHERE id = @ID";
 
-            return DbHelper.ExecuteDataTable(strSql);
+            return DbHelper.ExecuteDataTable(strSql, new SqlParameter("@ID", id));
         }
         /// <summary>
         /// [自定义标签]新闻详细子搜索
@@ -768,9 +768,9 @@ namespace BrineRio.Data.MsSql
             string strSql = "SELECT " + FieldList + " FROM " + strTble + " " + Order;
             if (id != "" && id != "0")
             {
-                strSql = "SELECT " + FieldList + " FROM " + strTble + " WHERE CategoryID = " + id + " ORDER BY OrderID DESC";
+                strSql = "SELECT " + FieldList + " FROM " + strTble + " WHERE CategoryID = @ID ORDER BY OrderID DESC";
             }
-            return DbHelper.ExecuteDataTable(strSql);
+            return DbHelper.ExecuteDataTable(strSql, new SqlParameter("@ID", id));
         }
         #endregion
 
@@ -785,8 +785,8 @@ namespace BrineRio.Data.MsSql
 
             string strTble = " Web_Help ";
 
-            string strSql = "SELECT " + FieldList + " FROM " + strTble + " WHERE id = " + id;
-            return DbHelper.ExecuteDataTable(strSql);
+            string strSql = "SELECT " + FieldList + " FROM " + strTble + " WHERE id = @ID";
+            return DbHelper.ExecuteDataTable(strSql, new SqlParameter("@ID", id));
         }
         #endregion
 
@@ -800,9 +800,9 @@ namespace BrineRio.Data.MsSql
         {
             StringBuilder sb = new StringBuilder();
 
-            sb.Append("SELECT * FROM Web_HelpCategory WHERE ID = (SELECT CategoryID FROM Web_Help WHERE ID = " + id + ")");
+            sb.Append("SELECT * FROM Web_HelpCategory WHERE ID = (SELECT CategoryID FROM Web_Help WHERE ID = @ID)");
 
-            return DbHelper.ExecuteDataTable(sb.ToString());
+            return DbHelper.ExecuteDataTable(sb.ToString(), new SqlParameter("@ID", id));
         }
         #endregion
 
@@ -1069,8 +1069,8 @@ namespace BrineRio.Data.MsSql
 
             string strTble = " Web_Snatch ";
 
-            strSql = "SELECT " + FieldList + " FROM " + strTble + " WHERE id=" + id;
-            return DbHelper.ExecuteDataTable(strSql);
+            strSql = "SELECT " + FieldList + " FROM " + strTble + " WHERE id=@ID";
+            return DbHelper.ExecuteDataTable(strSql, new SqlParameter("@ID", id));
         }
         #endregion
     }
