@@ -9,6 +9,7 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace BrineRio.Data.MsSql
 {
@@ -1000,6 +1001,9 @@ namespace BrineRio.Data.MsSql
                 SortField = "OrderID";
             if (SortDirection.Trim() == "0")
                 SortDirection = "DESC";
+            SortField = SafeFieldList(SortField);
+            if (!Regex.IsMatch(SortDirection, @"^\s*(ASC|DESC)?\s*$", RegexOptions.IgnoreCase))
+                throw new ArgumentException("SortDirection");
 
             string tmpDirection = string.Empty;//方向
             if (SortDirection.Trim().ToUpper() == "DESC")

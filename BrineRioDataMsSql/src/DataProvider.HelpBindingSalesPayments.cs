@@ -3,6 +3,7 @@ using System.Text;
 using System.Data;
 using System.Data.Common;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using BrineRio.Data;
 using BrineRio.Config;
 using Microsoft.Practices.EnterpriseLibrary.Data;
@@ -155,6 +156,9 @@ namespace BrineRio.Data.MsSql
             StartNumber = StartNumber.Replace("[", "").Replace("]", "");
             if (SortField.Trim() == "0") SortField = "OrderID";
             if (SortDirection.Trim() == "0") SortDirection = "DESC";
+            SortField = SafeFieldList(SortField);
+            if (!Regex.IsMatch(SortDirection, @"^\s*(ASC|DESC)?\s*$", RegexOptions.IgnoreCase))
+                throw new ArgumentException("SortDirection");
 
             //order by 反向
             if (SortDirection.Trim().ToUpper() == "DESC")
