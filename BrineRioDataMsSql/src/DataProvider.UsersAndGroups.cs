@@ -257,7 +257,7 @@ namespace BrineRio.Data.MsSql
         {
             string strSql = "SELECT *" +
                           "  FROM Web_Card" +
-                          " WHERE         = 1" +
+                          " WHERE        1 = 1" +
                           "    AND Number = '" + utils.CheckStr(ids) + "'";
             DataTable dt = DbHelper.ExecuteDataTable(strSql);
             if (dt != null && dt.Rows.Count > 0)
