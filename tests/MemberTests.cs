@@ -319,6 +319,7 @@ public class MemberTests(Site site)
 		b.Get("member/User_UserCard_Payment.aspx?number=880001");
 		Assert.Equal("会员卡密码不正确", Alert(b.Post("btnSubmit", ("txtPassword", cards[card]))));
 		Assert.Equal("支付成功", Alert(b.Post("btnSubmit", ("txtPassword", "card88"))));
+		b.Post("btnSubmit", ("txtPassword", "card88"));	// sent once more: the order is paid already
 		b.Get("member/User_UserCard_Payment.aspx?number=880002");
 		Assert.Equal("会员卡余额不足", Alert(b.Post("btnSubmit", ("txtPassword", "card88"))));
 		Assert.Equal(new[] { "1", "0" }, Sql("SELECT StatusID FROM Web_Order WHERE UserName = 'm88' ORDER BY Number"));
@@ -374,6 +375,7 @@ public class MemberTests(Site site)
 		Assert.Equal("购物卡号或密码不正确", Alert(b.Post("btnSubmit", ("txtCardNumber", card), ("txtPassword", "bad"))));
 		b.Get("member/User_ShopCard_Payment.aspx?number=900001");
 		Assert.Equal("支付成功", Alert(b.Post("btnSubmit", ("txtCardNumber", card), ("txtPassword", cards[card]))));
+		b.Post("btnSubmit", ("txtCardNumber", card), ("txtPassword", cards[card]));	// sent once more: the order is paid already
 		Assert.Equal("1", One("SELECT StatusID FROM Web_Order WHERE Number = '900001'"));
 		Assert.Equal("380.00", One($"SELECT CardPrise FROM Web_ShopCard WHERE Number = '{card}'"));
 		Assert.Contains("900001", b.Get("member/User_ShopCardLog_View.aspx?Number=" + card));

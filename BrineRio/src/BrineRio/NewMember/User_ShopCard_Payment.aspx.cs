@@ -42,6 +42,7 @@ namespace BrineRio.NewMember
             string pOrderNum = utils.BrineRioRequest("number");
             string pTotalPrice = string.Empty;
             DataTable oldOrder = DatabaseProvider.GetInstance().GetOrderByNumber(pOrderNum);
+            if (!IsOwnOrder(oldOrder) || oldOrder.Rows[0]["StatusID"].ToString() != "0") Response.Redirect("User_UserOrder_Operate.aspx?OrderNumber=" + pOrderNum);
             pTotalPrice = oldOrder.Rows[0]["Price"].ToString();
             strBackUrl = "User_UserOrder_Operate.aspx?OrderNumber=" + pOrderNum;
             lblOrderNumber.Text = pOrderNum;

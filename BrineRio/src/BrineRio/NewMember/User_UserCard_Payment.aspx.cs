@@ -43,6 +43,7 @@ namespace BrineRio.NewMember
             string orderNumber = utils.BrineRioRequest("number");
             string orderPrice = string.Empty;
             DataTable dtOrderGoods = DatabaseProvider.GetInstance().GetOrderByNumber(orderNumber);
+            if (!IsOwnOrder(dtOrderGoods) || dtOrderGoods.Rows[0]["StatusID"].ToString() != "0") Response.Redirect("User_UserOrder_Operate.aspx?OrderNumber=" + orderNumber);
             orderPrice = dtOrderGoods.Rows[0]["Price"].ToString();
             strBackUrl = "User_UserOrder_Operate.aspx?OrderNumber=" + orderNumber;
             this.lblOrderNumber.Text = orderNumber;
