@@ -116,8 +116,8 @@ namespace BrineRio.NewMember
         protected void BtnDelete_Click(object sender, EventArgs e)
         {
             string idStr = string.Empty;
-            int ownCount = DatabaseProvider.GetInstance().GetShopCardCountByUserName(this.LoginID);
-            DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetShopCardPageByUserName(this.LoginID, 1, ownCount) : null;
+            int ownCount = DatabaseProvider.GetInstance().GetShopCardLogCountByUserName(this.LoginID, "");
+            DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetShopCardLogPageByUserName(this.LoginID, "", 1, ownCount) : null;
             foreach (string str in Selected)
             {
                 if (utils.IsInt32(str) && dtOwn != null && dtOwn.Select("ID = " + str).Length > 0)
@@ -130,7 +130,7 @@ namespace BrineRio.NewMember
 
             if (!string.IsNullOrEmpty(idStr))
             {
-                DatabaseProvider.GetInstance().DelForID("Web_ShopCard", idStr);
+                DatabaseProvider.GetInstance().DelForID("Web_ShopCardLog", idStr);
                 Response.Redirect(Request.Url.AbsoluteUri);
             }
         }

@@ -108,8 +108,8 @@ namespace BrineRio.NewMember
         protected void BtnDelete_Click(object sender, EventArgs e)
         {
             string delID = string.Empty;
-            int ownCount = DatabaseProvider.GetInstance().GetShopCardCountByUserName(this.LoginID);
-            DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetShopCardPageByUserName(this.LoginID, 1, ownCount) : null;
+            int ownCount = DatabaseProvider.GetInstance().GetUserCardLogCountByUserName(this.LoginID, "");
+            DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetUserCardLogPageByUserName(this.LoginID, "", 1, ownCount) : null;
             foreach (string id in this.Selected)
             {
                 if (utils.IsInt32(id) && dtOwn != null && dtOwn.Select("ID = " + id).Length > 0) delID += id + ",";
@@ -117,7 +117,7 @@ namespace BrineRio.NewMember
             delID = delID.TrimEnd(',');
             if (!string.IsNullOrEmpty(delID))
             {
-                DatabaseProvider.GetInstance().DelForID("Web_ShopCard", delID);
+                DatabaseProvider.GetInstance().DelForID("Web_UserCardLog", delID);
                 Response.Redirect(Request.Url.AbsoluteUri);
             }
         }

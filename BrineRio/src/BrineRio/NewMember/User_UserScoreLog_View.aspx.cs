@@ -117,8 +117,8 @@ public class User_UserScoreLog_View : BrineRio.Web.UI.MemberPage
     protected void BtnDelete_Click(object sender, EventArgs e)
     {
         string idStr = string.Empty;
-        int ownCount = DatabaseProvider.GetInstance().GetShopCardCountByUserName(this.LoginID);
-        DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetShopCardPageByUserName(this.LoginID, 1, ownCount) : null;
+        int ownCount = DatabaseProvider.GetInstance().GetUserScoreLogCountByUserName(this.LoginID);
+        DataTable dtOwn = ownCount > 0 ? DatabaseProvider.GetInstance().GetUserScoreLogPageByUserName(this.LoginID, 1, ownCount) : null;
         foreach (string str in Selected)
         {
             if (utils.IsInt32(str) && dtOwn != null && dtOwn.Select("ID = " + str).Length > 0)
@@ -131,7 +131,7 @@ public class User_UserScoreLog_View : BrineRio.Web.UI.MemberPage
 
         if (!string.IsNullOrEmpty(idStr))
         {
-            DatabaseProvider.GetInstance().DelForID("Web_ShopCard", idStr);
+            DatabaseProvider.GetInstance().DelForID("Web_UserScoreLog", idStr);
             Response.Redirect(Request.Url.AbsoluteUri);
         }
     }
