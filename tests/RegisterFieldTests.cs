@@ -24,5 +24,8 @@ public class RegisterFieldTests(Site site)
 		Assert.Contains("示例单位", stored);
 		Assert.Contains("批发", stored);
 		Assert.DoesNotContain("''", stored);	// quoted once: the page escapes the list, the provider stores it as given
+		u.Get("member/User_Informaion_Manage.aspx");
+		Assert.Contains("修改成功", u.Post("btnEdit", ("txtTrueName", "注册七六"), ("txtAddress", "人民路76号")));
+		Assert.Equal(stored, site.Sql("SELECT fields FROM Web_UserFields WHERE username = 'reg76r'")[0]);	// the values shown on the profile page are saved again
 	}
 }

@@ -26,7 +26,7 @@
 		<tr><td>QQ：</td><td><asp:TextBox ID="txtQQ" runat="server"></asp:TextBox>
 			<cc2:RegularExpressionValidator ID="RegularExpressionValidator1" runat="server" ControlToValidate="txtQQ" ValidationExpression="\d{5,12}" ErrorMessage="QQ号为数字" Display="Dynamic"></cc2:RegularExpressionValidator></td></tr>
 		<asp:Repeater ID="rptUserFields" runat="server">
-			<ItemTemplate><tr><td><%# Eval("Name") %>：</td><td><%# Eval("Value") %></td></tr></ItemTemplate>
+			<ItemTemplate><tr><td><%# Eval("Name") %>：<input type="hidden" name="userFields" value='<%# Eval("keyword") %>' /><input type="hidden" name="userFieldsName" value='<%# Eval("Name") %>' /></td><td><%# Eval("Value") %></td></tr></ItemTemplate>
 		</asp:Repeater>
 		<tr><td>注册时间：</td><td><asp:Label ID="lblRegDate" runat="server"></asp:Label></td></tr>
 		<tr><td>最后登录：</td><td><asp:Label ID="lblLoginDate" runat="server"></asp:Label></td></tr>

@@ -123,6 +123,7 @@ namespace BrineRio.NewMember
                     lblLoginTimes.Text = row["LoginTimes"].ToString();
                     lblLoginIP.Text = row["LoginIP"].ToString();
                 }
+                BindUserField(base.LoginID);
             }
             catch
             {
@@ -352,8 +353,8 @@ namespace BrineRio.NewMember
             string names = string.Empty;
             if (Request.Form["userFields"] != null)
             {
-                keys = ddlAreaID.ValueField;
-                names = ddlAreaID.TextField;
+                keys = Request.Form["userFields"];
+                names = Request.Form["userFieldsName"];
             }
 
             string[] keyList = keys.Split(',');
