@@ -9,7 +9,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.Text;
-using System.Text.RegularExpressions;
 
 namespace BrineRio.Data.MsSql
 {
@@ -1002,8 +1001,7 @@ namespace BrineRio.Data.MsSql
             if (SortDirection.Trim() == "0")
                 SortDirection = "DESC";
             SortField = SafeFieldList(SortField);
-            if (!Regex.IsMatch(SortDirection, @"^\s*(ASC|DESC)?\s*$", RegexOptions.IgnoreCase))
-                throw new ArgumentException("SortDirection");
+            SortDirection = SafeSortDirection(SortDirection);
 
             string tmpDirection = string.Empty;//方向
             if (SortDirection.Trim().ToUpper() == "DESC")

@@ -3,7 +3,6 @@ using System.Text;
 using System.Data;
 using System.Data.Common;
 using System.Globalization;
-using System.Text.RegularExpressions;
 using BrineRio.Data;
 using BrineRio.Config;
 using Microsoft.Practices.EnterpriseLibrary.Data;
@@ -157,8 +156,7 @@ namespace BrineRio.Data.MsSql
             if (SortField.Trim() == "0") SortField = "OrderID";
             if (SortDirection.Trim() == "0") SortDirection = "DESC";
             SortField = SafeFieldList(SortField);
-            if (!Regex.IsMatch(SortDirection, @"^\s*(ASC|DESC)?\s*$", RegexOptions.IgnoreCase))
-                throw new ArgumentException("SortDirection");
+            SortDirection = SafeSortDirection(SortDirection);
 
             //order by 反向
             if (SortDirection.Trim().ToUpper() == "DESC")

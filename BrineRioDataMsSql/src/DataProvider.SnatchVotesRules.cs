@@ -37,6 +37,13 @@ namespace BrineRio.Data.MsSql
             return fields;
         }
 
+        private static string SafeSortDirection(string direction)
+        {
+            if (!Regex.IsMatch(direction, @"^\s*(ASC|DESC)?\s*$", RegexOptions.IgnoreCase))
+                throw new ArgumentException("SortDirection");
+            return direction;
+        }
+
         #region 夺宝奇兵
         public virtual DataTable GetIndexsnatchprice(string id, string FieldList)
         {
@@ -158,8 +165,7 @@ namespace BrineRio.Data.MsSql
             //输出的字段
             FieldList = SafeFieldList(FieldList);
             SortField = SafeFieldList(SortField);
-            if (!Regex.IsMatch(SortDirection, @"^\s*(ASC|DESC)?\s*$", RegexOptions.IgnoreCase))
-                throw new ArgumentException("SortDirection");
+            SortDirection = SafeSortDirection(SortDirection);
             if (Count.Trim() == "" || Count.Trim() == "0")
                 strSql.Append("SELECT " + FieldList + " FROM Web_GroupBuy");
             else
